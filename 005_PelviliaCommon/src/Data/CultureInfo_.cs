@@ -1,0 +1,7 @@
+namespace Pelvilia.Common.Data
+{
+    class CultureInfo_
+    {
+        
+    }
+}

@@ -1,0 +1,9 @@
+namespace Pelvilia.Pcs.DataType.Tools
+{
+    /// <summary>
+    /// No members yet; holds no state.
+    /// </summary>
+    public class PrintJobCommand
+    {
+    }
+}
