@@ -958,12 +958,12 @@ namespace AT.MainAppForm
             // the job area center, navigation east, logo west.
             BorderLayout mainLayout = new BorderLayout(this);
             mainLayout.SetMargins(0, 0, 0, 0);
-            new BorderData(this.Create_Menu_Toolbar(), BorderLayoutPosition.North).Layout = mainLayout;
+            new BorderData(this.Create_Menu_Toolbar(), BorderLayoutPosition.Top).Layout = mainLayout;
             new BorderData(this.CreateCenterControl_Menu(), BorderLayoutPosition.Center).Layout = mainLayout;
-            new BorderData(this.NavigationButtonControl, BorderLayoutPosition.East).Layout = mainLayout;
+            new BorderData(this.NavigationButtonControl, BorderLayoutPosition.Right).Layout = mainLayout;
             // The logo control is static, so one instance is shared by every MainForm in the
             // process.
-            new BorderData(MainForm.CustomControl_Logo_And_Other, BorderLayoutPosition.West).Layout = mainLayout;            
+            new BorderData(MainForm.CustomControl_Logo_And_Other, BorderLayoutPosition.Left).Layout = mainLayout;            
         }
 
         //----------
@@ -1043,7 +1043,7 @@ namespace AT.MainAppForm
             UserControl userControl = new UserControl() { BackColor = Color.Transparent, };
 
             BorderLayout layout = new BorderLayout(userControl);
-            new BorderData(this.ImportantSettingControl, BorderLayoutPosition.North).Layout = layout;
+            new BorderData(this.ImportantSettingControl, BorderLayoutPosition.Top).Layout = layout;
             new BorderData(this.CenterControl_Job, BorderLayoutPosition.Center).Layout = layout;
 
             userControl.Size = layout.PreferredContainerSize;

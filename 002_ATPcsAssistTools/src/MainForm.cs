@@ -118,10 +118,10 @@ namespace AT.Pcs.AssistTools
             layout.SetMargins(8, 8, 8, 8);
             layout.SetSpacing(4, 4);
 
-            new GridData(CreateMainMenuStrip(), GridLayoutHAlignment.LEFT, GridLayoutVAlignment.FILL, true, false)
+            new GridData(CreateMainMenuStrip(), GridLayoutHAlignment.Left, GridLayoutVAlignment.Fill, true, false)
                 .Layout = layout;
 
-            new GridData(AssistToolControl, GridLayoutHAlignment.FILL, GridLayoutVAlignment.FILL)
+            new GridData(AssistToolControl, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill)
                 .Layout = layout;
 
             // The size is read only after both rows are added, and the FixedSingle border keeps it

@@ -209,6 +209,16 @@ namespace Pelvilia.Common.UI.Layout
         }
 
         /// <summary>
+        /// Gets the preferred width of the container.
+        /// </summary>
+        public abstract int PreferredContainerWidth { get; }
+
+        /// <summary>
+        /// Gets the preferred height of the container.
+        /// </summary>
+        public abstract int PreferredContainerHeight { get; }
+
+        /// <summary>
         /// Gets the preferred size of the container.
         /// </summary>
         public Size PreferredContainerSize

@@ -41,9 +41,9 @@ namespace Pelvilia.Pcs.Option
             GridLayout layout=new GridLayout(this,3);
             layout.SetSpacing(4, 4);
             layout.SetMargins(0, 0, 0, 0);
-            new GridData(ConfigType_Label, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER,true,true).Layout = layout;
-            new GridData(ConfigType_Control, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, false, true).Layout = layout;
-            new GridData(ConfigType_Edit, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, false, true).Layout = layout;
+            new GridData(ConfigType_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center,true,true).Layout = layout;
+            new GridData(ConfigType_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, false, true).Layout = layout;
+            new GridData(ConfigType_Edit, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, false, true).Layout = layout;
             this.Size = layout.PreferredContainerSize;
         }
 

@@ -78,7 +78,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             BorderLayout layout = new BorderLayout(this);
             layout.SetMargins(8, 8, 8, 8);
             layout.SetSpacing(8, 8);
-            new BorderData(CreateLeftControl(), BorderLayoutPosition.West).Layout = layout;
+            new BorderData(CreateLeftControl(), BorderLayoutPosition.Left).Layout = layout;
             new BorderData(CreateCenterControl(), BorderLayoutPosition.Center).Layout = layout;
             // This must stay after both BorderData assignments, since the preferred size only
             // covers children already placed in the layout.
@@ -92,7 +92,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             layout.SetSpacing(10, 10);
             // TitleOfCenterControl and CenterControl are the same instances the click handlers
             // update, so each handler only changes the title text and swaps the content.
-            new BorderData(TitleOfCenterControl, BorderLayoutPosition.North).Layout = layout;
+            new BorderData(TitleOfCenterControl, BorderLayoutPosition.Top).Layout = layout;
             new BorderData(CenterControl, BorderLayoutPosition.Center).Layout = layout;
             container.Size = layout.PreferredContainerSize;
             return container;
@@ -145,7 +145,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 return;
             }
 
-            new GridData(ButtonDebug, GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle).Layout = layout;
+            new GridData(ButtonDebug, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
         }
 
         private UserControl CreateLeftControl()
@@ -156,23 +156,23 @@ namespace Pelvilia.Pcs.UI.Calibration
             // top-to-bottom order of the buttons.
             GridLayout gridLayout = new GridLayout(container, 1);
             gridLayout.SetSpacing(10, 10);
-            new GridData(ButtonSetting, GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle).Layout = gridLayout;
-            new GridData(ButtonStep, GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle).Layout = gridLayout;
-            new GridData(ButtonMechanical, GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle).Layout = gridLayout;
-            new GridData(ButtonHorizontal, GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle).Layout = gridLayout;
+            new GridData(ButtonSetting, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = gridLayout;
+            new GridData(ButtonStep, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = gridLayout;
+            new GridData(ButtonMechanical, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = gridLayout;
+            new GridData(ButtonHorizontal, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = gridLayout;
             // The Z-axis and line-location buttons are decided once, from configuration read while
             // the control is built. A later change in configuration has no effect on this
             // instance.
             if (GlobalConfigDLL.ZAxisParam_Exist_HeadUpDown_Get())
             {
-                new GridData(Button_ZAxis, GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle).Layout = gridLayout;
+                new GridData(Button_ZAxis, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = gridLayout;
             }
             if (GlobalConfigDLL.CaliConfig_LineLocation_ShowUI_LineLocation_Get())
             {
-                new GridData(Button_LineLocation, GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle).Layout = gridLayout;
+                new GridData(Button_LineLocation, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = gridLayout;
             }
-            new GridData(ButtonCheckNozzle, GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle).Layout = gridLayout;
-            new GridData(Button_NozzleAbandon, GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle).Layout = gridLayout;
+            new GridData(ButtonCheckNozzle, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = gridLayout;
+            new GridData(Button_NozzleAbandon, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = gridLayout;
             // The debug button, when present, is always the last entry in the column.
             AddButton_Debug(gridLayout);
             // This is read after the last button is added, so the column's size includes the
@@ -183,7 +183,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             // control takes its size from that outer layout.
             UserControl usercontrol2 = new UserControl();
             RowLayout layout = new RowLayout(usercontrol2, Orientation.Vertical);
-            layout.RowLayoutAlignment = RowLayoutAlignment.Left;
+            layout.RowLayoutAlignment = RowLayoutAlignment.Beginning;
             new RowData(container).Layout = layout;
             usercontrol2.Size = layout.PreferredContainerSize;
             return usercontrol2;

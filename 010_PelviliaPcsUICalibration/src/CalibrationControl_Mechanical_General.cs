@@ -95,7 +95,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             {
                 new GridData(CreateCenterControl()).Layout = gridLayout;
             }
-            new GridData(CalibrationApplyPrintButtonControl, GridLayoutHAlignment.HALIGNMENT_RIGHT, GridLayoutVAlignment.VALIGNMENT_CENTER).Layout = gridLayout;
+            new GridData(CalibrationApplyPrintButtonControl, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center).Layout = gridLayout;
 
             // Size is read after every cell is added, so the preferred size covers all rows.
             this.Size = gridLayout.PreferredContainerSize;

@@ -93,7 +93,7 @@ namespace Pelvilia.Pcs.UI.Calibration
         {
             UserControl ctrl = new UserControl();
             RowLayout layout = new RowLayout(ctrl, Orientation.Horizontal);
-            layout.RowLayoutAlignment = RowLayoutAlignment.Right;
+            layout.RowLayoutAlignment = RowLayoutAlignment.End;
 
             new RowData(this.CalibrationApplyPrintButtonControl).Layout = layout;
 

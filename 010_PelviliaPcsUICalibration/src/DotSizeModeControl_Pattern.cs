@@ -88,8 +88,8 @@ namespace Pelvilia.Pcs.UI.Calibration
             Pelvilia.Common.UI.Layout.GridLayout gridLayout = new Common.UI.Layout.GridLayout(this, 2, true);
             gridLayout.SetSpacing(4, 4);
 
-            new Common.UI.Layout.GridData(DotSize_Label, Common.UI.Layout.GridLayoutHAlignment.FILL, Common.UI.Layout.GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
-            new Common.UI.Layout.GridData(DotSize_Control, Common.UI.Layout.GridLayoutHAlignment.FILL, Common.UI.Layout.GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+            new Common.UI.Layout.GridData(DotSize_Label, Common.UI.Layout.GridLayoutHAlignment.Fill, Common.UI.Layout.GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
+            new Common.UI.Layout.GridData(DotSize_Control, Common.UI.Layout.GridLayoutHAlignment.Fill, Common.UI.Layout.GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
 
             this.Size = gridLayout.PreferredContainerSize;
         }

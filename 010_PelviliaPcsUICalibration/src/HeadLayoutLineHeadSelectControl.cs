@@ -79,7 +79,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             gridLayout.SetMargins(0, 0, 0, 0);
             gridLayout.SetSpacing(4, 4);
 
-            new GridData(SelectedColor_Control, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+            new GridData(SelectedColor_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
             this.Size = gridLayout.PreferredContainerSize;
         }
         #endregion

@@ -108,35 +108,35 @@ namespace Pelvilia.Pcs.UI.Calibration
                 Int32 lineSelectedHeadIndex = GlobalConfigDLL.Mechanical_HACH_BaseHeadIndex_Get(lineIndex);
                 HeadLayoutLineHeadSelectControl lineControl = new HeadLayoutLineHeadSelectControl(lineIndex, lineSelectedHeadIndex);
                 lineControl.Event_SelectedHeadIndex_Changed += lineControl_Event_SelectedHeadIndex_Changed;
-                GridData lineControlData = new GridData(lineControl, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER);
+                GridData lineControlData = new GridData(lineControl, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                 lineControlData.Layout = allContainerLayout;
             }
 
-            GridData overlapPercentLabelData = new GridData(OverlapPercent_Label, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER);
+            GridData overlapPercentLabelData = new GridData(OverlapPercent_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
             overlapPercentLabelData.Layout = allContainerLayout;
 
-            GridData overlapPercentControlData = new GridData(OverlapPercent_Control, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER);
+            GridData overlapPercentControlData = new GridData(OverlapPercent_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
             overlapPercentControlData.Layout = allContainerLayout;
 
 
-            GridData loopCountLabelData = new GridData(LoopCount_Label, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER);
+            GridData loopCountLabelData = new GridData(LoopCount_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
             loopCountLabelData.Layout = allContainerLayout;
 
-            GridData loopCountControlData = new GridData(LoopCount_Control, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER);
+            GridData loopCountControlData = new GridData(LoopCount_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
             loopCountControlData.Layout = allContainerLayout;
 
 
-            GridData imageWidthLabelData = new GridData(ImageWidth_Label, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER);
+            GridData imageWidthLabelData = new GridData(ImageWidth_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
             imageWidthLabelData.Layout = allContainerLayout;
 
-            GridData imageWidthControlData = new GridData(ImageWidth_Control, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER);
+            GridData imageWidthControlData = new GridData(ImageWidth_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
             imageWidthControlData.Layout = allContainerLayout;
 
 
             // The span arguments 2, 1 let the button take a whole row under the fields.
             GridData calibartionApplyPrintButtonControlData = new GridData(CalibrationApplyPrintButtonControl,
-                GridLayoutHAlignment.CENTER,
-                GridLayoutVAlignment.CENTER, true, false, 2, 1);
+                GridLayoutHAlignment.Center,
+                GridLayoutVAlignment.Center, true, false, 2, 1);
             calibartionApplyPrintButtonControlData.Layout = allContainerLayout;
 
             // AutoScaleMode is None, so the size comes only from the laid out children.

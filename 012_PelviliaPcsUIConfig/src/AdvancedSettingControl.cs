@@ -179,22 +179,22 @@ namespace Pelvilia.Pcs.UI.Config {
 			GridLayout gl = new GridLayout( this, 3 );
 			gl.SetSpacing( 4, 4 );
 
-			GridData gd = new GridData( FeatherConfigControl, GridLayoutHAlignment.center, GridLayoutVAlignment.top, true, false );
+			GridData gd = new GridData( FeatherConfigControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top, true, false );
 			gd.Layout = gl;
-			gd = new GridData( InkStripeConfigControl, GridLayoutHAlignment.left, GridLayoutVAlignment.top, false, false );
+			gd = new GridData( InkStripeConfigControl, GridLayoutHAlignment.Left, GridLayoutVAlignment.Top, false, false );
 			gd.Layout = gl;
-			gd = new GridData( PwcAutoCleanConfigControl, GridLayoutHAlignment.left, GridLayoutVAlignment.top, false, false, 1, 2 );
+			gd = new GridData( PwcAutoCleanConfigControl, GridLayoutHAlignment.Left, GridLayoutVAlignment.Top, false, false, 1, 2 );
 			gd.Layout = gl;
 
-			gd = new GridData( ColorChannelConfigControl, GridLayoutHAlignment.center, GridLayoutVAlignment.top, true, false);
+			gd = new GridData( ColorChannelConfigControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top, true, false);
 			gd.Layout = gl;
-			gd = new GridData( OtherConfigControl, GridLayoutHAlignment.center, GridLayoutVAlignment.top, true, false );
+			gd = new GridData( OtherConfigControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top, true, false );
 			gd.Layout = gl;
 
 			// The UV panel is added only if UV is enabled at construction. A later change takes
 			// effect only in a new page.
 			if( GlobalConfigDLL.BasicConfig_EnableUV_Get( ) ) {
-				gd = new GridData( UvSettingControl_GroupBox, GridLayoutHAlignment.center, GridLayoutVAlignment.top, true, false);
+				gd = new GridData( UvSettingControl_GroupBox, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top, true, false);
 				gd.Layout = gl;
 			}
 

@@ -181,20 +181,20 @@ namespace Pelvilia.Pcs.UI.Config {
 			GridLayout gl = new GridLayout( this, 3 );
 			gl.SetSpacing( 4, 4 );
 
-			GridData gd = new GridData( AxisParamControl, GridLayoutHAlignment.center, GridLayoutVAlignment.top, false, false, 1, 2 );
+			GridData gd = new GridData( AxisParamControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top, false, false, 1, 2 );
 			gd.Layout = gl;
 
-			gd = new GridData( PrintSpeedControl, GridLayoutHAlignment.center, GridLayoutVAlignment.top, true, false );
+			gd = new GridData( PrintSpeedControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top, true, false );
 			gd.Layout = gl;
-			gd = new GridData( GlobalBasicConfigControl, GridLayoutHAlignment.center, GridLayoutVAlignment.top, true, false );
+			gd = new GridData( GlobalBasicConfigControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top, true, false );
 			gd.Layout = gl;
-			gd = new GridData( HeadProtect_InitParamControl, GridLayoutHAlignment.center, GridLayoutVAlignment.top, true, false );
-			gd.Layout = gl;
-
-			gd = new GridData( MotorOriginPropertyControl, GridLayoutHAlignment.center, GridLayoutVAlignment.top, true, false );
+			gd = new GridData( HeadProtect_InitParamControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top, true, false );
 			gd.Layout = gl;
 
-			gd = new GridData( MotorDirectionPropertyControl, GridLayoutHAlignment.center, GridLayoutVAlignment.top, true, false );
+			gd = new GridData( MotorOriginPropertyControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top, true, false );
+			gd.Layout = gl;
+
+			gd = new GridData( MotorDirectionPropertyControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top, true, false );
 			gd.Layout = gl;
 
 			// Keep this after the last panel is attached, because the preferred size covers only

@@ -38,9 +38,9 @@ namespace Pelvilia.Pcs.UI.Config {
 
 			// The embedded page disables itself unless the printer is Ready. The Close button sits
 			// outside it, so the dialog can still be closed.
-			GridData gd = new GridData(AdvancedSettingControl, GridLayoutHAlignment.fill, GridLayoutVAlignment.center);
+			GridData gd = new GridData(AdvancedSettingControl, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center);
 			gd.Layout = gl;
-			gd = new GridData(Button_Close, GridLayoutHAlignment.right, GridLayoutVAlignment.center, false, false);
+			gd = new GridData(Button_Close, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false);
 			gd.Layout = gl;
 
 			this.Size = gl.PreferredContainerSize;

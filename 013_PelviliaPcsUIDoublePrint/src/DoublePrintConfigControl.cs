@@ -118,42 +118,42 @@ namespace Pelvilia.Pcs.UI.DoublePrint
             layout.SetSpacing(4, 4);
 
             //Layout data 
-            new GridData(Unit_Label,           GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
+            new GridData(Unit_Label,           GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
             // The unit row has the label, x 0.1 and x 1, and x 10 spans two columns, for a total
             // of 5.
-            new GridData(UnitScale_0_Dot_1,    GridLayoutHAlignment.LEFT,   GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(UnitScale_1,          GridLayoutHAlignment.LEFT,   GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(UnitScale_10,         GridLayoutHAlignment.LEFT,   GridLayoutVAlignment.CENTER, false, false, 2, 1).Layout = layout;
+            new GridData(UnitScale_0_Dot_1,    GridLayoutHAlignment.Left,   GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(UnitScale_1,          GridLayoutHAlignment.Left,   GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(UnitScale_10,         GridLayoutHAlignment.Left,   GridLayoutVAlignment.Center, false, false, 2, 1).Layout = layout;
             
-            new GridData(Horizontal_Label,     GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Horizontal_ALL,       GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Horizontal_Control,   GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Horizontal_Add,       GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Horizontal_Remove,    GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
+            new GridData(Horizontal_Label,     GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Horizontal_ALL,       GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Horizontal_Control,   GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Horizontal_Add,       GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Horizontal_Remove,    GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
 
-            new GridData(Vertical_Label,       GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Vertical_ALL,         GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Vertical_Control,     GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Vertical_Add,         GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Vertical_Remove,      GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
+            new GridData(Vertical_Label,       GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Vertical_ALL,         GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Vertical_Control,     GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Vertical_Add,         GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Vertical_Remove,      GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
 
-            new GridData(Left_Label,           GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Left_ALL,             GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Left_Control,         GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Left_Add,             GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Left_Remove,          GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
+            new GridData(Left_Label,           GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Left_ALL,             GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Left_Control,         GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Left_Add,             GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Left_Remove,          GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
 
-            new GridData(Right_Label,          GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Right_ALL,            GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Right_Control,        GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Right_Add,            GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Right_Remove,         GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
+            new GridData(Right_Label,          GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Right_ALL,            GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Right_Control,        GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Right_Add,            GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Right_Remove,         GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
 
             // This empty label spans three columns, so Reset and Apply take the last two and the
             // final row also adds up to 5.
-            new GridData(new Label(),          GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, false, false, 3, 1).Layout = layout;
-            new GridData(Button_Reset,         GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Button_Apply,         GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
+            new GridData(new Label(),          GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false, 3, 1).Layout = layout;
+            new GridData(Button_Reset,         GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Button_Apply,         GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
 
             // The size is read only after every cell has been added, so the preferred size covers
             // all six rows.

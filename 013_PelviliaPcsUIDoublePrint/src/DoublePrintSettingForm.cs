@@ -41,9 +41,9 @@ namespace Pelvilia.Pcs.UI.DoublePrint
 
             // The preview takes the center and so absorbs all resizing. Calibration sits east and
             // config north.
-            new BorderData(this.DoublePrintCalibrationControl, BorderLayoutPosition.EAST).Layout= borderBorderLayout;
-            new BorderData(this.DoublePrintConfigControl, BorderLayoutPosition.NORTH).Layout = borderBorderLayout;
-            new BorderData(this.DoublePrintPreviewControl, BorderLayoutPosition.CENTER).Layout = borderBorderLayout;
+            new BorderData(this.DoublePrintCalibrationControl, BorderLayoutPosition.Right).Layout= borderBorderLayout;
+            new BorderData(this.DoublePrintConfigControl, BorderLayoutPosition.Top).Layout = borderBorderLayout;
+            new BorderData(this.DoublePrintPreviewControl, BorderLayoutPosition.Center).Layout = borderBorderLayout;
 
             // 重置Form的clientSize
             this.ClientSize = borderBorderLayout.PreferredContainerSize;

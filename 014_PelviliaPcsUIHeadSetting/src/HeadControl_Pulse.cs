@@ -154,9 +154,9 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             topBorderLayout.SetSpacing(this.Parameter.Spacing.Width, this.Parameter.Spacing.Height);
             topBorderLayout.SetMargins(this.Parameter.Margins.Left, this.Parameter.Margins.Right, this.Parameter.Margins.Top, this.Parameter.Margins.Bottom);
 
-            new BorderData(this.ColorLabelListControl, BorderLayoutPosition.North) { Layout = topBorderLayout };
+            new BorderData(this.ColorLabelListControl, BorderLayoutPosition.Top) { Layout = topBorderLayout };
             new BorderData(this.CreateCenterControl(), BorderLayoutPosition.Center) { Layout = topBorderLayout };
-            new BorderData(this.CreateBottomControl(), BorderLayoutPosition.South) { Layout = topBorderLayout };
+            new BorderData(this.CreateBottomControl(), BorderLayoutPosition.Bottom) { Layout = topBorderLayout };
 
             Size outerSize = topBorderLayout.PreferredContainerSize;
             groupbox_Pulse.Size = outerSize;

@@ -220,7 +220,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
                 baseGroupBoxBorderLayout.SetSpacing(Parameter.Spacing.Width, Parameter.Spacing.Height);
                 baseGroupBoxBorderLayout.SetMargins(Parameter.Margins.Left, Parameter.Margins.Right, Parameter.Margins.Top, Parameter.Margins.Bottom);
 
-                new BorderData(ColorLabelListControl, BorderLayoutPosition.West)
+                new BorderData(ColorLabelListControl, BorderLayoutPosition.Left)
                 {
                     Layout = baseGroupBoxBorderLayout
                 };
@@ -228,7 +228,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
                 {
                     Layout = baseGroupBoxBorderLayout
                 };
-                new BorderData(CreateBottomControl(), BorderLayoutPosition.South)
+                new BorderData(CreateBottomControl(), BorderLayoutPosition.Bottom)
                 {
                     Layout = baseGroupBoxBorderLayout
                 };

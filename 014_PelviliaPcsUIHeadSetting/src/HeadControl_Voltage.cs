@@ -196,13 +196,13 @@ namespace Pelvilia.Pcs.UI.HeadSetting
 			manager.SetSpacing(Parameter.Spacing.Width, Parameter.Spacing.Height);
 			manager.SetMargins(Parameter.Margins.Left, Parameter.Margins.Right, Parameter.Margins.Top, Parameter.Margins.Bottom);
 			//
-			new BorderData(ColorLabelListControl, BorderLayoutPosition.West).Layout = manager;
+			new BorderData(ColorLabelListControl, BorderLayoutPosition.Left).Layout = manager;
 			//
 			Control control = CreateCenterControl();
 			new BorderData(control, BorderLayoutPosition.Center).Layout = manager;
 			//
 			control = CreateBottomControl();
-			new BorderData(control, BorderLayoutPosition.South).Layout = manager;
+			new BorderData(control, BorderLayoutPosition.Bottom).Layout = manager;
 			//
 			groupBox.Size = this.Size = manager.PreferredContainerSize;
 			Controls.Add(groupBox);
@@ -307,9 +307,9 @@ namespace Pelvilia.Pcs.UI.HeadSetting
 			label.Text = singleVoltageParam.TargetName;
 			label.TextAlign = ContentAlignment.MiddleRight;
 			GlobalOption.Instance.SetFont_AdjustControlSize(label);
-			new GridData(label, GridLayoutHAlignment.Trailing, GridLayoutVAlignment.Center).Layout = manager;
+			new GridData(label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center).Layout = manager;
 			//
-			new GridData(CreateSingleVoltageControl_Voltage(singleVoltageParam), GridLayoutHAlignment.Trailing, GridLayoutVAlignment.Center).Layout = manager;
+			new GridData(CreateSingleVoltageControl_Voltage(singleVoltageParam), GridLayoutHAlignment.Right, GridLayoutVAlignment.Center).Layout = manager;
 			//
 			if (singleVoltageParam.ShowOffsetControl)
 			{
@@ -317,13 +317,13 @@ namespace Pelvilia.Pcs.UI.HeadSetting
 				label.Text = "Offset";
 				label.TextAlign = ContentAlignment.MiddleRight;
 				GlobalOption.Instance.SetFont_AdjustControlSize(label);
-				new GridData(label, GridLayoutHAlignment.Trailing, GridLayoutVAlignment.Center).Layout = manager;
+				new GridData(label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center).Layout = manager;
 				//
 				TextBox textBox = new TextBox();
 				OffsetControlList.Add(textBox);
 				textBox.Text = "0.0";
 				GlobalOption.Instance.SetFont_AdjustControlSize(textBox);
-				new GridData(textBox, GridLayoutHAlignment.Trailing, GridLayoutVAlignment.Center).Layout = manager;
+				new GridData(textBox, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center).Layout = manager;
 			}
 			//
 			userControl.Size = manager.PreferredContainerSize;
@@ -341,7 +341,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
 			// The order of VoltageControlList sets each box's position in the target, offset and
 			// actual lists, and that position is matched against record order on the controller.
 			foreach (SingleVoltageControlParameter singleVoltageParam in Parameter.VoltageControlList)
-				new GridData(CreateSingleVoltageControl(singleVoltageParam), GridLayoutHAlignment.Leading, GridLayoutVAlignment.Center).Layout = manager;
+				new GridData(CreateSingleVoltageControl(singleVoltageParam), GridLayoutHAlignment.Left, GridLayoutVAlignment.Center).Layout = manager;
 			//
 			userControl.Size = manager.PreferredContainerSize;
 			return userControl;
@@ -354,7 +354,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
 			var manager = new RowLayout(control, Orientation.Horizontal);
 			manager.SetMargins(0, 0, 0, 0);
 			manager.SetSpacing(0, 0);
-			manager.RowLayoutAlignment = RowLayoutAlignment.Trailing;
+			manager.RowLayoutAlignment = RowLayoutAlignment.End;
 			//
 			if (Parameter.IsGlobal)
 			{

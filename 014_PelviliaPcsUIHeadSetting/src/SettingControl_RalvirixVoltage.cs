@@ -189,7 +189,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
 
             GridData gridData = null;
             
-            gridData = new GridData(GeneralProgressControl, GridLayoutHAlignment.Right, GridLayoutVAlignment.Fill_Center, true, false);
+            gridData = new GridData(GeneralProgressControl, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false);
             gridData.Layout = layout;
 
             ctrl.Size = layout.PreferredContainerSize;
@@ -306,7 +306,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             button.Click += new EventHandler(buttonGlobal_Click);
 
             // Spans both columns, so the button gets a row of its own below the label and field.
-            gridData = new GridData(button, GridLayoutHAlignment.Left, GridLayoutVAlignment.Fill_Center, true, false,2,1);
+            gridData = new GridData(button, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false,2,1);
             gridData.Layout = layout;
 
             Size = gb.Size = layout.PreferredContainerSize;

@@ -123,7 +123,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             // Horizontal margins only, with the button aligned right.
             layout.SetMargins(Parameter.Margins.Left,Parameter.Margins.Right,0, 0);
             layout.SetSpacing(0, 0);
-            layout.RowLayoutAlignment = RowLayoutAlignment.Right;
+            layout.RowLayoutAlignment = RowLayoutAlignment.End;
             
 
             Button button_set = new Button();

@@ -399,7 +399,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             layout.SetSpacing(0, 0);
             // With zero margins and right alignment, the Set button sits flush at the right edge
             // of the bottom strip.
-            layout.RowLayoutAlignment = RowLayoutAlignment.Right;
+            layout.RowLayoutAlignment = RowLayoutAlignment.End;
 
             Button button = new Button()
             {

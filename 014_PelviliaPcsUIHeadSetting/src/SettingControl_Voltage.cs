@@ -57,8 +57,8 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             var borderLayout = new BorderLayout(this);
             borderLayout.SetSpacing(this.Parameter.Spacing.Width, this.Parameter.Spacing.Height);
             borderLayout.SetMargins(this.Parameter.Margins.Left, this.Parameter.Margins.Right, this.Parameter.Margins.Top, this.Parameter.Margins.Bottom);
-            new BorderData(this.CreateCenterControl(), BorderLayoutPosition.CENTER) { Layout = borderLayout };
-            new BorderData(this.CreateBottomControl(), BorderLayoutPosition.SOUTH) { Layout = borderLayout };
+            new BorderData(this.CreateCenterControl(), BorderLayoutPosition.Center) { Layout = borderLayout };
+            new BorderData(this.CreateBottomControl(), BorderLayoutPosition.Bottom) { Layout = borderLayout };
             // The size is taken after both regions are added, so it covers the module row and the
             // bottom bar.
             this.Size = borderLayout.PreferredContainerSize;
@@ -122,7 +122,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             var rowLayout = new RowLayout(control, Orientation.Horizontal);
             rowLayout.SetMargins(this.Parameter.Margins.Left, this.Parameter.Margins.Right, 0, 0);
             rowLayout.SetSpacing(0, 0);
-            rowLayout.RowLayoutAlignment = RowLayoutAlignment.BOTTOM;
+            rowLayout.RowLayoutAlignment = RowLayoutAlignment.End;
             new RowData(this.CheckBoxApplyTemperatureCurve) { Layout = rowLayout };
 
             var buttonSet = new Button { Text = FirstConfigDLL.LocalString_StringResource_Get_W(Language.EStringResourceId.Button_Set) };

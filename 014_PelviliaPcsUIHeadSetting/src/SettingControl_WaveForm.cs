@@ -37,12 +37,12 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             var gridLayout = new GridLayout(this, 2);
             gridLayout.SetSpacing(4, 4);
             gridLayout.SetMargins(8, 8, 8, 8);
-            new GridData(this.WaveValue_Label, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.TOP) { Layout = gridLayout };
-            new GridData(this.WaveValue_NumericUpDown, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.TOP) { Layout = gridLayout };
+            new GridData(this.WaveValue_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top) { Layout = gridLayout };
+            new GridData(this.WaveValue_NumericUpDown, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top) { Layout = gridLayout };
             // Spans both grid columns so the slider takes a full row under the label and the
             // numeric box.
-            new GridData(this.TrackBarControl, GridLayoutHAlignment.FILL, GridLayoutVAlignment.TOP, true, false, 2) { Layout = gridLayout };
-            new GridData(this.Button_Set, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.TOP, true, false, 2) { Layout = gridLayout };
+            new GridData(this.TrackBarControl, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Top, true, false, 2) { Layout = gridLayout };
+            new GridData(this.Button_Set, GridLayoutHAlignment.Right, GridLayoutVAlignment.Top, true, false, 2) { Layout = gridLayout };
             this.Size = gridLayout.PreferredContainerSize;
         }
 

@@ -45,7 +45,7 @@ namespace Pelvilia.Pcs.UI.VelreVia
 
             foreach (SubVoltageControl recipeConditionControl in SubVoltageControl_List)
             {
-                new GridData(recipeConditionControl, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.TOP).Layout = gridLayout;
+                new GridData(recipeConditionControl, GridLayoutHAlignment.Left, GridLayoutVAlignment.Top).Layout = gridLayout;
             }
 
             // The control is sized once from the grid; later changes to the list do not resize it.

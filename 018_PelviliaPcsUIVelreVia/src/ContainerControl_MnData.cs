@@ -71,8 +71,8 @@ namespace Pelvilia.Pcs.UI.VelreVia
 
             // Row one holds the button strip, centred at its own size. Row two holds the table,
             // which stretches to the full width.
-            new GridData(Control_1, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.TOP, false, false).Layout = gridLayout;
-            new GridData(MnDataEditTableControl, GridLayoutHAlignment.FILL, GridLayoutVAlignment.FILL, true, false).Layout = gridLayout;
+            new GridData(Control_1, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top, false, false).Layout = gridLayout;
+            new GridData(MnDataEditTableControl, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, true, false).Layout = gridLayout;
 
             Size = gridLayout.PreferredContainerSize;
         }
@@ -87,8 +87,8 @@ namespace Pelvilia.Pcs.UI.VelreVia
                     GridLayout gridLayout = new GridLayout(_control_1, 2);
                     gridLayout.SetSpacing(4, 4);
 
-                    new GridData(Button_Read, GridLayoutHAlignment.FILL, GridLayoutVAlignment.TOP, true, false).Layout = gridLayout;
-                    new GridData(Button_Write, GridLayoutHAlignment.FILL, GridLayoutVAlignment.TOP, true, false).Layout = gridLayout;
+                    new GridData(Button_Read, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Top, true, false).Layout = gridLayout;
+                    new GridData(Button_Write, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Top, true, false).Layout = gridLayout;
 
                     _control_1.Size = gridLayout.PreferredContainerSize;
                 }

@@ -73,8 +73,8 @@ namespace Pelvilia.Pcs.UI.VelreVia
             GridLayout gridLayout = new GridLayout(this, 1);
             gridLayout.SetSpacing(4, 4);
 
-            new GridData(Control_1, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.TOP, false, false).Layout = gridLayout;
-            new GridData(WaveDataEditTableControl, GridLayoutHAlignment.FILL, GridLayoutVAlignment.FILL, true, false).Layout = gridLayout;
+            new GridData(Control_1, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top, false, false).Layout = gridLayout;
+            new GridData(WaveDataEditTableControl, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, true, false).Layout = gridLayout;
 
             Size = gridLayout.PreferredContainerSize;
         }
@@ -234,10 +234,10 @@ namespace Pelvilia.Pcs.UI.VelreVia
                     GridLayout gridLayout = new GridLayout(_control_1, 6);
                     gridLayout.SetSpacing(4, 4);
 
-                    new GridData(AllRow_CheckBox, GridLayoutHAlignment.FILL, GridLayoutVAlignment.TOP, true, false).Layout = gridLayout;
-                    new GridData(UnitIndex_ComboBox, GridLayoutHAlignment.FILL, GridLayoutVAlignment.TOP, true, false).Layout = gridLayout;
-                    new GridData(Read_Button, GridLayoutHAlignment.FILL, GridLayoutVAlignment.TOP, true, false).Layout = gridLayout;
-                    new GridData(Write_Button, GridLayoutHAlignment.FILL, GridLayoutVAlignment.TOP, true, false).Layout = gridLayout;
+                    new GridData(AllRow_CheckBox, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Top, true, false).Layout = gridLayout;
+                    new GridData(UnitIndex_ComboBox, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Top, true, false).Layout = gridLayout;
+                    new GridData(Read_Button, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Top, true, false).Layout = gridLayout;
+                    new GridData(Write_Button, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Top, true, false).Layout = gridLayout;
 
                     _control_1.Size = gridLayout.PreferredContainerSize;
                 }

@@ -57,9 +57,9 @@ namespace Pelvilia.Pcs.UI.VelreVia
                 Label label = new Label();
                 label.Text = "Mn" + i; // bit index start from 0
                 GlobalOption.Instance.SetFont_AdjustControlSize(label);
-                new GridData(label, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.BOTTOM, false, true).Layout = layout;
+                new GridData(label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Bottom, false, true).Layout = layout;
                 // pic
-                new GridData(MnDataCurveControl_List[i], GridLayoutHAlignment.LEFT, GridLayoutVAlignment.TOP, true, true).Layout = layout;
+                new GridData(MnDataCurveControl_List[i], GridLayoutHAlignment.Left, GridLayoutVAlignment.Top, true, true).Layout = layout;
             }
             (this as Control).Size = layout.PreferredContainerSize;
         }

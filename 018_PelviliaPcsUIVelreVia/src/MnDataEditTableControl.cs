@@ -55,9 +55,9 @@ namespace Pelvilia.Pcs.UI.VelreVia
         {
             BorderLayout layout = new BorderLayout(this);
             layout.SetSpacing(4, 4);
-            new BorderData(MnDataList_Label, BorderLayoutPosition.BORDER_TOP).Layout = layout;
-            new BorderData(MnDataList_ListView, BorderLayoutPosition.BORDER_CENTER).Layout = layout;
-            new BorderData(Button_Control, BorderLayoutPosition.BORDER_RIGHT).Layout = layout;
+            new BorderData(MnDataList_Label, BorderLayoutPosition.Top).Layout = layout;
+            new BorderData(MnDataList_ListView, BorderLayoutPosition.Center).Layout = layout;
+            new BorderData(Button_Control, BorderLayoutPosition.Right).Layout = layout;
             (this as Control).Size = layout.PreferredContainerSize;
         }
         #endregion
@@ -383,9 +383,9 @@ namespace Pelvilia.Pcs.UI.VelreVia
                     GridLayout layout = new GridLayout(_button_Control, 1);
                     layout.SetSpacing(4, 4);
                     // bt
-                    new GridData(Button_Add, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.BOTTOM).Layout = layout;
-                    new GridData(Button_Edit, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.BOTTOM).Layout = layout;
-                    new GridData(Button_Delete, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.BOTTOM).Layout = layout;
+                    new GridData(Button_Add, GridLayoutHAlignment.Left, GridLayoutVAlignment.Bottom).Layout = layout;
+                    new GridData(Button_Edit, GridLayoutHAlignment.Left, GridLayoutVAlignment.Bottom).Layout = layout;
+                    new GridData(Button_Delete, GridLayoutHAlignment.Left, GridLayoutVAlignment.Bottom).Layout = layout;
                     // size
                     _button_Control.Size = layout.PreferredContainerSize;
                 }

@@ -49,8 +49,8 @@ namespace Pelvilia.Pcs.UI.VelreVia
         {
             GridLayout layout = new GridLayout(this, 2);
             // The grid has two columns, so Low and High sit side by side.
-            new GridData(Low_RadioButton, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.TOP, true, true).Layout = layout;
-            new GridData(High_RadioButton, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.TOP, true, true).Layout = layout ;
+            new GridData(Low_RadioButton, GridLayoutHAlignment.Left, GridLayoutVAlignment.Top, true, true).Layout = layout;
+            new GridData(High_RadioButton, GridLayoutHAlignment.Left, GridLayoutVAlignment.Top, true, true).Layout = layout ;
             (this as Control).Size = layout.PreferredContainerSize;
         }
         #endregion

@@ -81,18 +81,18 @@ namespace Pelvilia.Pcs.UI.VelreVia
             // Reading this property first builds the percent control from startVoltage and
             // StandardVoltage. Its handler is attached after the initial value is set, so building
             // it does not write the voltage control.
-            new GridData(this.Label_StartPercent, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = layout;
-            new GridData(this.Control_StartPercent, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = layout;
-            new GridData(this.Label_StartVoltage, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = layout;
-            new GridData(this.Control_StartVoltage, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = layout;
+            new GridData(this.Label_StartPercent, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = layout;
+            new GridData(this.Control_StartPercent, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = layout;
+            new GridData(this.Label_StartVoltage, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = layout;
+            new GridData(this.Control_StartVoltage, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = layout;
 
-            new GridData(Label_EndPercent, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = layout;
-            new GridData(this.Control_EndPercent, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = layout;
-            new GridData(Label_EndVoltage, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = layout;
-            new GridData(Control_EndVoltage, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = layout;
+            new GridData(Label_EndPercent, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = layout;
+            new GridData(this.Control_EndPercent, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = layout;
+            new GridData(Label_EndVoltage, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = layout;
+            new GridData(Control_EndVoltage, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = layout;
 
-            new GridData(this.Label_Duration, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = layout;
-            new GridData(this.Control_Duration, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = layout;
+            new GridData(this.Label_Duration, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = layout;
+            new GridData(this.Control_Duration, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = layout;
 
             this.Size = layout.PreferredContainerSize;
         }

@@ -51,16 +51,16 @@ namespace Pelvilia.Pcs.UI.VelreVia
             layout.SetMargins(8, 8, 8, 8);
             layout.SetSpacing(4, 4);
 
-            new GridData(Label_headId, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(HeadId_NumericUpDown, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
+            new GridData(Label_headId, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(HeadId_NumericUpDown, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
 
-            new GridData(Label_Address, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
-            new GridData(Address_NumericUpDown, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = layout;
+            new GridData(Label_Address, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
+            new GridData(Address_NumericUpDown, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = layout;
 
-            new GridData(WriteWaveData_Button, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER, true, false).Layout = layout;
-            new GridData(ReadWaveData_Button, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER, true, false).Layout = layout;
+            new GridData(WriteWaveData_Button, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false).Layout = layout;
+            new GridData(ReadWaveData_Button, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false).Layout = layout;
 
-            new GridData(this.AllVoltageControl, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false, 2, 1).Layout = layout;
+            new GridData(this.AllVoltageControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false, 2, 1).Layout = layout;
             this.Size = layout.PreferredContainerSize;
         }
 

@@ -92,8 +92,8 @@ namespace Pelvilia.Pcs.UI.VelreVia
                 Label label_1 = new Label();
                 label_1.Text = "Row " + ((char)(ch + i)).ToString() + "(" + i + ")";
                 GlobalOption.Instance.SetFont_AdjustControlSize(label_1);
-                new GridData(label_1, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, false, true).Layout = layout;
-                new GridData(WaveDataCurveControl_List[i], GridLayoutHAlignment.FILL, GridLayoutVAlignment.FILL, true, true).Layout = layout;
+                new GridData(label_1, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, true).Layout = layout;
+                new GridData(WaveDataCurveControl_List[i], GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, true, true).Layout = layout;
             }
 
             for (int i = 0; i < this.MnDataCurveControl_List.Count; i++)
@@ -102,8 +102,8 @@ namespace Pelvilia.Pcs.UI.VelreVia
                 // Mn rows are labelled Mn0 to Mn3, matching the BitIndex each control receives.
                 label_1.Text = "Mn" + i;
                 GlobalOption.Instance.SetFont_AdjustControlSize(label_1);
-                new GridData(label_1, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, false, true).Layout = layout;
-                new GridData(MnDataCurveControl_List[i], GridLayoutHAlignment.FILL, GridLayoutVAlignment.FILL, true, true).Layout = layout;
+                new GridData(label_1, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, true).Layout = layout;
+                new GridData(MnDataCurveControl_List[i], GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, true, true).Layout = layout;
             }
 
             this.Size = layout.PreferredContainerSize;

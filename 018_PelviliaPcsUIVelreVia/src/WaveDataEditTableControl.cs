@@ -57,9 +57,9 @@ namespace Pelvilia.Pcs.UI.VelreVia
             // The control starts at the layout's preferred size.
             BorderLayout borderLayout = new BorderLayout(this);
             borderLayout.SetSpacing(4, 4);
-            new BorderData(WaveDataList_Label, BorderLayoutPosition.North).Layout = borderLayout;
+            new BorderData(WaveDataList_Label, BorderLayoutPosition.Top).Layout = borderLayout;
             new BorderData(WaveDataList_ListView, BorderLayoutPosition.Center).Layout = borderLayout;
-            new BorderData(Button_Control, BorderLayoutPosition.South).Layout = borderLayout;
+            new BorderData(Button_Control, BorderLayoutPosition.Bottom).Layout = borderLayout;
 
             Size = borderLayout.PreferredContainerSize;
         }

@@ -72,8 +72,8 @@ namespace Pelvilia.Pcs.Option.Preference
             BorderLayout layout = new BorderLayout(this);
             layout.SetSpacing(4, 4);
             layout.SetMargins(4, 4, 4, 4);
-            new BorderData(ConfigTypeNameList_Control, BorderLayoutPosition.CENTER).Layout = layout;
-            new BorderData(this.Button_Control,BorderLayoutPosition.RIGHT).Layout = layout;
+            new BorderData(ConfigTypeNameList_Control, BorderLayoutPosition.Center).Layout = layout;
+            new BorderData(this.Button_Control,BorderLayoutPosition.Right).Layout = layout;
             this.Size = layout.PreferredContainerSize;
         }
         //1	configTypeNameList_Control	ListBox	 			True		
@@ -122,11 +122,11 @@ namespace Pelvilia.Pcs.Option.Preference
 
                     GridLayout layout = new GridLayout(_button_Control,1);
                     layout.SetSpacing(4, 4);
-                    new GridData(Button_Add, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER).Layout = layout;
-                    new GridData(this.OperationButton_Delete, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER).Layout = layout;
+                    new GridData(Button_Add, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center).Layout = layout;
+                    new GridData(this.OperationButton_Delete, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center).Layout = layout;
 
-                    new GridData(this.OperationButton_MoveUp, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER).Layout = layout;
-                    new GridData(OperationButton_MoveDown, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER).Layout = layout;
+                    new GridData(this.OperationButton_MoveUp, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center).Layout = layout;
+                    new GridData(OperationButton_MoveDown, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center).Layout = layout;
                     _button_Control.Size = layout.PreferredContainerSize;
                 }
                 return _button_Control;

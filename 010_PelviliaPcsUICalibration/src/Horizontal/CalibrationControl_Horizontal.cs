@@ -62,8 +62,8 @@ namespace Pelvilia.Pcs.UI.Calibration.Horizontal
             // area.
             BorderLayout borderLayout = new BorderLayout(this);
             borderLayout.SetSpacing(4, 4);
-            new BorderData(HorizontalSettingControl, BorderLayoutPosition.TOP) { Layout = borderLayout };
-            new BorderData(CustomTabControl, BorderLayoutPosition.CENTER) { Layout = borderLayout };
+            new BorderData(HorizontalSettingControl, BorderLayoutPosition.Top) { Layout = borderLayout };
+            new BorderData(CustomTabControl, BorderLayoutPosition.Center) { Layout = borderLayout };
 
             // Read only after both regions are added, so the size covers the panel and the tabs.
             Size = borderLayout.PreferredContainerSize;

@@ -92,17 +92,17 @@ namespace Pelvilia.Pcs.UI.Calibration.Other
             {
                 // Creating GridData with Layout set places the control in the grid; the instance
                 // needs no other reference.
-                new GridData(DotSize_Label, GridLayoutHAlignment.eCenter, GridLayoutVAlignment.eMiddle, true, false) { Layout = layout };
-                new GridData(DotSize_Control, GridLayoutHAlignment.eCenter, GridLayoutVAlignment.eMiddle, true, false) { Layout = layout };
+                new GridData(DotSize_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false) { Layout = layout };
+                new GridData(DotSize_Control, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false) { Layout = layout };
             }
-            new GridData(StepColor_Label, GridLayoutHAlignment.eCenter, GridLayoutVAlignment.eMiddle, true, false) { Layout = layout };
-            new GridData(StepColor_Control, GridLayoutHAlignment.eCenter, GridLayoutVAlignment.eMiddle, true, false) { Layout = layout };
+            new GridData(StepColor_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false) { Layout = layout };
+            new GridData(StepColor_Control, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false) { Layout = layout };
 
-            new GridData(HorizonColor_Label, GridLayoutHAlignment.eCenter, GridLayoutVAlignment.eMiddle, true, false) { Layout = layout };
-            new GridData(HorizonColor_Control, GridLayoutHAlignment.eCenter, GridLayoutVAlignment.eMiddle, true, false) { Layout = layout };
+            new GridData(HorizonColor_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false) { Layout = layout };
+            new GridData(HorizonColor_Control, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false) { Layout = layout };
 
-            new GridData(BidirColor_Label, GridLayoutHAlignment.eCenter, GridLayoutVAlignment.eMiddle, true, false) { Layout = layout };
-            new GridData(BidirColor_Control, GridLayoutHAlignment.eCenter, GridLayoutVAlignment.eMiddle, true, false) { Layout = layout };
+            new GridData(BidirColor_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false) { Layout = layout };
+            new GridData(BidirColor_Control, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false) { Layout = layout };
 
             // The group box is sized to fit the grid, and the control then takes the group box's
             // outer size, border and caption included.

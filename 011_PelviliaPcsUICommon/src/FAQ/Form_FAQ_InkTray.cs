@@ -311,49 +311,49 @@ namespace Pelvilia.Pcs.UI.Common.FAQ
             gridLayout.SetMargins(8, 8, 8, 8);
             gridLayout.SetSpacing(4, 4);
             //X原点设置位置
-            new GridData(XPosition_Intialize_Label, GridLayoutHAlignment.Beginning, GridLayoutVAlignment.Center)
+            new GridData(XPosition_Intialize_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center)
             {
                 Layout = gridLayout,
             };
-            new GridData(XPosition_Initialize_Control, GridLayoutHAlignment.Beginning, GridLayoutVAlignment.Center)
+            new GridData(XPosition_Initialize_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center)
             {
                 Layout = gridLayout,
             };
             //X原点实际位置
-            new GridData(XPosition_Current_Label, GridLayoutHAlignment.Beginning, GridLayoutVAlignment.Center)
+            new GridData(XPosition_Current_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center)
             {
                 Layout = gridLayout,
             };
-            new GridData(XPosition_Current_Control, GridLayoutHAlignment.Beginning, GridLayoutVAlignment.Center)
+            new GridData(XPosition_Current_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center)
             {
                 Layout = gridLayout,
             };
             //请求精度实际值
-            new GridData(PermitError_Actual_Label, GridLayoutHAlignment.Beginning, GridLayoutVAlignment.Center)
+            new GridData(PermitError_Actual_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center)
             {
                 Layout = gridLayout,
             };
-            new GridData(PermitError_Actual_Control, GridLayoutHAlignment.Beginning, GridLayoutVAlignment.Center)
+            new GridData(PermitError_Actual_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center)
             {
                 Layout = gridLayout,
             };
             //请求精度目标值
-            new GridData(PermitError_Target_Label, GridLayoutHAlignment.Beginning, GridLayoutVAlignment.Center)
+            new GridData(PermitError_Target_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center)
             {
                 Layout = gridLayout,
             };
-            new GridData(PermitError_Target_Control, GridLayoutHAlignment.Beginning, GridLayoutVAlignment.Center)
+            new GridData(PermitError_Target_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center)
             {
                 Layout = gridLayout,
             };
             //状态
-            new GridData(Flag_Label, GridLayoutHAlignment.Beginning, GridLayoutVAlignment.Center)
+            new GridData(Flag_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center)
             {
                 Layout = gridLayout,
             };
             // By the time this line runs, the tolerance controls it reads are already built by the
             // rows above.
-            new GridData(Flag_Control, GridLayoutHAlignment.Beginning, GridLayoutVAlignment.Center)
+            new GridData(Flag_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center)
             {
                 Layout = gridLayout,
             };

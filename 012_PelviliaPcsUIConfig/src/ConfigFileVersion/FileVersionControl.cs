@@ -60,17 +60,17 @@ namespace Pelvilia.Pcs.UI.Config.ConfigFileVersion
             gridLayout.SetSpacing(4, 4);
             gridLayout.SetMargins(8, 8, 8, 8);
 
-            new Pelvilia.Common.UI.Layout.GridData(FilePath_Label, myUI.GridLayoutHAlignment.FILL, myUI.GridLayoutVAlignment.CENTER, true, false) { Layout = gridLayout };
-            new Pelvilia.Common.UI.Layout.GridData(FilePath_TextBox, myUI.GridLayoutHAlignment.FILL, myUI.GridLayoutVAlignment.CENTER, true, false, 3, 1) { Layout = gridLayout };
+            new Pelvilia.Common.UI.Layout.GridData(FilePath_Label, myUI.GridLayoutHAlignment.Fill, myUI.GridLayoutVAlignment.Center, true, false) { Layout = gridLayout };
+            new Pelvilia.Common.UI.Layout.GridData(FilePath_TextBox, myUI.GridLayoutHAlignment.Fill, myUI.GridLayoutVAlignment.Center, true, false, 3, 1) { Layout = gridLayout };
 
-            new Pelvilia.Common.UI.Layout.GridData(FileName_Label, myUI.GridLayoutHAlignment.FILL, myUI.GridLayoutVAlignment.CENTER, true, false) { Layout = gridLayout };
-            new Pelvilia.Common.UI.Layout.GridData(FileName_TextBox, myUI.GridLayoutHAlignment.FILL, myUI.GridLayoutVAlignment.CENTER, true, false, 3, 1) { Layout = gridLayout };
+            new Pelvilia.Common.UI.Layout.GridData(FileName_Label, myUI.GridLayoutHAlignment.Fill, myUI.GridLayoutVAlignment.Center, true, false) { Layout = gridLayout };
+            new Pelvilia.Common.UI.Layout.GridData(FileName_TextBox, myUI.GridLayoutHAlignment.Fill, myUI.GridLayoutVAlignment.Center, true, false, 3, 1) { Layout = gridLayout };
 
-            new Pelvilia.Common.UI.Layout.GridData(Resolution_MaxVersion_Button, myUI.GridLayoutHAlignment.FILL, myUI.GridLayoutVAlignment.CENTER, true, false) { Layout = gridLayout };
-            new Pelvilia.Common.UI.Layout.GridData(Resolution_MaxVersion_Control, myUI.GridLayoutHAlignment.FILL, myUI.GridLayoutVAlignment.CENTER, true, false) { Layout = gridLayout };
+            new Pelvilia.Common.UI.Layout.GridData(Resolution_MaxVersion_Button, myUI.GridLayoutHAlignment.Fill, myUI.GridLayoutVAlignment.Center, true, false) { Layout = gridLayout };
+            new Pelvilia.Common.UI.Layout.GridData(Resolution_MaxVersion_Control, myUI.GridLayoutHAlignment.Fill, myUI.GridLayoutVAlignment.Center, true, false) { Layout = gridLayout };
 
-            new Pelvilia.Common.UI.Layout.GridData(Resolution_NewVersion_Button, myUI.GridLayoutHAlignment.FILL, myUI.GridLayoutVAlignment.CENTER, true, false) { Layout = gridLayout };
-            new Pelvilia.Common.UI.Layout.GridData(Resolution_NewVersion_Control, myUI.GridLayoutHAlignment.FILL, myUI.GridLayoutVAlignment.CENTER, true, false) { Layout = gridLayout };
+            new Pelvilia.Common.UI.Layout.GridData(Resolution_NewVersion_Button, myUI.GridLayoutHAlignment.Fill, myUI.GridLayoutVAlignment.Center, true, false) { Layout = gridLayout };
+            new Pelvilia.Common.UI.Layout.GridData(Resolution_NewVersion_Control, myUI.GridLayoutHAlignment.Fill, myUI.GridLayoutVAlignment.Center, true, false) { Layout = gridLayout };
 
             Size = gridLayout.PreferredContainerSize;
         }

@@ -31,7 +31,7 @@ namespace Pelvilia.Pcs.UI.Config.ConfigFileVersion
             gridLayout.SetSpacing(4, 4);
             gridLayout.SetMargins(8, 8, 8, 8);
 
-            new Pelvilia.Common.UI.Layout.GridData(FileVersionControl, myUI.GridLayoutHAlignment.FILL, myUI.GridLayoutVAlignment.CENTER, true, false) 
+            new Pelvilia.Common.UI.Layout.GridData(FileVersionControl, myUI.GridLayoutHAlignment.Fill, myUI.GridLayoutVAlignment.Center, true, false) 
                 { Layout = gridLayout };
 
             // Sized once from the layout after the version control has been added.

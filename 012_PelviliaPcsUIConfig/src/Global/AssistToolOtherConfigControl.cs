@@ -61,12 +61,12 @@ namespace Pelvilia.Pcs.UI.Config.Global
             // grid, and the other panels keep their order.
             if (purgeInkColors != null && purgeInkColors.Length > 0)
             {
-                new GridData(this.PurgeInkConfigControl, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
+                new GridData(this.PurgeInkConfigControl, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, true) { Layout = layout };
             }
 
-            new GridData(this.PrintParamPanel, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
-            new GridData(this.CombinControl, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
-            new GridData(this.LcdRowModeGroup, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
+            new GridData(this.PrintParamPanel, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, true) { Layout = layout };
+            new GridData(this.CombinControl, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, true) { Layout = layout };
+            new GridData(this.LcdRowModeGroup, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, true) { Layout = layout };
             // Set only after every child is added, so the preferred size covers all of them.
             this.Size = layout.PreferredContainerSize;
         }
@@ -100,8 +100,8 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     GridLayout layout = new GridLayout(_combinControl_2, 2);
                     layout.SetMargins(8, 8, 8, 8);
                     layout.SetSpacing(4, 4);
-                    new GridData(this.LcdRowMode_Label, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
-                    new GridData(this.LcdRowMode_Control, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
+                    new GridData(this.LcdRowMode_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, true) { Layout = layout };
+                    new GridData(this.LcdRowMode_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, true) { Layout = layout };
                     _combinControl_2.Size = layout.PreferredContainerSize;
                 }
                 return _combinControl_2;
@@ -180,12 +180,12 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     GridLayout layout = new GridLayout(_combinControl, 1);
                     layout.SetMargins(8, 8, 8, 8);
                     layout.SetSpacing(4, 4);
-                    new GridData(this.ExistYOriginSensor_CheckBox, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
-                    new GridData(this.ExistUVLamp_CheckBox, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
-                    new GridData(this.ExistHeadProtectDevice_CheckBox, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
-                    new GridData(this.StepJobLastWhite_CheckBox, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
-                    new GridData(this.StepCalibrationDetail_CheckBox, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
-                    new GridData(this.Exist_HeadUpDown_CheckBox, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
+                    new GridData(this.ExistYOriginSensor_CheckBox, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, true) { Layout = layout };
+                    new GridData(this.ExistUVLamp_CheckBox, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, true) { Layout = layout };
+                    new GridData(this.ExistHeadProtectDevice_CheckBox, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, true) { Layout = layout };
+                    new GridData(this.StepJobLastWhite_CheckBox, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, true) { Layout = layout };
+                    new GridData(this.StepCalibrationDetail_CheckBox, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, true) { Layout = layout };
+                    new GridData(this.Exist_HeadUpDown_CheckBox, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, true) { Layout = layout };
                     _combinControl.Size = layout.PreferredContainerSize;
                 }
                 return _combinControl;

@@ -96,83 +96,83 @@ namespace Pelvilia.Pcs.UI.Config.Global
             }
             {
                 GridData gridData = new GridData(X_Clean_MaxFreq_Label
-                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle, true, false);
+                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false);
                 gridData.Layout = layout;
             }
             {
                 GridData gridData = new GridData(this.X_Clean_MaxFreq_Control
-                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle, true, false);
+                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false);
                 gridData.Layout = layout;
             }
 
             //M5电机
             {
                 GridData gridData = new GridData(M5_MaxFreq_Label
-                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle, true, false);
+                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false);
                 gridData.Layout = layout;
             }
             {
                 GridData gridData = new GridData(M5_MaxFreq_Control
-                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle, true, false);
+                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false);
                 gridData.Layout = layout;
             }
 
             {
                 GridData gridData = new GridData(Z_MaxFreq_GotoOrigin_Label
-                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle, true, false);
+                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false);
                 gridData.Layout = layout;
             }
             {
                 GridData gridData = new GridData(Z_MaxFreq_GotoOrigin_Control
-                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle, true, false);
+                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false);
                 gridData.Layout = layout;
             }
             
             {
                 GridData gridData = new GridData(Z_MaxFreq_Label
-                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle, true, false);
+                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false);
                 gridData.Layout = layout;
             }
             {
                 GridData gridData = new GridData(Z_MaxFreq_Control
-                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle, true, false);
+                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false);
                 gridData.Layout = layout;
             }
             {
                 GridData gridData = new GridData(Y_MaxFreq_Label
-                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle, false, false);
+                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false);
                 gridData.Layout = layout;
             }
             {
                 GridData gridData = new GridData(Y_MaxFreq_Control
-                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle, true, false);
+                    , GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false);
                 gridData.Layout = layout;
             }
           
             {
-                GridData gridData = new GridData(X_PrintReturn_MaxFreq_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle, false, false);
+                GridData gridData = new GridData(X_PrintReturn_MaxFreq_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false);
                 gridData.Layout = layout;
             }
             {
-                GridData gridData = new GridData(X_PrintReturn_MaxFreq_Control, GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle, true, false);
-                gridData.Layout = layout;
-            }
-
-            {
-                GridData gridData = new GridData(X_PrintReturn_AccelerateTime_s_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle, false, false);
-                gridData.Layout = layout;
-            }
-            {
-                GridData gridData = new GridData(X_PrintReturn_AccelerateTime_s_Control, GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle, true, false);
+                GridData gridData = new GridData(X_PrintReturn_MaxFreq_Control, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false);
                 gridData.Layout = layout;
             }
 
             {
-                GridData gridData = new GridData(XAccelerateDistance_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle, false, false);
+                GridData gridData = new GridData(X_PrintReturn_AccelerateTime_s_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false);
                 gridData.Layout = layout;
             }
             {
-                GridData gridData = new GridData(XAccelerateDistance_Control, GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle, true, false);
+                GridData gridData = new GridData(X_PrintReturn_AccelerateTime_s_Control, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false);
+                gridData.Layout = layout;
+            }
+
+            {
+                GridData gridData = new GridData(XAccelerateDistance_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false);
+                gridData.Layout = layout;
+            }
+            {
+                GridData gridData = new GridData(XAccelerateDistance_Control, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false);
                 gridData.Layout = layout;
             }
 

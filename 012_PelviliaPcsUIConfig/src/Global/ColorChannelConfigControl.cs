@@ -60,7 +60,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
 
             foreach (EColorCode colorCode in GlobalConfigDLL.Pattern_RipColorInfoList_Get())
             {
-                new GridData(new SingleColorChannelControl(colorCode), GridLayoutHAlignment.Right, GridLayoutVAlignment.Middle, true, false)
+                new GridData(new SingleColorChannelControl(colorCode), GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false)
                     .Layout = gridLayout;
             }
 

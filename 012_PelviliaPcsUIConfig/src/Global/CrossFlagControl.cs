@@ -82,24 +82,24 @@ namespace Pelvilia.Pcs.UI.Config.Global
             gridLayout.SetMargins(8, 8, 8, 8);
             gridLayout.SetSpacing(4, 4);
             {
-                new GridData(Mode_Label, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER,false,false,1,1).Layout = gridLayout;
-                new GridData(Mode_Control, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+                new GridData(Mode_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center,false,false,1,1).Layout = gridLayout;
+                new GridData(Mode_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
             }
             {
-                new GridData(Width_Label, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER,false,false,1,1).Layout = gridLayout;
-                new GridData(Width_Control, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+                new GridData(Width_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center,false,false,1,1).Layout = gridLayout;
+                new GridData(Width_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
             }
             {
-                new GridData(Height_Label, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER,false,false,1,1).Layout = gridLayout;
-                new GridData(Height_Control, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+                new GridData(Height_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center,false,false,1,1).Layout = gridLayout;
+                new GridData(Height_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
             }
             {
-                new GridData(Interval_Label, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER,false,false,1,1).Layout = gridLayout;
-                new GridData(Interval_Control, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+                new GridData(Interval_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center,false,false,1,1).Layout = gridLayout;
+                new GridData(Interval_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
             }
             {
-                new GridData(Margin_Label, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER, false, false, 1, 1).Layout = gridLayout;
-                new GridData(Margin_Control, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+                new GridData(Margin_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false, 1, 1).Layout = gridLayout;
+                new GridData(Margin_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
             }
             // This is set only after all five rows are added, so the preferred size covers every
             // row plus the margins and spacing.

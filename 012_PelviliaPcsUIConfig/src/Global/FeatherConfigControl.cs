@@ -60,19 +60,19 @@ namespace Pelvilia.Pcs.UI.Config.Global
             layout.SetSpacing(4, 4);
             layout.SetMargins(8, 8, 8, 8);
 
-            new Pelvilia.Common.UI.Layout.GridData(FeatherMode_Label, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.END, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.CENTER, true, true).Layout = layout;
-            new Pelvilia.Common.UI.Layout.GridData(FeatherMode_Control, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.END, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.CENTER, true, true).Layout = layout;
+            new Pelvilia.Common.UI.Layout.GridData(FeatherMode_Label, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Right, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center, true, true).Layout = layout;
+            new Pelvilia.Common.UI.Layout.GridData(FeatherMode_Control, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Right, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center, true, true).Layout = layout;
 
-            new Pelvilia.Common.UI.Layout.GridData(FeatherNozzleLevel_Label, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.END, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.CENTER, true, true).Layout = layout;
-            new Pelvilia.Common.UI.Layout.GridData(FeatherNozzleLevel_Control, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.END, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.CENTER, true, true).Layout = layout;
+            new Pelvilia.Common.UI.Layout.GridData(FeatherNozzleLevel_Label, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Right, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center, true, true).Layout = layout;
+            new Pelvilia.Common.UI.Layout.GridData(FeatherNozzleLevel_Control, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Right, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center, true, true).Layout = layout;
 
             EFeatherNozzleType[] support_list = GlobalConfigDLL.FeatherNozzleType_SupportList_Get();
             // The type row is shown only when there is a real choice. With a null list, an empty
             // list or a single type, no label or box is added.
             if (null != support_list && 1 < support_list.Length)
             {
-                new Pelvilia.Common.UI.Layout.GridData(FeatherNozzleType_Label, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.END, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.CENTER, true, true).Layout = layout;
-                new Pelvilia.Common.UI.Layout.GridData(FeatherType_Control, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.END, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.CENTER, true, true).Layout = layout;
+                new Pelvilia.Common.UI.Layout.GridData(FeatherNozzleType_Label, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Right, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center, true, true).Layout = layout;
+                new Pelvilia.Common.UI.Layout.GridData(FeatherType_Control, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Right, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center, true, true).Layout = layout;
             }
 
             // The container is sized from the layout before it is docked, so the user control

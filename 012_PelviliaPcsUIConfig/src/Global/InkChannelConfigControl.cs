@@ -67,11 +67,11 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 // lines in this order.
                 LineControl_List.Add(line);
 
-                new GridData(line, GridLayoutHAlignment.Left, GridLayoutVAlignment.Middle, false, false)
+                new GridData(line, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, false, false)
                     .Layout = gridLayout;
             }
 
-            new GridData(Button_Set, GridLayoutHAlignment.Center, GridLayoutVAlignment.Middle)
+            new GridData(Button_Set, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center)
                 .Layout = gridLayout;
 
             // Lines are laid out directly on this control, with no group box around them.

@@ -154,29 +154,29 @@ namespace Pelvilia.Pcs.UI.Config.Global
             gridLayout.SetMargins(8, 8, 8, 8);
             gridLayout.SetSpacing(4, 4);
             new GridData(InkStripeMode_Label,
-                GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+                GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
             new GridData(InkStripeMode_Control,
-                GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+                GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
 
             new GridData(InkStripeDensity_Label,
-                GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+                GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
             new GridData(InkStripeDensity_Control,
-                GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+                GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
 
             new GridData(Offset_Label,
-                GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+                GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
             new GridData(Offset_Control,
-                GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+                GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
 
             new GridData(Width_Label,
-                GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+                GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
             new GridData(Width_Control,
-                GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+                GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
 
             new GridData(Overlap_Control,
-                GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false,1,1).Layout = gridLayout;
+                GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false,1,1).Layout = gridLayout;
 
-            new GridData(AlignmentWithPicture_Control, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false, 1, 1).Layout = gridLayout;
+            new GridData(AlignmentWithPicture_Control, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false, 1, 1).Layout = gridLayout;
 
             // The group is sized to the layout's preferred size and the control takes that size
             // before docking. This gives the panel its initial size.

@@ -87,7 +87,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
             gridLayout.SetSpacing(4, 4);
             gridLayout.SetMargins(8, 8, 8, 8);
 
-            new GridData(Mode_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Middle, false, false, 1, 1)
+            new GridData(Mode_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false, 1, 1)
                 .Layout = gridLayout;
 
             group.ClientSize = gridLayout.PreferredContainerSize;

@@ -87,17 +87,17 @@ namespace Pelvilia.Pcs.UI.Config.Global
             GridLayout gridLayout = new GridLayout(r, 2);
             gridLayout.SetMargins(8, 8, 8, 8);
             gridLayout.SetSpacing(4, 4);
-            new GridData(SoftwareMacMode_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Middle, false, false, 1, 1)
+            new GridData(SoftwareMacMode_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false, 1, 1)
                 .Layout = gridLayout;
-            new GridData(SoftwareMacMode_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Middle, false, false, 1, 1)
+            new GridData(SoftwareMacMode_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false, 1, 1)
                 .Layout = gridLayout;
-            new GridData(SoftwareMacAddress_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Middle, false, false, 1, 1)
+            new GridData(SoftwareMacAddress_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false, 1, 1)
                 .Layout = gridLayout;
-            new GridData(SoftwareMacAddress_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Middle, false, false, 1, 1)
+            new GridData(SoftwareMacAddress_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false, 1, 1)
                 .Layout = gridLayout;
-            new GridData(BoardMacAddress_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Middle, false, false, 1, 1)
+            new GridData(BoardMacAddress_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false, 1, 1)
                 .Layout = gridLayout;
-            new GridData(BoardMacAddress_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Middle, false, false, 1, 1)
+            new GridData(BoardMacAddress_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false, 1, 1)
                 .Layout = gridLayout;
 
             // The layout's preferred size is applied to the client area, so the group's outer Size

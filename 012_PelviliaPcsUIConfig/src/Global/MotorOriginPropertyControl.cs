@@ -80,22 +80,22 @@ namespace Pelvilia.Pcs.UI.Config.Global
             layout.SetMargins(8, 8, 8, 8);
             if (GlobalConfigDLL.AxisEnableParam.x == true)
             {
-                new GridData(OriginControl_X, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
+                new GridData(OriginControl_X, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, true) { Layout = layout };
             }
             
             if (GlobalConfigDLL.AxisEnableParam.y == true)
             {
-                new GridData(OriginControl_Y, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
+                new GridData(OriginControl_Y, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, true) { Layout = layout };
             }
             
             if (GlobalConfigDLL.AxisEnableParam.z == true)
             {
-                new GridData(OriginControl_Z, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
+                new GridData(OriginControl_Z, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, true) { Layout = layout };
             }
             
             if (GlobalConfigDLL.AxisEnableParam.m5 == true)
             {
-                new GridData(OriginControl_M5, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
+                new GridData(OriginControl_M5, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, true) { Layout = layout };
             }
             
             // Setting ClientSize and then copying the group's full Size makes this control large
@@ -122,9 +122,9 @@ namespace Pelvilia.Pcs.UI.Config.Global
                         layout.SetSpacing(4, 4);
                         // The label spans both columns, so the two choices sit side by side on the
                         // row below it.
-                        new GridData(Label_M5, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, false, false, 2, 1) { Layout = layout };
-                        new GridData(RadioButton_M5_Inside, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER) { Layout = layout };
-                        new GridData(RadioButton_M5_Outside, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER) { Layout = layout };
+                        new GridData(Label_M5, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, false, false, 2, 1) { Layout = layout };
+                        new GridData(RadioButton_M5_Inside, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center) { Layout = layout };
+                        new GridData(RadioButton_M5_Outside, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center) { Layout = layout };
                         _originControl_M5.Size = layout.PreferredContainerSize;
                     }
                 }
@@ -250,9 +250,9 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     {
                         GridLayout layout = new GridLayout(_originControl_Z, 2, true);
                         layout.SetSpacing(4, 4);
-                        new GridData(Label_Z, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, false, false, 2, 1) { Layout = layout };
-                        new GridData(RadioButton_Z_Up, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER) { Layout = layout };
-                        new GridData(RadioButton_Z_Down, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER) { Layout = layout };
+                        new GridData(Label_Z, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, false, false, 2, 1) { Layout = layout };
+                        new GridData(RadioButton_Z_Up, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center) { Layout = layout };
+                        new GridData(RadioButton_Z_Down, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center) { Layout = layout };
                         _originControl_Z.Size = layout.PreferredContainerSize;
                     }
                 }
@@ -333,9 +333,9 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     {
                         GridLayout layout = new GridLayout(_originControl_Y, 2, true);
                         layout.SetSpacing(4, 4);
-                        new GridData(Label_Y, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, false, false, 2, 1) { Layout = layout };
-                        new GridData(RadioButton_Y_Back, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER) { Layout = layout };
-                        new GridData(RadioButton_Y_Front, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER) { Layout = layout };
+                        new GridData(Label_Y, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, false, false, 2, 1) { Layout = layout };
+                        new GridData(RadioButton_Y_Back, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center) { Layout = layout };
+                        new GridData(RadioButton_Y_Front, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center) { Layout = layout };
                         _originControl_Y.Size = layout.PreferredContainerSize;
                     }
                 }
@@ -416,9 +416,9 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     {
                         GridLayout layout = new GridLayout(_originControl_X, 2, true);
                         layout.SetSpacing(4, 4);
-                        new GridData(Label_X, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, false, false, 2, 1) { Layout = layout };
-                        new GridData(RadioButton_X_Left, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER) { Layout = layout };
-                        new GridData(RadioButton_X_Right, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER) { Layout = layout };
+                        new GridData(Label_X, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, false, false, 2, 1) { Layout = layout };
+                        new GridData(RadioButton_X_Left, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center) { Layout = layout };
+                        new GridData(RadioButton_X_Right, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center) { Layout = layout };
                         _originControl_X.Size = layout.PreferredContainerSize;
                     }
                 }

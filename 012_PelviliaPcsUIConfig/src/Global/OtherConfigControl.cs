@@ -90,9 +90,9 @@ namespace Pelvilia.Pcs.UI.Config.Global
             if (waveformList != null && waveformList.Length > 0)
             {
                 //因为WaveformModeControl有个2列的显示,所以该控件在该GroupBox中应该设为2列
-                new GridData(WaveformModeControl, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false, 2, 1).Layout = layout;
+                new GridData(WaveformModeControl, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false, 2, 1).Layout = layout;
             }
-            new GridData(JobSpace_Y_Control, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false, 2, 1).Layout = layout;
+            new GridData(JobSpace_Y_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false, 2, 1).Layout = layout;
 
             // Each checkbox takes one of the two columns, so X and Y sit side by side on one row.
             new GridData(XJumpWhite_Control).Layout = layout;

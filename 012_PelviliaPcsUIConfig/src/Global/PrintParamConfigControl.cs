@@ -80,14 +80,14 @@ namespace Pelvilia.Pcs.UI.Config.Global
             //'最大(X)分辨率'
             new GridData(
                 XMaxResolution_Label,
-                GridLayoutHAlignment.End,
+                GridLayoutHAlignment.Right,
                 GridLayoutVAlignment.Center,
                 true, true)
                 .Layout = layout;
             //'最大(X)分辨率'
             new GridData(
                 XMaxResolution_Control,
-                GridLayoutHAlignment.End,
+                GridLayoutHAlignment.Right,
                 GridLayoutVAlignment.Center,
                 true, true)
                 .Layout = layout;
@@ -95,14 +95,14 @@ namespace Pelvilia.Pcs.UI.Config.Global
             //'Rip-Server Print Port'
             new GridData(
                 RipServerPrintPort_Label,
-                GridLayoutHAlignment.End,
+                GridLayoutHAlignment.Right,
                 GridLayoutVAlignment.Center,
                 true, true)
                 .Layout = layout;
             //'Rip-Server Print Port'
             new GridData(
                 RipServerPrintPort_Control,
-                GridLayoutHAlignment.End,
+                GridLayoutHAlignment.Right,
                 GridLayoutVAlignment.Center,
                 true, true)
                 .Layout = layout;
@@ -110,28 +110,28 @@ namespace Pelvilia.Pcs.UI.Config.Global
             //'料头'
             new GridData(
                 AddJobLen_Front_Label,
-                GridLayoutHAlignment.End,
+                GridLayoutHAlignment.Right,
                 GridLayoutVAlignment.Center,
                 true, true)
                 .Layout = layout;
             //'料头'
             new GridData(
                 AddJobLen_Front_Control,
-                GridLayoutHAlignment.End,
+                GridLayoutHAlignment.Right,
                 GridLayoutVAlignment.Center,
                 true, true)
                 .Layout = layout;
             //'料尾'
             new GridData(
                 AddJobLen_Back_Label,
-                GridLayoutHAlignment.End,
+                GridLayoutHAlignment.Right,
                 GridLayoutVAlignment.Center,
                 true, true)
                 .Layout = layout;
             //'料尾'
             new GridData(
                 AddJobLen_Back_Control,
-                GridLayoutHAlignment.End,
+                GridLayoutHAlignment.Right,
                 GridLayoutVAlignment.Center,
                 true, true)
                 .Layout = layout;

@@ -127,10 +127,10 @@ namespace Pelvilia.Pcs.UI.Config.Global
             new GridData(ColorLabel, GridLayoutHAlignment.Center , GridLayoutVAlignment.Center, true, false)
             .Layout = gridLayout_SingleColorChannelControl;
 
-            new GridData(ColorDensity_NumericUpDown, GridLayoutHAlignment.Near , GridLayoutVAlignment.Center, true, false)
+            new GridData(ColorDensity_NumericUpDown, GridLayoutHAlignment.Left , GridLayoutVAlignment.Center, true, false)
             .Layout = gridLayout_SingleColorChannelControl;
 
-            new GridData(ColorDensity_TrackBar, GridLayoutHAlignment.Near , GridLayoutVAlignment.Center, true, false)
+            new GridData(ColorDensity_TrackBar, GridLayoutHAlignment.Left , GridLayoutVAlignment.Center, true, false)
             .Layout = gridLayout_SingleColorChannelControl;
 
             Size = gridLayout_SingleColorChannelControl.PreferredContainerSize;

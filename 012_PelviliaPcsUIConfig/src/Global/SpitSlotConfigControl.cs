@@ -100,12 +100,12 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 // Spans both columns so the checkbox takes a row to itself. The calls after it
                 // then fill the two-column grid in order, giving a position row and a width row
                 // with the label on the left.
-                new GridData(Enable_Control, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false, 2, 1).Layout = _layout;
+                new GridData(Enable_Control, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false, 2, 1).Layout = _layout;
 
-                new GridData(Position_Label, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false).Layout = _layout;
-                new GridData(Position_Control, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false).Layout = _layout;
-                new GridData(Width_Label, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false).Layout = _layout;
-                new GridData(Width_Control, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false).Layout = _layout;
+                new GridData(Position_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false).Layout = _layout;
+                new GridData(Position_Control, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false).Layout = _layout;
+                new GridData(Width_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false).Layout = _layout;
+                new GridData(Width_Control, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false).Layout = _layout;
 
                 // The group is sized from the layout and the control takes that size before
                 // docking. Docking first would make the group follow the control's size instead.

@@ -115,17 +115,17 @@ namespace Pelvilia.Pcs.UI.Config.Job
             // control sits.
             GridLayout gridLayout = new GridLayout(this, 4);
             gridLayout.SetSpacing(4, 4);
-            new GridData(XCopyCount_Label, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
-            new GridData(XCopyCount_Control, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+            new GridData(XCopyCount_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
+            new GridData(XCopyCount_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
 
-            new GridData(XSpace_Label, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
-            new GridData(XSpace_Control, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+            new GridData(XSpace_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
+            new GridData(XSpace_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
 
-            new GridData(YCopyCount_Label, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
-            new GridData(YCopyCount_Control, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+            new GridData(YCopyCount_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
+            new GridData(YCopyCount_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
 
-            new GridData(YSpace_Label, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
-            new GridData(YSpace_Control, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+            new GridData(YSpace_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
+            new GridData(YSpace_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
             // The size is taken only after every cell is attached. Taken earlier, it would miss
             // the later cells.
             this.Size = gridLayout.PreferredContainerSize;

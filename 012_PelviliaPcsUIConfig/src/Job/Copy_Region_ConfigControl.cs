@@ -176,8 +176,8 @@ namespace Pelvilia.Pcs.UI.Config.Job
             GridLayout gridLayout = new GridLayout(gb, 2);
             gridLayout.SetMargins(8, 8, 8, 8);
             gridLayout.SetSpacing(4, 4);
-            new GridData(CopyConfigControl, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, true, false, 2, 1).Layout = gridLayout;
-            new GridData(RegionConfigControl, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false, 2, 1).Layout = gridLayout;
+            new GridData(CopyConfigControl, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false, 2, 1).Layout = gridLayout;
+            new GridData(RegionConfigControl, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false, 2, 1).Layout = gridLayout;
             // The client area fits the layout. The outer size then adds the group box border and
             // caption.
             gb.ClientSize = gridLayout.PreferredContainerSize;

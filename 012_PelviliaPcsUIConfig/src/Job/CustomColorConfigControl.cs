@@ -111,27 +111,27 @@ namespace Pelvilia.Pcs.UI.Config.Job
 
 			// The grid has two columns. The radio block and the rip colour group each span both,
 			// and each label sits beside its control on the rows below.
-			new GridData(Create_RadioButtonControl(), GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, true, true, 2)
+			new GridData(Create_RadioButtonControl(), GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, true, 2)
 				.Layout = gridLayout;
 
 
-			new GridData(GroupBox_RipColorList, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER, true, true, 2)
-				.Layout = gridLayout;
-
-
-
-			new GridData(InkMultiples_Label, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE_CENTER)
-				.Layout = gridLayout;
-
-			new GridData(InkMultiples_Control, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE_CENTER)
+			new GridData(GroupBox_RipColorList, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, true, 2)
 				.Layout = gridLayout;
 
 
 
-			new GridData(InkPercent_Label, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE_CENTER)
+			new GridData(InkMultiples_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center)
 				.Layout = gridLayout;
 
-			new GridData(InkPercent_Control, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE_CENTER)
+			new GridData(InkMultiples_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center)
+				.Layout = gridLayout;
+
+
+
+			new GridData(InkPercent_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center)
+				.Layout = gridLayout;
+
+			new GridData(InkPercent_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center)
 				.Layout = gridLayout;
 
 
@@ -263,20 +263,20 @@ namespace Pelvilia.Pcs.UI.Config.Job
 			gridLayout.SetMargins(0, 0, 0, 0);
 			gridLayout.SetSpacing(4, 4);
 
-			new GridData(this.RadioButton_FF, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE_CENTER, true, false)
+			new GridData(this.RadioButton_FF, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false)
 				.Layout = gridLayout;
 
-			new GridData(this.DotSize_Control, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE_CENTER, true, false)
+			new GridData(this.DotSize_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false)
 			.Layout = gridLayout;
 
 
-			new GridData(this.RadioButton_Or, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE_CENTER, true, false, 2)
+			new GridData(this.RadioButton_Or, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false, 2)
 				.Layout = gridLayout;
 
-			new GridData(this.RadioButton_And, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE_CENTER, true, false, 2)
+			new GridData(this.RadioButton_And, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false, 2)
 				.Layout = gridLayout;
 
-			new GridData(this.RadioButton_Not, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE_CENTER, true, false, 2)
+			new GridData(this.RadioButton_Not, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false, 2)
 				.Layout = gridLayout;
 
 			userControl.Size = gridLayout.PreferredContainerSize;
@@ -403,7 +403,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
 
 				checkbox.CheckedChanged += checkBox_CheckedChanged;
 
-				new GridData(checkbox, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE_CENTER, true, false)
+				new GridData(checkbox, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false)
 					.Layout = gridLayout;
 			}
 			groupBox.ClientSize = gridLayout.PreferredContainerSize;

@@ -144,9 +144,9 @@ namespace Pelvilia.Pcs.UI.Config.Job
 
             // This getter call creates the selection control, so ImageSize and _regionConfig_Init
             // must already be set.
-            new BorderData(this.SelectImageRegionControl, BorderLayoutPosition.CENTER).Layout = borderLayout;
+            new BorderData(this.SelectImageRegionControl, BorderLayoutPosition.Center).Layout = borderLayout;
 
-            new BorderData(CreateControl_Bottom(), BorderLayoutPosition.SOUTH).Layout = borderLayout;
+            new BorderData(CreateControl_Bottom(), BorderLayoutPosition.Bottom).Layout = borderLayout;
 
             // The form is sized to fit both the image area and the bottom row.
             this.Size = borderLayout.PreferredContainerSize;
@@ -159,8 +159,8 @@ namespace Pelvilia.Pcs.UI.Config.Job
             GridLayout gridLayout_RegionConfigControl = new GridLayout(control, 3);
             gridLayout_RegionConfigControl.SetSpacing(4, 4);
             new GridData(this.RegionConfigControl_WithoutEnable).Layout = gridLayout_RegionConfigControl;
-            new GridData(this.Button_OK, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.BOTTOM).Layout = gridLayout_RegionConfigControl;
-            new GridData(this.Button_Cancel, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.BOTTOM).Layout = gridLayout_RegionConfigControl;
+            new GridData(this.Button_OK, GridLayoutHAlignment.Center, GridLayoutVAlignment.Bottom).Layout = gridLayout_RegionConfigControl;
+            new GridData(this.Button_Cancel, GridLayoutHAlignment.Center, GridLayoutVAlignment.Bottom).Layout = gridLayout_RegionConfigControl;
 
             control.Size = gridLayout_RegionConfigControl.PreferredContainerSize;
 

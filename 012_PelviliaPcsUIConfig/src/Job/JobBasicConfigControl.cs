@@ -103,16 +103,16 @@ namespace Pelvilia.Pcs.UI.Config.Job
             gridLayout_Main.SetSpacing(4, 4);
           
 
-            new GridData(this.PrintTimes_Label,GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER).Layout = gridLayout_Main;
-            new GridData(this.PrintTimes_Control,GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER).Layout = gridLayout_Main;
+            new GridData(this.PrintTimes_Label,GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center).Layout = gridLayout_Main;
+            new GridData(this.PrintTimes_Control,GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center).Layout = gridLayout_Main;
 
             // The ink multiple pair is added to the layout only when this configuration flag is
             // set. The controls are still created and filled in Update_Value_InUIThread either
             // way.
             if(GlobalConfigDLL.DPConfig_Show_InkMultiple_Of_AllInk_Get())
             {
-                new GridData(this.InkMultiples_Label, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER).Layout = gridLayout_Main;
-                new GridData(this.InkMultiples_Control, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER).Layout = gridLayout_Main;
+                new GridData(this.InkMultiples_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center).Layout = gridLayout_Main;
+                new GridData(this.InkMultiples_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center).Layout = gridLayout_Main;
             }
 
             // The group box is fitted to the grid first, and this control then takes the group

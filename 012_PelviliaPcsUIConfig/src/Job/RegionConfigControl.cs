@@ -205,13 +205,13 @@ namespace Pelvilia.Pcs.UI.Config.Job
             gridLayout.SetSpacing(4, 4);
 
 
-            new Pelvilia.Common.UI.Layout.GridData(RegionPrint_CheckBox, myUI.GridLayoutHAlignment.CENTER, myUI.GridLayoutVAlignment.CENTER, true, false, 1, 1)
+            new Pelvilia.Common.UI.Layout.GridData(RegionPrint_CheckBox, myUI.GridLayoutHAlignment.Center, myUI.GridLayoutVAlignment.Center, true, false, 1, 1)
                 { Layout = gridLayout };
-            new Pelvilia.Common.UI.Layout.GridData(Button_AdjustRegion, myUI.GridLayoutHAlignment.CENTER, myUI.GridLayoutVAlignment.CENTER, true, false, 1, 1)
+            new Pelvilia.Common.UI.Layout.GridData(Button_AdjustRegion, myUI.GridLayoutHAlignment.Center, myUI.GridLayoutVAlignment.Center, true, false, 1, 1)
                 { Layout = gridLayout };
 
             // The region fields span both columns on the second row.
-            new Pelvilia.Common.UI.Layout.GridData(RegionConfigControl_WithoutEnable, myUI.GridLayoutHAlignment.FILL, myUI.GridLayoutVAlignment.CENTER, true, false, 2, 1)
+            new Pelvilia.Common.UI.Layout.GridData(RegionConfigControl_WithoutEnable, myUI.GridLayoutHAlignment.Fill, myUI.GridLayoutVAlignment.Center, true, false, 2, 1)
             { Layout = gridLayout };
 
             // The size is taken only after every GridData has been added, since each one changes

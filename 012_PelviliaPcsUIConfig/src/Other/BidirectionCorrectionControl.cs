@@ -67,8 +67,8 @@ namespace Pelvilia.Pcs.UI.Config.Other
             {
                 layout_Root.SetSpacing(4, 4);
 
-                new GridData(BidirectionCorrection_Label, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, false, false).Layout = layout_Root;
-                new GridData(BidirectionCorrection_NmericUpDown, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, false, false).Layout = layout_Root;
+                new GridData(BidirectionCorrection_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false).Layout = layout_Root;
+                new GridData(BidirectionCorrection_NmericUpDown, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false).Layout = layout_Root;
             }
             this.Size = layout_Root.PreferredContainerSize;
         }

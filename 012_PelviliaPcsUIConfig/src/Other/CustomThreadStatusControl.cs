@@ -36,7 +36,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
             ECustomThreadId[] threadIdArray = new ECustomThreadId[] { ECustomThreadId.CM_RecvThread, ECustomThreadId.CM_SendThread, ECustomThreadId.CM_BackgroundProcessThread, ECustomThreadId.CM_MessageProcessThread };
             foreach (ECustomThreadId threadIdTmp in threadIdArray)
             {
-                new GridData(new CustomThreadStatusControl_Single(threadIdTmp), GridLayoutHAlignment.FILL, GridLayoutVAlignment.FILL, true, true).Layout = layout_Root;
+                new GridData(new CustomThreadStatusControl_Single(threadIdTmp), GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, true, true).Layout = layout_Root;
             }   
 
             // 调整大小
@@ -139,7 +139,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
             layout_Root.SetMargins(8, 8, 8, 8);
             layout_Root.SetSpacing(4, 4);
 
-            new GridData(CustomThread_Label, GridLayoutHAlignment.FILL, GridLayoutVAlignment.FILL, true, true).Layout = layout_Root;
+            new GridData(CustomThread_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, true, true).Layout = layout_Root;
 
             // 调整大小
             this.Size = layout_Root.PreferredContainerSize;

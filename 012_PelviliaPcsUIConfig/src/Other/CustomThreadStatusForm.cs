@@ -71,7 +71,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
 
                 // No grow flags are set, so the monitor keeps its preferred size and the form is
                 // sized around it below.
-                new GridData(this.CustomThreadStatusControl, GridLayoutHAlignment.FILL, GridLayoutVAlignment.FILL, false, false).Layout = layout_Root;
+                new GridData(this.CustomThreadStatusControl, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, false, false).Layout = layout_Root;
             }
             this.Size = layout_Root.PreferredContainerSize;
         }

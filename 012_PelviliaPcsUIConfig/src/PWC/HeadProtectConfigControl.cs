@@ -226,8 +226,8 @@ namespace Pelvilia.Pcs.UI.Config.PWC
             Pelvilia.Common.UI.Layout.GridLayout layout_Container = new Pelvilia.Common.UI.Layout.GridLayout(this, 2);
             layout_Container.SetSpacing(4, 4);
 
-            new Pelvilia.Common.UI.Layout.GridData(HeadProtect_CheckBox, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.CENTER, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.MIDDLE, true, false, 2, 1).Layout = layout_Container;
-            new Pelvilia.Common.UI.Layout.GridData(HeadProtectConfigControl_Spit, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.CENTER, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.MIDDLE, true, false, 2, 1).Layout = layout_Container;
+            new Pelvilia.Common.UI.Layout.GridData(HeadProtect_CheckBox, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Center, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center, true, false, 2, 1).Layout = layout_Container;
+            new Pelvilia.Common.UI.Layout.GridData(HeadProtectConfigControl_Spit, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Center, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center, true, false, 2, 1).Layout = layout_Container;
 
             this.Size = layout_Container.PreferredContainerSize;
         }

@@ -115,9 +115,9 @@ namespace Pelvilia.Pcs.UI.Config.PWC
             GridLayout layout_Container = new GridLayout(this, 2);
             layout_Container.SetSpacing(4, 4);
 
-            new GridData(Button_HeadProtect, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.MIDDLE, true, false).Layout = layout_Container;
-            new GridData(Button_HeadUnprotect, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.MIDDLE, true, false, 1, 1).Layout = layout_Container;
-            new GridData(AbsorbInkConfigControl, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.MIDDLE, true, false, 2, 1).Layout = layout_Container;
+            new GridData(Button_HeadProtect, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false).Layout = layout_Container;
+            new GridData(Button_HeadUnprotect, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false, 1, 1).Layout = layout_Container;
+            new GridData(AbsorbInkConfigControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false, 2, 1).Layout = layout_Container;
 
             this.Size = layout_Container.PreferredContainerSize;
         }
@@ -142,11 +142,11 @@ namespace Pelvilia.Pcs.UI.Config.PWC
                 Pelvilia.Common.UI.Layout.GridLayout layout = new Pelvilia.Common.UI.Layout.GridLayout(groupBox, 2);
                 layout.SetSpacing(4,4);
                 layout.SetMargins(8, 8, 8, 8);
-                new Pelvilia.Common.UI.Layout.GridData(AbsorbInk_Interval_Label, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.CENTER, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.MIDDLE, true, true).Layout = layout;
-                new Pelvilia.Common.UI.Layout.GridData(AbsorbInk_Interval_Control, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.CENTER, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.MIDDLE, true, true).Layout = layout;
+                new Pelvilia.Common.UI.Layout.GridData(AbsorbInk_Interval_Label, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Center, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center, true, true).Layout = layout;
+                new Pelvilia.Common.UI.Layout.GridData(AbsorbInk_Interval_Control, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Center, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center, true, true).Layout = layout;
 
-                new Pelvilia.Common.UI.Layout.GridData(AbsorbInk_Duration_Label, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.CENTER, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.MIDDLE, true, true).Layout = layout;
-                new Pelvilia.Common.UI.Layout.GridData(AbsorbInk_Duration_Control, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.CENTER, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.MIDDLE, true, true).Layout = layout;
+                new Pelvilia.Common.UI.Layout.GridData(AbsorbInk_Duration_Label, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Center, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center, true, true).Layout = layout;
+                new Pelvilia.Common.UI.Layout.GridData(AbsorbInk_Duration_Control, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Center, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center, true, true).Layout = layout;
 
                 // ClientSize is used rather than Size, so the caption and border are added outside
                 // the laid-out area.

@@ -191,7 +191,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC
         {
             var gl = new GridLayout(this, 1);
 
-            new GridData(CreateMainGroupBox(), GridLayoutHAlignment.FILL, GridLayoutVAlignment.TOP, true, false) { Layout = gl };
+            new GridData(CreateMainGroupBox(), GridLayoutHAlignment.Fill, GridLayoutVAlignment.Top, true, false) { Layout = gl };
 
 
 
@@ -224,14 +224,14 @@ namespace Pelvilia.Pcs.UI.Config.PWC
             if (GlobalConfigDLL.PWCControllerParam_HeadProtectParam_Get().existHeadMoisturizingDevice)
             {
                 //墨盒
-                new GridData(InkTray_Label, GridLayoutHAlignment.FILL, GridLayoutVAlignment.TOP, true, false) { Layout = gl };
-                new GridData(InkTray_Control, GridLayoutHAlignment.FILL, GridLayoutVAlignment.TOP, true, false) { Layout = gl };
+                new GridData(InkTray_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Top, true, false) { Layout = gl };
+                new GridData(InkTray_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Top, true, false) { Layout = gl };
             }
 
 
             //X原点
-            new GridData(XOrigin_Label, GridLayoutHAlignment.FILL, GridLayoutVAlignment.TOP, true, false) { Layout = gl };
-            new GridData(XOrigin_Control, GridLayoutHAlignment.FILL, GridLayoutVAlignment.TOP, true, false) { Layout = gl };
+            new GridData(XOrigin_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Top, true, false) { Layout = gl };
+            new GridData(XOrigin_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Top, true, false) { Layout = gl };
 
 
             gb.ClientSize = gl.PreferredContainerSize;

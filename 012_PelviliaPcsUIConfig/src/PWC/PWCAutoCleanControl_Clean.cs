@@ -72,8 +72,8 @@ namespace Pelvilia.Pcs.UI.Config.PWC
 
 
 
-            new GridData(Mode_Label, GridLayoutHAlignment.FILL, GridLayoutVAlignment.TOP, true, false) { Layout = gl };
-            new GridData(Mode_Control, GridLayoutHAlignment.FILL, GridLayoutVAlignment.TOP, true, false) { Layout = gl };
+            new GridData(Mode_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Top, true, false) { Layout = gl };
+            new GridData(Mode_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Top, true, false) { Layout = gl };
 
 
 

@@ -63,7 +63,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC
 
 
             // This getter call creates the child and hooks its DataChanged event.
-            new GridData(PwcOperationControl_Spit, GridLayoutHAlignment.FILL, GridLayoutVAlignment.TOP, true, false) { Layout = gl };
+            new GridData(PwcOperationControl_Spit, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Top, true, false) { Layout = gl };
             this.Size = gl.PreferredContainerSize;
         }
 

@@ -109,7 +109,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC
             GridLayout gridLayout_SpitIdleConfig = new GridLayout(gtb, 1);
             gridLayout_SpitIdleConfig.SetSpacing(4, 4);
             gridLayout_SpitIdleConfig.SetMargins(8, 8, 8, 8);
-            new GridData(this.SprayWhenIdle_Control, GridLayoutHAlignment.STRETCH, GridLayoutVAlignment.CENTER, true, false, 1, 1).Layout = gridLayout_SpitIdleConfig;
+            new GridData(this.SprayWhenIdle_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false, 1, 1).Layout = gridLayout_SpitIdleConfig;
 
             // The group box is sized to the layout's preferred size, and the panel then takes the
             // group box's size.

@@ -92,20 +92,20 @@ namespace Pelvilia.Pcs.UI.Config.UV
 
             // Reading these properties here is what first creates the editors, so the driver reads
             // in their getters happen during construction.
-            new GridData(UvLampMode_Label, GridLayoutHAlignment.DefautlValue_1, GridLayoutVAlignment.Center, true, false) { Layout = layout };
-            new GridData(UvLampMode_Control, GridLayoutHAlignment.DefautlValue_1, GridLayoutVAlignment.Center, true, false) { Layout = layout };
+            new GridData(UvLampMode_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false) { Layout = layout };
+            new GridData(UvLampMode_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false) { Layout = layout };
 
-            new GridData(LeftLampOffset_Label, GridLayoutHAlignment.DefautlValue_1, GridLayoutVAlignment.Center, true, false) { Layout = layout };
-            new GridData(LeftLampOffset_Control, GridLayoutHAlignment.DefautlValue_1, GridLayoutVAlignment.Center, true, false) { Layout = layout };
+            new GridData(LeftLampOffset_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false) { Layout = layout };
+            new GridData(LeftLampOffset_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false) { Layout = layout };
 
-            new GridData(RightLampOffset_Label, GridLayoutHAlignment.DefautlValue_1, GridLayoutVAlignment.Center, true, false) { Layout = layout };
-            new GridData(RightLampOffset_Control, GridLayoutHAlignment.DefautlValue_1, GridLayoutVAlignment.Center, true, false) { Layout = layout };
+            new GridData(RightLampOffset_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false) { Layout = layout };
+            new GridData(RightLampOffset_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false) { Layout = layout };
 
-            new GridData(PreheatingDistance_Label, GridLayoutHAlignment.DefautlValue_1, GridLayoutVAlignment.Center, true, false) { Layout = layout };
-            new GridData(PreheatingDistance_Control, GridLayoutHAlignment.DefautlValue_1, GridLayoutVAlignment.Center, true, false) { Layout = layout };
+            new GridData(PreheatingDistance_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false) { Layout = layout };
+            new GridData(PreheatingDistance_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false) { Layout = layout };
 
-            new GridData(DelayDistance_Label, GridLayoutHAlignment.DefautlValue_1, GridLayoutVAlignment.Center, true, false) { Layout = layout };
-            new GridData(DelayDistance_Control, GridLayoutHAlignment.DefautlValue_1, GridLayoutVAlignment.Center, true, false) { Layout = layout };
+            new GridData(DelayDistance_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false) { Layout = layout };
+            new GridData(DelayDistance_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false) { Layout = layout };
 
             // Must come after all cells are added, or the preferred size leaves out the later
             // rows.

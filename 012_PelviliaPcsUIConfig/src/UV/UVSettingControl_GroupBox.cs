@@ -74,7 +74,7 @@ namespace Pelvilia.Pcs.UI.Config.UV
 
             // Reading UvSettingControl creates the inner panel here, which triggers its driver
             // reads during construction.
-            new GridData(UvSettingControl, GridLayoutHAlignment.DefautlValue_1, GridLayoutVAlignment.Center, true, false) { Layout = layout };
+            new GridData(UvSettingControl, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false) { Layout = layout };
 
             // Client size leaves room for the caption and border. Size, read next, includes them,
             // so this control matches the group box's outer size.

@@ -46,9 +46,9 @@ namespace Pelvilia.Pcs.UI.HeadSetting.CorrectVoltage
         private void Initialize_Layout()
         {
             var gridLayout = new GridLayout(this, 1);
-            new GridData(this.CreateTopControl(), GridLayoutHAlignment.LEFT, GridLayoutVAlignment.TOP) { Layout = gridLayout };
-            new GridData(this.CreateCenterControl(), GridLayoutHAlignment.LEFT, GridLayoutVAlignment.TOP) { Layout = gridLayout };
-            new GridData(this.CreateBottomControl(), GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.TOP) { Layout = gridLayout };
+            new GridData(this.CreateTopControl(), GridLayoutHAlignment.Left, GridLayoutVAlignment.Top) { Layout = gridLayout };
+            new GridData(this.CreateCenterControl(), GridLayoutHAlignment.Left, GridLayoutVAlignment.Top) { Layout = gridLayout };
+            new GridData(this.CreateBottomControl(), GridLayoutHAlignment.Right, GridLayoutVAlignment.Top) { Layout = gridLayout };
             this.Size = gridLayout.PreferredContainerSize;
         }
 
@@ -130,7 +130,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting.CorrectVoltage
         {
             var control = new UserControl();
             var rowLayout = new RowLayout(control, Orientation.Horizontal);
-            rowLayout.RowLayoutAlignment = RowLayoutAlignment.BOTTOM;
+            rowLayout.RowLayoutAlignment = RowLayoutAlignment.End;
             var buttonCorrectAll = new Button { Text = "Correct All", Width = 100 };
             buttonCorrectAll.Click += this.buttonCorrectAll_Click;
             new RowData(buttonCorrectAll) { Layout = rowLayout };

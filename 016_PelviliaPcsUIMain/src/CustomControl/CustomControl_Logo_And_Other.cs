@@ -61,11 +61,11 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
             GridLayout gridLayout = new GridLayout(this, 6);
             gridLayout.SetMargins(0, 0, 4, 0);
             // This is the static shared status control, not one owned by this bar.
-            new GridData(PrinterStatusControl, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.BOTTON, false, false) { Layout = gridLayout };//打印机状态
-            new GridData(new Label(), GridLayoutHAlignment.LEFT, GridLayoutVAlignment.BOTTON, true, false) { Layout = gridLayout };
-            new GridData(InkTankControl_ALL, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.TOP, false, false) { Layout = gridLayout };
-            new GridData(CompanyName_Label, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.BOTTON, false, true) { Layout = gridLayout };
-            new GridData(this.MotorPositionControl, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.BOTTON, false, true) { Layout = gridLayout };
+            new GridData(PrinterStatusControl, GridLayoutHAlignment.Left, GridLayoutVAlignment.Bottom, false, false) { Layout = gridLayout };//打印机状态
+            new GridData(new Label(), GridLayoutHAlignment.Left, GridLayoutVAlignment.Bottom, true, false) { Layout = gridLayout };
+            new GridData(InkTankControl_ALL, GridLayoutHAlignment.Right, GridLayoutVAlignment.Top, false, false) { Layout = gridLayout };
+            new GridData(CompanyName_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Bottom, false, true) { Layout = gridLayout };
+            new GridData(this.MotorPositionControl, GridLayoutHAlignment.Right, GridLayoutVAlignment.Bottom, false, true) { Layout = gridLayout };
             // This must come after every GridData so the preferred size covers all cells. It
             // replaces the designer's 150x17 size.
             this.Size = gridLayout.PreferredContainerSize;

@@ -73,34 +73,34 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
 
 
 			#region 追加
-			(new GridData(Config.Other.XOriginControl.Instance, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, false, false)).Layout = layout;
+			(new GridData(Config.Other.XOriginControl.Instance, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false)).Layout = layout;
 			// Controls are placed in the 10-column grid in the order they are added. A skipped
 			// control moves the later ones forward.
 			if(GlobalConfigDLL.OriginParam_Y_Get().exist)
 			{
-				(new GridData(Config.Other.YOriginControl.Instance, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, false, false)).Layout = layout;
+				(new GridData(Config.Other.YOriginControl.Instance, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false)).Layout = layout;
 			}
 			if(GlobalConfigDLL.ZAxisParam_Exist_HeadUpDown_Get())
 			{
-				(new GridData(Config.Other.ZOriginControl.Instance, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, false, false)).Layout = layout;
+				(new GridData(Config.Other.ZOriginControl.Instance, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false)).Layout = layout;
 			}
 			if(GlobalConfigDLL.DPConfig_ShowUI_StepCorrection_Get())
 			{
-				(new GridData(this.StepCorrectionControl, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, false, false)).Layout = layout;
+				(new GridData(this.StepCorrectionControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false)).Layout = layout;
 			}
 			if(GlobalConfigDLL.DPConfig_ShowUI_BidirCorrection_Get())
 			{
-				(new GridData(this.BidirectionCorrectionControl, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, false, false)).Layout = layout;
+				(new GridData(this.BidirectionCorrectionControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false)).Layout = layout;
 			}
-			(new GridData(this.PrintSpeedControl, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, false, false)).Layout = layout;
-			(new GridData(this.PassNumControl, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, false, false)).Layout = layout;
-			(new GridData(this.PrintDirectionControl, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, false, false)).Layout = layout;
-			(new GridData(this.UseFileSetting_CheckBox, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, false, false)).Layout = layout;
+			(new GridData(this.PrintSpeedControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false)).Layout = layout;
+			(new GridData(this.PassNumControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false)).Layout = layout;
+			(new GridData(this.PrintDirectionControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false)).Layout = layout;
+			(new GridData(this.UseFileSetting_CheckBox, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false)).Layout = layout;
 			// The media type selector comes last and is the only one set to fill and grab the
 			// spare space.
 			if(GlobalConfigDLL.DPConfig_MediaTypeOnImportantSetting_Get())
 			{
-				(new GridData(this.ConfigTypeControl, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, true)).Layout = layout;
+				(new GridData(this.ConfigTypeControl, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, true)).Layout = layout;
 			}
 			#endregion 追加
 			

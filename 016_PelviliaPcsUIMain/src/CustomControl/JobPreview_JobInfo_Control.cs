@@ -228,8 +228,8 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
                 {
                     _jobInfoControl_Container = new UserControl();
                     BorderLayout layout = new BorderLayout(_jobInfoControl_Container);
-                    new BorderData(LogoImage, BorderLayoutPosition.NORTH).Layout = layout;
-                    new BorderData(JobInfoControl, BorderLayoutPosition.CENTER).Layout = layout;
+                    new BorderData(LogoImage, BorderLayoutPosition.Top).Layout = layout;
+                    new BorderData(JobInfoControl, BorderLayoutPosition.Center).Layout = layout;
                 };
                 return _jobInfoControl_Container;
             }

@@ -245,8 +245,8 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
                     layout.SetMargins(4, 0, 0, 0);
                     layout.SetSpacing(4, 4);
 
-                    new GridData(DirectionPanel, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER, false, false).Layout = layout;
-                    new GridData(JobInfoControl, GridLayoutHAlignment.FILL, GridLayoutVAlignment.FILL, true, true).Layout = layout;
+                    new GridData(DirectionPanel, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false).Layout = layout;
+                    new GridData(JobInfoControl, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, true, true).Layout = layout;
 
                     _rightControl.Controls.Add(JobInfoControl);
                 }

@@ -52,10 +52,10 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
             layout.SetSpacing(4,4);
             layout.SetMargins(8, 8,8, 8);
 
-            new GridData(Password_Label, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER, false, false).Layout = layout;
-            new GridData(Password_Control, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER, false, false).Layout = layout;
+            new GridData(Password_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false).Layout = layout;
+            new GridData(Password_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false).Layout = layout;
 
-            new GridData(Button_OK, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, false, false, 2,1).Layout = layout;
+            new GridData(Button_OK, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false, 2,1).Layout = layout;
 
             // Sized only after all cells are added, so the preferred size covers every control.
             this.Size = layout.PreferredContainerSize;

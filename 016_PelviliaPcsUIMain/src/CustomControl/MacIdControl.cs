@@ -140,7 +140,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
             GridLayout layout = new GridLayout(this, 1);
             layout.SetSpacing(4, 4);
 
-            new GridData(Content_Label, GridLayoutHAlignment.FILL, GridLayoutVAlignment.FILL, true, true).Layout = layout;
+            new GridData(Content_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, true, true).Layout = layout;
 
             this.Size = layout.PreferredContainerSize;
         }

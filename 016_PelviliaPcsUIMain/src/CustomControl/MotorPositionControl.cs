@@ -91,8 +91,8 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
             layout.SetMargins(4, 4, 4, 4);
             layout.SetSpacing(4, 4);
             
-            new GridData(Content_Label_X, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
-            new GridData(Content_Label_Y, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, true) { Layout = layout };
+            new GridData(Content_Label_X, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, true) { Layout = layout };
+            new GridData(Content_Label_Y, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, true) { Layout = layout };
 
             // The control's size is taken from the layout only after both labels are placed.
             this.Size = layout.PreferredContainerSize;

@@ -91,10 +91,10 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
 
         private void AddButton_2_Layout(CustomToolbarButton button, GridLayout layout)
         {
-            new GridData(button, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER) { Layout = layout };
+            new GridData(button, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center) { Layout = layout };
             // Each button is followed by a 1x1 filler in the line colour, aligned to the bottom,
             // so every button takes two cells.
-            new GridData(new UserControl() { Size = new Size(1, 1), BackColor = Color.FromArgb(89, 133, 168) }, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.BOTTOM) { Layout = layout };
+            new GridData(new UserControl() { Size = new Size(1, 1), BackColor = Color.FromArgb(89, 133, 168) }, GridLayoutHAlignment.Center, GridLayoutVAlignment.Bottom) { Layout = layout };
         }
 
         private void Initialize_Layout()
@@ -153,9 +153,9 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
             // Empty 1x1 control between the job buttons and the trailing machine ID and menu
             // button; unlike the other cells it passes true for both flags.
             new GridData(new UserControl() { Size = new Size(1, 1) }, 
-                GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.BOTTOM, true, true){Layout=layout};
-            new GridData(MacIdControl, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.TOP, true, false) { Layout = layout };
-            new GridData(ToolbarCollection.Instance.Button_Menu, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.TOP, true, false) { Layout = layout };
+                GridLayoutHAlignment.Right, GridLayoutVAlignment.Bottom, true, true){Layout=layout};
+            new GridData(MacIdControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top, true, false) { Layout = layout };
+            new GridData(ToolbarCollection.Instance.Button_Menu, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top, true, false) { Layout = layout };
 
             // Reads the preferred size only after every cell is added, so any cell added later is
             // not counted in the size.

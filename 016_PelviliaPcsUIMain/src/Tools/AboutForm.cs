@@ -73,7 +73,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
             gridLayoutTemp.SetSpacing(8, 8);
             new GridData(LogoControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, false, false) { Layout = gridLayoutTemp };
 
-            new GridData(Control_InfoList, GridLayoutHAlignment.FillSpace, GridLayoutVAlignment.Center, false, false) { Layout = gridLayoutTemp };
+            new GridData(Control_InfoList, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, false, false) { Layout = gridLayoutTemp };
 
             new GridData(Button_Close, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false) { Layout = gridLayoutTemp };
 
@@ -146,7 +146,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                         lableTemp.TextAlign = ContentAlignment.MiddleRight;
                         lableTemp.Text = oneInfo[0] + ":";
                         GlobalOption.Instance.SetFont_AdjustControlSize(lableTemp);
-                        new GridData(lableTemp, GridLayoutHAlignment.FillSpace, GridLayoutVAlignment.Center, false, false) { Layout = gridLayoutTemp };
+                        new GridData(lableTemp, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, false, false) { Layout = gridLayoutTemp };
 
                         Label valueTemp = new Label();
                         valueTemp.TextAlign = ContentAlignment.MiddleLeft;
@@ -154,7 +154,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                         GlobalOption.Instance.SetFont_AdjustControlSize(valueTemp);
                         // Only the value column takes spare width, which keeps captions pressed
                         // against their values.
-                        new GridData(valueTemp, GridLayoutHAlignment.FillSpace, GridLayoutVAlignment.Center, true, false) { Layout = gridLayoutTemp };
+                        new GridData(valueTemp, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false) { Layout = gridLayoutTemp };
                     }
 
                     // The size is fixed here from the rows built on first access. The form's grid

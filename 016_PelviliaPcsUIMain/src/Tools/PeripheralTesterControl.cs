@@ -148,7 +148,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
             new GridData(InkSensorControl_CheckBox, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, true, true).Layout = layout;
             // The media position control is centred vertically in its cell rather than stretched
             // like the others.
-            new GridData(AutoMediaPositionSensorControl, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Middle, true, true).Layout = layout;
+            new GridData(AutoMediaPositionSensorControl, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, true).Layout = layout;
             new GridData(BottomSensorControl_CheckBox, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, true, true).Layout = layout;
             // The drive panel is added only when the device reports at least one drive parameter
             // index. With null or an empty list it is skipped and never created here.

@@ -100,7 +100,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
 
             RowLayout rowLayout = new RowLayout(userControl, Orientation.Horizontal);
             rowLayout.SetSpacing(4, 4);
-            rowLayout.RowLayoutAlignment = RowLayoutAlignment.Right;
+            rowLayout.RowLayoutAlignment = RowLayoutAlignment.End;
 
             new RowData(Button_Close) { Layout = rowLayout };
 

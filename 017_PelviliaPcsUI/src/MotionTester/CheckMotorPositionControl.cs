@@ -244,21 +244,21 @@ namespace Pelvilia.Pcs.UI.MotionTester
       gridLayout.SetMargins(8, 8, 8, 8);
       // Two columns of label/value pairs in this order, with the read button spanning both columns
       // on the last row.
-      new GridData(this.MotorId_Label, GridLayoutHAlignment.End, GridLayoutVAlignment.Center, true, false)
+      new GridData(this.MotorId_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false)
       { Layout = gridLayout };
-      new GridData(this.MotorId_Control, GridLayoutHAlignment.End, GridLayoutVAlignment.Center, true, false)
+      new GridData(this.MotorId_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false)
       { Layout = gridLayout };
-      new GridData(this.PreviousPos_Label, GridLayoutHAlignment.End, GridLayoutVAlignment.Center, true, false)
+      new GridData(this.PreviousPos_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false)
       { Layout = gridLayout };
-      new GridData(this.PreviousPos_Control, GridLayoutHAlignment.End, GridLayoutVAlignment.Center, true, false)
+      new GridData(this.PreviousPos_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false)
       { Layout = gridLayout };
-      new GridData(this.CurrentPos_Label, GridLayoutHAlignment.End, GridLayoutVAlignment.Center, true, false)
+      new GridData(this.CurrentPos_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false)
       { Layout = gridLayout };
-      new GridData(this.CurrentPos_Control, GridLayoutHAlignment.End, GridLayoutVAlignment.Center, true, false)
+      new GridData(this.CurrentPos_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false)
       { Layout = gridLayout };
-      new GridData(this.DifferentPos_Label, GridLayoutHAlignment.End, GridLayoutVAlignment.Center, true, false)
+      new GridData(this.DifferentPos_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false)
       { Layout = gridLayout };
-      new GridData(this.DifferentPos_Control, GridLayoutHAlignment.End, GridLayoutVAlignment.Center, true, false)
+      new GridData(this.DifferentPos_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false)
       { Layout = gridLayout };
       new GridData(this.ReadMotorPos_Button, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false, 2, 1)
       { Layout = gridLayout };

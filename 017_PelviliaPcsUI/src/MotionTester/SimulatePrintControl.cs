@@ -74,19 +74,19 @@ namespace Pelvilia.Pcs.UI.MotionTester
       GridLayout gridLayout = new GridLayout(this.GroupBox_Control, 2);
       gridLayout.SetMargins(8, 8, 8, 8);
       gridLayout.SetSpacing(4, 4);
-      new GridData(this.EndPosition_X_Label, GridLayoutHAlignment.End, GridLayoutVAlignment.Center, true, false)
+      new GridData(this.EndPosition_X_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, true, false)
       { Layout = gridLayout };
-      new GridData(this.EndPointPosition_X_Control, GridLayoutHAlignment.End, GridLayoutVAlignment.Beginning, true, false)
+      new GridData(this.EndPointPosition_X_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Top, true, false)
       { Layout = gridLayout };
-      new GridData(this.Button_EndPosition_X_UseCurrentPosition, GridLayoutHAlignment.Beginning, GridLayoutVAlignment.Beginning, true, false, 2, 1)
+      new GridData(this.Button_EndPosition_X_UseCurrentPosition, GridLayoutHAlignment.Left, GridLayoutVAlignment.Top, true, false, 2, 1)
       { Layout = gridLayout };
-      new GridData(this.Step_Label, GridLayoutHAlignment.End, GridLayoutVAlignment.Center, false, false, 1, 1)
+      new GridData(this.Step_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false, 1, 1)
       { Layout = gridLayout };
-      new GridData(this.Step_Control, GridLayoutHAlignment.End, GridLayoutVAlignment.Center, false, false, 1, 1)
+      new GridData(this.Step_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false, 1, 1)
       { Layout = gridLayout };
-      new GridData(this.Button_Start, GridLayoutHAlignment.End, GridLayoutVAlignment.Center, false, false, 1, 1)
+      new GridData(this.Button_Start, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false, 1, 1)
       { Layout = gridLayout };
-      new GridData(this.Button_Stop, GridLayoutHAlignment.End, GridLayoutVAlignment.Center, false, false, 1, 1)
+      new GridData(this.Button_Stop, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false, 1, 1)
       { Layout = gridLayout };
 
       // The group box takes the grid's preferred size, which Initialize_Layout then copies onto

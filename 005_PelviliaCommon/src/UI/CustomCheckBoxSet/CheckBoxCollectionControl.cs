@@ -99,7 +99,7 @@ namespace Pelvilia.Common.UI.CustomCheckBoxSet
                 checkBox.Checked = item.Checked;
                 checkBox.Enabled = item.Enabled;
 
-                new Pelvilia.Common.UI.Layout.GridData( checkBox, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Left, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Middle, true, true).Layout = layout;
+                new Pelvilia.Common.UI.Layout.GridData( checkBox, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Left, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center, true, true).Layout = layout;
             }
 
             // Read only after every checkbox has been registered, so the size covers all of them.

@@ -154,16 +154,16 @@ namespace Pelvilia.Pcs.UI.Common.Tools.EEprom
             layout.SetSpacing(4, 4);
             layout.SetMargins(8, 8, 8, 8);
 
-            GridData gdata_Address_Label = new GridData(Address_Label, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE);
+            GridData gdata_Address_Label = new GridData(Address_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
             gdata_Address_Label.Layout = layout;
-            GridData gdata_Address_Control = new GridData(Address_Control, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE);
+            GridData gdata_Address_Control = new GridData(Address_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
             gdata_Address_Control.Layout = layout;
 
-            GridData gdata_Read_Button = new GridData(Read_Button, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE);
+            GridData gdata_Read_Button = new GridData(Read_Button, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
             gdata_Read_Button.Layout = layout;
              
 
-            GridData gdata_Value_Control = new GridData(Value_Control, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE);
+            GridData gdata_Value_Control = new GridData(Value_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
             gdata_Value_Control.Layout = layout;
 
             // 컨트롤들의 사이즈를 감안 컨테이너 크키 조절 그 다음 컨트롤 부모 관계 최종 설정

@@ -153,14 +153,14 @@ namespace Pelvilia.Pcs.UI.Common.Tools.EEprom
             layout.SetSpacing(4, 4);
             layout.SetMargins(8, 8, 8, 8);
 
-            GridData gdata_Address_Label = new GridData(Address_Label, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE);
+            GridData gdata_Address_Label = new GridData(Address_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
             gdata_Address_Label.Layout = layout;
-            GridData gdata_Address_Control = new GridData(Address_Control, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE);
+            GridData gdata_Address_Control = new GridData(Address_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
             gdata_Address_Control.Layout = layout;
 
-            GridData gdata_Value_Label = new GridData(Value_Label, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE);
+            GridData gdata_Value_Label = new GridData(Value_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
             gdata_Value_Label.Layout = layout;
-            GridData gdata_Value_Control = new GridData(Value_Control, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.MIDDLE);
+            GridData gdata_Value_Control = new GridData(Value_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
             gdata_Value_Control.Layout = layout;
 
             // Unlike the other cells, the button uses GridData's default alignment.

@@ -46,7 +46,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools.InkQuantity
             gridLayout.SetSpacing(4, 4);
 
             {
-                new GridData(this.CreateGroupBox_InkSize(),GridLayoutHAlignment.CENTER,GridLayoutVAlignment.CENTER).Layout = gridLayout;
+                new GridData(this.CreateGroupBox_InkSize(),GridLayoutHAlignment.Center,GridLayoutVAlignment.Center).Layout = gridLayout;
             }            
             
             this.Size = gridLayout.PreferredContainerSize;
@@ -86,12 +86,12 @@ namespace Pelvilia.Pcs.UI.Common.Tools.InkQuantity
             gridLayout.SetMargins(8, 8, 8, 8);
 
             {
-                new GridData(this.DotSize_Small_Label, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER,true,false).Layout = gridLayout;
-                new GridData(this.DotSize_Small_Control, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
-                new GridData(this.DotSize_Middle_Label, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER,true,false).Layout = gridLayout;
-                new GridData(this.DotSize_Middle_Control, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
-                new GridData(this.DotSize_Big_Label, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
-                new GridData(this.DotSize_Big_Control, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER, true, false).Layout = gridLayout;
+                new GridData(this.DotSize_Small_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center,true,false).Layout = gridLayout;
+                new GridData(this.DotSize_Small_Control, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
+                new GridData(this.DotSize_Middle_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center,true,false).Layout = gridLayout;
+                new GridData(this.DotSize_Middle_Control, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
+                new GridData(this.DotSize_Big_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
+                new GridData(this.DotSize_Big_Control, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
             }
             // Sized after all six cells are placed.
             this.GroupBox_InkSize.ClientSize = gridLayout.PreferredContainerSize;

@@ -44,11 +44,11 @@ namespace Pelvilia.Pcs.UI.Common.Tools.InkQuantity
             gridLayout.SetSpacing(4, 4);
 
             {
-                new GridData(this.Progress_Control, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false, 2, 1).Layout = gridLayout;
-                new GridData(this.Button_Start, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = gridLayout;
-                new GridData(this.Button_Abort, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER).Layout = gridLayout;
-                new GridData(this.InkQuantity_Label, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.CENTER).Layout = gridLayout;
-                new GridData(this.InkQuantity_Control, GridLayoutHAlignment.LEFT, GridLayoutVAlignment.CENTER).Layout = gridLayout;                
+                new GridData(this.Progress_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false, 2, 1).Layout = gridLayout;
+                new GridData(this.Button_Start, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = gridLayout;
+                new GridData(this.Button_Abort, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center).Layout = gridLayout;
+                new GridData(this.InkQuantity_Label, GridLayoutHAlignment.Center, GridLayoutVAlignment.Center).Layout = gridLayout;
+                new GridData(this.InkQuantity_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center).Layout = gridLayout;                
             }
 
             this.Size = gridLayout.PreferredContainerSize;

@@ -61,9 +61,9 @@ namespace Pelvilia.Pcs.UI.Config.Global.InkSensor
             BorderLayout layout = new BorderLayout(this);
             layout.SetSpacing(4, 4);
 
-            new BorderData(this.ColorList_Label, BorderLayoutPosition.North).Layout = layout;
+            new BorderData(this.ColorList_Label, BorderLayoutPosition.Top).Layout = layout;
             new BorderData(this.InkColorSensor_ListView, BorderLayoutPosition.Center).Layout = layout;
-            new BorderData(this.Button_Control, BorderLayoutPosition.East).Layout = layout;
+            new BorderData(this.Button_Control, BorderLayoutPosition.Right).Layout = layout;
 
             this.Size = layout.PreferredContainerSize;
 

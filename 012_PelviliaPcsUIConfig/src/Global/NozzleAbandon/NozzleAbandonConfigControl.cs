@@ -59,9 +59,9 @@ namespace Pelvilia.Pcs.UI.Config.Global.NozzleAbandon
                 BorderLayout layout = new BorderLayout(this);
                 layout.SetSpacing(4, 4);
 
-                new BorderData(ColorList_Label, BorderLayoutPosition.West) { Layout = layout };
+                new BorderData(ColorList_Label, BorderLayoutPosition.Left) { Layout = layout };
                 new BorderData(UnitParam_ListView, BorderLayoutPosition.Center) { Layout = layout };
-                new BorderData(Button_Control, BorderLayoutPosition.South) { Layout = layout };
+                new BorderData(Button_Control, BorderLayoutPosition.Bottom) { Layout = layout };
 
                 this.Size = layout.PreferredContainerSize;
             }

@@ -51,9 +51,9 @@ namespace Pelvilia.Pcs.UI.Config.Global.PrintWay
             BorderLayout _borderLayout = new BorderLayout(this);
             _borderLayout.SetSpacing(4, 4);
 
-            (new BorderData(TitleControl_Create(), BorderLayoutPosition.North)).Layout = _borderLayout;
+            (new BorderData(TitleControl_Create(), BorderLayoutPosition.Top)).Layout = _borderLayout;
             (new BorderData(PrintWayKey_ListView, BorderLayoutPosition.Center)).Layout = _borderLayout;
-            (new BorderData(Button_Control, BorderLayoutPosition.East)).Layout = _borderLayout;
+            (new BorderData(Button_Control, BorderLayoutPosition.Right)).Layout = _borderLayout;
 
             // The preferred size is taken after all three regions have been added.
             Size = _borderLayout.PreferredContainerSize;

@@ -82,9 +82,9 @@ namespace Pelvilia.Pcs.UI.Config.Global.PrintWay
             borderLayout.SetMargins(0, 0, 0, 0);
             borderLayout.SetSpacing(4, 4);
 
-            new BorderData(this.TitleControl, BorderLayoutPosition.North).Layout = borderLayout;
+            new BorderData(this.TitleControl, BorderLayoutPosition.Top).Layout = borderLayout;
             new BorderData(this.ColorGroup_ListView, BorderLayoutPosition.Center).Layout = borderLayout;
-            new BorderData(this.Button_Control, BorderLayoutPosition.East).Layout = borderLayout;
+            new BorderData(this.Button_Control, BorderLayoutPosition.Right).Layout = borderLayout;
 
             this.Size = borderLayout.PreferredContainerSize;
         }

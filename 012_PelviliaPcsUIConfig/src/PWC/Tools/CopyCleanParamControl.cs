@@ -40,9 +40,9 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
             GridLayout gridLayout = new GridLayout(this, 2);
             gridLayout.SetSpacing(4, 4);
             gridLayout.SetMargins(8, 8, 8, 8);
-            new GridData(this.PwcConfigCleanType_Label, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER).Layout = gridLayout;
-            new GridData(this.PwcConfigCleanType_Control, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER).Layout = gridLayout;
-            new GridData(this.Button_Control, GridLayoutHAlignment.RIGHT, GridLayoutVAlignment.CENTER, false, false, 2, 1).Layout = gridLayout;
+            new GridData(this.PwcConfigCleanType_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center).Layout = gridLayout;
+            new GridData(this.PwcConfigCleanType_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center).Layout = gridLayout;
+            new GridData(this.Button_Control, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false, false, 2, 1).Layout = gridLayout;
 
             this.Size = gridLayout.PreferredContainerSize;
         }

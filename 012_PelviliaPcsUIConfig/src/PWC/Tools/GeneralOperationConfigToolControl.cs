@@ -56,12 +56,12 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 					gridLayout.SetSpacing(4, 4);
 
 					{
-						GridData gridData = new GridData(this.PwcConfigCleanType_Sub_ListView, GridLayoutHAlignment.FILL, GridLayoutVAlignment.FILL, true, true);
+						GridData gridData = new GridData(this.PwcConfigCleanType_Sub_ListView, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, true, true);
 						gridData.Layout = gridLayout;
 					}
 
 					{
-						GridData gridData = new GridData(this.ButtonControl_SubClean, GridLayoutHAlignment.CENTER, GridLayoutVAlignment.BEGINNING);
+						GridData gridData = new GridData(this.ButtonControl_SubClean, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top);
 						gridData.Layout = gridLayout;
 					}
 
@@ -86,32 +86,32 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 					gridLayout.SetSpacing(4, 4);
 
 					{
-						GridData gridData = new GridData(this.ButtonAdd_SubClean, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER);
+						GridData gridData = new GridData(this.ButtonAdd_SubClean, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center);
 						gridData.Layout = gridLayout;
 					}
 
 					{
-						GridData gridData = new GridData(this.ButtonEdit_SubClean, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER);
+						GridData gridData = new GridData(this.ButtonEdit_SubClean, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center);
 						gridData.Layout = gridLayout;
 					}
 
 					{
-						GridData gridData = new GridData(this.ButtonDelete_SubClean, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER);
+						GridData gridData = new GridData(this.ButtonDelete_SubClean, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center);
 						gridData.Layout = gridLayout;
 					}
 
 					{
-						GridData gridData = new GridData(this.ButtonMoveUp_SubClean, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER);
+						GridData gridData = new GridData(this.ButtonMoveUp_SubClean, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center);
 						gridData.Layout = gridLayout;
 					}
 
 					{
-						GridData gridData = new GridData(this.ButtonMoveDown_SubClean, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER);
+						GridData gridData = new GridData(this.ButtonMoveDown_SubClean, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center);
 						gridData.Layout = gridLayout;
 					}
 
 					{
-						GridData gridData = new GridData(this.ButtonCopy_SubClean, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER);
+						GridData gridData = new GridData(this.ButtonCopy_SubClean, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center);
 						gridData.Layout = gridLayout;
 					}
 
@@ -457,15 +457,15 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 					borderLayout.SetSpacing(4, 4);
 
 					{
-						BorderData borderData = new BorderData(this.CleanOperation_Label, BorderLayoutPosition.NORTH);
+						BorderData borderData = new BorderData(this.CleanOperation_Label, BorderLayoutPosition.Top);
 						borderData.Layout = borderLayout;
 					}
 					{
-						BorderData borderData = new BorderData(this.CleanOperation_ListView, BorderLayoutPosition.CENTER);
+						BorderData borderData = new BorderData(this.CleanOperation_ListView, BorderLayoutPosition.Center);
 						borderData.Layout = borderLayout;
 					}
 					{
-						BorderData borderData = new BorderData(this.OperationButton_Control, BorderLayoutPosition.EAST);
+						BorderData borderData = new BorderData(this.OperationButton_Control, BorderLayoutPosition.Right);
 						borderData.Layout = borderLayout;
 					}
 
@@ -519,31 +519,31 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
 					#region Buttons
 					{
-						GridData gridData = new GridData(this.OperationButton_Add, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER);
+						GridData gridData = new GridData(this.OperationButton_Add, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center);
 						gridData.Layout = gridLayout;
 					}
 					{
-						GridData gridData = new GridData(this.OperationButton_Edit, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER);
+						GridData gridData = new GridData(this.OperationButton_Edit, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center);
 						gridData.Layout = gridLayout;
 					}
 					{
-						GridData gridData = new GridData(this.OperationButton_Delete, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER);
+						GridData gridData = new GridData(this.OperationButton_Delete, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center);
 						gridData.Layout = gridLayout;
 					}
 					{
-						GridData gridData = new GridData(this.OperationButton_MoveUp, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER);
+						GridData gridData = new GridData(this.OperationButton_MoveUp, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center);
 						gridData.Layout = gridLayout;
 					}
 					{
-						GridData gridData = new GridData(this.OperationButton_MoveDown, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER);
+						GridData gridData = new GridData(this.OperationButton_MoveDown, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center);
 						gridData.Layout = gridLayout;
 					}
 					{
-						GridData gridData = new GridData(this.OperationButton_Copy, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER);
+						GridData gridData = new GridData(this.OperationButton_Copy, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center);
 						gridData.Layout = gridLayout;
 					}
 					{
-						GridData gridData = new GridData(this.OperationButton_Execute, GridLayoutHAlignment.FILL, GridLayoutVAlignment.END, false, true);
+						GridData gridData = new GridData(this.OperationButton_Execute, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Bottom, false, true);
 						gridData.Layout = gridLayout;
 					}
 					#endregion Buttons
@@ -1141,12 +1141,12 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 			gridLayout.SetMargins(8, 8, 8, 8);
 
 			{
-				GridData gridData = new GridData(this.PwcConfigCleanType_Sub_List_Control, GridLayoutHAlignment.FILL, GridLayoutVAlignment.FILL, true, true, 2, 1);
+				GridData gridData = new GridData(this.PwcConfigCleanType_Sub_List_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, true, true, 2, 1);
 				gridData.Layout = gridLayout;
 			}
 
 			{
-				GridData gridData = new GridData(this.OperationList_Control, GridLayoutHAlignment.FILL, GridLayoutVAlignment.FILL, true, true, 2, 1);
+				GridData gridData = new GridData(this.OperationList_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, true, true, 2, 1);
 				gridData.Layout = gridLayout;
 			}
 

@@ -105,7 +105,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                     layout.SetSpacing(4, 4);
                     layout.SetMargins(0, 0, 0, 0);
                     new GridData(this.PwcConfigCleanType_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, false, false, 1, 1) { Layout = layout };
-                    new GridData(this.PwcConfigCleanType_Control, GridLayoutHAlignment.Beginning, GridLayoutVAlignment.Center, false, false, 1, 1) { Layout = layout };
+                    new GridData(this.PwcConfigCleanType_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, false, false, 1, 1) { Layout = layout };
                     // The variant list gets the extra space in both directions, while the combo
                     // keeps its preferred size.
                     new GridData(this.PwcConfigCleanType_Sub_List_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, true, true, 2, 1) { Layout = layout };
@@ -151,7 +151,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                     GridLayout layout = new GridLayout(this._pwcConfigCleanType_Sub_List_Control, 2);
                     layout.SetSpacing(4, 4);
                     new GridData(this.PwcConfigCleanType_Sub_ListView, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, true, true) { Layout = layout };
-                    new GridData(this.ButtonControl_SubClean, GridLayoutHAlignment.Center, GridLayoutVAlignment.Beginning) { Layout = layout };
+                    new GridData(this.ButtonControl_SubClean, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top) { Layout = layout };
                     this._pwcConfigCleanType_Sub_List_Control.Size = layout.PreferredContainerSize;
                 }
                 return this._pwcConfigCleanType_Sub_List_Control;
@@ -498,10 +498,10 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                     this._operationList_Control = new UserControl();
                     BorderLayout layout = new BorderLayout(this._operationList_Control);
                     layout.SetSpacing(4, 4);
-                    new BorderData(this.CleanOperation_Label, BorderLayoutPosition.North) { Layout = layout };
+                    new BorderData(this.CleanOperation_Label, BorderLayoutPosition.Top) { Layout = layout };
                     new BorderData(this.CleanOperation_ListView, BorderLayoutPosition.Center) { Layout = layout };
                     // The buttons are placed East, so they run down the right of the step list.
-                    new BorderData(this.OperationButton_Control, BorderLayoutPosition.East) { Layout = layout };
+                    new BorderData(this.OperationButton_Control, BorderLayoutPosition.Right) { Layout = layout };
                     this._operationList_Control.Size = layout.PreferredContainerSize;
                 }
                 return this._operationList_Control;
@@ -556,7 +556,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                     new GridData(this.OperationButton_Copy, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center) { Layout = layout };
                     // Execute is aligned to the bottom and takes the free vertical space, which
                     // keeps it apart from the editing buttons above.
-                    new GridData(this.OperationButton_Execute, GridLayoutHAlignment.Fill, GridLayoutVAlignment.End, false, true) { Layout = layout };
+                    new GridData(this.OperationButton_Execute, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Bottom, false, true) { Layout = layout };
                     this._operationButton_Control.Size = layout.PreferredContainerSize;
                 }
                 return this._operationButton_Control;

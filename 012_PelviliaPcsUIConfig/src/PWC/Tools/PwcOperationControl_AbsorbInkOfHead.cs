@@ -58,13 +58,13 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
             GridLayout gridLayout = new GridLayout(this, 3);
             gridLayout.SetSpacing(4, 4);
 
-            new GridData(Height_Label, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false, 1, 1).Layout = gridLayout;
-            new GridData(Height_Control, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false, 2, 1).Layout = gridLayout;
+            new GridData(Height_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false, 1, 1).Layout = gridLayout;
+            new GridData(Height_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false, 2, 1).Layout = gridLayout;
 
-            new GridData(Duration_Label, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false, 1, 1).Layout = gridLayout;
-            new GridData(Duration_Control, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false, 2, 1).Layout = gridLayout;
+            new GridData(Duration_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false, 1, 1).Layout = gridLayout;
+            new GridData(Duration_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false, 2, 1).Layout = gridLayout;
 
-            new GridData(ColorGroupBox_Create(), GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false, 3, 1).Layout = gridLayout;
+            new GridData(ColorGroupBox_Create(), GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false, 3, 1).Layout = gridLayout;
 
             // Taken after all cells are added so the preferred size covers every row.
             this.Size = gridLayout.PreferredContainerSize;
@@ -107,7 +107,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                     // Every box placed in ControlList must carry one, or the cast throws.
                     checkBox.Tag = color;
                     GlobalOption.Instance.SetFont_AdjustControlSize(checkBox);
-                    new GridData(checkBox, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, true).Layout = gridLayout;
+                    new GridData(checkBox, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, true).Layout = gridLayout;
                 }
             }
 

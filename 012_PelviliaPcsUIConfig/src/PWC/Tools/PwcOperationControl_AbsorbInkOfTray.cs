@@ -49,10 +49,10 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
             GridLayout gridLayout = new GridLayout(this, 3);
             gridLayout.SetSpacing(4, 4);
 
-            new GridData(Duration_Label, GridLayoutHAlignment.L, GridLayoutVAlignment.C, true, false, 1, 1) { Layout = gridLayout };
-            new GridData(Duration_Control, GridLayoutHAlignment.L, GridLayoutVAlignment.C, true, false, 2, 1) { Layout = gridLayout };
+            new GridData(Duration_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false, 1, 1) { Layout = gridLayout };
+            new GridData(Duration_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false, 2, 1) { Layout = gridLayout };
 
-            new GridData(ColorGroupBox_Create(), GridLayoutHAlignment.L, GridLayoutVAlignment.C, true, false, 3, 1) { Layout = gridLayout };
+            new GridData(ColorGroupBox_Create(), GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false, 3, 1) { Layout = gridLayout };
 
             this.Size = gridLayout.PreferredContainerSize;
         }
@@ -134,7 +134,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                     checkBox.Tag = colorCode;
                     GlobalOption.Instance.SetFont_AdjustControlSize(checkBox);
 
-                    new GridData(checkBox, GridLayoutHAlignment.L, GridLayoutVAlignment.C, true, true) { Layout = mixGridLayout_colorSelect, };
+                    new GridData(checkBox, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, true) { Layout = mixGridLayout_colorSelect, };
                 }
             }
 

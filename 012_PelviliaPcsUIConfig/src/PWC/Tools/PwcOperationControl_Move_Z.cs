@@ -54,8 +54,8 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
             GridLayout Layout = new GridLayout(this, 2);
             Layout.SetSpacing(4, 4);
 
-            new GridData(MoveDistance_Label, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false, 1, 1) { Layout = Layout };
-            new GridData(MoveDistance_Control, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false, 1, 1) { Layout = Layout };
+            new GridData(MoveDistance_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false, 1, 1) { Layout = Layout };
+            new GridData(MoveDistance_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false, 1, 1) { Layout = Layout };
             this.Size = Layout.PreferredContainerSize;
         }
         public Label MoveDistance_Label

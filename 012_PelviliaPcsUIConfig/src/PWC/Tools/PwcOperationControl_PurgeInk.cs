@@ -51,7 +51,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
             Layout.SetSpacing(4, 4);
 
             // The colour group spans both columns of the grid.
-            new GridData(ColorGroupBox_Create(), GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false, 2, 1) { Layout = Layout };
+            new GridData(ColorGroupBox_Create(), GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false, 2, 1) { Layout = Layout };
             this.Size = Layout.PreferredContainerSize;
         }
         private GroupBox ColorGroupBox_Create()
@@ -94,7 +94,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                     controlLocal.Tag = colorCode;
                     GlobalOption.Instance.SetFont_AdjustControlSize(controlLocal);
 
-                    new GridData(controlLocal, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, true) { Layout = groupBoxLayout };
+                    new GridData(controlLocal, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, true) { Layout = groupBoxLayout };
                 }
             }
 

@@ -47,25 +47,25 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
             GridLayout gridLayout = new GridLayout(this, 2);
             gridLayout.SetSpacing(4, 4);
 
-            new GridData(PwcOperationControl_Spit_Simple, GridLayoutHAlignment.L, GridLayoutVAlignment.C, true, false, 2, 1) { Layout = gridLayout };
-            new GridData(Duration_Label, GridLayoutHAlignment.L, GridLayoutVAlignment.C, true, false, 1, 1) { Layout = gridLayout };
-            new GridData(Duration_Control, GridLayoutHAlignment.L, GridLayoutVAlignment.C, true, false, 1, 1) { Layout = gridLayout };
+            new GridData(PwcOperationControl_Spit_Simple, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false, 2, 1) { Layout = gridLayout };
+            new GridData(Duration_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false, 1, 1) { Layout = gridLayout };
+            new GridData(Duration_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false, 1, 1) { Layout = gridLayout };
 
             // The tray-height row is shown only when a head moisturizing device exists. Its
             // control is still read and written by SPWCSpitParam, so a hidden value passes through
             // unchanged.
             if (GlobalConfigDLL.PWCControllerParam_HeadProtectParam_Get().existHeadMoisturizingDevice)
             {
-                new GridData(InkTrayHeight_Label, GridLayoutHAlignment.L, GridLayoutVAlignment.C, true, false, 1, 1) { Layout = gridLayout };
-                new GridData(InkTrayHeight_Control, GridLayoutHAlignment.L, GridLayoutVAlignment.C, true, false, 1, 1) { Layout = gridLayout };
+                new GridData(InkTrayHeight_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false, 1, 1) { Layout = gridLayout };
+                new GridData(InkTrayHeight_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false, 1, 1) { Layout = gridLayout };
             }
 
             // Called once here. A second call would append another set of check boxes to
             // ControlList.
-            new GridData(AbsorbInkControl_Create(), GridLayoutHAlignment.L, GridLayoutVAlignment.C, true, false, 2, 1) { Layout = gridLayout };
-            new GridData(OriginSpit_CheckBox, GridLayoutHAlignment.L, GridLayoutVAlignment.C, true, false, 2, 1) { Layout = gridLayout };
-            new GridData(SpitPosition_Label, GridLayoutHAlignment.L, GridLayoutVAlignment.C, true, false, 1, 1) { Layout = gridLayout };
-            new GridData(SpitPosition_Control, GridLayoutHAlignment.L, GridLayoutVAlignment.C, true, false, 1, 1) { Layout = gridLayout };
+            new GridData(AbsorbInkControl_Create(), GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false, 2, 1) { Layout = gridLayout };
+            new GridData(OriginSpit_CheckBox, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false, 2, 1) { Layout = gridLayout };
+            new GridData(SpitPosition_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false, 1, 1) { Layout = gridLayout };
+            new GridData(SpitPosition_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, false, 1, 1) { Layout = gridLayout };
 
 
             // Taken after every cell is added, so the panel fits all rows.
@@ -206,7 +206,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                     GlobalOption.Instance.SetFont_AdjustControlSize(checkBox);
                     checkBox.CheckedChanged += new EventHandler(checkBox_CheckedChanged);
 
-                    new GridData(checkBox, GridLayoutHAlignment.L, GridLayoutVAlignment.C, true, true) { Layout = mixGridLayout_AbsorbInk, };
+                    new GridData(checkBox, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center, true, true) { Layout = mixGridLayout_AbsorbInk, };
                 }
             }
             groupBox.ClientSize = mixGridLayout_AbsorbInk.PreferredContainerSize;

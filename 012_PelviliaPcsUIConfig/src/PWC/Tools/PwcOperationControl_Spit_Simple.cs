@@ -53,8 +53,8 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
             // The spit settings row sits above the colour group, and both span the two grid
             // columns.
-            new GridData(this.SpitConfigControl, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false, 2, 1) { Layout = Layout };
-            new GridData(SpitModeListControl_Create(), GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, false, 2, 1) { Layout = Layout };
+            new GridData(this.SpitConfigControl, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false, 2, 1) { Layout = Layout };
+            new GridData(SpitModeListControl_Create(), GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false, 2, 1) { Layout = Layout };
             this.Size = Layout.PreferredContainerSize;
         }
 
@@ -129,7 +129,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                     // Every check toggle raises Event_DataChanged, including toggles made by the
                     // setter.
                     controlLocal.CheckedChanged += checkBox_CheckedChanged;
-                    new GridData(controlLocal, GridLayoutHAlignment.FILL, GridLayoutVAlignment.CENTER, true, true) { Layout = groupBoxLayout };
+                    new GridData(controlLocal, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, true) { Layout = groupBoxLayout };
                 }
             }
 

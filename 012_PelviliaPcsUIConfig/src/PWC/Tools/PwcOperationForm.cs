@@ -348,10 +348,10 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
             // The same panel instance that the PWCSubOperationParam getter reads, because the
             // panel properties cache their object.
-            gridData = new GridData(PwcOperationControl, GridLayoutHAlignment.e_Fill, GridLayoutVAlignment.e_Center);
+            gridData = new GridData(PwcOperationControl, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center);
             gridData.Layout = gridLayout;
 
-            gridData = new GridData(ButtonControl, GridLayoutHAlignment.e_Right, GridLayoutVAlignment.e_Center);
+            gridData = new GridData(ButtonControl, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center);
             gridData.Layout = gridLayout;
 
             // Taken only after both children are added, so that it covers the panel, the buttons,

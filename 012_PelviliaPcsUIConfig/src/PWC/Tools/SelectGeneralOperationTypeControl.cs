@@ -83,10 +83,10 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 GridData gridData;
 
                 // Two columns: the label and the combo box share one row.
-                gridData = new GridData(OperationType_Label, GridLayoutHAlignment.e_Fill, GridLayoutVAlignment.e_Center, true, false, 1, 1);
+                gridData = new GridData(OperationType_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false, 1, 1);
                 gridData.Layout = outerLayout;
 
-                gridData = new GridData(OperationType_ComboBox, GridLayoutHAlignment.e_Fill, GridLayoutVAlignment.e_Center, true, false, 1, 1);
+                gridData = new GridData(OperationType_ComboBox, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true, false, 1, 1);
                 gridData.Layout = outerLayout;
             }
 

@@ -92,7 +92,7 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_1
       new Pelvilia.Common.UI.Layout.BorderData(
         CustomTabControlHeader
         , Pelvilia.Common.UI.Layout.BorderLayoutPosition.
-            North
+            Top
       )
       {
         Layout =

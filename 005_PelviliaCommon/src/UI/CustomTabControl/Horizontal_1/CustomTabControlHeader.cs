@@ -63,10 +63,10 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_1
             layout.SetMargins(8, 8, 0, 0);
 
             new BorderData(TabPageContainer, 
-                                        BorderLayoutPosition.CENTER).Layout = layout;
+                                        BorderLayoutPosition.Center).Layout = layout;
 
             new BorderData(CreateButtonControl(), 
-                                        BorderLayoutPosition.EAST).Layout = layout;
+                                        BorderLayoutPosition.Right).Layout = layout;
 
             this.Size = layout.PreferredContainerSize;
         }
@@ -91,20 +91,20 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_1
 
             ButtonTabPageMoveLeft.Size = size;
             new GridData(this.ButtonTabPageMoveLeft, 
-                                        GridLayoutHAlignment.CENTER,
-                                        GridLayoutVAlignment.CENTER,
+                                        GridLayoutHAlignment.Center,
+                                        GridLayoutVAlignment.Center,
                                         true, true).Layout = gridLayout;
 
             ButtonTabPageMoveRight.Size = size;
             new GridData(this.ButtonTabPageMoveRight, 
-                           GridLayoutHAlignment.CENTER,
-                           GridLayoutVAlignment.CENTER,
+                           GridLayoutHAlignment.Center,
+                           GridLayoutVAlignment.Center,
                             true, true).Layout = gridLayout;
 
             ButtonTagPageClose.Size = size;
             new GridData(this.ButtonTagPageClose, 
-                            GridLayoutHAlignment.CENTER,
-                            GridLayoutVAlignment.CENTER,
+                            GridLayoutHAlignment.Center,
+                            GridLayoutVAlignment.Center,
                             true, true).Layout = gridLayout;
 
             ret.Size = gridLayout.PreferredContainerSize;

@@ -78,7 +78,7 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_1
             layout.SetMargins(8, 8, 8, 8);
 
             new BorderData(ctc,
-                                        BorderLayoutPosition.CENTER).Layout = layout;
+                                        BorderLayoutPosition.Center).Layout = layout;
 
             //模拟加入页面
             Button button = null;

@@ -103,7 +103,7 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_2
       new Pelvilia.Common.UI.Layout.BorderData(
         TabPageContainer
         , Pelvilia.Common.UI.Layout.BorderLayoutPosition.
-            North
+            Top
       )
       {
         Layout =
@@ -354,9 +354,8 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_2
             , 4
           );
           _layout_TabPage.
-            RowLayoutAlignment =
-            Pelvilia.Common.UI.Layout.RowLayoutAlignment.
-              Fill
+            Fill =
+            true
             ;
         }
 
@@ -378,7 +377,7 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_2
       new Pelvilia.Common.UI.Layout.BorderData(
         TabPageContainer
         , Pelvilia.Common.UI.Layout.BorderLayoutPosition.
-            North
+            Top
       )
       {
         Layout =

@@ -49,8 +49,8 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_3
             layout.SetMargins(8, 8, 4, 4);
             layout.SetSpacing(0, 0);
 
-            new BorderData(CustomTabControlContent, BorderLayoutPosition.position_center).Layout = layout;
-            new BorderData(CustomTabControlHeader, BorderLayoutPosition.position_north).Layout = layout;
+            new BorderData(CustomTabControlContent, BorderLayoutPosition.Center).Layout = layout;
+            new BorderData(CustomTabControlHeader, BorderLayoutPosition.Top).Layout = layout;
         }
 
         #region - CustomTabControlContent -

@@ -163,7 +163,7 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_3
                 {
                     _layout_TabPage = new Pelvilia.Common.UI.Layout.RowLayout(this.TabPageContainer, Orientation.Horizontal);
                     _layout_TabPage.SetSpacing(0, 4);
-                    _layout_TabPage.RowLayoutAlignment = Pelvilia.Common.UI.Layout.RowLayoutAlignment.Start;
+                    _layout_TabPage.RowLayoutAlignment = Pelvilia.Common.UI.Layout.RowLayoutAlignment.Beginning;
                 }
                 return _layout_TabPage;
             }

@@ -63,7 +63,7 @@ namespace Pelvilia.Common.UI.CustomTabControl.Vertical_1
             BorderLayout layout = new BorderLayout(this);
             layout.SetMargins(0, 0, 0, 0);
 
-            new BorderData(TabPageContainer, BorderLayoutPosition.position_center).Layout = layout;
+            new BorderData(TabPageContainer, BorderLayoutPosition.Center).Layout = layout;
 
             // The header takes its size once, here, from the container sized to one tab header.
             // Later calls to ApplyLayout_TabPage resize only the container, not the header.

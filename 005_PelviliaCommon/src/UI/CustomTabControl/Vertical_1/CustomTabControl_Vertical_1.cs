@@ -53,8 +53,8 @@ namespace Pelvilia.Common.UI.CustomTabControl.Vertical_1
 
             // Both lazy getters create their controls during registration. The header's change
             // handler is therefore hooked before any page can be added.
-            new BorderData(CustomTabControlContent, BorderLayoutPosition.position_center).Layout = layout;
-            new BorderData(CustomTabControlHeader, BorderLayoutPosition.position_west).Layout = layout;
+            new BorderData(CustomTabControlContent, BorderLayoutPosition.Center).Layout = layout;
+            new BorderData(CustomTabControlHeader, BorderLayoutPosition.Left).Layout = layout;
         }
 
         #region - CustomTabControlHeader -

@@ -114,7 +114,7 @@ namespace Pelvilia.Common.UI.CustomTabControl.Vertical_1
             layout.SetMargins(8, 8, 8, 8);
             // The form's TabControl getter builds the control and its pages during this
             // registration.
-            new BorderData(TabControl, BorderLayoutPosition.position_center).Layout = layout;
+            new BorderData(TabControl, BorderLayoutPosition.Center).Layout = layout;
         }
         #endregion
 
