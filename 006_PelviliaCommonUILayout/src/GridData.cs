@@ -69,8 +69,8 @@ namespace Pelvilia.Common.UI.Layout
         /// <param name="grabExcessHorizontalSpace">whether cell will be made wide enough to fit the remaining horizontal space</param>
         /// <param name="grabExcessVerticalSpace">whether cell will be made high enough to fit the remaining vertical space</param>
         /// <param name="horizontalSpan">the number of column cells that the control will take up</param>
-        /// <param name="verticalSpan">the number of row cells that the control will take up</param>
-        public GridData(Control control, GridLayoutHAlignment horizontalAlignment, GridLayoutVAlignment verticalAlignment, bool grabExcessHorizontalSpace, bool grabExcessVerticalSpace, int horizontalSpan, int verticalSpan)
+        /// <param name="verticalSpan">the number of row cells that the control will take up (1 when left out)</param>
+        public GridData(Control control, GridLayoutHAlignment horizontalAlignment, GridLayoutVAlignment verticalAlignment, bool grabExcessHorizontalSpace, bool grabExcessVerticalSpace, int horizontalSpan, int verticalSpan = 1)
         {
             Control = control;
             GridLayoutHAlignment = horizontalAlignment;
