@@ -154,7 +154,7 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             GCHandle pinArray = GCHandle.Alloc(param, GCHandleType.Pinned);
             FC_OptionBasic_FontName_Get(pinArray.AddrOfPinnedObject(), ref arraySize);
             pinArray.Free();
-            ret = StaticHelper.Array2String(param);
+            ret = StaticHelper.Array2String(param, string.Empty);
             return ret;
         }
 

@@ -1245,6 +1245,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             return strSubType;
         }
 
+        private static bool _isEmergency;
+
         /// <summary>
         /// Holds an in-process flag only; reading or setting it makes no native call.
         /// </summary>

@@ -1047,5 +1047,281 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         }
         #endregion
 
+
+        #region config.dll
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_ActualHeadLayout_GroupCount_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static double GC_ActualHeadLayout_GroupSpace_mm_Get(int groupIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ActualHeadLayout_GroupSpace_mm_Set(int groupIndex, double space_mm);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_ActualHeadLayout_HeadCount_Get(int groupIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static double GC_ActualHeadLayout_HeadSpace_mm_Get(int groupIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ActualHeadLayout_HeadSpace_mm_Set(int groupIndex, double space_mm);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ActualHeadLayout_ShowUIHeadSpace();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_ActualHeadLayout_UnitCount_Get(int groupIndex, int headIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_ActualHeadLayout_UnitId_Get(int groupIndex, int headIndex, int unitIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ActualHeadLayout_UnitInfo_Get(int unitId, ref SActualHeadLayoutInfo_Unit unit_data);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_NozzleAbandon_Serialize();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_NozzleAbandon_UNA_Index2AbandonNozzleIndex(int index, IntPtr buffer, ref int count);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_CaliConfig_NozzleAbandon_UNA_Index2UnitId(int index);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_NozzleAbandon_UNA_Param_Clear(bool serialize);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_NozzleAbandon_UNA_Param_Get(int unitId, IntPtr buffer, ref int count);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_CaliConfig_NozzleAbandon_UNA_UnitCount_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_DeviceDriveParam_ControlColumnCount_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DeviceDriveParam_DisplayAsCheckBox_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DeviceDriveParam_DriveIndex_2_DisplayName(int driveIndex, IntPtr buffer, ref int displayNameLen);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DeviceDriveParam_DriveParamIndexList_Get(IntPtr buffer, ref int count);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DeviceDriveParam_GroupName_Get(IntPtr buffer, ref int displayNameLen);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_DeviceDriveParam_PrintingSignal_output_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DeviceDriveParam_PrintingSignal_output_Set(int deviceIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_FileVersion_GetMaxVersion(string dirFullPath, string fileName);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_FileVersion_SetVersion(string dirFullPath, string fileName, int version);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_GeneralConfigTool_CleanParam_Add(string fileFullPath, EPWCConfigCleanType cleanType, string nameKey);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_GeneralConfigTool_CleanParam_Copy(string fileFullPath, EPWCConfigCleanType cleanType_src, int cleanParamIndex_src, EPWCConfigCleanType cleanType_dst);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_GeneralConfigTool_CleanParam_Count(string fileFullPath, EPWCConfigCleanType cleanType);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_GeneralConfigTool_CleanParam_Exist(string fileFullPath, EPWCConfigCleanType cleanType, string name_key);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_GeneralConfigTool_CleanParam_MoveDown(string fileFullPath, EPWCConfigCleanType cleanType, string nameKey);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_GeneralConfigTool_CleanParam_MoveUp(string fileFullPath, EPWCConfigCleanType cleanType, string nameKey);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_GeneralConfigTool_CleanParam_Remove(string fileFullPath, EPWCConfigCleanType cleanType, int subItemIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_GeneralConfigTool_NameKey_Get(string fileFullPath, EPWCConfigCleanType cleanType, int subItemIndex, IntPtr buffer, ref int lenOfName);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_GeneralConfigTool_NameKey_Update(string fileFullPath, EPWCConfigCleanType cleanType, string name_key, string name_key_New);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_GeneralConfigTool_OperationParam_Add(string fileFullPath, EPWCConfigCleanType cleanType, int cleanParamIndex, EPWCOperationType type, IntPtr paramBuffer, int paramBufferLen);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_GeneralConfigTool_OperationParam_Count(string fileFullPath, EPWCConfigCleanType cleanType, int cleanParamIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_GeneralConfigTool_OperationParam_Get(string fileFullPath, EPWCConfigCleanType cleanType, int cleanParamIndex, int operationIndex, ref EPWCOperationType type, IntPtr buffer, ref int paramBufferLen);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_GeneralConfigTool_OperationParam_MoveDown(string fileFullPath, EPWCConfigCleanType cleanType, int cleanParamIndex, int operationIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_GeneralConfigTool_OperationParam_MoveUp(string fileFullPath, EPWCConfigCleanType cleanType, int cleanParamIndex, int operationIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_GeneralConfigTool_OperationParam_Remove(string fileFullPath, EPWCConfigCleanType cleanType, int cleanParamIndex, int operationIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_GeneralConfigTool_OperationParam_Set(string fileFullPath, EPWCConfigCleanType cleanType, int cleanParamIndex, int operationIndex, EPWCOperationType type, IntPtr paramBuf, int paramBufLen);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_InkSensor_SubTank_InkTankParamList_Get(IntPtr buffer, ref int count);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_InkSensor_SubTank_InkTankParamList_Set(IntPtr buf, int len);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PWCConfigTool_CleanParam_Add(EPWCConfigCleanType cleanType, string nameKey);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PWCConfigTool_CleanParam_Copy(EPWCConfigCleanType cleanType_src, int cleanParamIndex_src, EPWCConfigCleanType cleanType_dst);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_PWCConfigTool_CleanParam_Count(EPWCConfigCleanType cleanType);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PWCConfigTool_CleanParam_Exist(EPWCConfigCleanType cleanType, string name_key);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PWCConfigTool_CleanParam_MoveDown(EPWCConfigCleanType cleanType, string nameKey);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PWCConfigTool_CleanParam_MoveUp(EPWCConfigCleanType cleanType, string nameKey);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PWCConfigTool_CleanParam_Remove(EPWCConfigCleanType cleanType, int subItemIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PWCConfigTool_NameKey_Update(EPWCConfigCleanType cleanType, string name_key, string name_key_New);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PWCConfigTool_OperationParam_Add(EPWCConfigCleanType cleanType, int cleanParamIndex, EPWCOperationType type, IntPtr paramBuffer, int paramBufferLen);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_PWCConfigTool_OperationParam_Count(EPWCConfigCleanType cleanType, int cleanParamIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PWCConfigTool_OperationParam_Get(EPWCConfigCleanType cleanType, int cleanParamIndex, int operationIndex, ref EPWCOperationType type, ref IntPtr paramBuffer, ref int paramBufferLen);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PWCConfigTool_OperationParam_MoveDown(EPWCConfigCleanType cleanType, int cleanParamIndex, int operationIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PWCConfigTool_OperationParam_MoveUp(EPWCConfigCleanType cleanType, int cleanParamIndex, int operationIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PWCConfigTool_OperationParam_Remove(EPWCConfigCleanType cleanType, int cleanParamIndex, int operationIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PWCConfigTool_OperationParam_Set(EPWCConfigCleanType cleanType, int cleanParamIndex, int operationIndex, EPWCOperationType type, IntPtr buffer, int paramBufferLen);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PreviewFilePath_Get(string ripFilePath, IntPtr buffer, ref int lenOfRealFullPath);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PreviewFilePath_Remove(string ripFilePath);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PurgeInk_ColorCodeList_Get(IntPtr buffer, ref int count);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static EColorCode GC_PurgeInk_ColorCode_Get(int controlDeviceIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_PurgeInk_ControlDeviceIndex_Get(EColorCode colorCode);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PurgeInk_DisplayName_Get(EColorCode colorCode, IntPtr buffer, ref int displayNameLen);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PurgeInk_PurgeInfo_Update(EColorCode colorCode, int controlDeviceIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SensorConfig_AutoMediaPositionParam_Get(ref SAutoMediaPositionParam param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SensorConfig_AutoMediaPositionParam_Set(ref SAutoMediaPositionParam param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SensorConfig_SensorConfigParam_Get(IntPtr buffer, ref int sensorCount);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SensorConfig_SensorConfigParam_Get_Single(int sensorIndex, ref SSensorConfigParam param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SensorConfig_SensorConfigParam_Update(ref SSensorConfigParam param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SensorConfig_SensorIndex_Get(IntPtr buffer, ref int sensorCount);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SensorConfig_SensorParam_Emergency_Get(ref SCertainSensorParam retParam);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SensorConfig_SensorParam_Emergency_Set(ref SCertainSensorParam param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SensorConfig_SensorParam_ExistInk_Get(ref SCertainSensorParam retParam);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SensorConfig_SensorParam_ExistInk_Set(ref SCertainSensorParam param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SensorConfig_SensorParam_ExistMedia_Get(ref SCertainSensorParam retParam);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SensorConfig_SensorParam_ExistMedia_Set(ref SCertainSensorParam param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SensorConfig_SensorParam_PrintStart_Get(ref SCertainSensorParam retParam);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SensorConfig_SensorParam_PrintStart_Set(ref SCertainSensorParam param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SpitModeInfo_ColorCodeList_Get(IntPtr buffer, ref int count);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static EColorCode GC_SpitModeInfo_ColorCode_Get(int spitModeIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SpitModeInfo_DisplayName_Get(EColorCode colorCode, IntPtr buffer, ref int displayNameLen);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_SpitModeInfo_SpitModeIndex_Get(EColorCode colorCode);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SpitModeInfo_SpitModeInfo_Update(EColorCode colorCode, int spitModeIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_VelreVia_HeadIndexList_Get(IntPtr buffer, ref int count);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static float GC_VelreVia_MaxTime_us();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static float GC_VelreVia_MaxVoltage_v();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static float GC_VelreVia_MinVoltage_v();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_VelreVia_ShowUI();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_VelreVia_UnitId_Get(int headIndex, int unitIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_VelreVia_UnitIndexList_Get(int headIndex, IntPtr buffer, ref int count);
+        #endregion
     }
 }

@@ -690,5 +690,233 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         {
             return GC_CaliInfo_Vertical_ClearAll();
         }
+
+        #region config.dll
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_LineLocation_ShowUI_LineLocation_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_LineLocation_UnitId_Calibration_Set(int unitId);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_LineLocation_UnitId_Standard_Set(int unitId);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_LineLocation_Update(double unitNozzleCount_adjust);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Add(int unitId, int nozzleIndex, bool serialize);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Contain(int unitId, int nozzleIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Remove(int unitId, int nozzleIndex, bool serialize);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_NozzleAbandon_UNA_Param_Set(int unitId, IntPtr ptrNozzleAbandonList, int length, bool serialize);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliInfo_Vertical_ClearAll();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static double GC_CaliInfo_Vertical_YOffset_F2B_mm_Get(int unitId);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ConfigType_Current_Name_Get(IntPtr buffer, ref int stringLength);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ConfigType_Current_Name_Set(string elementBuffer);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_ConfigType_Support_Count_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ConfigType_Support_Name_Add(string name);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ConfigType_Support_Name_Exist(string name);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ConfigType_Support_Name_Get(int index, IntPtr buffer, ref int stringLength);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ConfigType_Support_Name_MoveDown(string name);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ConfigType_Support_Name_MoveUp(string name);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ConfigType_Support_Name_Remove(string name);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_DeleteFileAfterPrint_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_DeleteFileAfterPrint_Set(bool enable);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_HotFolderPath_Get(IntPtr buffer, ref int bufferLength);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_HotFolderPath_Set(string hotRelativeDir, int len);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_IsOnePass_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_MediaTypeOnImportantSetting_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_MediaTypeOnImportantSetting_Set(bool show);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_OemCompanyName_Get(IntPtr buffer, ref int bufferLength);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_Serialize();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_ShowSpecialAxis_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_ShowSpecialAxis_Set(bool show);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_ShowUI_BidirCorrection_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_ShowUI_BidirCorrection_Set(bool show);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_ShowUI_StepCorrection_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_ShowUI_StepCorrection_Set(bool show);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_Show_InkMultiple_Of_AllInk_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_StepJobLastWhite_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_StepJobLastWhite_Set(bool jump);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_XGotoOrigion_WhenEndPrint_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPConfig_XGotoOrigion_WhenEndPrint_Set(bool xGotoOrigion_WhenEndPrint);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_InkChannelConfig_ConfigCount_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_InkChannelConfig_ConfigName_Get(int configIndex, IntPtr buffer, ref int stringLength);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_InkChannelConfig_HeadCount_Get(int configIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_InkChannelConfig_InkChannelInfo_Get(int configIndex, int headIndex, int unitIndex, ref SInkChannelInfo value);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_InkChannelConfig_UnitCount_Get(int configIndex, int headIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static ELcdMode GC_LCDConfig_LcdMode_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_LCDConfig_LcdMode_Set(ELcdMode lcdMode);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PrintHistory_Property_Cancelled_Get(int recordIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PrintHistory_Property_JobFullPath_Get(int recordIndex, IntPtr buffer, ref int stringLength);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_PrintHistory_Property_PassNum_Get(int recordIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_PrintHistory_Property_PrintTime_Day_Get(int recordIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_PrintHistory_Property_PrintTime_Hour_Get(int recordIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_PrintHistory_Property_PrintTime_Minute_Get(int recordIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_PrintHistory_Property_PrintTime_Month_Get(int recordIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_PrintHistory_Property_PrintTime_Second_Get(int recordIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_PrintHistory_Property_PrintTime_Year_Get(int recordIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static float GC_PrintHistory_Property_PrintedArea_m2_Get(int recordIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static float GC_PrintHistory_Property_PrintedLength_m_Get(int recordIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_PrintHistory_RecordCount_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PrintHistory_Record_Add(string jobFullPath, int passNum, bool isCancelled, float printedArea_m2, float printedLength_m);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ZAxisParam_Exist_HeadUpDown_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ZAxisParam_Exist_HeadUpDown_Set(bool exist);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static float GC_ZAxisParam_MaximumPos_mm_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ZAxisParam_MaximumPos_mm_Set(float maxPos_mm);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static float GC_ZAxisParam_MeasureHeight_Position_Offset_X_mm_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ZAxisParam_MeasureHeight_Position_Offset_X_mm_Set(float offset);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static float GC_ZAxisParam_MeasureHeight_Position_Offset_Y_mm_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ZAxisParam_MeasureHeight_Position_Offset_Y_mm_Set(float offset);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ZAxisParam_MoveZBeforePrint_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ZAxisParam_MoveZBeforePrint_Set(bool moveZBeforePrint);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_ZAxisParam_OriginPos_pulse_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ZAxisParam_OriginPos_pulse_Set(int originPos_pulse);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static float GC_ZAxisParam_PrintHeight_mm_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ZAxisParam_PrintHeight_mm_Set(float printHeight_mm);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_ZAxisParam_PulsePerInch_Z_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_ZAxisParam_PulsePerInch_Z_Set(int pulsePerInch);
+        #endregion
     }
 }

@@ -32,6 +32,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
         }
 
+        private static ILog _log;
+
         /// <summary>
         /// 加载文件
         /// </summary>
@@ -1401,6 +1403,321 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             return GC_PrintWay_Serialize();
         }
 
+        #endregion
+
+        #region config.dll
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static EDotSizeMode GC_CaliConfig_Bidirection_DotSizeMode_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_Bidirection_DotSizeMode_Set(EDotSizeMode mode);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_Bidirection_DotSizeMode_SupportList_Get(IntPtr buffer, ref int num);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_CheckNozzle_CheckNozzleParam_Get(ref SCaliParam_CheckNozzle param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_CheckNozzle_CheckNozzleParam_Set(ref SCaliParam_CheckNozzle param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_CaliConfig_Horizon_BaseDrawUnitId_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_Horizon_Param_Get(ref SCaliParam_Horizontal param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_Horizon_Param_Set(ref SCaliParam_Horizontal param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_Horizon_SelectedUnitIdList_Set(IntPtr buffer, int count);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_Pattern_CaliPatternConfig_Get(ref SCaliPatternConfig param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_Pattern_CaliPatternConfig_Set(ref SCaliPatternConfig param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static EDotSizeMode GC_CaliConfig_Pattern_DotSizeMode_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_Pattern_DotSizeMode_Set(EDotSizeMode mode);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_Pattern_DotSizeMode_SupportList_Get(IntPtr buffer, ref int num);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_CaliConfig_Step_BaseStepHeadNozzleCount_Current();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_CaliConfig_Step_BaseStepHeadNozzleCount_Max();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_Step_CaliPassNum_SupportList_Get(IntPtr buffer, ref int num);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_CaliConfig_Step_ColorNozzleCount();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_Step_Common_Get(ref SStepConfig_CommonParam param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_Step_Common_Set(ref SStepConfig_CommonParam param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_Step_Normal_Get(ref SStepConfig_Normal param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_Step_Normal_Set(ref SStepConfig_Normal param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_Step_Prepare_Get(ref SStepConfig_Prepare prepareConfig);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliConfig_Step_Prepare_Set(ref SStepConfig_Prepare prepareConfig);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static float GC_CaliInfo_Horizon_BiDir_Left2Right_Get(ref SHorizonCaliInfo_Key key);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliInfo_Horizon_BiDir_Left2Right_Update(ref SHorizonCaliInfo_Key key, float biDir_Increase);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliInfo_Horizon_UnitInfo_Get_ByUnitId(ref SHorizonCaliInfo_Key key, ref SHorizonCaliInfo_Unit info);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliInfo_Horizon_UnitInfo_Update_ByUnitId(ref SHorizonCaliInfo_Key key, int unitId, int left2Right_Increase, int right2Left_Increase);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliInfo_Step_BaseStepParam_Get(ref SSingleStepParam singleStepParam);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliInfo_Step_BaseStepParam_Set(ref SSingleStepParam param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static double GC_CaliInfo_Step_PulsePerInch();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliInfo_Step_StepParam_Get(int headNozzle, ref SSingleStepParam singleStepParam);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliInfo_Step_StepParam_Reset(int headNozzle);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CaliInfo_Step_StepParam_Set(ref SSingleStepParam singleStepParam);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CartInfo_AllUnitId_Get(IntPtr buffer, ref int num);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CartInfo_CartHeadBaseInfo_Get(ref SCartHeadBaseInfo info);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static EColorCode GC_CartInfo_ColorCode_ByUnitId(int unitId);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CartInfo_ColorCode_Set(int unitId, EColorCode code, bool save2File);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CartInfo_Get_ByUnitId(ref SCartUnitInfo info);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_CartInfo_HeadResolution_Y_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static double GC_CartInfo_MaxOffset_X_mm_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_CartInfo_Save2File();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_ConfigFileVersion_Get(string fileFullPath);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPOption_ColorCount_SupportList_Get(IntPtr buffer, ref int num);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPOption_PrinterCommonInfo_Get(ref SPrinterCommonInfo param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPOption_PrinterCommonInfo_Set(ref SPrinterCommonInfo param);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static EPrinterSupportBits GC_DPOption_PrinterSupportBits_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPOption_UIWaveFormList_Get(IntPtr buffer, ref int num);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPOption_WaveFormList_Get(IntPtr buffer, ref int num);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_DPOption_YAxisPosition_SupportList_Get(IntPtr buffer, ref int num);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static EFeatherMode GC_FeatherMode_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_FeatherMode_Set(EFeatherMode mode);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_FeatherMode_SupportList_Get(IntPtr buffer, ref int count);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_FeatherNozzlePercent_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_FeatherNozzlePercent_Set(int percent);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_FeatherNozzlePercent_SupportList_Get(IntPtr buffer, ref int count);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static EFeatherNozzleType GC_FeatherNozzleType_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_FeatherNozzleType_Set(EFeatherNozzleType type);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_FeatherNozzleType_SupportList_Get(IntPtr buffer, ref int count);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_HeadSubType_Count_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_HeadSubType_Name_Get(int index, IntPtr buffer, ref int count);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_HeadSubType_SelectedIndex_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_HeadSubType_SelectedIndex_Set(int index);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Initialize();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_JobBit_SupportList_Get(IntPtr buffer, ref int nPrinterCount);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Mechanical_ColorAlignment_ColorIndexList_Get(IntPtr buffer, ref int num);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Mechanical_ColorAlignment_ImageConfig_Get(out SColorAlignment_Image imageConfig);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Mechanical_ColorAlignment_ImageConfig_Set(ref SColorAlignment_Image imageConfig);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_Mechanical_HACH_BaseHeadIndex_Get(int lineIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Mechanical_HACH_BaseHeadIndex_Set(int lineIndex, int baseHeadIndex);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Mechanical_HACH_Enable_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Mechanical_HACH_Image_Get(ref SHACH_Image imageConfig);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Mechanical_HACH_Image_Set(ref SHACH_Image config);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Mechanical_HACV_Image_Get(ref SHACV_Image imageConfig);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Mechanical_HACV_Image_Set(ref SHACV_Image config);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Mechanical_HeadVertical_ImageConfig_Get(ref SHeadVertical_Image imageConfig);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Mechanical_HeadVertical_ImageConfig_Set(ref SHeadVertical_Image imageConfig);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Mechanical_SurfaceParallel_ImageConfig_Get(ref SSurfaceParallel_Image imageConfig);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Mechanical_SurfaceParallel_ImageConfig_Set(ref SSurfaceParallel_Image imageConfig);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Mechanical_SurfaceParallel_PrintSpeedList_Get(IntPtr buffer, ref int num);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static EPrintSpeedMode GC_Mechanical_SurfaceParallel_PrintSpeed_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Mechanical_SurfaceParallel_PrintSpeed_Set(EPrintSpeedMode mode);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Mechanical_SurfaceParallel_ResolutionList_Get(IntPtr buffer, ref int num);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_Mechanical_SurfaceParallel_Resolution_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_Mechanical_SurfaceParallel_Resolution_Set(int mode);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PrintWay_Serialize();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_PrinterName_Get(IntPtr buffer, ref int count);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_SpeedValue_Selected_Get(EPrintSpeedMode speedMode);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_SpeedValue_Selected_Job();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SpeedValue_Selected_Set(EPrintSpeedMode speedMode, int speedValue);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_SpeedValue_SpeedMax_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_SpeedValue_SpeedMin_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_SupportPassNumList_Get(int xJobResolution, int yJobResolution, IntPtr buffer, ref int count);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_UnInitialize();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_XFireResolution_Max_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_XFireResolution_Max_Set(int res);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_XFireResolution_Max_SupportList_Get(IntPtr buffer, ref int num);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_XFireResolution_Min_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_XJobResolution_SupportList_Get(IntPtr buffer, ref int num);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_XPrinterResolution_Max_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_XPrinterResolution_Max_Set(int xMaxResolution);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static int GC_XPrinterResolution_Min_Get();
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_XPrinterResolution_Min_Set(int xMinResolution);
+
+        [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
+        public extern static bool GC_YJobResolution_SupportList_Get(IntPtr buffer, ref int num);
         #endregion
     }
 }
