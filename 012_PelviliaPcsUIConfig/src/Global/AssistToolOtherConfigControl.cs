@@ -5,7 +5,6 @@ using Pelvilia.Common.UI.Layout;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;
-using Pelvilia.Pcs.UI.Common.UserCtrl;
 using Pelvilia.Pcs.DataType.DLLWrap.WrapDataType;
 using System.Reflection;
 

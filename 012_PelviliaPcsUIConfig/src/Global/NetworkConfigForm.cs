@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using Pelvilia.Common.UI.Layout;
 using Pelvilia.Pcs.UI.Config.Global;
-using Pelvilia.Pcs.UI.Common.UI;
 using Pelvilia.Common.Tools;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Option;

@@ -5,7 +5,6 @@ using Pelvilia.Pcs.DataType.Option.Language;
 using Pelvilia.Pcs.DataType.Option.Preference;
 using Pelvilia.Common.UI.Layout;
 using Pelvilia.Common.Tools;
-using Pelvilia.Pcs.UI.Common.UIControls;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

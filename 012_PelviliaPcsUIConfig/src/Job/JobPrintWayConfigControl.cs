@@ -3,7 +3,6 @@ using Pelvilia.Pcs.DataType.JobElement;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;
 using Pelvilia.Pcs.DataType.Tools.Value_VS_Name;
-using Pelvilia.Pcs.UI.Common.ValueVsObject;
 using log4net;
 using System;
 using System.Collections.Generic;

@@ -62,7 +62,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC
         /// </summary>
         private void SpitIdleConfigControl_Disposed(object sender, System.EventArgs e)
         {
-            MsgProcessor.Instance.Event_Message -= new DLLWrap.CM_Callback(this.Instance_Event_Message);
+            MsgProcessor.Instance.Event_Message -= new CM_Callback(this.Instance_Event_Message);
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC
         void SpitIdleConfigControl_Load(object sender, System.EventArgs e)
         {
             BoardSpitParam_2_UI_BackgroundThread();
-            MsgProcessor.Instance.Event_Message += new DLLWrap.CM_Callback(this.Instance_Event_Message);
+            MsgProcessor.Instance.Event_Message += new CM_Callback(this.Instance_Event_Message);
         }
 
         /// <summary>

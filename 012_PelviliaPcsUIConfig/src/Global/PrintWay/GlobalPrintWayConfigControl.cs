@@ -1,4 +1,3 @@
-using Pelvilia.Pcs.UI.Config.Common;
 using Pelvilia.Common.Tools;
 using Pelvilia.Common.UI.Layout;
 

@@ -209,7 +209,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
                 if (_clean_RadioButton == null)
                 {
                     _clean_RadioButton = new RadioButton();
-                    _clean_RadioButton.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Language.EStringResourceId.ELSRID_AutoCleanControl_Clean);
+                    _clean_RadioButton.Text = FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.ELSRID_AutoCleanControl_Clean);
                     // Checked is set before the handler is attached, so the initial state is not
                     // written back.
                     _clean_RadioButton.Checked = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_BeforePrint_Get().autoCleanType == EAutoCleanType.EACT_Clean;
@@ -275,7 +275,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
                 if (_spit_RadioButton == null)
                 {
                     _spit_RadioButton = new RadioButton();
-                    _spit_RadioButton.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Language.EStringResourceId.ELSRID_AutoCleanControl_Spit);
+                    _spit_RadioButton.Text = FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.ELSRID_AutoCleanControl_Spit);
                     _spit_RadioButton.Checked = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_BeforePrint_Get().autoCleanType == EAutoCleanType.EACT_Spit;
                     GlobalOption.Instance.SetFont_AdjustControlSize(_spit_RadioButton);
 
@@ -310,9 +310,9 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
                     // The label is built from two resource strings, before-print and clean, joined
                     // through the language resource.
                     List<string> strs = new List<string>();
-                    strs.Add(FirstConfigDLL.LocalString_StringResource_Get_W(Language.EStringResourceId.ELSRID_AutoCleanControl_BeforePrint));
-                    strs.Add(FirstConfigDLL.LocalString_StringResource_Get_W(Language.EStringResourceId.ELSRID_AutoCleanControl_Clean));
-                    _enable_CheckBox.Text = Language.LanguageResource.StringConnect(strs);
+                    strs.Add(FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.ELSRID_AutoCleanControl_BeforePrint));
+                    strs.Add(FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.ELSRID_AutoCleanControl_Clean));
+                    _enable_CheckBox.Text = DataType.Option.Language.LanguageResource.StringConnect(strs);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_enable_CheckBox);
 
                     _enable_CheckBox.Checked = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_BeforePrint_Get().enable;

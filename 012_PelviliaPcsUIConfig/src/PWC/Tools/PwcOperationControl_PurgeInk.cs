@@ -8,7 +8,6 @@ using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;
 using Pelvilia.Pcs.UI.Common;
-using Pelvilia.Pcs.UI.Config.ControlConfig;
 namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 {
     /// <summary>

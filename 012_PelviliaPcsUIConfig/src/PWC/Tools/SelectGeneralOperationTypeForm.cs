@@ -80,15 +80,15 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
         /// </summary>
         private void Initialize_Layout()
         {
-            Common.UI.Layout.GridLayout gridLayout_Config = new Common.UI.Layout.GridLayout(this, 1);
+            Pelvilia.Common.UI.Layout.GridLayout gridLayout_Config = new Pelvilia.Common.UI.Layout.GridLayout(this, 1);
             gridLayout_Config.SetSpacing(4, 4);
             gridLayout_Config.SetMargins(8, 8, 8, 8);
 
             // This is a one-column grid, and each GridData joins it when Layout is assigned.
             // Assignment order gives row order: the selection control comes first and the
             // right-aligned buttons second.
-            new Common.UI.Layout.GridData(this.SelectGeneralOperationTypeControl, Common.UI.Layout.GridLayoutHAlignment.Center, Common.UI.Layout.GridLayoutVAlignment.Fill).Layout = gridLayout_Config;
-            new Common.UI.Layout.GridData(this.ButtonControl, Common.UI.Layout.GridLayoutHAlignment.Right, Common.UI.Layout.GridLayoutVAlignment.Fill).Layout = gridLayout_Config;
+            new Pelvilia.Common.UI.Layout.GridData(this.SelectGeneralOperationTypeControl, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Center, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Fill).Layout = gridLayout_Config;
+            new Pelvilia.Common.UI.Layout.GridData(this.ButtonControl, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Right, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Fill).Layout = gridLayout_Config;
 
             // Read the preferred size only after both rows are added, or the form is sized without
             // them.
@@ -107,11 +107,11 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 {
                     _buttonControl = new UserControl();
 
-                    Common.UI.Layout.RowLayout rowLayout = new Common.UI.Layout.RowLayout(_buttonControl, Orientation.Horizontal);
+                    Pelvilia.Common.UI.Layout.RowLayout rowLayout = new Pelvilia.Common.UI.Layout.RowLayout(_buttonControl, Orientation.Horizontal);
                     rowLayout.SetSpacing(4, 4);
 
-                    new Common.UI.Layout.RowData(this.Button_OK).Layout = rowLayout;
-                    new Common.UI.Layout.RowData(this.Button_Cancel).Layout = rowLayout;
+                    new Pelvilia.Common.UI.Layout.RowData(this.Button_OK).Layout = rowLayout;
+                    new Pelvilia.Common.UI.Layout.RowData(this.Button_Cancel).Layout = rowLayout;
 
                     _buttonControl.Size = rowLayout.PreferredContainerSize;
                 }

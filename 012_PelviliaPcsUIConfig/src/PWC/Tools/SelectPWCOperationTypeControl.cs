@@ -102,14 +102,14 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
             }
         }
 
-        private Common.UI.CustomComboBox.ComboBox_ItemHeight.ComboBoxEx _operationType_ComboBox = null;
-        public Common.UI.CustomComboBox.ComboBox_ItemHeight.ComboBoxEx OperationType_ComboBox
+        private Pelvilia.Common.UI.CustomComboBox.ComboBox_ItemHeight.ComboBoxEx _operationType_ComboBox = null;
+        public Pelvilia.Common.UI.CustomComboBox.ComboBox_ItemHeight.ComboBoxEx OperationType_ComboBox
         {
             get
             {
                 if (_operationType_ComboBox == null)
                 {
-                    _operationType_ComboBox = new Common.UI.CustomComboBox.ComboBox_ItemHeight.ComboBoxEx();
+                    _operationType_ComboBox = new Pelvilia.Common.UI.CustomComboBox.ComboBox_ItemHeight.ComboBoxEx();
                     _operationType_ComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 
                     // The list holds the operation types the device reports as available. A null

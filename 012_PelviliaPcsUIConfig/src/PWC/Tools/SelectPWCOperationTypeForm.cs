@@ -68,14 +68,14 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
         private void Initialize_Layout()
         {
-            Common.UI.Layout.GridLayout gridLayout_Config = new Common.UI.Layout.GridLayout(this, 1);
+            Pelvilia.Common.UI.Layout.GridLayout gridLayout_Config = new Pelvilia.Common.UI.Layout.GridLayout(this, 1);
             gridLayout_Config.SetSpacing(4, 4);
             gridLayout_Config.SetMargins(8, 8, 8, 8);
 
             // One column: the selection control is the first row and the right-aligned buttons are
             // the second. Row order follows the order of the Layout assignments.
-            new Common.UI.Layout.GridData(this.SelectPWCOperationTypeControl, Common.UI.Layout.GridLayoutHAlignment.Center, Common.UI.Layout.GridLayoutVAlignment.Fill).Layout = gridLayout_Config;
-            new Common.UI.Layout.GridData(this.ButtonControl, Common.UI.Layout.GridLayoutHAlignment.Right, Common.UI.Layout.GridLayoutVAlignment.Fill).Layout = gridLayout_Config;
+            new Pelvilia.Common.UI.Layout.GridData(this.SelectPWCOperationTypeControl, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Center, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Fill).Layout = gridLayout_Config;
+            new Pelvilia.Common.UI.Layout.GridData(this.ButtonControl, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Right, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Fill).Layout = gridLayout_Config;
 
             // Read after both rows are added, so the form size covers them.
             Size = gridLayout_Config.PreferredContainerSize;
@@ -92,11 +92,11 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 {
                     _buttonControl = new UserControl();
 
-                    Common.UI.Layout.RowLayout rowLayout = new Common.UI.Layout.RowLayout(_buttonControl, Orientation.Horizontal);
+                    Pelvilia.Common.UI.Layout.RowLayout rowLayout = new Pelvilia.Common.UI.Layout.RowLayout(_buttonControl, Orientation.Horizontal);
                     rowLayout.SetSpacing(4, 4);
 
-                    new Common.UI.Layout.RowData(this.Button_OK).Layout = rowLayout;
-                    new Common.UI.Layout.RowData(this.Button_Cancel).Layout = rowLayout;
+                    new Pelvilia.Common.UI.Layout.RowData(this.Button_OK).Layout = rowLayout;
+                    new Pelvilia.Common.UI.Layout.RowData(this.Button_Cancel).Layout = rowLayout;
 
                     _buttonControl.Size = rowLayout.PreferredContainerSize;
                 }
