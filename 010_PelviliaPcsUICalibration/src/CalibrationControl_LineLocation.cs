@@ -50,21 +50,21 @@ namespace Pelvilia.Pcs.UI.Calibration
             // Each control property creates its control on first access and pulls in the controls
             // it reads, such as the group and head lists behind a unit list. No separate
             // construction step is needed.
-            IGridLayout layout = new GridLayout(this, 2);
+            GridLayout layout = new GridLayout(this, 2);
             layout.SetSpacing(4, 4);
             layout.SetMargins(8, 8, 8, 8);
 
             {
-                IGridData data = new GridData(Standard_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Top);
+                GridData data = new GridData(Standard_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Top);
                 data.Layout = layout;
             }
 
             {
-                IGridData data = new GridData(Calibration_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Top);
+                GridData data = new GridData(Calibration_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Top);
                 data.Layout = layout;
             }
             {
-                IGridData data = new GridData(Button_Reset, GridLayoutHAlignment.Left, GridLayoutVAlignment.Top);
+                GridData data = new GridData(Button_Reset, GridLayoutHAlignment.Left, GridLayoutVAlignment.Top);
                 data.Layout = layout;
             }
 
@@ -112,40 +112,40 @@ namespace Pelvilia.Pcs.UI.Calibration
                 {
                     _standard_Control = new GroupBox();
                     _standard_Control.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalId_StandardOperation);
-                    IGridLayout layout = new GridLayout(_standard_Control, 2);
+                    GridLayout layout = new GridLayout(_standard_Control, 2);
                     layout.SetSpacing(4, 4);
                     layout.SetMargins(8, 8, 8, 8);
 
                     {
-                        IGridData data = new GridData(Standard_GroupIndex_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Standard_GroupIndex_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(Standard_GroupIndex_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Standard_GroupIndex_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(Standard_HeadIndex_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Standard_HeadIndex_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(Standard_HeadIndex_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Standard_HeadIndex_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(Standard_Unit_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Standard_Unit_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(Standard_Unit_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Standard_Unit_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(Standard_position_Y_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Standard_position_Y_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(Standard_Position_Y_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Standard_Position_Y_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
 
@@ -166,60 +166,60 @@ namespace Pelvilia.Pcs.UI.Calibration
                 {
                     _calibration_Control = new GroupBox();
                     _calibration_Control.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalId_CaliOperation);
-                    IGridLayout layout = new GridLayout(_calibration_Control, 2);
+                    GridLayout layout = new GridLayout(_calibration_Control, 2);
                     layout.SetSpacing(4, 4);
                     layout.SetMargins(8, 8, 8, 8);
                     {
-                        IGridData data = new GridData(Calibration_GroupIndex_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Calibration_GroupIndex_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(Calibration_GroupIndex_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Calibration_GroupIndex_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(Calibration_HeadIndex_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Calibration_HeadIndex_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(Calibration_HeadIndex_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Calibration_HeadIndex_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(Calibration_Unit_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Calibration_Unit_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(Calibration_Unit_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Calibration_Unit_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(Calibration_Position_Y_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Calibration_Position_Y_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(Calibration_Position_Y_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Calibration_Position_Y_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(Calibration_Offset_Y_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Calibration_Offset_Y_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(Calibration_Offset_Y_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(Calibration_Offset_Y_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
 
                     {
-                        IGridData data = new GridData(CorrectStep_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(CorrectStep_Label, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(CorrectStep_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
+                        GridData data = new GridData(CorrectStep_Control, GridLayoutHAlignment.Left, GridLayoutVAlignment.Center);
                         data.Layout = layout;
                     }
                     {
-                        IGridData data = new GridData(CalibrationApplyPrintButtonControl, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center,false,false,2,1);
+                        GridData data = new GridData(CalibrationApplyPrintButtonControl, GridLayoutHAlignment.Right, GridLayoutVAlignment.Center,false,false,2,1);
                         data.Layout = layout;
                     }
                     // As above, the size is read only after the last child, the button row, has

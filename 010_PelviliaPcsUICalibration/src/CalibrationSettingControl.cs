@@ -71,21 +71,21 @@ namespace Pelvilia.Pcs.UI.Calibration
 
         private void Initialize_Layout()
         {
-            Pelvilia.Common.UI.Layout.GridLayout gridLayout = new Common.UI.Layout.GridLayout(this, 1);
+            Pelvilia.Common.UI.Layout.GridLayout gridLayout = new Pelvilia.Common.UI.Layout.GridLayout(this, 1);
             gridLayout.SetSpacing(4, 4);
 
-            new Common.UI.Layout.GridData(SettingControl_General, Common.UI.Layout.GridLayoutHAlignment.Fill, Common.UI.Layout.GridLayoutVAlignment.Center).Layout = gridLayout;
+            new Pelvilia.Common.UI.Layout.GridData(SettingControl_General, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Fill, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center).Layout = gridLayout;
 
             // Head Space X 설정
             if (GlobalConfigDLL.ActualHeadLayout_ShowUIHeadSpace())
             {
-                new Common.UI.Layout.GridData(SettingControl_HeadSpace_X, Common.UI.Layout.GridLayoutHAlignment.Fill, Common.UI.Layout.GridLayoutVAlignment.Center).Layout = gridLayout;
+                new Pelvilia.Common.UI.Layout.GridData(SettingControl_HeadSpace_X, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Fill, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center).Layout = gridLayout;
             }
             // Group spacing is only shown with two or more head groups; a count of zero or one
             // leaves it out.
             if (GlobalConfigDLL.ActualHeadLayout_GroupCount_Get() > 1)
             {
-                new Common.UI.Layout.GridData(SettingControl_GroupSpace_X, Common.UI.Layout.GridLayoutHAlignment.Fill, Common.UI.Layout.GridLayoutVAlignment.Center).Layout = gridLayout;
+                new Pelvilia.Common.UI.Layout.GridData(SettingControl_GroupSpace_X, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Fill, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center).Layout = gridLayout;
             }
 
             // Sized after every panel is added, so the preferred size covers whichever optional

@@ -85,11 +85,11 @@ namespace Pelvilia.Pcs.UI.Calibration
 
         private void Initialize_Layout()
         {
-            Pelvilia.Common.UI.Layout.GridLayout gridLayout = new Common.UI.Layout.GridLayout(this, 2, true);
+            Pelvilia.Common.UI.Layout.GridLayout gridLayout = new Pelvilia.Common.UI.Layout.GridLayout(this, 2, true);
             gridLayout.SetSpacing(4, 4);
 
-            new Common.UI.Layout.GridData(DotSize_Label, Common.UI.Layout.GridLayoutHAlignment.Fill, Common.UI.Layout.GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
-            new Common.UI.Layout.GridData(DotSize_Control, Common.UI.Layout.GridLayoutHAlignment.Fill, Common.UI.Layout.GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
+            new Pelvilia.Common.UI.Layout.GridData(DotSize_Label, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Fill, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
+            new Pelvilia.Common.UI.Layout.GridData(DotSize_Control, Pelvilia.Common.UI.Layout.GridLayoutHAlignment.Fill, Pelvilia.Common.UI.Layout.GridLayoutVAlignment.Center, true, false).Layout = gridLayout;
 
             this.Size = gridLayout.PreferredContainerSize;
         }

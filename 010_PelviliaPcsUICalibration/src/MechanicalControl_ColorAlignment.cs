@@ -170,7 +170,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                _xResolution_Control = new ComboBoxEx();
                _xResolution_Control.DropDownStyle = ComboBoxStyle.DropDownList;
 
-               List<int> xResolution_ValueList = GlobalConfigDLL.XJobResolution_SupportList_Get();
+               int[] xResolution_ValueList = GlobalConfigDLL.XJobResolution_SupportList_Get();
                foreach ( int xResolution_Value in xResolution_ValueList )
                {
                   _xResolution_Control.Items.Add( xResolution_Value );

@@ -270,7 +270,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                     _xResolution_Control = new ComboBoxEx();
                     _xResolution_Control.DropDownStyle = ComboBoxStyle.DropDownList;
 
-                    List<int> supportList = GlobalConfigDLL.XJobResolution_SupportList_Get();
+                    int[] supportList = GlobalConfigDLL.XJobResolution_SupportList_Get();
                     foreach (int support in supportList)
                     {
                         _xResolution_Control.Items.Add(support);

@@ -207,7 +207,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                     _xResolution_Control = new ComboBoxEx();
                     _xResolution_Control.DropDownStyle = ComboBoxStyle.DropDownList;
 
-                    List<Int32> xResulutionList = GlobalConfigDLL.XJobResolution_SupportList_Get();
+                    Int32[] xResulutionList = GlobalConfigDLL.XJobResolution_SupportList_Get();
                     foreach (Int32 oneXResolution in xResulutionList)
                     {
                         _xResolution_Control.Items.Add(oneXResolution);

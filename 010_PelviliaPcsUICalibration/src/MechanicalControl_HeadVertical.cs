@@ -324,7 +324,7 @@ namespace Pelvilia.Pcs.UI.Calibration {
 					this._lineWidth_Label = new Label();
 					List<String> strList = new List<string>();
 					strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_MechanicalControlHeadVertical_LineWidth));
-					this._lineWidth_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(strList.StringConnect());
+					this._lineWidth_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(LanguageResource.StringConnect(strList));
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._lineWidth_Label);
 				}
 				return this._lineWidth_Label;

@@ -126,7 +126,7 @@ namespace Pelvilia.Pcs.UI.Calibration.Other
         {
             foreach (CheckBox checkBox in this.CheckBoxList)
             {
-                // Detached so each box does not save on its own. The loop uses needSave false and
+                // Detached so each box does not save on its own. The loop uses serialize false and
                 // saves once at the end.
                 checkBox.CheckedChanged -= checkBox_CheckedChanged;
                 checkBox.Checked = this.SelectAll_CheckBox.Checked;
@@ -135,11 +135,11 @@ namespace Pelvilia.Pcs.UI.Calibration.Other
                 if (this.SelectAll_CheckBox.Checked)
                 {
                     // Every index is added or removed, whatever its previous state.
-                    GlobalConfigDLL.CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Add(this.UnitId, (int)checkBox.Tag, needSave: false);
+                    GlobalConfigDLL.CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Add(this.UnitId, (int)checkBox.Tag, serialize: false);
                 }
                 else
                 {
-                    GlobalConfigDLL.CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Remove(this.UnitId, (int)checkBox.Tag, needSave: false);
+                    GlobalConfigDLL.CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Remove(this.UnitId, (int)checkBox.Tag, serialize: false);
                 }
             }
 
@@ -165,11 +165,11 @@ namespace Pelvilia.Pcs.UI.Calibration.Other
             if (checkBox.Checked)
             {
                 // A single box change is saved immediately.
-                GlobalConfigDLL.CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Add(this.UnitId, (int)checkBox.Tag, needSave: true);
+                GlobalConfigDLL.CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Add(this.UnitId, (int)checkBox.Tag, serialize: true);
             }
             else
             {
-                GlobalConfigDLL.CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Remove(this.UnitId, (int)checkBox.Tag, needSave: true);
+                GlobalConfigDLL.CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Remove(this.UnitId, (int)checkBox.Tag, serialize: true);
             }
         }
 
@@ -188,7 +188,7 @@ namespace Pelvilia.Pcs.UI.Calibration.Other
                 {
                     UnitId_Property_2_UI();
                 };
-                Common.Tools.StaticHelper.BeginInvoke_Custom(this, method);
+                Pelvilia.Common.Tools.StaticHelper.BeginInvoke_Custom(this, method);
             }
         }
 
