@@ -1,0 +1,70 @@
+/*
+ * Stand-in for the printer's native DLLs (shared part): what the stand-ins of the single DLLs
+ * (config.c, DataProcessInterface.c, ...) share, served by libstubcore.so (stubcore.c).
+ * The real DLLs drive the printer's boards; these keep their values in memory for one run.
+ */
+#ifndef STUB_H
+#define STUB_H
+
+#include <stdint.h>
+#include <stddef.h>
+
+#define EXPORT __attribute__((visibility("default")))
+
+/* Message ids (EMessageIdType) and printer states (EPrinterStatus) the stand-ins post. */
+enum { MSG_PrinterStatus = 1, MSG_AvailableTimeUsedUp = 4, MSG_Printing_Pause = 6, MSG_Printing_Cancel = 7,
+       MSG_PrintPercent_Changed = 10, MSG_Print_Start = 11, MSG_Print_End = 12, MSG_GeneralProgress = 22 };
+enum { PS_Offline = 0, PS_Initializing = 1, PS_NoneHeadBoard = 2, PS_Ready = 3, PS_Error = 4, PS_Moving = 5,
+       PS_Moving_X = 6, PS_Moving_Y = 7, PS_Moving_Z = 8, PS_Printing = 9, PS_Printing_Pause = 10,
+       PS_Printing_Cancel = 11, PS_Clean = 15, PS_UpdateFirmware = 16, PS_HeadProtect = 17 };
+
+/* Values stored in this run, by key ("Name|arg|arg"). */
+int  sc_get(const char *key, void *out, int size);   /* 1 and the value when stored, else 0 */
+int  sc_len(const char *key);                        /* stored size in bytes, -1 when none */
+void sc_set(const char *key, const void *in, int size);
+void sc_del(const char *key);
+
+/* Size-then-fill: count elements first with a null buffer, then fill. */
+int  sc_fill(const void *data, int count, int elemSize, void *buffer, int *len);
+/* Size-then-fill from a stored value, else from the default given. */
+int  sc_fill_key(const char *key, int elemSize, const void *def, int defCount, void *buffer, int *len);
+
+/* Text helpers: UTF-16 to UTF-8 for keys, and ASCII to UTF-16. */
+const char *sc_w2a(const uint16_t *w, char *out, int size);
+int  sc_a2w(const char *a, uint16_t *out, int size);
+int  sc_wlen(const uint16_t *w);
+const char *sc_hex(const void *data, int size, char *out);   /* out: 2 * size + 1 */
+
+/* Messages: kept callbacks, called from the stand-in's own thread. */
+typedef int (*sc_cm_callback)(void *customParam, int32_t messageId, void *buffer, uint32_t bufferLen);
+typedef int (*sc_lcd_callback)(void *customParam, int32_t dataType, void *buffer, int32_t bufferLen);
+int  sc_cm_add(void *param, sc_cm_callback cb);
+int  sc_cm_remove(void *param, sc_cm_callback cb);
+int  sc_lcd_add(void *param, sc_lcd_callback cb);
+int  sc_lcd_remove(void *param, sc_lcd_callback cb);
+void sc_post(int32_t messageId, const void *buffer, int len);          /* copied, then queued */
+void sc_post_lcd(int32_t dataType, const void *buffer, int len);
+void sc_post_progress(int32_t messageId, int32_t progressId, int32_t percent); /* SGeneralProgress */
+
+/* Printer status: Ready after initialisation; posts PrinterStatus on each change. */
+void sc_status_set(int32_t status);
+int32_t sc_status_get(void);
+void sc_initialize(void);
+
+/* One print at a time, run by the stand-in's print thread. */
+int  sc_print_begin(int32_t printType);
+int  sc_print_pause(void);
+int  sc_print_resume(void);
+int  sc_print_abort(void);
+int  sc_print_end(void);
+int  sc_print_is_abort(void);
+float sc_print_percent(void);
+
+/* A state passed through and back to Ready (cleaning, moves). */
+void sc_pass_through(int32_t status, int ms);
+
+/* Motor positions (EMotorIdType), in the unit the caller gives. */
+void  sc_position_set(int32_t motor, double value);
+double sc_position_get(int32_t motor);
+
+#endif

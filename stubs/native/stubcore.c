@@ -1,0 +1,396 @@
+/*
+ * Stand-in for the printer's native DLLs (shared part, libstubcore.so): the values stored in
+ * this run, the message thread that calls the kept callbacks as the board's messages would, the
+ * printer status, and the print thread that runs one print (Print_Start, progress, Print_End).
+ * Each DLL's stand-in (config.c, CommonMessage.c, ...) links to it, so they share one state.
+ */
+#include "stub.h"
+#include <pthread.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+#include <time.h>
+#include <unistd.h>
+
+/* ---- values stored in this run ---- */
+
+typedef struct entry { struct entry *next; char *key; void *data; int size; } entry;
+#define NBUCKET 1024
+static entry *buckets[NBUCKET];
+static pthread_mutex_t store_lock = PTHREAD_MUTEX_INITIALIZER;
+
+static unsigned hash(const char *s)
+{
+    unsigned h = 5381;
+    while (*s) h = h * 33 + (unsigned char)*s++;
+    return h % NBUCKET;
+}
+
+static entry *find(const char *key)
+{
+    entry *e;
+    for (e = buckets[hash(key)]; e; e = e->next)
+        if (strcmp(e->key, key) == 0) return e;
+    return NULL;
+}
+
+EXPORT int sc_get(const char *key, void *out, int size)
+{
+    int found = 0;
+    pthread_mutex_lock(&store_lock);
+    entry *e = find(key);
+    if (e) {
+        memset(out, 0, size);
+        memcpy(out, e->data, e->size < size ? e->size : size);
+        found = 1;
+    }
+    pthread_mutex_unlock(&store_lock);
+    return found;
+}
+
+EXPORT int sc_len(const char *key)
+{
+    pthread_mutex_lock(&store_lock);
+    entry *e = find(key);
+    int n = e ? e->size : -1;
+    pthread_mutex_unlock(&store_lock);
+    return n;
+}
+
+EXPORT void sc_set(const char *key, const void *in, int size)
+{
+    if (size < 0) size = 0;
+    pthread_mutex_lock(&store_lock);
+    entry *e = find(key);
+    if (!e) {
+        unsigned h = hash(key);
+        e = calloc(1, sizeof *e);
+        e->key = strdup(key);
+        e->next = buckets[h];
+        buckets[h] = e;
+    }
+    free(e->data);
+    e->data = malloc(size ? size : 1);
+    if (size && in) memcpy(e->data, in, size);
+    else if (size) memset(e->data, 0, size);
+    e->size = size;
+    pthread_mutex_unlock(&store_lock);
+}
+
+EXPORT void sc_del(const char *key)
+{
+    pthread_mutex_lock(&store_lock);
+    entry **p = &buckets[hash(key)];
+    for (; *p; p = &(*p)->next) {
+        if (strcmp((*p)->key, key) == 0) {
+            entry *e = *p;
+            *p = e->next;
+            free(e->key);
+            free(e->data);
+            free(e);
+            break;
+        }
+    }
+    pthread_mutex_unlock(&store_lock);
+}
+
+EXPORT int sc_fill(const void *data, int count, int elemSize, void *buffer, int *len)
+{
+    if (!len) return 0;
+    if (buffer && *len > 0) {
+        int n = *len < count ? *len : count;
+        if (n > 0 && data) memcpy(buffer, data, (size_t)n * elemSize);
+    }
+    *len = count;
+    return 1;
+}
+
+EXPORT int sc_fill_key(const char *key, int elemSize, const void *def, int defCount, void *buffer, int *len)
+{
+    int size = sc_len(key);
+    if (size < 0) return sc_fill(def, defCount, elemSize, buffer, len);
+    void *data = malloc(size ? size : 1);
+    sc_get(key, data, size);
+    int ret = sc_fill(data, size / elemSize, elemSize, buffer, len);
+    free(data);
+    return ret;
+}
+
+/* ---- text ---- */
+
+EXPORT int sc_wlen(const uint16_t *w)
+{
+    int n = 0;
+    if (w) while (w[n]) n++;
+    return n;
+}
+
+EXPORT const char *sc_w2a(const uint16_t *w, char *out, int size)
+{
+    int i = 0, o = 0;
+    if (!w) { out[0] = 0; return out; }
+    for (; w[i] && o < size - 4; i++) {
+        unsigned c = w[i];
+        if (c < 0x80) out[o++] = (char)c;
+        else if (c < 0x800) { out[o++] = (char)(0xC0 | (c >> 6)); out[o++] = (char)(0x80 | (c & 0x3F)); }
+        else { out[o++] = (char)(0xE0 | (c >> 12)); out[o++] = (char)(0x80 | ((c >> 6) & 0x3F)); out[o++] = (char)(0x80 | (c & 0x3F)); }
+    }
+    out[o] = 0;
+    return out;
+}
+
+EXPORT int sc_a2w(const char *a, uint16_t *out, int size)
+{
+    int i = 0;
+    for (; a && a[i] && i < size - 1; i++) out[i] = (unsigned char)a[i];
+    out[i] = 0;
+    return i;
+}
+
+EXPORT const char *sc_hex(const void *data, int size, char *out)
+{
+    const unsigned char *d = data;
+    int i;
+    for (i = 0; i < size && d; i++) sprintf(out + 2 * i, "%02x", d[i]);
+    out[d ? 2 * size : 0] = 0;
+    return out;
+}
+
+/* ---- messages ---- */
+
+#define MAXCB 32
+typedef struct { void *param; void *cb; } cbslot;
+static cbslot cm_cbs[MAXCB], lcd_cbs[MAXCB];
+typedef struct msg { struct msg *next; int lcd; int32_t id; void *buf; int len; } msg;
+static msg *q_head, *q_tail;
+static pthread_mutex_t q_lock = PTHREAD_MUTEX_INITIALIZER;
+static pthread_cond_t q_cond = PTHREAD_COND_INITIALIZER;
+static pthread_t q_thread;
+static int q_started;
+
+static int cb_add(cbslot *s, void *param, void *cb)
+{
+    int i, ok = 0;
+    pthread_mutex_lock(&q_lock);
+    for (i = 0; i < MAXCB; i++) if (s[i].cb == cb && s[i].param == param) ok = 1;
+    for (i = 0; i < MAXCB && !ok; i++) if (!s[i].cb) { s[i].param = param; s[i].cb = cb; ok = 1; }
+    pthread_mutex_unlock(&q_lock);
+    return ok;
+}
+
+static int cb_remove(cbslot *s, void *param, void *cb)
+{
+    int i, ok = 0;
+    pthread_mutex_lock(&q_lock);
+    for (i = 0; i < MAXCB; i++)
+        if (s[i].cb == cb && s[i].param == param) { s[i].cb = NULL; s[i].param = NULL; ok = 1; }
+    pthread_mutex_unlock(&q_lock);
+    return ok;
+}
+
+EXPORT int sc_cm_add(void *param, sc_cm_callback cb) { return cb_add(cm_cbs, param, (void *)cb); }
+EXPORT int sc_cm_remove(void *param, sc_cm_callback cb) { return cb_remove(cm_cbs, param, (void *)cb); }
+EXPORT int sc_lcd_add(void *param, sc_lcd_callback cb) { return cb_add(lcd_cbs, param, (void *)cb); }
+EXPORT int sc_lcd_remove(void *param, sc_lcd_callback cb) { return cb_remove(lcd_cbs, param, (void *)cb); }
+
+static void *q_proc(void *arg)
+{
+    (void)arg;
+    for (;;) {
+        pthread_mutex_lock(&q_lock);
+        while (!q_head) pthread_cond_wait(&q_cond, &q_lock);
+        msg *m = q_head;
+        q_head = m->next;
+        if (!q_head) q_tail = NULL;
+        cbslot copy[MAXCB];
+        memcpy(copy, m->lcd ? lcd_cbs : cm_cbs, sizeof copy);
+        pthread_mutex_unlock(&q_lock);
+        for (int i = 0; i < MAXCB; i++) {
+            if (!copy[i].cb) continue;
+            if (m->lcd) ((sc_lcd_callback)copy[i].cb)(copy[i].param, m->id, m->buf, m->len);
+            else ((sc_cm_callback)copy[i].cb)(copy[i].param, m->id, m->buf, (uint32_t)m->len);
+        }
+        free(m->buf);
+        free(m);
+    }
+    return NULL;
+}
+
+static void enqueue(int lcd, int32_t id, const void *buf, int len)
+{
+    msg *m = calloc(1, sizeof *m);
+    m->lcd = lcd;
+    m->id = id;
+    m->len = len > 0 ? len : 0;
+    m->buf = calloc(1, m->len ? m->len : 1);
+    if (buf && m->len) memcpy(m->buf, buf, m->len);
+    pthread_mutex_lock(&q_lock);
+    if (!q_started) {
+        pthread_attr_t a;
+        pthread_attr_init(&a);
+        pthread_attr_setdetachstate(&a, PTHREAD_CREATE_DETACHED);
+        pthread_create(&q_thread, &a, q_proc, NULL);
+        q_started = 1;
+    }
+    if (q_tail) q_tail->next = m; else q_head = m;
+    q_tail = m;
+    pthread_cond_signal(&q_cond);
+    pthread_mutex_unlock(&q_lock);
+}
+
+EXPORT void sc_post(int32_t id, const void *buf, int len) { enqueue(0, id, buf, len); }
+EXPORT void sc_post_lcd(int32_t type, const void *buf, int len) { enqueue(1, type, buf, len); }
+
+EXPORT void sc_post_progress(int32_t id, int32_t progressId, int32_t percent)
+{
+    int32_t p[2] = { progressId, percent };   /* SGeneralProgress */
+    sc_post(id, p, sizeof p);
+}
+
+/* ---- printer status ---- */
+
+static volatile int32_t status = PS_Offline;
+static int first_ready = 1;
+
+EXPORT void sc_status_set(int32_t s)
+{
+    unsigned char d[13];                      /* SPrinterStatusData, Pack = 1 */
+    int32_t zero = 0;
+    if (status == s) return;
+    status = s;
+    memset(d, 0, sizeof d);
+    memcpy(d, &s, 4);
+    d[4] = (unsigned char)(s == PS_Ready && first_ready);
+    if (s == PS_Ready) first_ready = 0;
+    memcpy(d + 5, &zero, 4);
+    memcpy(d + 9, &zero, 4);
+    sc_post(MSG_PrinterStatus, d, sizeof d);
+}
+
+EXPORT int32_t sc_status_get(void) { return status; }
+
+EXPORT void sc_initialize(void)
+{
+    if (status == PS_Offline) {
+        sc_status_set(PS_Initializing);
+        sc_status_set(PS_Ready);
+    }
+}
+
+static void sleep_ms(int ms)
+{
+    struct timespec t = { ms / 1000, (ms % 1000) * 1000000L };
+    nanosleep(&t, NULL);
+}
+
+typedef struct { int32_t status; int ms; } pass_arg;
+
+static void *pass_proc(void *arg)
+{
+    pass_arg *a = arg;
+    sleep_ms(a->ms);
+    if (status == a->status) sc_status_set(PS_Ready);
+    free(a);
+    return NULL;
+}
+
+EXPORT void sc_pass_through(int32_t s, int ms)
+{
+    if (status == PS_Printing || status == PS_Printing_Pause) return;
+    pthread_t t;
+    pass_arg *a = malloc(sizeof *a);
+    a->status = s;
+    a->ms = ms;
+    sc_status_set(s);
+    pthread_create(&t, NULL, pass_proc, a);
+    pthread_detach(t);
+}
+
+/* ---- the print thread ---- */
+
+static pthread_mutex_t p_lock = PTHREAD_MUTEX_INITIALIZER;
+static volatile int p_running, p_paused, p_abort;
+static volatile float p_percent;
+#define PRINT_STEPS 20
+#define PRINT_STEP_MS 50
+
+static void *print_proc(void *arg)
+{
+    (void)arg;
+    sc_status_set(PS_Printing);
+    sc_post(MSG_Print_Start, NULL, 0);
+    for (int i = 1; i <= PRINT_STEPS && !p_abort; i++) {
+        while (p_paused && !p_abort) sleep_ms(10);
+        sleep_ms(PRINT_STEP_MS);
+        if (p_abort) break;
+        p_percent = 100.0f * i / PRINT_STEPS;
+        sc_post(MSG_PrintPercent_Changed, NULL, 0);
+    }
+    if (p_abort) sc_status_set(PS_Printing_Cancel);
+    sc_post(MSG_Print_End, NULL, 0);
+    pthread_mutex_lock(&p_lock);
+    p_running = 0;
+    pthread_mutex_unlock(&p_lock);
+    sc_status_set(PS_Ready);
+    return NULL;
+}
+
+EXPORT int sc_print_begin(int32_t printType)
+{
+    pthread_t t;
+    (void)printType;
+    pthread_mutex_lock(&p_lock);
+    if (p_running) { pthread_mutex_unlock(&p_lock); return 0; }
+    p_running = 1;
+    p_paused = 0;
+    p_abort = 0;
+    p_percent = 0;
+    pthread_mutex_unlock(&p_lock);
+    pthread_create(&t, NULL, print_proc, NULL);
+    pthread_detach(t);
+    return 1;
+}
+
+EXPORT int sc_print_pause(void)
+{
+    if (!p_running) return 0;
+    p_paused = 1;
+    sc_status_set(PS_Printing_Pause);
+    return 1;
+}
+
+EXPORT int sc_print_resume(void)
+{
+    if (!p_running) return 0;
+    p_paused = 0;
+    sc_status_set(PS_Printing);
+    return 1;
+}
+
+EXPORT int sc_print_abort(void)
+{
+    if (p_running) p_abort = 1;
+    return 1;
+}
+
+EXPORT int sc_print_end(void) { return 1; }
+EXPORT int sc_print_is_abort(void) { return p_abort; }
+EXPORT float sc_print_percent(void) { return p_percent; }
+
+/* ---- motor positions ---- */
+
+EXPORT void sc_position_set(int32_t motor, double value)
+{
+    char k[32];
+    snprintf(k, sizeof k, "position|%d", motor);
+    sc_set(k, &value, sizeof value);
+}
+
+EXPORT double sc_position_get(int32_t motor)
+{
+    char k[32];
+    double v = 0;
+    snprintf(k, sizeof k, "position|%d", motor);
+    sc_get(k, &v, sizeof v);
+    return v;
+}
