@@ -214,7 +214,7 @@ namespace AT.MainAppForm
         {
             switch (messageId)
             {
-                case EMessageIdType.PrinterStatusChanged:
+                case EMessageIdType.PrinterStatus:
                     {
                         // PtrToStructure copies the struct, so detailInfo does not depend on the
                         // buffer after this line.
@@ -228,36 +228,36 @@ namespace AT.MainAppForm
                     }
                     break;
 
-                case EMessageIdType.Invalid_ActDistance:
+                case EMessageIdType.InvalidValue_AccelerateDistance:
                     {
                         InvalidValue_AccelerateDistance_UIThread();
                     }
                     break;
-                case EMessageIdType.Invalid_Origin_And_JobWidth:
+                case EMessageIdType.InvalidValue_Origin_JobWidth:
                     {
                         InvalidValue_Origin_JobWidth_UIThread();
                     }
                     break;
                 // These ids are accepted but show nothing.
-                case EMessageIdType.Invalid_Speed:
+                case EMessageIdType.InvalidValue_Speed:
                     {
                         break;
                     }
-                case EMessageIdType.Invalid_ColorCount:
+                case EMessageIdType.InvalidValue_ColorCount:
                     {
                         InvalidValue_ColorCount_UIThread(messageBuffer, messageBufferLen);
                     }
                     break;
-                case EMessageIdType.Invalid_Carriage_Repeat:
+                case EMessageIdType.InvalidValue_Carriage_Repeat:
                     {
                         break;
                     }
-                case EMessageIdType.Invalid_Resolution_X:
+                case EMessageIdType.InvalidValue_Resolution_X:
                     {
                         InvalidValue_Resolution_X_UIThread(messageBuffer, messageBufferLen);
                     }
                     break;
-                case EMessageIdType.Invalid_Resolution_Y:
+                case EMessageIdType.InvalidValue_Resolution_Y:
                     {
                         InvalidValue_Resolution_Y_UIThread(messageBuffer, messageBufferLen);
                     }
@@ -267,11 +267,11 @@ namespace AT.MainAppForm
                         Error_RestartPrinter_UIThread();
                     }
                     break;
-                case EMessageIdType.Invalid_Temperature:
+                case EMessageIdType.InvalidValue_Temperature:
                     {
                         break;
                     }
-                case EMessageIdType.Invalid_LeftCut:
+                case EMessageIdType.InvalidValue_LeftCut:
                     {
                         break;
                     }
@@ -285,12 +285,12 @@ namespace AT.MainAppForm
                         Process_MediaExistSignal(messageBuffer, messageBufferLen);
                     }
                     break;
-                case EMessageIdType.CheckMedia:
+                case EMessageIdType.FindMediaProcedure:
                     {
                         Process_FindMediaProcedure(messageBuffer, messageBufferLen);
                     }
                     break;
-                case EMessageIdType.OnMediaWidthChanged:
+                case EMessageIdType.MediaWidth_Changed:
                     {
                         Process_MediaWidth_Changed(messageBuffer, messageBufferLen);
                     }
@@ -310,7 +310,7 @@ namespace AT.MainAppForm
                         Process_EmergencySignal(messageBuffer, messageBufferLen);
                     }
                     break;
-                case EMessageIdType.ConfigChanged:
+                case EMessageIdType.UpdateMainFormTitle:
                     {
                         ApplicationTitle_Update_UIThread();
                     }
@@ -828,8 +828,8 @@ namespace AT.MainAppForm
                             SPrinterStatusData detailInfo = new SPrinterStatusData();
                             detailInfo.printerStatus = EPrinterStatus.Error;
                             detailInfo.isFirstReady = false;
-                            detailInfo.errorInfoType = EErrorInfoType.ClickToClose;
-                            detailInfo.appErrorInfoType = EAppErrorInfoType.PowerResume;
+                            detailInfo.errorInfoType = EErrorInfoType.App;
+                            detailInfo.appErrorInfoType = EAppErrorInfoType.PcSleep;
                             PrinterStatusDLL.PrinterStatus_2_Error(ref detailInfo);
                         }
                         break;
@@ -1097,14 +1097,14 @@ namespace AT.MainAppForm
         //----------
 
         //----------
-        private MainFormToolbarControl _mainFormToolbarControl;
-        private MainFormToolbarControl MainFormToolbarControl
+        private MainFormToolbarControl_A _mainFormToolbarControl;
+        private MainFormToolbarControl_A MainFormToolbarControl
         {
             get
             {
                 if (_mainFormToolbarControl == null)
                 {
-                    _mainFormToolbarControl = new MainFormToolbarControl();
+                    _mainFormToolbarControl = new MainFormToolbarControl_A();
                 }
                 return _mainFormToolbarControl;
             }

@@ -65,7 +65,7 @@ namespace AT.Pcs.AssistTools
             MainFormParam.MainForm = this;
 
             //窗体标题
-            this.Text = "AT.Pcs.AssistTools " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResource_Version);
+            this.Text = "AT.Pcs.AssistTools " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Version);
             this.Font = GlobalOption.Instance.Font;
             // Scaling is turned off after the global font is applied, so the font change does not
             // rescale the form; the size comes from the layout instead.

@@ -6,7 +6,6 @@ using Pelvilia.Pcs.UI.Common.InkTank;
 using Pelvilia.Pcs.UI.Common.Sensor;
 using Pelvilia.Pcs.UI.Common.StatusManager;
 using Pelvilia.Pcs.UI.HeadSetting;
-using Pelvilia.Pcs.UI.VelreVia.StartOperate;
 
 namespace Pelvilia.Pcs.UI.Main.CustomControl
 {
@@ -32,9 +31,9 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
             // edge.
             GridLayout layout = new GridLayout(this, 6);
             layout.SetMargins(0, 0, 4, 0);
-            new GridData(this.PrinterStatusControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Bottom, false, true) { Layout = layout };
+            new GridData(CustomControl_Logo_And_Other_A.PrinterStatusControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Bottom, false, true) { Layout = layout };
             new GridData(new Label(), GridLayoutHAlignment.Center, GridLayoutVAlignment.Bottom, true, false) { Layout = layout };
-            new GridData(this.InkTankControl_ALL, GridLayoutHAlignment.Right, GridLayoutVAlignment.Top, false, false) { Layout = layout };
+            new GridData(CustomControl_Logo_And_Other_A.InkTankControl_ALL, GridLayoutHAlignment.Right, GridLayoutVAlignment.Top, false, false) { Layout = layout };
             new GridData(this.CompanyName_Label, GridLayoutHAlignment.Right, GridLayoutVAlignment.Bottom, false, true) { Layout = layout };
             new GridData(this.MotorPositionControl, GridLayoutHAlignment.Right, GridLayoutVAlignment.Bottom, false, true) { Layout = layout };
             // This replaces the designer's 150 × 17 with the size the five cells need.

@@ -347,7 +347,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
             }
             else
             {
-                if (SelectedPreviewElement_Single.JobPrintingType == JobPrintingType.Print)
+                if (SelectedPreviewElement_Single.JobPrintingType == JobPrintingType.Printing)
                 {
                     decimal m2 = 0;
                     SRegionConfig s_RegionConfig = SelectedPreviewElement_Single.RegionConfig;
@@ -386,7 +386,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
 
             RowContentProperty efficiency = new RowContentProperty()
             {
-                RowContent = new List<object> { LanguageResource.StringConnect(new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_EstimatedTime), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_Speed) }), jobEfficiency + " " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_M2) + "/" + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_Hour1) }
+                RowContent = new List<object> { LanguageResource.StringConnect(new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_EstimatedTime), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Speed) }), jobEfficiency + " " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Square_Meter) + "/" + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Hour) }
             };
 
             return efficiency;
@@ -425,11 +425,11 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
                 jobArea = area.ToString("0.##");
             }
 
-            string area_title = LanguageResource.StringConnect(new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_Take1), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_CapitalArea) });
+            string area_title = LanguageResource.StringConnect(new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_Take1), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Area) });
 
             RowContentProperty jobArea_RowContentProperty = new RowContentProperty()
             {
-                RowContent = new List<object> { area_title, jobArea + " " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_M2) }
+                RowContent = new List<object> { area_title, jobArea + " " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Square_Meter) }
             };
 
             return jobArea_RowContentProperty;
@@ -465,11 +465,11 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
 
             }
 
-            string length_title = LanguageResource.StringConnect(new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_EstimatedTime), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_Length) });
+            string length_title = LanguageResource.StringConnect(new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_EstimatedTime), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Length) });
 
             RowContentProperty jobLength_RowContentProperty = new RowContentProperty()
             {
-                RowContent = new List<object> { length_title, jobLength + " " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_CentiMetre) }
+                RowContent = new List<object> { length_title, jobLength + " " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Centimeter) }
             };
 
             return jobLength_RowContentProperty;
@@ -536,7 +536,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
 
             RowContentProperty jobFilePath_RowContentProperty = new RowContentProperty()
             {
-                RowContent = new List<object> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_FilePath), filePath }
+                RowContent = new List<object> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.File_Path), filePath }
             };
 
             return jobFilePath_RowContentProperty;
@@ -546,7 +546,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
         {
             string jobRestTime = string.Empty;
             // Remaining time is left blank unless the job is printing.
-            if (SelectedPreviewElement_Single == null || SelectedPreviewElement_Single.JobPrintingType != JobPrintingType.Print)
+            if (SelectedPreviewElement_Single == null || SelectedPreviewElement_Single.JobPrintingType != JobPrintingType.Printing)
             {
                 jobRestTime = "";
             }
@@ -567,7 +567,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
                     // are cast to int and turned into a TimeSpan.
                     if ((int)(time_Second / 3600 / 12) > 365)
                     {
-                        jobRestTime = ">365 " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_DayAppended);
+                        jobRestTime = ">365 " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Day);
                     }
                     else
                     {
@@ -599,7 +599,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
             }
             else
             {
-                if (SelectedPreviewElement_Single.JobPrintingType == JobPrintingType.Print)
+                if (SelectedPreviewElement_Single.JobPrintingType == JobPrintingType.Printing)
                 {
                     // The used time is read from JobDataControllerDLL only while the job is
                     // printing. Otherwise the value last stored on the element is shown.
@@ -637,7 +637,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
 
             RowContentProperty jobBit_RowContentProperty = new RowContentProperty()
             {
-                RowContent = new List<object> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_BitDepth_Caption), jobBit }
+                RowContent = new List<object> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Bit_Depth), jobBit }
             };
 
             return jobBit_RowContentProperty;
@@ -676,7 +676,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
 
             RowContentProperty jobSize_RowContentProperty1 = new RowContentProperty()
             {
-                RowContent = new List<object> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_Size), jobSize + " mm" }
+                RowContent = new List<object> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Size), jobSize + " mm" }
             };
             return jobSize_RowContentProperty1;
         }
@@ -696,7 +696,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
                 jobColorCount = s_RipJobInfo.colorCount.ToString();
             }
 
-            string colorCount_title = LanguageResource.StringConnect(new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_Number), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_CopyCount) });
+            string colorCount_title = LanguageResource.StringConnect(new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Count), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_CopyCount) });
 
             RowContentProperty jobColorCount_RowContentProperty = new RowContentProperty()
             {
@@ -719,7 +719,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
 
             RowContentProperty jobRes_RowContentProperty1 = new RowContentProperty()
             {
-                RowContent = new List<object> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId_ImageResolution), jobRes + " dpi" }
+                RowContent = new List<object> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Resolution), jobRes + " dpi" }
             };
             return jobRes_RowContentProperty1;
         }

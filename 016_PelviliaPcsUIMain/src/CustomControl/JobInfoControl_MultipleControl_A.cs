@@ -10,7 +10,6 @@ using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.JobElement;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;
-using Pelvilia.Pcs.UI.Common.Pattern;
 using Pelvilia.Common.UI.Layout;
 using Pelvilia.Pcs.DataType;
 
@@ -283,7 +282,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
             }
             else
             {
-                if (this.SelectedPreviewElement_Single.JobPrintingType == JobPrintingType.ePrinting)
+                if (this.SelectedPreviewElement_Single.JobPrintingType == JobPrintingType.Printing)
                 {
                     decimal area = 0;
                     SRegionConfig region = this.SelectedPreviewElement_Single.RegionConfig;
@@ -405,7 +404,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
             {
                 filePath = this.SelectedPreviewElement_Single.FileFullPath;
             }
-            return new RowContentProperty { RowContent = new List<object> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId95), filePath } };
+            return new RowContentProperty { RowContent = new List<object> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.File_Path), filePath } };
         }
 
         /// <summary>
@@ -415,7 +414,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
         private RowContentProperty GetJobInfo_RestTime()
         {
             string restTime = string.Empty;
-            if (this.SelectedPreviewElement_Single == null || this.SelectedPreviewElement_Single.JobPrintingType != JobPrintingType.ePrinting)
+            if (this.SelectedPreviewElement_Single == null || this.SelectedPreviewElement_Single.JobPrintingType != JobPrintingType.Printing)
             {
                 restTime = "";
             }
@@ -432,7 +431,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
                     // clock.
                     if ((int)(restMillisecond / 60 / 60 / 12) > 365)
                     {
-                        restTime = ">365 " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId64);
+                        restTime = ">365 " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Day);
                     }
                     else
                     {
@@ -458,7 +457,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
             }
             else
             {
-                if (this.SelectedPreviewElement_Single.JobPrintingType == JobPrintingType.ePrinting)
+                if (this.SelectedPreviewElement_Single.JobPrintingType == JobPrintingType.Printing)
                 {
                     this.SelectedPreviewElement_Single.PrintUsedTime_ms = JobDataControllerDLL.PrintUsedTime_ms();
                 }
@@ -481,7 +480,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
             {
                 bitDepth = this.SelectedPreviewElement_Single.BitsPerPixel.ToString();
             }
-            return new RowContentProperty { RowContent = new List<object> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId31), bitDepth } };
+            return new RowContentProperty { RowContent = new List<object> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Bit_Depth), bitDepth } };
         }
 
         private RowContentProperty GetJobInfo_JobSize()
@@ -503,7 +502,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
                     size = this.SelectedPreviewElement_Single.JobInfo_Width_mm.ToString() + "x" + this.SelectedPreviewElement_Single.JobInfo_Height_mm.ToString();
                 }
             }
-            return new RowContentProperty { RowContent = new List<object> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId254), size + " mm" } };
+            return new RowContentProperty { RowContent = new List<object> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Size), size + " mm" } };
         }
         private RowContentProperty GetJobInfo_Resolution()
         {
@@ -516,7 +515,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
             {
                 resolution = this.SelectedPreviewElement_Single.XResolution.ToString() + "x" + this.SelectedPreviewElement_Single.YResolution.ToString();
             }
-            return new RowContentProperty { RowContent = new List<object> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId235), resolution + " dpi" } };
+            return new RowContentProperty { RowContent = new List<object> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Resolution), resolution + " dpi" } };
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Pelvilia.Pcs.UI.Common.Helper;
 using Pelvilia.Pcs.UI.Common.Other;
 using Pelvilia.Pcs.UI.JobList;
 using Pelvilia.Pcs.UI.VelreVia;
@@ -295,7 +294,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
                 {
                     _vertical_ToolStripMenuItem = new ToolStripMenuItem();
                     _vertical_ToolStripMenuItem.Tag = Orientation.Vertical;
-                    _vertical_ToolStripMenuItem.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDC_LSTRING297);
+                    _vertical_ToolStripMenuItem.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Vertical);
                     _vertical_ToolStripMenuItem.Click += stripItem_Click;
                 }
                 return _vertical_ToolStripMenuItem;
@@ -310,7 +309,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
                 {
                     _horizontal_ToolStripMenuItem = new ToolStripMenuItem();
                     _horizontal_ToolStripMenuItem.Tag = Orientation.Horizontal;
-                    _horizontal_ToolStripMenuItem.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDC_LSTRING115);
+                    _horizontal_ToolStripMenuItem.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Horizontal);
                     _horizontal_ToolStripMenuItem.Click += stripItem_Click;
                 }
                 return _horizontal_ToolStripMenuItem;

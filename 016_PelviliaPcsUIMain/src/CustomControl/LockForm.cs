@@ -69,7 +69,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
                 if (_button_OK == null)
                 {
                     _button_OK = new Button();
-                    _button_OK.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDC_LSTRING183);
+                    _button_OK.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.OK);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_OK);
                     _button_OK.Click += _button_OK_Click;
                 }
@@ -90,7 +90,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
                 if (_password_Label == null)
                 {
                     _password_Label = new Label();
-                    _password_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDC_LSTRING196);
+                    _password_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Password);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_password_Label);
                 }
                 return _password_Label;

@@ -73,7 +73,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
             {
                 // For this message the buffer holds an SPrinterStatusData, which is copied into a
                 // managed struct. All other message ids are ignored.
-                case EMessageIdType.PM_PARMS_STATENOTIFY:
+                case EMessageIdType.PrinterStatus:
                     {
                         SPrinterStatusData detailInfo = (SPrinterStatusData)(Marshal.PtrToStructure(messageBuffer, typeof(SPrinterStatusData)));
                         PrinterStatusChanged(detailInfo);
@@ -122,13 +122,13 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
         /// </summary>
         void UpdateContent()
         {
-            if (PrinterStatusType == EPrinterStatus.REBOOTED)
+            if (PrinterStatusType == EPrinterStatus.Ready)
             {
                 byte[] macId = NetworkCommonDLL.BoardMac_Address_Get();
                 Content_Label.Text = macId.ToString();
                 return;
             }
-            if (PrinterStatusType == EPrinterStatus.START_ACCEPTING_DATA)
+            if (PrinterStatusType == EPrinterStatus.Printing)
             {
                 Content_Label.Text = "";
                 return;

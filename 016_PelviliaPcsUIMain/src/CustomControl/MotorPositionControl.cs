@@ -8,6 +8,7 @@ using Pelvilia.Common.UI.Layout;
 
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Option;
+using Preference = Pelvilia.Pcs.DataType.Option.Preference;
 
 namespace Pelvilia.Pcs.UI.Main.CustomControl
 {

@@ -45,7 +45,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 // at that moment, so a later language change does not update the items already
                 // built.
                 _menuFile = new ToolStripMenuItem();
-                _menuFile.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sid_File);
+                _menuFile.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.File);
                 // Adding items in this order sets their top-to-bottom order in the drop-down.
                 // Separators divide the items into groups: job add/remove, ink statistics,
                 // print/cancel, and exit.
@@ -72,7 +72,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                     return _menuFile_Tools;
                 }
                 _menuFile_Tools = new ToolStripMenuItem();
-                _menuFile_Tools.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sid_File);
+                _menuFile_Tools.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.File);
                 // MenuExit is the same item instance that MenuFile adds. A ToolStripItem has only
                 // one owner, so adding it here moves it out of MenuFile's drop-down. If both menus
                 // are built on one instance, Exit appears only in whichever was built last.
@@ -92,7 +92,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                     _menuCalculateInkQuantity = new ToolStripMenuItem();
                     List<string> strList = new List<string>();
                     strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sid_CalcurateInkQuantity));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sid_Board));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Board));
                     // The caption is joined from two localized parts. StringConnect decides how
                     // they are combined for the current language.
                     _menuCalculateInkQuantity.Text = LanguageResource.StringConnect(strList);
@@ -135,8 +135,8 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 {
                     _menuRemoveJob = new ToolStripMenuItem();
                     List<string> strList = new List<string>();
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sid_Remove));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sid_Job));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Remove));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Job));
                     _menuRemoveJob.Text = LanguageResource.StringConnect(strList);
                     _menuRemoveJob.Click += _menuRemoveJob_Click;
                 }
@@ -158,7 +158,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 if (_menuExit == null)
                 {
                     _menuExit = new ToolStripMenuItem();
-                    _menuExit.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sid_Exit);
+                    _menuExit.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Exit);
                     _menuExit.Click += _menuExit_Click;
                 }
                 return _menuExit;
@@ -179,7 +179,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 if (_menuCancelJob == null)
                 {
                     _menuCancelJob = new ToolStripMenuItem();
-                    _menuCancelJob.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sid_Cancel);
+                    _menuCancelJob.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Cancel);
                     _menuCancelJob.Click += _menuCancelJob_Click;
                 }
                 return _menuCancelJob;
@@ -199,7 +199,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 if (_menuPrintJob == null)
                 {
                     _menuPrintJob = new ToolStripMenuItem();
-                    _menuPrintJob.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sid_Print);
+                    _menuPrintJob.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print);
                     _menuPrintJob.Click += _menuPrintJob_Click;
                 }
                 return _menuPrintJob;
@@ -218,7 +218,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 if (_menuAddJob == null)
                 {
                     _menuAddJob = new ToolStripMenuItem();
-                    _menuAddJob.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sid_Add);
+                    _menuAddJob.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Add);
                     _menuAddJob.Click += menuAddJob_Click;
                 }
                 return _menuAddJob;

@@ -47,7 +47,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                      return _menuHelp;
                  }
                  _menuHelp = new ToolStripMenuItem();
-                 _menuHelp.Text = xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Menu_Help);
+                 _menuHelp.Text = xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Help);
                  _menuHelp.DropDownItems.Add(MenuAbout);
                  _menuHelp.DropDownItems.Add(MenuPrintAreaStatisic);
                  _menuHelp.DropDownItems.Add(MenuPrintHistory);
@@ -72,7 +72,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                      _menuUpdateSoftware = new ToolStripMenuItem();
                      List<string> strResource = new List<string>();
                      strResource.Add(xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Common_UpdateSoftwareFrom));
-                     strResource.Add(xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Common_Software));
+                     strResource.Add(xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Software));
                      _menuUpdateSoftware.Text = xyDataType.Option.Language.LanguageResource.StringConnect(strResource);
                      _menuUpdateSoftware.Click += new System.EventHandler(menuUpdateSoftware_Click);
                  }
@@ -121,7 +121,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                  if (_menuAuthorization == null)
                  {
                      _menuAuthorization = new ToolStripMenuItem();
-                     _menuAuthorization.Text = xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Common_Authorization);
+                     _menuAuthorization.Text = xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Authorization);
                      _menuAuthorization.Click += new System.EventHandler(_menuAuthorization_Click);
                  }
                  return _menuAuthorization;
@@ -149,7 +149,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                  if (_menuPrintAreaStatisic == null)
                  {
                      _menuPrintAreaStatisic = new ToolStripMenuItem();
-                     _menuPrintAreaStatisic.Text = xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Menu_PrintAreaStatistic);
+                     _menuPrintAreaStatisic.Text = xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Print_Area_Statistics);
                      _menuPrintAreaStatisic.Click += new System.EventHandler(_menuPrintAreaStatisic_Click);
                  }
                  return _menuPrintAreaStatisic;
@@ -221,7 +221,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                  if (_menuAbout == null)
                  {
                      _menuAbout = new ToolStripMenuItem();
-                     _menuAbout.Text = xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Menu_About);
+                     _menuAbout.Text = xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.About);
                      _menuAbout.Click += new System.EventHandler(_menuAbout_Click);
                  }
                  return _menuAbout;

@@ -46,7 +46,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                     return _menuMaintain;
                 }
                 _menuMaintain = new ToolStripMenuItem();
-                _menuMaintain.Text = xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Base_Maintain);
+                _menuMaintain.Text = xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Maintain);
                 _menuMaintain.DropDownItems.Add(MenuItem_Calibration);
                 // The separator keeps calibration apart from the three parameter dialogs that
                 // follow it.
@@ -66,8 +66,8 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 if (_menuItem_SpitSetting == null)
                 {
                     List<string> stringList = new List<string>();
-                    stringList.Add(xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Common_Spit));
-                    stringList.Add(xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Common_Parameter));
+                    stringList.Add(xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Spit));
+                    stringList.Add(xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Parameter));
                     _menuItem_SpitSetting = new ToolStripMenuItem(xyDataType.Option.Language.LanguageResource.StringConnect(stringList));
                     _menuItem_SpitSetting.Click += new System.EventHandler(_menuItem_SpitSetting_Click);
                 }
@@ -77,8 +77,8 @@ namespace Pelvilia.Pcs.UI.Main.Menu
         private void _menuItem_SpitSetting_Click(System.Object sender, System.EventArgs e)
         {
             List<string> stringList = new List<string>();
-            stringList.Add(xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Common_Spit));
-            stringList.Add(xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Common_Parameter));
+            stringList.Add(xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Spit));
+            stringList.Add(xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Parameter));
             // The dialog title is rebuilt from the same two resource ids as the menu caption.
             using (UI.Common.Tools.OneSubControlForm_WithOK dlg = new Common.Tools.OneSubControlForm_WithOK(
                     xyDataType.Option.Language.LanguageResource.StringConnect(stringList),
@@ -97,8 +97,8 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 if (_menuItem_HeadSetting == null)
                 {
                     List<string> stringList = new List<string>();
-                    stringList.Add(xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Common_Head));
-                    stringList.Add(xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Common_Parameter));
+                    stringList.Add(xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Head));
+                    stringList.Add(xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Parameter));
                     _menuItem_HeadSetting = new ToolStripMenuItem(xyDataType.Option.Language.LanguageResource.StringConnect(stringList));
                     _menuItem_HeadSetting.Click += new System.EventHandler(_menuItem_HeadSetting_Click);
                 }
@@ -131,7 +131,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
             {
                 if (_menuItem_AdvanceSetting == null)
                 {
-                    _menuItem_AdvanceSetting = new ToolStripMenuItem(xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Common_AdvancedSetting));
+                    _menuItem_AdvanceSetting = new ToolStripMenuItem(xyDataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(xyOption.Language.EStringResourceId.Advanced_Setting));
                     _menuItem_AdvanceSetting.Click += new System.EventHandler(_menuItem_AdvanceSetting_Click);
                 }
                 return _menuItem_AdvanceSetting;

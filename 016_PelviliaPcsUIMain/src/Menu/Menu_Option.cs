@@ -54,7 +54,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 if (_menuOption == null)
                 {
                     _menuOption = new ToolStripMenuItem();
-                    _menuOption.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Menu_Option);
+                    _menuOption.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Option);
 
                     _menuOption.DropDownItems.Add(MenuItem_SettingImport_FromFile);
                     _menuOption.DropDownItems.Add(MenuItem_SettingExport_ToFile);
@@ -80,7 +80,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 if (_menuOption_Tools == null)
                 {
                     _menuOption_Tools = new ToolStripMenuItem();
-                    _menuOption_Tools.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Menu_Option);
+                    _menuOption_Tools.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Option);
 
                     _menuOption_Tools.DropDownItems.Add(MenuItem_SettingImport_FromFile);
                     _menuOption_Tools.DropDownItems.Add(MenuItem_SettingExport_ToFile);
@@ -105,7 +105,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
             {
                 if (_menuItem_Preference == null)
                 {
-                    _menuItem_Preference = new ToolStripMenuItem(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Menu_Option_Preference));
+                    _menuItem_Preference = new ToolStripMenuItem(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Preference));
                     _menuItem_Preference.Click += new EventHandler(menuPreference_Click);
                 }
                 else
@@ -121,7 +121,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
         private void menuPreference_Click(object sender, EventArgs e)
         {
             PreferenceControl control = new PreferenceControl();
-            using (OneSubControlForm frm = new OneSubControlForm(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Menu_Option_Preference), control))
+            using (OneSubControlForm frm = new OneSubControlForm(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Preference), control))
             {
                 frm.ShowDialog(MainFormParam.MainForm);
                 if (control.IsDataChanged)
@@ -145,15 +145,15 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 {
                     _menuItem_SettingExport_ToFile = new ToolStripMenuItem();
                     List<string> lstString_1 = new List<string>();
-                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_Export));
-                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_Setting));
-                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_To));
-                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_File));
+                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Export));
+                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Setting));
+                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.To));
+                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.File));
                     List<string> lstString_2 = new List<string>();
                     lstString_2.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_PC));
                     lstString_2.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Assembly_Data));
                     lstString_2.Add("→");
-                    lstString_2.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_File));
+                    lstString_2.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.File));
                     // Caption is two localized phrases, the second in parentheses showing the data
                     // direction, e.g. "Export Setting To File(PC Data→File)" when StringConnect
                     // joins with spaces.
@@ -182,7 +182,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 // The true argument is passed for a user-chosen file; the board export passes
                 // false for its temporary file.
                 importExport.SettingExport(fileDialog.FileName, true);
-                string message = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_Process_Success);
+                string message = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Success);
                 MessageBox.Show(MainFormParam.MainForm, message, "Tip", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             else
@@ -203,8 +203,8 @@ namespace Pelvilia.Pcs.UI.Main.Menu
 
                     List<string> lstString_1 = new List<string>();
                     lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print_Load));
-                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_Setting));
-                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sundry_From));
+                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Setting));
+                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.From));
                     lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_Board));
 
                     List<string> lstString_2 = new List<string>();
@@ -277,9 +277,9 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 if (_menuItem_SettingExport_ToBoard == null)
                 {
                     List<string> lstString_1 = new List<string>();
-                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_Export));
-                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_Setting));
-                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_To));
+                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Export));
+                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Setting));
+                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.To));
                     lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_Board));
                     List<string> lstString_2 = new List<string>();
                     lstString_2.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_PC));
@@ -337,7 +337,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
             }
             MethodInvoker method = delegate ()
             {
-                string message = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_Process_Success);
+                string message = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Success);
                 MessageBox.Show(MainFormParam.MainForm, message, "Tip", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             };
             StaticHelper.BeginInvoke_Custom(MainFormParam.MainForm, method);
@@ -355,12 +355,12 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                     _menuItem_SettingImport_FromFile = new ToolStripMenuItem();
                     List<string> lstString_1 = new List<string>();
                     lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print_Load));
-                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_Setting));
-                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sundry_From));
-                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_File));
+                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Setting));
+                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.From));
+                    lstString_1.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.File));
 
                     List<string> lstString_2 = new List<string>();
-                    lstString_2.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_File));
+                    lstString_2.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.File));
                     lstString_2.Add("→");
                     lstString_2.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_PC));
                     lstString_2.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Assembly_Data));

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Pelvilia.Common.Layout;
 using Pelvilia.Pcs.DataType;
 using Pelvilia.Pcs.DataType.DLLWrap;
+using DLLWrap = Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Option.Language;
 using Pelvilia.Pcs.DataType.Option.TheInkSystem;
 using Pelvilia.Pcs.DataType.Param;
@@ -40,7 +41,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 if (_menuTools == null)
                 {
                     _menuTools = new ToolStripMenuItem();
-                    _menuTools.Text = DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.MenuTool_Tool);
+                    _menuTools.Text = DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Tool);
                     // Enabled states are set on DropDownOpening rather than here, because printer
                     // status and sensor configuration can change after the menu is built.
                     _menuTools.DropDownOpening += new System.EventHandler(_menuTools_DropDownOpening);
@@ -190,7 +191,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 0xffffffff,
                 true,
                 StaticHelper_Pcs.FileFullPath_MeasureHeight_Style_1,
-                EPrinterStatus.PeripheralOperationing_1);
+                EPrinterStatus.Measure_Height);
         }
 
         #endregion 测量高度(Style-1)
@@ -205,10 +206,10 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 {
                     _menuItem_AutoSetMediaPosition = new ToolStripMenuItem();
                     List<string> strs = new List<string>();
-                    strs.Add(DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Common_Adjust));
+                    strs.Add(DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Adjust));
                     strs.Add(DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PWC_MediaOverlapSensorSignal));
                     strs.Add(DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.CommonA_AA));
-                    strs.Add(DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.CommonA_Height));
+                    strs.Add(DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Height));
                     _menuItem_AutoSetMediaPosition.Text = LanguageResource.StringConnect(strs);
                     _menuItem_AutoSetMediaPosition.Click += new System.EventHandler(_menuItem_AutoSetMediaPosition_Click);
                 }
@@ -234,10 +235,10 @@ namespace Pelvilia.Pcs.UI.Main.Menu
             // ManualOperationing_2; any other status, including printing, disables it. The check
             // runs on every opening, so it follows the live status instead of the status at build
             // time.
-            this.Menu_UpdateFirmware.Enabled = sta == EPrinterStatus.Free_3 || sta == EPrinterStatus.ManualOperationing_2;
+            this.Menu_UpdateFirmware.Enabled = sta == EPrinterStatus.Ready || sta == EPrinterStatus.NoneHeadBoard;
             // This item is never added to the Tools drop-down, but reading the property here still
             // creates it the first time the menu opens, along with its text and click handler.
-            this.MenuItem_AutoSetMediaPosition.Enabled = DLLWrap.GlobalConfigDLL.SensorConfig_AutoMediaPositionParam_Get().sensorSignalType != SensorSignalType_AutoMediaPosition.None_0;
+            this.MenuItem_AutoSetMediaPosition.Enabled = DLLWrap.GlobalConfigDLL.SensorConfig_AutoMediaPositionParam_Get().sensorSignalType != ESensorTriggerType.None;
         }
 
         private ToolStripMenuItem _menu_UpdateFirmware = null;
@@ -303,7 +304,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 {
                     _menuItem_PeripheralTest = new ToolStripMenuItem();
                     // The trailing "..." marks that the item opens a dialog.
-                    _menuItem_PeripheralTest.Text = DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.mainPeripheralTest) + "...";
+                    _menuItem_PeripheralTest.Text = DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Peripheral_Tester) + "...";
                     _menuItem_PeripheralTest.Click += new System.EventHandler(menuItem_PeripheralTest_Click);
                 }
                 return _menuItem_PeripheralTest;

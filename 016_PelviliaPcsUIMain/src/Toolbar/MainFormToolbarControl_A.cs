@@ -129,7 +129,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
             }
 
             // 自动确认介质起始位置
-            if (GlobalConfigDLL.SensorConfig_AutoMediaPositionParam_Get().sensorSignalType != ESensorTriggerType.FS_SensorTriggerType_None)
+            if (GlobalConfigDLL.SensorConfig_AutoMediaPositionParam_Get().sensorSignalType != ESensorTriggerType.None)
             {
                 AddButton_2_Layout(ToolbarCollection.Instance.Button_AutoMediaPosition, layout);
             }

@@ -76,7 +76,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_SetAsOrigin_Z.png");
-                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_SetAsOrigin)) + @"(Z)";
+                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Set_As_Origin)) + @"(Z)";
                     _button_SetAsOrigin_Z = new CustomToolbarButton(param);
                     _button_SetAsOrigin_Z.Click += _buttonSetAsOrigin_Z_Click;
                 }
@@ -121,7 +121,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_SetAsOrigin_Y.png");
-                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_SetAsOrigin)) + @"(Y)";
+                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Set_As_Origin)) + @"(Y)";
                     _button_SetAsOrigin_Y = new CustomToolbarButton(param);
                     _button_SetAsOrigin_Y.Click += _buttonSetAsOrigin_Y_Click;
                 }
@@ -183,7 +183,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_SetAsOrigin_X.png");
-                    param.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_SetAsOrigin);
+                    param.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Set_As_Origin);
                     _button_SetAsOrigin_X = new CustomToolbarButton(param);
                     _button_SetAsOrigin_X.Click += _buttonSetAsOrigin_X_Click;
                 }
@@ -241,7 +241,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 XOriginControl.Instance.XOrigin_mm = xOrigin;
                 // The carriage is sent home only after the new origin is stored, so XOriginControl
                 // already holds the value just computed when the move is issued.
-                MoveRelative_XDLL.Motor2Origin_X(EMotorParamType.eMotorParam_Normal, true, IntPtr.Zero, 30000, true);
+                MoveRelative_XDLL.Motor2Origin_X(EMotorParamType.X, true, IntPtr.Zero, 30000, true);
             }
             catch(Exception exp)
             {
@@ -288,10 +288,10 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_AutoMediaPosition.png");
                     param.Text = LanguageResource.StringConnect(new List<string>()
                         {
-                            FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Media),
+                            FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Media),
                             FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Feed),
-                            FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Back),
-                            FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Origin)
+                            FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Backward),
+                            FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Origin)
                         }
                     );
 
@@ -321,7 +321,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_GotoOrigin_X.png");
-                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_GotoOrigin));
+                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.GotoOrigin));
                     _button_GotoOrigin_X = new CustomToolbarButton(param);
                     _button_GotoOrigin_X.Click += _buttonGotoOrigin_X_Click;
                 }
@@ -363,7 +363,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 return;
             }
 
-            MoveRelative_XDLL.Motor2Origin_X(EMotorParamType.eMotorParam_Normal, true, IntPtr.Zero, 30000, true);
+            MoveRelative_XDLL.Motor2Origin_X(EMotorParamType.X, true, IntPtr.Zero, 30000, true);
         }
         #endregion
 
@@ -377,7 +377,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_GotoOrigin_Y.png");
-                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_GotoOrigin));
+                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.GotoOrigin));
                     _button_GotoOrigin_Y = new CustomToolbarButton(param);
                     _button_GotoOrigin_Y.Click += _buttonGotoOrigin_Y_Click;
                 }
@@ -429,7 +429,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_GotoOrigin_Z.png");
-                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_GotoOrigin));
+                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.GotoOrigin));
                     _button_GotoOrigin_Z = new CustomToolbarButton(param);
                     _button_GotoOrigin_Z.Click += _buttonGotoOrigin_Z_Click;
                 }
@@ -482,7 +482,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_MoveDown_Z.png");
-                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_MoveDown));
+                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Down));
                     _button_MoveDown_Z = new CustomToolbarButton(param);
                     // Hold-to-jog: MouseDown starts the motor, and both MouseUp and MouseLeave
                     // stop it. This keeps the axis from running on when the pointer slides off the
@@ -525,7 +525,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
 
             UDirectionType mouseDownMessage_MoveZ;
             mouseDownMessage_MoveZ = new UDirectionType();
-            mouseDownMessage_MoveZ.z = EScanDirection_Z.eZ_Moving_Down;
+            mouseDownMessage_MoveZ.z = EScanDirection_Z.Up2Down;
             MoveProcedureManager.Instance.MoveProcedure_Z.MotorMoveStart(mouseDownMessage_MoveZ, true, updatePrinterStatus);
         }
         #endregion
@@ -540,7 +540,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_MoveUp_Z.png");
-                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_MoveUp));
+                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Up));
                     _button_MoveUp_Z = new CustomToolbarButton(param);
                     // Same press-and-hold wiring as MoveDown_Z.
                     _button_MoveUp_Z.MouseDown += _buttonMoveUp_Z_MouseDown;
@@ -583,7 +583,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
 
             UDirectionType mouseDownMessage_MoveZ;
             mouseDownMessage_MoveZ = new UDirectionType();
-            mouseDownMessage_MoveZ.z = EScanDirection_Z.eZ_Moving_Up;
+            mouseDownMessage_MoveZ.z = EScanDirection_Z.Down2Up;
             MoveProcedureManager.Instance.MoveProcedure_Z.MotorMoveStart(mouseDownMessage_MoveZ, true, updatePrinterStatus);
         }
 
@@ -612,7 +612,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_MoveDown_Y.png");
-                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_MoveDown));
+                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Down));
                     _button_MoveDown_Y = new CustomToolbarButton(param);
                     // Same press-and-hold wiring as the Z buttons.
                     _button_MoveDown_Y.MouseDown += _buttonMoveDown_Y_MouseDown;
@@ -650,7 +650,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
 
             UDirectionType mouseDownMessage_MoveY;
             mouseDownMessage_MoveY = new UDirectionType();
-            mouseDownMessage_MoveY.y = EScanDirection_Y.eY_Moving_Down;
+            mouseDownMessage_MoveY.y = EScanDirection_Y.Back2Front;
 
             MoveProcedureManager.Instance.MoveProcedure_Y.MotorMoveStart(mouseDownMessage_MoveY, true, true);
         }
@@ -666,7 +666,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_MoveUp_Y.png");
-                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_MoveUp));
+                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Up));
                     _button_MoveUp_Y = new CustomToolbarButton(param);
                     // Same press-and-hold wiring as the Z buttons.
                     _button_MoveUp_Y.MouseDown += _buttonMoveUp_Y_MouseDown;
@@ -703,7 +703,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
 
             UDirectionType mouseDownMessage_MoveY;
             mouseDownMessage_MoveY = new UDirectionType();
-            mouseDownMessage_MoveY.y = EScanDirection_Y.eY_Moving_Up;
+            mouseDownMessage_MoveY.y = EScanDirection_Y.Front2Back;
 
             MoveProcedureManager.Instance.MoveProcedure_Y.MotorMoveStart(mouseDownMessage_MoveY, true, true);
         }
@@ -728,7 +728,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_MoveRight.png");
-                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_MoveRight));
+                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Right));
                     _button_MoveRight = new CustomToolbarButton(param);
                     // Same press-and-hold wiring as the Z buttons.
                     _button_MoveRight.MouseDown += _buttonMoveRight_MouseDown;
@@ -765,7 +765,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
 
             UDirectionType mouseDownMessage_MoveX;
             mouseDownMessage_MoveX = new UDirectionType();
-            mouseDownMessage_MoveX.x = EScanDirection_X.eX_Moving_Right;
+            mouseDownMessage_MoveX.x = EScanDirection_X.Left2Right;
 
             MoveProcedureManager.Instance.MoveProcedure_X.MotorMoveStart(mouseDownMessage_MoveX, true, true);
         }
@@ -781,7 +781,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_MoveLeft.png");
-                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_MoveLeft));
+                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Left));
                     _button_MoveLeft = new CustomToolbarButton(param);
                     // Same press-and-hold wiring as the Z buttons.
                     _button_MoveLeft.MouseDown += _buttonMoveLeft_MouseDown;
@@ -828,7 +828,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
 
             UDirectionType mouseDownMessage_MoveX;
             mouseDownMessage_MoveX = new UDirectionType();
-            mouseDownMessage_MoveX.x = EScanDirection_X.eX_Moving_Left;
+            mouseDownMessage_MoveX.x = EScanDirection_X.Right2Left;
 
             MoveProcedureManager.Instance.MoveProcedure_X.MotorMoveStart(mouseDownMessage_MoveX, true, true);
         }
@@ -845,7 +845,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_CancelJob.png");
-                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Cancel)); 
+                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Cancel)); 
                     _button_CancelJob = new CustomToolbarButton(param);
                     _button_CancelJob.Click += _buttonCancelJob_Click;
                 }
@@ -859,7 +859,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
             log.Info("_buttonCancel_Click");
             // While cleaning, Cancel aborts the clean process instead of cancelling jobs.
             // UpdateUI_Clean enables this button during cleaning.
-            if(EPrinterStatus.ePrinterStatus_Clean == PrinterStatusDLL.PrinterStatus_Get())
+            if(EPrinterStatus.Clean == PrinterStatusDLL.PrinterStatus_Get())
             {
                 CancelClean();
                 return;
@@ -894,7 +894,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
 
         bool Confirm_CancelJob()
         {
-            var confirmResult = MessageBox.Show(LanguageResource.StringConnect(new List<string>() { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Cancel), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_AreYouSure)}) + @"?",  @"Tip",
+            var confirmResult = MessageBox.Show(LanguageResource.StringConnect(new List<string>() { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Cancel), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_AreYouSure)}) + @"?",  @"Tip",
                                  MessageBoxButtons.OKCancel);
             if (DialogResult.OK !=confirmResult)
             {
@@ -916,7 +916,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_RemoveJob.png");
                     param.Text = LanguageResource.StringConnect(new List<string>() { 
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Delete), 
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Delete), 
                         FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_AreYouSure)
                     });
                     _button_RemoveJob = new CustomToolbarButton(param);
@@ -956,10 +956,10 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_PauseJob.png");
-                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Pause));
+                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Pause));
                     _button_PauseResume = new CustomToolbarButton(param);
                     _button_PauseResume.Click += _buttonPauseResume_Click;
-                    _button_PauseResume.Tag = EPrinterStatus.eprinterStatus_Printing_Pause;
+                    _button_PauseResume.Tag = EPrinterStatus.Printing_Pause;
                 }
 
                 return _button_PauseResume;
@@ -981,11 +981,11 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
             EPrinterStatus printerStatus = PrinterStatusDLL.PrinterStatus_Get();
             switch (printerStatus)
             {
-                case EPrinterStatus.ePrinterStatus_Printing:
+                case EPrinterStatus.Printing:
                     PauseJob();
                     break;
 
-                case EPrinterStatus.eprinterStatus_Printing_Pause:
+                case EPrinterStatus.Printing_Pause:
                     ResumeJob();
                     break;
 
@@ -1052,7 +1052,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
         {
             bool result = true;
 
-            if(ELCDDataType.eLCDDataType_ClearOption == dataType)
+            if(ELCDDataType.CleanOption == dataType)
             {
                 result = ProcessCleanOption_UIThread(dataType, dataBuffer, dataBufferLen);
             }
@@ -1125,100 +1125,100 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
             // press case is paired with a release case that stops the same axis.
             switch(dataType)
             {
-                case ELCDDataType.eLCDDataType_LeftArrow_Press:
+                case ELCDDataType.MoveLeft_Start:
                     this.MoveLeft_Start();
                     break;
 
-                case ELCDDataType.eLCDDataType_LeftArrow_Release:
+                case ELCDDataType.MoveLeft_Stop:
                     this.Move_X_Stop();
                     break;
 
                 // The distance move is called directly, with no Enabled or emergency check.
-                case ELCDDataType.eLCDDataType_LeftArrow_ClickboardEnter:
+                case ELCDDataType.MoveLeft_Distance:
                     MoveRelative_XDLL.MotorMove_X_Distance_Left();
                     break;
 
-                case ELCDDataType.eLCDDataType_RightArrow_Press:
+                case ELCDDataType.MoveRight_Start:
                     this.MoveRight_Start();
                     break;
 
-                case ELCDDataType.eLCDDataType_RightArrow_Release:
+                case ELCDDataType.MoveRight_Stop:
                     this.Move_X_Stop();
                     break;
 
-                case ELCDDataType.eLCDDataType_RightArrow_ClickboardEnter:
+                case ELCDDataType.MoveRight_Distance:
                     MoveRelative_XDLL.MotorMove_X_Distance_Right();
                     break;
 
-                case ELCDDataType.eLCDDataType_UpArrow_Press:
+                case ELCDDataType.MoveUp_Start:
                     this.MoveUp_Y_Start();
                     break;
 
-                case ELCDDataType.eLCDDataType_UpArrow_Release:
+                case ELCDDataType.MoveUp_Stop:
                     this.Move_Y_Stop();
                     break;
 
-                case ELCDDataType.eLCDDataType_DownArrow_Press:
+                case ELCDDataType.MoveDown_Start:
                     this.MoveDown_Y_Start();
                     break;
 
-                case ELCDDataType.eLCDDataType_DownArrow_Release:
+                case ELCDDataType.MoveDown_Stop:
                     this.Move_Y_Stop();
                     break;
 
                 // The Z keys call MotorMoveStart directly. They skip the Enabled and head up/down
                 // checks in MoveDown_Z_Start and MoveUp_Z_Start, and pass false where the toolbar
                 // path passes true.
-                case ELCDDataType.eLCDDataType_SameKey2_Press:
+                case ELCDDataType.Move_Z_Down_Start:
                     {
                         UDirectionType lcdMessage_MoveDownZ = new UDirectionType();
-                        lcdMessage_MoveDownZ.z = EScanDirection_Z.eZ_Moving_Down;
+                        lcdMessage_MoveDownZ.z = EScanDirection_Z.Up2Down;
                         MoveProcedureManager.Instance.MoveProcedure_Z.MotorMoveStart(lcdMessage_MoveDownZ, true, false);
                     }
                     break;
 
-                case ELCDDataType.eLCDDataType_SameKey2_Release:
+                case ELCDDataType.Move_Z_Down_Stop:
                     MoveProcedureManager.Instance.MoveProcedure_Z.MotorMoveStop(true);
                     break;
 
-                case ELCDDataType.eLCDDataType_SameKey1_Press:
+                case ELCDDataType.Move_Z_Up_Start:
                     {
                         UDirectionType lcdMessage_MoveUpZ = new UDirectionType();
-                        lcdMessage_MoveUpZ.z = EScanDirection_Z.eZ_Moving_Up;
+                        lcdMessage_MoveUpZ.z = EScanDirection_Z.Down2Up;
                         MoveProcedureManager.Instance.MoveProcedure_Z.MotorMoveStart(lcdMessage_MoveUpZ, true, false);
                     }
                     break;
 
-                case ELCDDataType.eLCDDataType_SameKey1_Release:
+                case ELCDDataType.Move_Z_Up_Stop:
                     MoveProcedureManager.Instance.MoveProcedure_Z.MotorMoveStop(true);
                     break;
 
                 // The origin keys are queued onto the UI thread. The Enabled and emergency checks
                 // run when the queued call executes, not when the key arrives.
-                case ELCDDataType.eLCDDataType_SameKey3_Click:
+                case ELCDDataType.GotoOrigin_X:
                     this.GotoOrigin_X_UIThread();
                     break;
 
-                case ELCDDataType.eLCDDataType_SameKey4_Click:
+                case ELCDDataType.SetAsOrigin_X:
                     this.SetAsOrigin_X_UIThread();
                     break;
 
                 // The panel pause calls PauseJob directly, without the status check the toolbar
                 // toggle makes.
-                case ELCDDataType.eLCDDataType_Printing_Pause:
+                case ELCDDataType.Printing_Pause:
                     log.Info("ELCDDataType::Printing_Pause");      
                     this.PauseJob();
                     break;
 
-                case ELCDDataType.eLCDDataType_Printing_Resume:
+                case ELCDDataType.Printing_Resume:
                     this.ResumeJob();
                     break;
 
                 // Like the toolbar, the panel cancel aborts cleaning while the printer is
                 // cleaning. Otherwise it cancels all jobs without the confirmation dialog or the
                 // printing check in CancelJob.
-                case ELCDDataType.eLCDDataType_Printing_Cancel:
-                    if(EPrinterStatus.ePrinterStatus_Clean == PrinterStatusDLL.PrinterStatus_Get())
+                case ELCDDataType.Printing_Cancel:
+                    if(EPrinterStatus.Clean == PrinterStatusDLL.PrinterStatus_Get())
                     {
                         this.CancelClean();
                     }
@@ -1228,59 +1228,59 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                     }
                     break;
 
-                case ELCDDataType.eLCDDataType_Settings_SearchMedia:
+                case ELCDDataType.AutoMediaPosition:
                     MoveRelative_XDLL.AutoSetOrigin_X(true, IntPtr.Zero, 60000, true);
                     break;
 
-                case ELCDDataType.eLCDDataType_Menu_CheckNozzle:
+                case ELCDDataType.Menu_CheckNozzle:
                     this.CheckNozzle();
                     break;
 
-                case ELCDDataType.eLCDDataType_CheckNozzle_SimplePage_Pattern:
+                case ELCDDataType.Pattern_CheckNozzle:
                     // Every pattern request from the panel is gated on the nozzle-check button.
                     // Among the handlers here, only UpdateUI_Ready enables that button.
                     if(true == this.Button_CheckNozzle.Enabled)
                     {
-                        PrintQueueManager.Instance.PrintPattern(EPrintType.ePrintType_Pattern_CheckNozzle);
+                        PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_CheckNozzle);
                     }
                     break;
 
-                case ELCDDataType.eLCDDataType_CheckNozzle_SimplePage_ExceptionInject:
+                case ELCDDataType.Pattern_CheckNozzle_ExceptionInject:
                     if(true == this.Button_CheckNozzle.Enabled)
                     {
-                        PrintQueueManager.Instance.PrintPattern(EPrintType.ePrintType_Pattern_CheckNozzleException);
+                        PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_CheckNozzle_Exception);
                     }
                     break;
 
-                case ELCDDataType.eLCDDataType_ExceptionInjection_Pattern_Normal:
+                case ELCDDataType.Pattern_ExceptionInjection_Normal:
                     if(true == this.Button_CheckNozzle.Enabled)
                     {
-                        PrintQueueManager.Instance.PrintPattern(EPrintType.ePrintType_Pattern_ExceptionInjectionNormal);
+                        PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_ExceptionInjection_Normal);
                     }
                     break;
 
-                case ELCDDataType.eLCDDataType_ExceptionInjection_Pattern_Serious:
+                case ELCDDataType.Pattern_ExceptionInjection_Serious:
                     if(true == this.Button_CheckNozzle.Enabled)
                     {
-                        PrintQueueManager.Instance.PrintPattern(EPrintType.ePrintType_Pattern_ExceptionInjectionSerious);
+                        PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_ExceptionInjection_Serious);
                     }
                     break;
 
-                case ELCDDataType.eLCDDataType_CheckNozzle_DetailPage_Pattern_Normal:
+                case ELCDDataType.Pattern_CheckNozzle_Normal:
                     if(true == this.Button_CheckNozzle.Enabled)
                     {
-                        PrintQueueManager.Instance.PrintPattern(EPrintType.ePrintType_Pattern_CheckNozzle_Normal);
+                        PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_CheckNozzle);
                     }
                     break;
 
-                case ELCDDataType.eLCDDataType_CheckNozzle_DetailPage_Pattern_FillDot:
+                case ELCDDataType.Pattern_CheckNozzle_FillDot:
                     if(true == this.Button_CheckNozzle.Enabled)
                     {
-                        PrintQueueManager.Instance.PrintPattern(EPrintType.ePrintType_Pattern_CheckNozzle_FillDot);
+                        PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_CheckNozzle_FillDot);
                     }
                     break;
 
-                case ELCDDataType.eLCDDataType_CheckNozzle_DetailPage_Calibration_Horizon_BiDirection_ShortLine:
+                case ELCDDataType.Pattern_Horizon_Bidirection_ShortLine:
                     if(true == this.Button_CheckNozzle.Enabled)
                     {
                         // Read-modify-write: the full horizontal calibration param is read, only
@@ -1288,44 +1288,44 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                         // queued. The rest of the stored calibration is kept.
                         SCaliParam_Horizontal param = new SCaliParam_Horizontal();
                         GlobalConfigDLL.CaliConfig_Horizon_Param_Get(ref param);
-                        param.type = ECaliHorizonSubType.eCaliHorizonSubType_Pattern;
+                        param.type = ECaliHorizonSubType.Pattern;
                         GlobalConfigDLL.CaliConfig_Horizon_Param_Set(ref param);
                     
-                        PrintQueueManager.Instance.PrintPattern(EPrintType.ePrintType_Pattern_Calibration_Horizon);
+                        PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_Horizontal);
                     }
                     break;
 
-                case ELCDDataType.eLCDDataType_CheckNozzle_DetailPage_Calibration_Horizon_BiDirection_ThickLine:
+                case ELCDDataType.Pattern_Horizon_Bidirection:
                     if(true == this.Button_CheckNozzle.Enabled)
                     {
                         // Same read-modify-write as the short-line case, with the bi-direction
                         // sub-type.
                         SCaliParam_Horizontal param = new SCaliParam_Horizontal();
                         GlobalConfigDLL.CaliConfig_Horizon_Param_Get(ref param);
-                        param.type = ECaliHorizonSubType.eCaliHorizonSubType_BiDirection;
+                        param.type = ECaliHorizonSubType.Bidirection;
                         GlobalConfigDLL.CaliConfig_Horizon_Param_Set(ref param);
 
-                        PrintQueueManager.Instance.PrintPattern(EPrintType.ePrintType_Pattern_Calibration_Horizon);
+                        PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_Horizontal);
                     }
                     break;
 
-                case ELCDDataType.eLCDDataType_CheckNozzle_DetailPage_Calibration_Longitudinal:
+                case ELCDDataType.Pattern_Calibration_Longitudinal:
                     if(true == this.Button_CheckNozzle.Enabled)
                     {
-                        PrintQueueManager.Instance.PrintPattern(EPrintType.ePrintType_Pattern_Calibration_Longitudinal);
+                        PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_Calibration_Longitudinal);
                     }
                     break;
 
                 // The simulate and head-height calls run without any Enabled check.
-                case ELCDDataType.eLCDDataType_Calibration_Nozzle_Simulate_PrintStart:
+                case ELCDDataType.SimulatePrint_Start:
                     MoveRelative_XDLL.SimulatePrint_Start();
                     break;
 
-                case ELCDDataType.eLCDDataType_Calibration_Nozzle_Simulate_PrintStop:
+                case ELCDDataType.SimulatePrint_Stop:
                     MoveRelative_XDLL.SimulatePrint_Stop();
                     break;
 
-                case ELCDDataType.eLCDDataType_Calibration_Nozzle_RepeatAdjust:
+                case ELCDDataType.CleanConfig_AdjustHeadHeight:
                     MoveRelative_XDLL.CleanConfig_AdjustHeadHeight();
                     break;
 
@@ -1344,7 +1344,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 return;
             }
 
-            PrintQueueManager.Instance.PrintPattern(EPrintType.ePrintType_Pattern_CheckNozzle);
+            PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_CheckNozzle);
         }
         #endregion
 
@@ -1368,7 +1368,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
         {
             switch(messageId)
             {
-                case EMessageIdType.eMessageId_Printer_Status:
+                case EMessageIdType.PrinterStatus:
                     {
                         // Copied out of messageBuffer synchronously, before any UI work is queued.
                         SPrinterStatusData detailInfo = (SPrinterStatusData)Marshal.PtrToStructure(messageBuffer, typeof(SPrinterStatusData));
@@ -1378,12 +1378,12 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
 
                 // A pause from the message channel calls the print pause directly, with no status
                 // check, on the thread that raised the message.
-                case EMessageIdType.eMessageId_Printing_Pause:
+                case EMessageIdType.Printing_Pause:
                     log.Info("MessageId_Printing_Pause");      
                     this.PauseJob();
                     break;
 
-                case EMessageIdType.eMessageId_Printing_Cancel:
+                case EMessageIdType.Printing_Cancel:
                     log.Info("MessageId_Printing_Cancel");
                     PrintQueueManager.Instance.CancelAllJob(true);
                     break;
@@ -1565,12 +1565,12 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
         {
             switch (this.PrinterStatusType)
             {
-                case EPrinterStatus.ePrinterStatus_Printing:
+                case EPrinterStatus.Printing:
                     this.Button_PauseResume.Enabled = true;
                     ButtonPauseResume_CanPause();
                     break;
 
-                case EPrinterStatus.eprinterStatus_Printing_Pause:
+                case EPrinterStatus.Printing_Pause:
                     this.Button_PauseResume.Enabled = true;
                     ButtonPauseResume_CanResume();
                     break;
@@ -1805,63 +1805,63 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
         {
             switch (this.PrinterStatusType)
             {
-                case EPrinterStatus.ePrinterStatus_OffLine:
+                case EPrinterStatus.Offline:
                     UpdateUI_Offline();
                     break;
 
-                case EPrinterStatus.ePrinterStatus_Initializing:
+                case EPrinterStatus.Initializing:
                     UpdateUI_Initializing();
                     break;
 
-                case EPrinterStatus.ePrinterStatus_NoneHeadBoard:
+                case EPrinterStatus.NoneHeadBoard:
                     UpdateUI_NoneHeadBoard();
                     break;
 
-                case EPrinterStatus.ePrinterStatus_Ready:
+                case EPrinterStatus.Ready:
                     UpdateUI_Ready();
                     break;
 
-                case EPrinterStatus.ePrinterStatus_Error:
+                case EPrinterStatus.Error:
                     UpdateUI_Error();
                     break;
 
-                case EPrinterStatus.ePrinterStatus_StepMoving:
+                case EPrinterStatus.Moving:
                     UpdateUI_Moving_UIThread();
                     break;
 
-                case EPrinterStatus.ePrinterStatus_StepMoving_X:
+                case EPrinterStatus.Moving_X:
                     UpdateUI_Moving_X_UIThread();
                     break;
 
-                case EPrinterStatus.ePrinterStatus_StepMoving_Y:
+                case EPrinterStatus.Moving_Y:
                     UpdateUI_Moving_Y_UIThread();
                     break;
 
-                case EPrinterStatus.ePrinterStatus_StepMoving_Z:
+                case EPrinterStatus.Moving_Z:
                     UpdateUI_Moving_Z_UIThread();
                     break;
 
-                case EPrinterStatus.ePrinterStatus_Printing:
+                case EPrinterStatus.Printing:
                     UpdateUI_Printing();
                     break;
 
-                case EPrinterStatus.eprinterStatus_Printing_Pause:
+                case EPrinterStatus.Printing_Pause:
                     UpdateUI_Printing_Pause_UIThread();
                     break;
 
-                case EPrinterStatus.eprinterStatus_Printing_Cancel:
+                case EPrinterStatus.Printing_Cancel:
                     UpdateUI_Printing_Cancel_UIThread();
                     break;
 
-                case EPrinterStatus.ePrinterStatus_MeasuringWidth:
+                case EPrinterStatus.Measure_PlatformWidth:
                     UpdateUI_Measure_Width_UIThread();
                     break;
 
-                case EPrinterStatus.ePrinterStatus_HeadBoard_Moving:
-                case EPrinterStatus.eprinterStatus_Print_BeforePrint_Wait:
+                case EPrinterStatus.HeadBoard_Moving:
+                case EPrinterStatus.Print_BeforePrint_Wait:
                     break;
 
-                case EPrinterStatus.ePrinterStatus_Clean:
+                case EPrinterStatus.Clean:
                     UpdateUI_Clean_UIThread();
                     break;
 
@@ -1968,7 +1968,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
             bool isEnable = false;
             // Removal is allowed only for a pending job. Any other JobPrintingType, or no
             // selection, keeps the button disabled.
-            if(null != SelectedPreviewElement_Single && JobPrintingType.eJobPrintingType_Pending == SelectedPreviewElement_Single.JobPrintingType)
+            if(null != SelectedPreviewElement_Single && JobPrintingType.Idle == SelectedPreviewElement_Single.JobPrintingType)
             {
                 isEnable = true;
             }
@@ -1997,22 +1997,22 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
             // Print needs all three conditions: printer Ready, Printing or paused; a pending job
             // selected; and the print-queue thread not running. For example, a pending job
             // selected while Printing with the queue thread running leaves the button disabled.
-            if(EPrinterStatus.ePrinterStatus_Ready == this.PrinterStatusType || 
-                EPrinterStatus.eprinterStatus_Printing_Pause == this.PrinterStatusType ||
-                EPrinterStatus.ePrinterStatus_Printing == this.PrinterStatusType)
+            if(EPrinterStatus.Ready == this.PrinterStatusType || 
+                EPrinterStatus.Printing_Pause == this.PrinterStatusType ||
+                EPrinterStatus.Printing == this.PrinterStatusType)
             {
                 isPrinterStatusAllow = true;
             }
 
             bool isSelectedStatusAllow = false;
-            if(null != SelectedPreviewElement_Single && JobPrintingType.eJobPrintingType_Pending == SelectedPreviewElement_Single.JobPrintingType)
+            if(null != SelectedPreviewElement_Single && JobPrintingType.Idle == SelectedPreviewElement_Single.JobPrintingType)
             {
                 isSelectedStatusAllow = true;
             }
 
             bool isPrintThreadAllow = false;
             // eNull, the starting value, counts as not running.
-            if(PrintQueueThreadStatus != CustomThreadStatus.eRunning)
+            if(PrintQueueThreadStatus != CustomThreadStatus.Start)
             {
                 isPrintThreadAllow = true;
             }
@@ -2025,7 +2025,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
         /// Starts as NULL until Load reads the live status. No status case matches NULL, so until
         /// then the buttons keep the state they were created with.
         /// </summary>
-        private EPrinterStatus _printerStatusType = EPrinterStatus.ePrinterStatus_NULL;
+        private EPrinterStatus _printerStatusType = EPrinterStatus.Null;
         public EPrinterStatus PrinterStatusType
         {
             get
@@ -2039,7 +2039,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
             }
         }
 
-        private CustomThreadStatus _printQueueThreadStatus = CustomThreadStatus.eNull;
+        private CustomThreadStatus _printQueueThreadStatus = CustomThreadStatus.Stop;
         public CustomThreadStatus PrintQueueThreadStatus 
         {
             get
@@ -2085,10 +2085,10 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_PrintJob.png");
-                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Print));
+                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print));
                     _button_PrintJob = new CustomToolbarButton(param);
                     _button_PrintJob.Click += _buttonPrint_Click;
-                    _button_PrintJob.Tag = EPrinterStatus.ePrinterStatus_Printing;
+                    _button_PrintJob.Tag = EPrinterStatus.Printing;
                 }
 
                 return _button_PrintJob;
@@ -2150,7 +2150,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                            TextImageRelation = TextImageRelation.ImageAboveText,
                            DisableImageWhenDisableButton = true,
                            ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_Menu.png"),
-                           Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Menu)) 
+                           Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Menu)) 
                        };
                     _button_Menu = new CustomToolbarButton(param);
                     _button_Menu.Click += _button_Menu_Click;
@@ -2195,7 +2195,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_Clean.png");
-                    param.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Clean);
+                    param.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Clean);
                     _button_Clean = new CustomToolbarButton(param);
                     _button_Clean.Click += _buttonClean_Click;
                 }
@@ -2232,8 +2232,8 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_CheckNozzle.png");
                     param.Text = LanguageResource.StringConnect(new List<string>() { 
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Check),
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Nozzle) 
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Check),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Nozzle) 
                     });
                     _button_CheckNozzle = new CustomToolbarButton(param);
                     _button_CheckNozzle.Click += _buttonCheckNozzle_Click;
@@ -2259,7 +2259,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_AddJob.png");
-                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_AddJob));
+                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Add_Job));
                     _button_AddJob_Debug = new CustomToolbarButton(param);
                     _button_AddJob_Debug.Click += _button_AddJob_Debug_Click;
                 }
@@ -2290,7 +2290,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                 {
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_AddJob.png");
-                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_AddJob));
+                    param.Text = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Add_Job));
                     _button_AddJob = new CustomToolbarButton(param);
                     _button_AddJob.Click += _buttonAddJob_Click;
                 }
@@ -2451,8 +2451,8 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
                     CustomToolbarButtonParam param = CustomToolbarButtonParam_Create();
                     param.ImageFileFullPath = System.IO.Path.Combine(Application.StartupPath, @"AssemblyData\Image\Toolbar_HeadProtect.png");
                     param.Text = (LanguageResource.StringConnect(new List<string>() { 
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Head),
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Protect) 
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Head),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Protect) 
                     }));
                     _button_HeadProtect = new CustomToolbarButton(param);
                     _button_HeadProtect.Click += _button_HeadProtect_Click;

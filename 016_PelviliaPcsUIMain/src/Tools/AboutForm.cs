@@ -55,7 +55,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         #region Method
         private void Initialize()
         {
-            Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringResourceId__About);
+            Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.About);
             StartPosition = FormStartPosition.CenterParent;
 
             Font = GlobalOption.Instance.Font;
@@ -97,7 +97,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                     // With DialogResult set, clicking closes the form when it was opened with
                     // ShowDialog and returns OK.
                     _button_Close.DialogResult = DialogResult.OK;
-                    _button_Close.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringResourceId__Close);
+                    _button_Close.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Close);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Close);
                 }
@@ -199,7 +199,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 infoList.Add(oneInfo_firmwareVersion.ToArray());
 
                 oneInfo_firmwareVersion.Clear();
-                oneInfo_firmwareVersion.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringResourceId__Main_board));
+                oneInfo_firmwareVersion.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_Board));
                 oneInfo_firmwareVersion.Add("Ver " + firmwareVersion.main.ToString("X4"));
                 infoList.Add(oneInfo_firmwareVersion.ToArray());
             }
@@ -235,8 +235,8 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         {
             return LanguageResource.StringConnect(new List<string>()
 			{
-				FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringResourceId__Main_board),
-				FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringResourceId__ID),
+				FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Main_Board),
+				FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Id),
 			});	
         }
         private string IDStr_Of_User_Id()
@@ -244,7 +244,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
             return LanguageResource.StringConnect(new List<string>()
 			                                      {
 			                                      	FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringResourceId__Machine_User),
-			                                      	FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringResourceId__ID),
+			                                      	FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Id),
 			                                      });
         }
         private void AddInfoList_BoardPasswordInfo(List<string[]> infoList)
@@ -278,8 +278,8 @@ namespace Pelvilia.Pcs.UI.Main.Tools
             oneInfo = new List<string>();
             List<string> oneInfo_ValueSum = new List<string>();
             oneInfo_ValueSum.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringResourceId__Max_Use));
-            oneInfo_ValueSum.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringResourceId__Time));
-            oneInfo.Add(LanguageResource.StringConnect(oneInfo_ValueSum) + "(" + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringResourceId__COMMON_Hour) + ")");
+            oneInfo_ValueSum.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Time));
+            oneInfo.Add(LanguageResource.StringConnect(oneInfo_ValueSum) + "(" + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Hour) + ")");
             string value = null;
             // The without-limit text replaces the numbers only when that smaller value is exactly
             // 0xFFFFFFFE.
@@ -289,7 +289,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
             }
             else
             {
-                value = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringResourceId__Without_Limit));
+                value = (FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Unlimited));
             }
             oneInfo.Add(value);
             infoList.Add(oneInfo.ToArray());
@@ -298,8 +298,8 @@ namespace Pelvilia.Pcs.UI.Main.Tools
             oneInfo = new List<string>();
             oneInfo_ValueSum.Clear();
             oneInfo_ValueSum.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringResourceId__Hight_Use));
-            oneInfo_ValueSum.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringResourceId__Time));
-            oneInfo.Add(LanguageResource.StringConnect(oneInfo_ValueSum) + "(" + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringResourceId__COMMON_Hour) + ")");
+            oneInfo_ValueSum.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Time));
+            oneInfo.Add(LanguageResource.StringConnect(oneInfo_ValueSum) + "(" + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Hour) + ")");
             // This is hours plus minutes as a fraction of an hour, so 12 h 30 min shows as
             // "12.50".
             float _minutes = (float)passwordInfo.usedHour + (float)passwordInfo.usedMinute / 60.0f;

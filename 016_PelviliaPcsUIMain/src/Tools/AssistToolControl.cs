@@ -166,8 +166,8 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 {
                     _button_SpitSetting = new Button();
                     List<string> strList = new List<string>();
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Spit));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Setting));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Spit));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Setting));
                     _button_SpitSetting.Text = LanguageResource.StringConnect(strList);
                     
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_SpitSetting);
@@ -185,8 +185,8 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         private void _button_SpitSetting_Click(object sender, EventArgs e)
         {
             List<string> strList = new List<string>();
-            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Spit));
-            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Setting));
+            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Spit));
+            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Setting));
             // A new SpitParamSettingControl is built for every dialog. The using block disposes
             // the dialog once ShowDialog returns. Unlike most handlers here, the title has no
             // "Configuration" part and matches the button text.
@@ -209,7 +209,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 {
                     _button_PrintWayConfig = new Button();
                     List<string> strList = new List<string>();
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Print));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print));
                     strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Method));
                     _button_PrintWayConfig.Text = LanguageResource.StringConnect(strList);
                     
@@ -227,9 +227,9 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         private void _button_PrintWayConfig_Click(object sender, EventArgs e)
         {
             List<string> strList = new List<string>();
-            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Print));
+            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print));
             strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Method));
-            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Configuration));
+            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Config));
             using (OneSubControlForm dlg = new OneSubControlForm(LanguageResource.StringConnect(strList),
                 new GlobalPrintWayConfigControl()))
             {
@@ -269,7 +269,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
             List<string> strList = new List<string>();
             strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_DiscardArea));
             strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Flush));
-            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Configuration));
+            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Config));
             using (OneSubControlForm dlg = new OneSubControlForm(LanguageResource.StringConnect(strList),
                 new NozzleAbandonConfigControl()))
             {
@@ -289,8 +289,8 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 {
                     _button_GeneralSensor = new Button();
                     List<string> strList = new List<string>();
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_General));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Sensor));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.General));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sensor));
                     _button_GeneralSensor.Text = LanguageResource.StringConnect(strList);
                     
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_GeneralSensor);
@@ -307,8 +307,8 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         private void _button_GeneralSensor_Click(object sender, EventArgs e)
         {
             List<string> strList = new List<string>();
-            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_General));
-            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Sensor));
+            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.General));
+            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sensor));
             using (OneSubControlForm dlg = new OneSubControlForm(LanguageResource.StringConnect(strList),
                 new GeneralSensorConfigControl()))
             {
@@ -328,8 +328,8 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 {
                     _button_InkTankSensor = new Button();
                     List<string> strList = new List<string>();
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_InkTank));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Sensor));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Ink_Tank));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sensor));
                     _button_InkTankSensor.Text = LanguageResource.StringConnect(strList);
                     
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_InkTankSensor);
@@ -346,9 +346,9 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         private void _button_InkTankSensor_Click(object sender, EventArgs e)
         {
             List<string> strList = new List<string>();
-            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_InkTank));
-            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Sensor));
-            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Configuration));
+            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Ink_Tank));
+            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sensor));
+            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Config));
             using (OneSubControlForm dlg = new OneSubControlForm(LanguageResource.StringConnect(strList),
                 new InkSensorConfigControl()))
             {
@@ -498,7 +498,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         {
             List<string> strList = new List<string>();
             strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_OtherConfiguration));
-            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Configuration));
+            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Config));
             using (OneSubControlForm dlg = new OneSubControlForm(LanguageResource.StringConnect(strList),
                 new AssistToolOtherConfigControl()))
             {
@@ -552,8 +552,8 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 {
                     _button_NetworkConfig = new Button();
                     List<string> strList = new List<string>();
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Network));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Configuration));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Network));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Config));
                     _button_NetworkConfig.Text = LanguageResource.StringConnect(strList);
                     
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_NetworkConfig);
@@ -592,7 +592,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 {
                     _button_InkChannelConfig = new Button();
                     _button_InkChannelConfig.Text =
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Head);
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Head);
                     
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_InkChannelConfig);
                     _button_InkChannelConfig.Click += new EventHandler(_button_InkChannelConfig_Click);
@@ -605,7 +605,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         private void _button_InkChannelConfig_Click(object sender, EventArgs e)
         {
             List<string> strList = new List<string>();
-            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Head));
+            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Head));
             // The list holds one entry, so StringConnect receives a single-element list.
             using (OneSubControlForm dlg = new OneSubControlForm(LanguageResource.StringConnect(strList),
                 new InkChannelConfigControl()))
@@ -630,9 +630,9 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 {
                     _button_MeasureHeight_Style_1 = new Button();
                     List<string> strList = new List<string>();
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Height));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Measure));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Configuration));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Height));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Measure));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Config));
                     _button_MeasureHeight_Style_1.Text = LanguageResource.StringConnect(strList);
                     
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_MeasureHeight_Style_1);
@@ -671,8 +671,8 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 {
                     _button_CleanConfig = new Button();
                     List<string> strList = new List<string>();
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Clean));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Configuration));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Clean));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Config));
                     _button_CleanConfig.Text = LanguageResource.StringConnect(strList);
                     
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_CleanConfig);
@@ -707,8 +707,8 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 {
                     _button_MotorSetting = new Button();
                     List<string> strList = new List<string>();
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Motor));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Setting));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Motor));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Setting));
                     _button_MotorSetting.Text = LanguageResource.StringConnect(strList);
                     
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_MotorSetting);
@@ -743,7 +743,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 {
                     _button_PeripheralTester = new Button();
                     _button_PeripheralTester.Text =
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_PeripheralTest);
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Peripheral_Tester);
                     
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_PeripheralTester);
                     _button_PeripheralTester.Click += new EventHandler(_button_PeripheralTester_Click);
@@ -775,8 +775,8 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 {
                     _button_MotionTest = new Button();
                     List<string> strList = new List<string>();
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Motion));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Test));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Motion));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Test));
                     _button_MotionTest.Text = LanguageResource.StringConnect(strList);
                     
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_MotionTest);

@@ -89,7 +89,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 if (_menu_CancelCurrentJob == null)
                 {
                     _menu_CancelCurrentJob = new ToolStripMenuItem();
-                    _menu_CancelCurrentJob.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eId_Menu_Cancel);
+                    _menu_CancelCurrentJob.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Cancel);
                 }
                 return _menu_CancelCurrentJob;
             }
@@ -107,8 +107,8 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                     // The label is joined from two separate resource strings, remove plus job,
                     // instead of one combined resource.
                     _menu_RemoveCurrentJob.Text = LanguageResource.StringConnect(new List<string>() {
-                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eId_Menu_Remove),
-                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eId_Menu_Job)});
+                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Remove),
+                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Job)});
                 }
                 return _menu_RemoveCurrentJob;
             }
@@ -124,7 +124,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 {
                     _menu_RemoveAllJob = new ToolStripMenuItem();
                     _menu_RemoveAllJob.Text = LanguageResource.StringConnect(new List<string>() {
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eId_Menu_Remove),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Remove),
                         FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eId_Menu_AllJob)});
                 }
                 return _menu_RemoveAllJob;
@@ -140,7 +140,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 if (_menu_Property == null)
                 {
                     _menu_Property = new ToolStripMenuItem();
-                    _menu_Property.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eId_Menu_Properties);
+                    _menu_Property.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Property);
                 }
                 return _menu_Property;
             }

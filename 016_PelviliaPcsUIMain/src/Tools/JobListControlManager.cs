@@ -93,7 +93,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
             // Only a selected job whose JobPrintingType is NoPrint can be removed. No selection
             // gives false.
             PrintJobElement job = JobElementListManager.Instance.SelectedJobElement;
-            if (null == job || JobPrintingType.NoPrint != job.JobPrintingType )
+            if (null == job || JobPrintingType.Idle != job.JobPrintingType )
                 return false;
             return true;
         }
@@ -111,7 +111,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 return false;
             }
             PrintJobElement job = JobElementListManager.Instance.SelectedJobElement;
-            if (null != job && JobPrintingType.NoPrint != job.JobPrintingType)
+            if (null != job && JobPrintingType.Idle != job.JobPrintingType)
             {
                 return false;
             }
@@ -129,18 +129,18 @@ namespace Pelvilia.Pcs.UI.Main.Tools
             // Printing needs a selected NoPrint job, a printer status of Printing, Ready or
             // ReadyOrPrinting, and a print queue thread that is not Running.
             PrintJobElement job = JobElementListManager.Instance.SelectedJobElement;
-            if (null == job || JobPrintingType.NoPrint != job.JobPrintingType)
+            if (null == job || JobPrintingType.Idle != job.JobPrintingType)
             {
                 return false;
             }
             EPrinterStatus ps = PrinterStatusDLL.PrinterStatus_Get();
             if ((EPrinterStatus.Printing != ps) &&
                 (EPrinterStatus.Ready != ps) &&
-                (EPrinterStatus.ReadyOrPrinting != ps))
+                (EPrinterStatus.Ready != ps))
             {
                 return false;
             }
-            if (CustomThreadStatus.Running == PrintQueueManager.Instance.PrintQueueThreadStatus)
+            if (CustomThreadStatus.Start == PrintQueueManager.Instance.PrintQueueThreadStatus)
             {//已经在打印了
                 return false;
             }
@@ -155,12 +155,12 @@ namespace Pelvilia.Pcs.UI.Main.Tools
             // Cancelling needs a selected job that is not NoPrint, and the print queue thread
             // status must be exactly StopNow.
             PrintJobElement job = JobElementListManager.Instance.SelectedJobElement;
-            if (null == job || JobPrintingType.NoPrint == job.JobPrintingType)
+            if (null == job || JobPrintingType.Idle == job.JobPrintingType)
             {
                 return false;
             }
 
-            if (CustomThreadStatus.StopNow != PrintQueueManager.Instance.PrintQueueThreadStatus)
+            if (CustomThreadStatus.PreStop != PrintQueueManager.Instance.PrintQueueThreadStatus)
             {
                 return false;
             }

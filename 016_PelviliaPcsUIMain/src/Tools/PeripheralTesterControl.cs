@@ -7,7 +7,6 @@ using Pelvilia.Common.Tools;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.UI.Common.SensorAndDrive;
-using Pelvilia.Pcs.UI.Config.Global.MediaPosi;
 using Pelvilia.Pcs.UI.Config.Global;
 
 namespace Pelvilia.Pcs.UI.Main.Tools

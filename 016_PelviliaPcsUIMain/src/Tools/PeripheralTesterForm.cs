@@ -48,7 +48,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         {
             // This runs after InitializeComponent, so the localized title replaces the designer
             // text.
-            this.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.External_peripheral_test);
+            this.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.Peripheral_Tester);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.Font = GlobalOption.Instance.Font;
             // CenterParent takes effect when the form is shown as a dialog with an owner.

@@ -130,7 +130,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
             do
             {
                 Thread.Sleep(commandTimeout);
-                if (PrinterStatusDLL.PrinterStatus_Get() != EPrinterStatus.NoReady)
+                if (PrinterStatusDLL.PrinterStatus_Get() != EPrinterStatus.Offline)
                 {
                     IsCanRunApp = true;
                     return;

@@ -109,7 +109,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 if (_unit_Label == null)
                 {
                     _unit_Label = new Label();
-                    _unit_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_UNIT) + " : " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_M_2);
+                    _unit_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Unit) + " : " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Square_Meter);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_unit_Label);
                 }
                 return _unit_Label;
@@ -240,7 +240,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         {
             return LanguageResource.StringConnect(new List<string>() {
                 FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_PRINTED_1),
-                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_AREA_0),
+                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Area),
             });
         }
 
@@ -254,13 +254,13 @@ namespace Pelvilia.Pcs.UI.Main.Tools
             ColumnProperty columnProperty = null;
 
             // The order added here is the column order that every RowContent list relies on.
-            columnProperty = new ColumnProperty(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_PIXEL_1) + "(X)", null, null);
+            columnProperty = new ColumnProperty(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Pixel) + "(X)", null, null);
             list.Add(columnProperty);
-            columnProperty = new ColumnProperty(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_PIXEL_1) + "(Y)", null, null);
+            columnProperty = new ColumnProperty(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Pixel) + "(Y)", null, null);
             list.Add(columnProperty);
             columnProperty = new ColumnProperty(String_CompleteArea_Get(), null, null);
             list.Add(columnProperty);
-            columnProperty = new ColumnProperty(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_CANCELS), null, null);
+            columnProperty = new ColumnProperty(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Cancel), null, null);
             list.Add(columnProperty);
             columnProperty = new ColumnProperty(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_TOTAL), null, null);
             list.Add(columnProperty);

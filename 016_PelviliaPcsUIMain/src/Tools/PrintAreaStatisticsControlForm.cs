@@ -43,7 +43,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         void Initialize()
         {
             // The caption here replaces the placeholder text set in InitializeComponent.
-            Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_PRINT_AREA__STATISTICS);
+            Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print_Area_Statistics);
             // CenterParent is honoured when the form is shown with ShowDialog.
             StartPosition = FormStartPosition.CenterParent;
             this.Font = GlobalOption.Instance.Font;
@@ -120,7 +120,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 if (_button_Close == null)
                 {
                     _button_Close = new Button();
-                    _button_Close.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_CLOSE);
+                    _button_Close.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Close);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Close);
                     // The button is created lazily only once, so the Click handler is attached
                     // only once.

@@ -185,7 +185,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         {
             return LanguageResource.StringConnect(new List<string>() {
                 FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_PRINTED_1),
-                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_AREA_0),
+                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Area),
             });
         }
 
@@ -209,14 +209,14 @@ namespace Pelvilia.Pcs.UI.Main.Tools
             list.Add(columnProperty);
             // The unit is appended to the header because the cells hold bare numbers in square
             // metres.
-            columnProperty = new ColumnProperty(String_CompleteArea_Get() + "(" + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_M_2) + ")", null, null);
+            columnProperty = new ColumnProperty(String_CompleteArea_Get() + "(" + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Square_Meter) + ")", null, null);
             list.Add(columnProperty);
             columnProperty = new ColumnProperty(
                 LanguageResource.StringConnect(new List<string>() {
                     FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_PRINTED_0),
-                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_LENGTH),
+                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Length),
                     "(",
-                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_M),
+                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Meter),
                     ")"
                 }), null, null);
             list.Add(columnProperty);
