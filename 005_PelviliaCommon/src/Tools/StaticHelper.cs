@@ -18,7 +18,7 @@ namespace Pelvilia.Common.Tools
 	/// 静态功能类
 	/// </summary>
 
-	public class StaticHelper
+	public static class StaticHelper
 	{
 		#region 本地成员 _log
         /// <summary>
@@ -72,7 +72,7 @@ namespace Pelvilia.Common.Tools
 		/// </summary>
 		/// <param name="control"></param>
 		/// <param name="method"></param>
-		public static void BeginInvoke_Custom( Control control, Delegate method)
+		public static void BeginInvoke_Custom( this Control control, Delegate method)
 		{
 			// Calls made before the handle exists or after disposal are dropped silently instead
 			// of throwing, so the delegate may never run.
@@ -88,7 +88,7 @@ namespace Pelvilia.Common.Tools
 		/// <param name="control"></param>
 		/// <param name="method"></param>
 		/// <param name="millisecondTimeout"></param>
-		public static void BeginInvoke_Custom( Control control, Delegate method, int millisecondTimeout)
+		public static void BeginInvoke_Custom( this Control control, Delegate method, int millisecondTimeout)
 		{
 			// Blocks the calling thread for up to millisecondTimeout while waiting for the handle;
 			// it must not run on the UI thread that would create that handle.
@@ -150,7 +150,7 @@ namespace Pelvilia.Common.Tools
 			RectangleF destRectF = ImageDestRect_CenterDraw( new SizeF( imageSize.Width, imageSize.Height), new RectangleF( containerRect.X, containerRect.Y, containerRect.Width, containerRect.Height));
 			return new Rectangle( (int)destRectF.X, (int)destRectF.Y, (int)destRectF.Width, (int)destRectF.Height);
 		}
-		public static RectangleF ImageDestRect_CenterDraw( SizeF imageSize, RectangleF containerRect)
+		public static RectangleF ImageDestRect_CenterDraw( this SizeF imageSize, RectangleF containerRect)
 		{
 			// A zero width or height returns an empty rectangle, which avoids the division by zero
 			// below.
@@ -196,7 +196,7 @@ namespace Pelvilia.Common.Tools
 		/// <param name="text"></param>
 		/// <param name="font"></param>
 		/// <returns></returns>
-		public static Size String_CalculateSize( Control control, string text, Font font)
+		public static Size String_CalculateSize( this Control control, string text, Font font)
 		{
 			Size size = Size.Empty;
 			using ( Graphics g = control.CreateGraphics() )
@@ -213,7 +213,7 @@ namespace Pelvilia.Common.Tools
 			return size;
 		}
 
-		public static void String_Draw( Graphics g, string text, Font font, Brush brush, RectangleF rectF)
+		public static void String_Draw( this Graphics g, string text, Font font, Brush brush, RectangleF rectF)
 		{
 			// Uses the same format as String_CalculateSize so drawn text matches the size that was
 			// measured.
@@ -285,7 +285,7 @@ namespace Pelvilia.Common.Tools
 			return string.Format( "{0}/{1:d2}/{2:d2} {3:d2}:{4:d2}:{5:d2}", buildTime.Year, buildTime.Month, buildTime.Day, buildTime.Hour, buildTime.Minute, buildTime.Second );
 		}
 
-		public static void NumericUpDown_SetValue( NumericUpDown control, decimal value, Color outOfRange_BackColor)
+		public static void NumericUpDown_SetValue( this NumericUpDown control, decimal value, Color outOfRange_BackColor)
 		{
 			decimal controlValue = value;
 
@@ -311,7 +311,7 @@ namespace Pelvilia.Common.Tools
 			}
 		}
 
-		public static void NumericUpDown_SetValue( NumericUpDown control, decimal value)
+		public static void NumericUpDown_SetValue( this NumericUpDown control, decimal value)
 		{
 			decimal controlValue = value;
 
@@ -350,7 +350,7 @@ namespace Pelvilia.Common.Tools
 		}
 
 		#region 使用第三方库
-		private Icon Bitmap_2_Icon( Bitmap bitmap)
+		private static Icon Bitmap_2_Icon( Bitmap bitmap)
 		{
 			return Icon.FromHandle( bitmap.GetHicon() );
 		}

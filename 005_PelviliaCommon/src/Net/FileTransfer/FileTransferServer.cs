@@ -7,13 +7,8 @@ using System.Threading;
 using System.Reflection;
 
 using Pelvilia.Common.Tools;
-using Pelvilia.Common.Tools.IO;
-using Pelvilia.Common.CustomProtocol;
 using Pelvilia.Common.CustomXmlSerialize;
 using System.Xml.Serialization;
-using Pelvilia.Common.Custom.Files;
-using Pelvilia.Common.Net.Packages;
-using Pelvilia.Common.CustomXmlSerialize.Messages;
 
 using log4net;
 

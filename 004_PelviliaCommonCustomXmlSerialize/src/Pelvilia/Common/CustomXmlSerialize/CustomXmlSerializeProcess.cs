@@ -8,10 +8,10 @@ using log4net;
 namespace Pelvilia.Common.CustomXmlSerialize
 {
     [AttributeUsage(AttributeTargets.Field)]
-    public class DisableCustomXmlSerializeAttribute : Attribute { }
+    public class DisableCustomXmlSerializeAttribute : System.Attribute { }
 
     [AttributeUsage(AttributeTargets.Field)]
-    public class CustomCommentAttribute : Attribute
+    public class CustomCommentAttribute : System.Attribute
     {
         private string m_content;
 
