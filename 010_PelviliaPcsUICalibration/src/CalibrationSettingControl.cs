@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using log4net;
-using Pelvilia.Common.UI.Common;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Tools;

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Pelvilia.Common.UI.Common;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Tools;
 using Pelvilia.Pcs.DataType.Tools.Value_VS_Name;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Pelvilia.Common.Tools;
 using Pelvilia.Pcs.DataType.Option;
-using Pelvilia.Common.UI.elFinder;
 using Pelvilia.Common.UI.Layout;
 using Pelvilia.Pcs.DataType.Option.Language;
 using Pelvilia.Pcs.DataType.Option.Preference;

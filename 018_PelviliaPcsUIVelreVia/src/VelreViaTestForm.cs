@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using Pelvilia.Common.Tools;
 using Pelvilia.Common.UI.Layout;
-using Pelvilia.Common.UI.Messages;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Option;
 using log4net;

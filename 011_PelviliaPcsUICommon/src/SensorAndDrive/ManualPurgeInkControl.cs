@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Reflection;
 
 using log4net;
-using Pelvilia.Common.Convert;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType;
 using Pelvilia.Pcs.DataType.Option;

@@ -1,7 +1,6 @@
 using Pelvilia.Common;
 using Pelvilia.Common.Tools;
 using Pelvilia.Common.UI.Layout;
-using Pelvilia.Common.UI.ResolutionAdjust;
 using Pelvilia.Pcs.DataType;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.JobElement;

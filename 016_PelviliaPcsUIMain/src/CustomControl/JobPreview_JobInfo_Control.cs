@@ -8,7 +8,6 @@ using Pelvilia.Pcs.UI.MotionTester;
 using Pelvilia.Pcs.UI.HeadSetting;
 using Pelvilia.Common.UI.CustomControl;
 using Pelvilia.Common.UI.Layout;
-using Pelvilia.Common.DataType;
 using Pelvilia.Common.Tools;
 using Pelvilia.Pcs.DataType.Data;
 using Pelvilia.Pcs.DataType.Type;

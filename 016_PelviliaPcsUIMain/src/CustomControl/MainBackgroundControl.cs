@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Pelvilia.Common.CustomSourceGridExpand;
 using Pelvilia.Common.Tools;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Pelvilia.Common.Log;
 using System.Windows.Forms;
 using xyDataType = Pelvilia.Pcs.DataType;
 using xyOption = Pelvilia.Pcs.DataType.Option;

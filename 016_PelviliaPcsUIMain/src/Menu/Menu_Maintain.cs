@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
-using Pelvilia.Common.Log;
 
 using xyOption = Pelvilia.Pcs.DataType.Option;
 using xyDataType = Pelvilia.Pcs.DataType;

@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 
-using Pelvilia.Common.Layout;
 using Pelvilia.Pcs.DataType;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using DLLWrap = Pelvilia.Pcs.DataType.DLLWrap;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 //
 using Pelvilia.Pcs.DataType.Option.Global;
-using Pelvilia.Common.UI.WindowsControl;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using log4net;
 using Pelvilia.Pcs.UI.JobList;

@@ -7,8 +7,6 @@ using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Tools;
 
-using Pelvilia.Common.DLLWrap;
-using Pelvilia.Common.DLLWrapper;
 using Pelvilia.Common.UI.Layout;
 using Pelvilia.Common.Tools;
 

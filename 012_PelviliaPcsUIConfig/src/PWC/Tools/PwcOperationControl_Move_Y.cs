@@ -2,7 +2,6 @@ using log4net;
 using System.Windows.Forms;
 using Pelvilia.Common.Tools;
 using Pelvilia.Common.UI.Layout;
-using Pelvilia.Common.UI.Log;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;

@@ -4,13 +4,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Pelvilia.Common.UI.FormSingle;
 using Pelvilia.Common.UI.Layout;
-using Pelvilia.Common.UI.Language;
-using Pelvilia.Common.UI.MessageBoxEx;
-using Pelvilia.Common.UI.CustomComboBox.VS_DisplayName;
 using Pelvilia.Common.UI.CustomComboBox.ComboBox_ItemHeight;
-using Pelvilia.Common.UI.ButtonEx;
 
 using Pelvilia.Pcs.DataType;
 using Pelvilia.Pcs.DataType.DLLWrap;

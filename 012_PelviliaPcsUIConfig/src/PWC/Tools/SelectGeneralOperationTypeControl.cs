@@ -1,13 +1,8 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Pelvilia.Common.UI.ButtonEx;
-using Pelvilia.Common.UI.CustomComboBox.VS_DisplayName;
 using Pelvilia.Common.UI.CustomComboBox.ComboBox_ItemHeight;
-using Pelvilia.Common.UI.FormSingle;
 using Pelvilia.Common.UI.Layout;
-using Pelvilia.Common.UI.Language;
-using Pelvilia.Common.UI.MessageBoxEx;
 
 using Pelvilia.Pcs.DataType;
 using Pelvilia.Pcs.DataType.DLLWrap;
