@@ -4,6 +4,7 @@ using System.Linq;
 using Pelvilia.Common.CustomXmlSerialize;
 using System.IO;
 using System.Xml;
+using System.Xml.Serialization;
 using System.Windows.Forms;
 using log4net;
 using System.Reflection;

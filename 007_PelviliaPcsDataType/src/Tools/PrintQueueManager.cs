@@ -1088,7 +1088,7 @@ namespace Pelvilia.Pcs.DataType.Tools
             }
 
             //只在没有光栅条开启时才检查
-            if (GlobalConfigDLL.SensorConfig_AutoMediaPositionParam_Get().sensorSignalType == ESensorSignalType.Raster)
+            if (GlobalConfigDLL.SensorConfig_AutoMediaPositionParam_Get().sensorSignalType != ESensorTriggerType.None)
             {
                 return;
             }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using Pelvilia.Common.CustomXmlSerialize;
 using Pelvilia.Pcs.DataType.Tools;
+using Pelvilia.Pcs.DataType.DLLWrap;
 
 namespace Pelvilia.Pcs.DataType.Config.Other
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Common.Data;
-using Pelvilia.Pcs.DataType.Option.HeadBoardOption;
 
 namespace Pelvilia.Pcs.DataType.Option.Language
 {
@@ -18,14 +17,14 @@ namespace Pelvilia.Pcs.DataType.Option.Language
         {
             get
             {
-                EnumCultureInfoId_UI value = EnumCultureInfoId_UI.en;
+                EnumCultureInfoId_UI value = EnumCultureInfoId_UI.English;
                 switch (FirstConfigDLL.LanguageType_Get())
                 {
                     case ELanguageType.English:
-                        value = EnumCultureInfoId_UI.en;
+                        value = EnumCultureInfoId_UI.English;
                         break;
                     case ELanguageType.Chinese_Simplified:
-                        value = EnumCultureInfoId_UI.zh_CHS;
+                        value = EnumCultureInfoId_UI.Chinese_Simplified;
                         break;
                     default:
                         break;
@@ -45,8 +44,8 @@ namespace Pelvilia.Pcs.DataType.Option.Language
             string resString = string.Empty;
             foreach (string str in strList)
             {
-                if (resString.Length>0 && EnumCultureInfoId_UI != EnumCultureInfoId_UI.zh_CHS
-                    && EnumCultureInfoId_UI != EnumCultureInfoId_UI.zh_CHT)
+                if (resString.Length>0 && EnumCultureInfoId_UI != EnumCultureInfoId_UI.Chinese_Simplified
+                    && EnumCultureInfoId_UI != EnumCultureInfoId_UI.Chinese_Traditional)
                 {
                     resString += " ";
                 }
