@@ -16,7 +16,6 @@ using Pelvilia.Common.UI.CustomControl;
 using Pelvilia.Common.UI.CustomToolStrip;
 using Pelvilia.Common.UI.Layout;
 using Pelvilia.Pcs.DataType.DLLWrap;
-using Pelvilia.Pcs.DataType.DLLWrap.Command;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;
 using Pelvilia.Pcs.DataType.Other;
@@ -821,8 +820,8 @@ namespace AT.MainAppForm
 
                         this.log.Info("WM_POWERBROADCAST , wParam = " + m.WParam);
 
-                        // On this wParam, the printer status is forced to Error with PowerResume
-                        // and ClickToClose, so printing does not continue from a stale state.
+                        // On this wParam, the printer status is forced to Error with PcSleep
+                        // and App, so printing does not continue from a stale state.
                         if (m.WParam.ToInt32() == 0x0004)
                         {
                             SPrinterStatusData detailInfo = new SPrinterStatusData();

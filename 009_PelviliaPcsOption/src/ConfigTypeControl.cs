@@ -141,7 +141,7 @@ namespace Pelvilia.Pcs.Option
                     //配置
                     List<string> strings = new List<string>();
                     strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Config));
-                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Kind));
+                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Type));
 
                     _configType_Label.Text = LanguageResource.StringConnect(strings);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_configType_Label);

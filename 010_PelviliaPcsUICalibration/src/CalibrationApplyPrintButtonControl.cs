@@ -78,7 +78,7 @@ namespace Pelvilia.Pcs.UI.Calibration
         {
             switch (messageId)
             {
-                case EMessageIdType.EMIT_PRINTER_STATUS_CHANGED:
+                case EMessageIdType.PrinterStatus:
                     {
                         // The buffer must hold an SPrinterStatusData; it is copied into a managed
                         // struct before use. Other message ids are ignored.
@@ -187,7 +187,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_button_Apply == null)
                 {
                     _button_Apply = new Button();
-                    _button_Apply.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eUI_2_0);
+                    _button_Apply.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Apply);
                     // Called after Text is set so the size can follow the localized string.
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Apply);
                 }
@@ -202,7 +202,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_button_Print == null)
                 {
                     _button_Print = new Button();
-                    _button_Print.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eCheckWindowOpenPreOnOff);                    
+                    _button_Print.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print);                    
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Print);
                 }
                 return _button_Print;
@@ -216,7 +216,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_button_ApplyPrint == null)
                 {
                     _button_ApplyPrint = new Button();
-                    _button_ApplyPrint.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eUI_2_1);
+                    _button_ApplyPrint.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Apply_And_Print);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_ApplyPrint);
                 }
                 return _button_ApplyPrint;

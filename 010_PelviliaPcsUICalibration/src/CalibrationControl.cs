@@ -111,7 +111,7 @@ namespace Pelvilia.Pcs.UI.Calibration
 
                     List<string> texts = new List<string>();
                     texts.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Ass_Tip_Setting));
-                    texts.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.UI_Calibration));
+                    texts.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Calibration));
 
                     _titleOfCenterControl.Text = LanguageResource.StringConnect(texts);
 

@@ -122,7 +122,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                     _lineWidth_Label = new System.Windows.Forms.Label();
 
                     List<string> list = new List<string>();
-                    list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.W302_CSV_Line_Width_mm));
+                    list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Line_Width));
                     // The current unit's abbreviation is added to the label, because the control
                     // shows converted values rather than millimetres.
                     _lineWidth_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(LanguageResource.StringConnect(list));
@@ -186,7 +186,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_loopCount_Label == null)
                 {
                     _loopCount_Label = new System.Windows.Forms.Label();
-                    _loopCount_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.W57_Common_Loop_Count);
+                    _loopCount_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Loop_Count);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_loopCount_Label);
                 }
@@ -237,7 +237,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 {
                     _printSpeed_Label = new System.Windows.Forms.Label();
                     _printSpeed_Label.Visible = false;
-                    _printSpeed_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.W262_Ch_PrintSpeed);
+                    _printSpeed_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Speed);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_printSpeed_Label);
                 }
                 return _printSpeed_Label;
@@ -287,7 +287,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_button_Print == null)
                 {
                     _button_Print = new Button();
-                    _button_Print.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.W215_Common_Print);
+                    _button_Print.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Print);
                     _button_Print.Click += new EventHandler(_button_Print_Click);
                 }
@@ -299,7 +299,7 @@ namespace Pelvilia.Pcs.UI.Calibration
         void _button_Print_Click(object sender, EventArgs e)
         {
             // Prints from the saved settings, which each ValueChanged handler has already updated.
-            PrintQueueManager.Instance.PrintPattern(EPrintType.CheckNozzle);
+            PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_CheckNozzle);
         }
         #endregion
 

@@ -98,7 +98,7 @@ namespace Pelvilia.Pcs.UI.Calibration
         {
             // Queues the pattern with no parameters from this panel, so what prints depends only
             // on the print queue.
-            PrintQueueManager.Instance.PrintPattern(EPrintType.HorizontalLadder);
+            PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_Test_HorizontalLadder);
         }
         #endregion
 
@@ -110,7 +110,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_button_Test == null)
                 {
                     _button_Test = new Button();
-                    _button_Test.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.W279_SUN_Test);
+                    _button_Test.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Test);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Test);
                     _button_Test.Click += new EventHandler(_button_Test_Click);
                 }
@@ -122,7 +122,7 @@ namespace Pelvilia.Pcs.UI.Calibration
         void _button_Test_Click(object sender, EventArgs e)
         {
             // Queues the test pattern. Nothing on this panel configures it.
-            PrintQueueManager.Instance.PrintPattern(EPrintType.Test);
+            PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_Test);
         }
         #endregion
 

@@ -223,7 +223,7 @@ namespace Pelvilia.Pcs.UI.Calibration
 
         private void Print()
         {
-            PrintQueueManager.Instance.PrintPattern(EPrintType.BidirectionTest_Seg);
+            PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_Bidirection);
         }
 
         #endregion
@@ -279,7 +279,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_calibrationValue_Label == null)
                 {
                     _calibrationValue_Label = new Label();
-                    _calibrationValue_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringId_Calibration);
+                    _calibrationValue_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Calibration);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_calibrationValue_Label);
                 }
@@ -328,8 +328,8 @@ namespace Pelvilia.Pcs.UI.Calibration
                 // The same supported list is fetched again when DotSize_Control is first built.
                 EDotSizeMode[] dotSizeModes = GlobalConfigDLL.CaliConfig_Bidirection_DotSizeMode_SupportList_Get();
                 // The support bits are compared with ==, so the dot size row is added only when
-                // they equal DotSize exactly and the supported list has at least one entry.
-                if (GlobalConfigDLL.DPOption_PrinterSupportBits_Get() == EPrinterSupportBits.DotSize && dotSizeModes.Length > 0)
+                // they equal _Multiple exactly and the supported list has at least one entry.
+                if (GlobalConfigDLL.DPOption_PrinterSupportBits_Get() == EPrinterSupportBits._Multiple && dotSizeModes.Length > 0)
                 {
                     gridData = new GridData(DotSize_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Top, true, false);
                     gridData.Layout = gridLayout;
@@ -399,9 +399,9 @@ namespace Pelvilia.Pcs.UI.Calibration
         {
             get
             {
-                // VeryLess is returned whenever nothing is selected, including when the supported
+                // _None is returned whenever nothing is selected, including when the supported
                 // list was empty or null.
-                EDotSizeMode value = EDotSizeMode.VeryLess;
+                EDotSizeMode value = EDotSizeMode._None;
                 if (this.DotSize_Control.SelectedItem != null)
                 {
                     value = (EDotSizeMode)(this.DotSize_Control.SelectedItem as Value_vs_DisplayName).Value;
@@ -427,8 +427,8 @@ namespace Pelvilia.Pcs.UI.Calibration
                     _dotSize_Label = new Label();
 
                     List<string> stringList = new List<string>();
-                    stringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringId_Dot));
-                    stringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringId_Size));
+                    stringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Dot));
+                    stringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Size));
                     _dotSize_Label.Text = LanguageResource.StringConnect(stringList);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_dotSize_Label);

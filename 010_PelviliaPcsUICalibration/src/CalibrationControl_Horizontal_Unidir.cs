@@ -29,7 +29,7 @@ namespace Pelvilia.Pcs.UI.Calibration
         private List<Control> _labelControlList;
         private HorizontalSettingControl _horizontalSettingControl;
 
-        private ECaliHorizonSubType _caliHorizonSubType = ECaliHorizonSubType.LeftDraw;
+        private ECaliHorizonSubType _caliHorizonSubType = ECaliHorizonSubType.Left2Right;
         private HorizonData _horizonData;
 
         #region general
@@ -146,7 +146,7 @@ namespace Pelvilia.Pcs.UI.Calibration
 
                 string labelText = horizonData_Unit.UnitName + " ";
 
-                if (CaliHorizonSubType == ECaliHorizonSubType.LeftDraw)
+                if (CaliHorizonSubType == ECaliHorizonSubType.Left2Right)
                 {
                     labelText += tpmUnit.left2Right;
                 }
@@ -182,7 +182,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 int left2Right = 0;
                 int right2Left = 0;
 
-                if (CaliHorizonSubType == ECaliHorizonSubType.LeftDraw)
+                if (CaliHorizonSubType == ECaliHorizonSubType.Left2Right)
                 {
                     left2Right = (int) valueControl.Value;
                 }
@@ -243,7 +243,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                     _selectAll_CheckBox = new CheckBox();
 
                     List<string> sl = new List<string>();
-                    sl.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_All));
+                    sl.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.All));
                     _selectAll_CheckBox.Text = LanguageResource.StringConnect(sl);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_selectAll_CheckBox);
@@ -369,7 +369,7 @@ namespace Pelvilia.Pcs.UI.Calibration
         {
             PrepareParam();
 
-            PrintQueueManager.Instance.PrintPattern(EPrintType.Calibration_Horizontal);
+            PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_Horizontal);
         }
 
         #endregion
@@ -558,7 +558,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             // The target is the value the clicked unit would hold after Apply: its stored value
             // for this direction plus its pending offset. Example: stored 120 and box 5 give a
             // target of 125.
-            int baseValue = CaliHorizonSubType == ECaliHorizonSubType.LeftDraw ? tpmUnit.left2Right : tpmUnit.right2Left;
+            int baseValue = CaliHorizonSubType == ECaliHorizonSubType.Left2Right ? tpmUnit.left2Right : tpmUnit.right2Left;
             baseValue += (int)ValueControl_Get(horizonData_Unit).Value;
 
             // apply to whole head
@@ -580,7 +580,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                     // unit storing 110 gets 15, and the clicked unit keeps its own 5. A result
                     // outside -9999..9999 makes the Value setter throw
                     // ArgumentOutOfRangeException.
-                    tpmValue -= CaliHorizonSubType == ECaliHorizonSubType.LeftDraw ? tpmUnit1.left2Right : tpmUnit1.right2Left;
+                    tpmValue -= CaliHorizonSubType == ECaliHorizonSubType.Left2Right ? tpmUnit1.left2Right : tpmUnit1.right2Left;
 
                     valueControl.Value = tpmValue;
                 }

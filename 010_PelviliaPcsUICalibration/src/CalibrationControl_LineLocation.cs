@@ -78,7 +78,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_button_Reset == null)
                 {
                     _button_Reset = new Button();
-                    _button_Reset.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalId_Reset);
+                    _button_Reset.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Reset);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Reset);
                     _button_Reset.Click += _button_Reset_Click;
                 }
@@ -89,7 +89,7 @@ namespace Pelvilia.Pcs.UI.Calibration
 
         private void _button_Reset_Click(object sender, EventArgs e)
         {
-            var text = string.Format("{0}?",FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalId_Reset));
+            var text = string.Format("{0}?",FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Reset));
             // Anything other than Yes leaves every correction untouched.
             if (MessageBox.Show(this, text,"Tip", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
             {
@@ -563,7 +563,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_standard_headIndex_Label == null)
                 {
                     _standard_headIndex_Label = new Label();
-                    _standard_headIndex_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalId_Head);
+                    _standard_headIndex_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Head);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_standard_headIndex_Label);
                 }
                 return _standard_headIndex_Label;
@@ -642,7 +642,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_calibration_headIndex_Label == null)
                 {
                     _calibration_headIndex_Label = new Label();
-                    _calibration_headIndex_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalId_Head);
+                    _calibration_headIndex_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Head);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_calibration_headIndex_Label);
                 }
                 return _calibration_headIndex_Label;
@@ -727,7 +727,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_standard_groupIndex_Label == null)
                 {
                     _standard_groupIndex_Label = new Label();
-                    _standard_groupIndex_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalId_Group);
+                    _standard_groupIndex_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Group);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_standard_groupIndex_Label);
                 }
                 return _standard_groupIndex_Label;
@@ -807,7 +807,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_calibration_groupIndex_Label == null)
                 {
                     _calibration_groupIndex_Label = new Label();
-                    _calibration_groupIndex_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalId_Group);
+                    _calibration_groupIndex_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Group);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_calibration_groupIndex_Label);
                 }
                 return _calibration_groupIndex_Label;
@@ -983,7 +983,7 @@ namespace Pelvilia.Pcs.UI.Calibration
         {
             // Queues the LineLocation pattern. Any exception thrown here reaches the caller's
             // catch.
-            PrintQueueManager.Instance.PrintPattern(EPrintType.LineLocation);
+            PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_LineLocation);
         }
 
         private void Button_Apply_Click(object sender, EventArgs e)

@@ -5,7 +5,6 @@ using System.Linq;
 using Pelvilia.Common.UI.CustomContainer;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;
-using Pelvilia.Pcs.DataType.DeviceManage;
 using Pelvilia.Pcs.DataType.DLLWrap;
 namespace Pelvilia.Pcs.UI.Calibration
 {
@@ -120,7 +119,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             tabPage = new TabPage();
             tabPage.Text = LanguageResource.StringConnect(new List<string> {
                 FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PelviliaStringResourceId_SurfaceView),
-                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PelviliaStringResourceId_Alignment) }); 
+                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Alignment) }); 
             // The page is sized to the wrapped view before the view is added, so the page's size
             // reflects the view's own size rather than a docked fill.
             tabPage.ClientSize = controlContainerView.Size;
@@ -143,7 +142,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             tabPage = new TabPage();
             tabPage.Text = LanguageResource.StringConnect(new List<string> {
                 FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PelviliaStringResourceId_HackDots),
-                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PelviliaStringResourceId_Vertical) });
+                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Vertical) });
             tabPage.ClientSize = controlContainerView.Size;
             tabPage.Controls.Add(controlContainerView);
 
@@ -163,9 +162,9 @@ namespace Pelvilia.Pcs.UI.Calibration
 
                 tabPage = new TabPage();
                 tabPage.Text = LanguageResource.StringConnect(new List<string> {
-                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PelviliaStringResourceId_Horizontal),
+                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Horizontal),
                     FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PelviliaStringResourceId_HackDots),
-                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PelviliaStringResourceId_Check) });
+                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Check) });
                 tabPage.ClientSize = controlContainerView.Size;
                 tabPage.Controls.Add(controlContainerView);
 
@@ -186,9 +185,9 @@ namespace Pelvilia.Pcs.UI.Calibration
 
                 tabPage = new TabPage();
                 tabPage.Text = LanguageResource.StringConnect(new List<string> {
-                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PelviliaStringResourceId_Vertical),
+                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Vertical),
                     FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PelviliaStringResourceId_HackDots),
-                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PelviliaStringResourceId_Check) });
+                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Check) });
                 tabPage.ClientSize = controlContainerView.Size;
                 tabPage.Controls.Add(controlContainerView);
 

@@ -117,7 +117,7 @@ namespace Pelvilia.Pcs.UI.Calibration
 					var controlContainerView = ControlContainerView.CreateControlContainerView(NozzleAbandonControl_Print);
 					controlContainerView.Dock = DockStyle.Fill;
 					tabPage = new TabPage();
-					tabPage.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringId_Print);
+					tabPage.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print);
 					tabPage.ClientSize = controlContainerView.Size;
 					tabPage.Controls.Add(controlContainerView);
 					// The 100x100 starting value is always overwritten by the two Max calls below.
@@ -133,7 +133,7 @@ namespace Pelvilia.Pcs.UI.Calibration
 					controlContainerView = ControlContainerView.CreateControlContainerView(SettingControl_NozzleAbandon);
 					controlContainerView.Dock = DockStyle.Fill;
 					tabPage = new TabPage();
-					tabPage.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringId_Setting);
+					tabPage.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Setting);
 					tabPage.ClientSize = controlContainerView.Size;
 					tabPage.Controls.Add(controlContainerView);
 					size.Width = Math.Max(_customTabControl.Width, tabPage.Width);

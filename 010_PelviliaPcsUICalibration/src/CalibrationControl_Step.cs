@@ -5,7 +5,6 @@ using System.Reflection;
 using log4net;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;
-using Pelvilia.Pcs.DataType.DeviceManage;
 using Pelvilia.Common.UI.CustomContainer;
 using Pelvilia.Pcs.DataType.DLLWrap;
 namespace Pelvilia.Pcs.UI.Calibration
@@ -141,8 +140,8 @@ namespace Pelvilia.Pcs.UI.Calibration
 
             tabPage = new TabPage();
             tabPage.Text = LanguageResource.StringConnect(new List<string> {
-                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PelviliaStringResourceId_Basic),
-                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PelviliaStringResourceId_Calibration)
+                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Basic),
+                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Calibration)
                 });
             tabPage.ClientSize = controlContainerView.Size;
             tabPage.Controls.Add(controlContainerView);

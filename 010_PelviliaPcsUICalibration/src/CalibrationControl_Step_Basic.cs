@@ -94,7 +94,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                     _stepPercent_Label = new Label();
                     _stepPercent_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Global_Sort)
                         + "("
-                        + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Configuration_Percent)
+                        + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Percent)
                         + ")";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_stepPercent_Label);
                 }
@@ -205,7 +205,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 {
                 	List<string> temp = new List<string>();
                 	temp.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Configuration_UnitMeasurement));
-                	temp.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Global_InchLowCase));
+                	temp.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Inch));
                 	
                     _pulsePerInch_Label = new Label();
                     _pulsePerInch_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Configuration_SetDPI)
@@ -242,12 +242,12 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_correctStep_Label == null)
                 {
                 	List<string> temp = new List<string>();
-                	temp.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Global_Add));
+                	temp.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Add));
                 	temp.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Global_ConfigValue));
                 	
                     _correctStep_Label = new Label();
                     _correctStep_Label.Text = LanguageResource.StringConnect(temp)
-                        + "(" + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Global_Step) + ")";
+                        + "(" + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Step) + ")";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_correctStep_Label);
                 }
                 return _correctStep_Label;
@@ -321,7 +321,7 @@ namespace Pelvilia.Pcs.UI.Calibration
 
 		void Print()
 		{
-			PrintQueueManager.Instance.PrintPattern(EPrintType.PT_PrintTestPattern);
+			PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_Step_Basic);
 		}
 
 		void Button_Apply_Click(object sender, System.EventArgs e)
@@ -345,7 +345,7 @@ namespace Pelvilia.Pcs.UI.Calibration
 			{
 				throw new CustomApplicationException(LanguageResource.StringConnect(new List<string>(){
 					FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Global_PrintWidthBasicSetting),
-					FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Global_Add),
+					FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Add),
 					FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Global_MaximumDot)
 				}));
 			}

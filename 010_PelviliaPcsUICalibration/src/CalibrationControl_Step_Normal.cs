@@ -89,7 +89,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_resolution_Label == null)
                 {
                     _resolution_Label = new Label();
-                    _resolution_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ePCS_UI_Resolution);
+                    _resolution_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Resolution);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_resolution_Label);
                 }
@@ -278,7 +278,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 {
                     _pulsePerInch_Label = new Label();
                     // Both direction names are joined inside the parentheses of the label text.
-                    var _strList = new List<string>(); { _strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ePCS_UI_Forward)); _strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ePCS_UI_Backward)); }//"往走","往回走"
+                    var _strList = new List<string>(); { _strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ePCS_UI_Forward)); _strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Backward)); }//"往走","往回走"
                     _pulsePerInch_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ePCS_UI_Value_PulsePerInch) + "(" + LanguageResource.StringConnect(_strList) + ")";
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_pulsePerInch_Label);
@@ -321,7 +321,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_correctStep_Label == null)
                 {
                     _correctStep_Label = new Label();
-                    _correctStep_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ePCS_UI_Calibration_GrayBarRefineValue) + "(" + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ePCS_UI_Pulse) + ")"; //"修正值调整(脉冲)";
+                    _correctStep_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ePCS_UI_Calibration_GrayBarRefineValue) + "(" + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Pulse) + ")"; //"修正值调整(脉冲)";
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_correctStep_Label);
                 }
@@ -375,7 +375,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_button_Reset == null)
                 {
                     _button_Reset = new Button();
-                    _button_Reset.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ePCS_UI_Reset);
+                    _button_Reset.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Reset);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Reset);
 
                     _button_Reset.Click += new EventHandler(_button_Reset_Click);
@@ -474,7 +474,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             }
 
             // Runs only if the config call above succeeded, because a failure throws first.
-            PrintQueueManager.Instance.PrintPattern(EPrintType.ePP_CaliColorPass_Normal);
+            PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_Step_Normal);
         }
         private void Button_Apply_Click(object sender, EventArgs e)
         {

@@ -76,7 +76,7 @@ namespace Pelvilia.Pcs.UI.Calibration
 
         private int MessageProc(EMessageIdType messageId, IntPtr messageBuffer, uint messageBufferLen)
         {
-            if (messageId == EMessageIdType.EMTCode_Printer_PrinterStatusChanged)
+            if (messageId == EMessageIdType.PrinterStatus)
             {
                 // The buffer is read as SPrinterStatusData only for this message id; other ids are
                 // ignored.
@@ -227,7 +227,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_button_Print == null)
                 {
                     _button_Print = new Button();
-                    _button_Print.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pcs.DataType.Option.Language.EStringResourceId.PrintStr);
+                    _button_Print.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pcs.DataType.Option.Language.EStringResourceId.Print);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Print);
                     _button_Print.Click += new EventHandler(_button_Print_Click);
                 }
@@ -243,7 +243,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             // printed. A later Apply replaces the whole base step param.
             baseParam.pulse = 10;
             GlobalConfigDLL.CaliInfo_Step_BaseStepParam_Set(ref baseParam);
-            PrintQueueManager.Instance.PrintPattern(EPrintType.EPrintStepPulsePrepare);
+            PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_Step_Prepare);
         }
 
         public Label ActualDistance_Label

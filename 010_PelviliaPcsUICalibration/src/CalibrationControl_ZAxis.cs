@@ -184,7 +184,7 @@ namespace Pelvilia.Pcs.UI.Calibration
 				if (_button_MaxPos_Set == null)
 				{
 					_button_MaxPos_Set = new Button();
-					_button_MaxPos_Set.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringId_Set);
+					_button_MaxPos_Set.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Set);
 					GlobalOption.Instance.SetFont_AdjustControlSize(_button_MaxPos_Set);
 					_button_MaxPos_Set.Click += _button_MaxPos_Set_Click;
 				}
@@ -244,7 +244,7 @@ namespace Pelvilia.Pcs.UI.Calibration
 				{
 					_calibration_Button = new Button();
 					_calibration_Button.Click += _calibration_Button_Click;
-					_calibration_Button.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringId_Confirm);
+					_calibration_Button.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.OK);
 					GlobalOption.Instance.SetFont_AdjustControlSize(_calibration_Button);
 				}
 

@@ -3,7 +3,6 @@ using Pelvilia.Pcs.DataType;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;
-using Pelvilia.Pcs.DataType.Setting;
 using Pelvilia.Pcs.DataType.Tools;
 using System;
 using System.Collections.Generic;
@@ -68,7 +67,7 @@ namespace Pelvilia.Pcs.UI.Calibration
 
             List<string> stringList = new List<string>();
             stringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Res_SettingTitle));
-            stringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Menu_Calibration));
+            stringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Calibration));
             this.Text = LanguageResource.StringConnect(stringList);
 
             this.Load += new EventHandler(CalibrationForm_Load);

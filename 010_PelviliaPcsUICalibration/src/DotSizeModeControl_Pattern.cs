@@ -102,8 +102,8 @@ namespace Pelvilia.Pcs.UI.Calibration
                     _dotSize_Label = new Label();
                     _dotSize_Label.Text = LanguageResource.StringConnect(new System.Collections.Generic.List<string>()
                     { 
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.KEY_CALIBRATION),
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.KEY_PATTERN)
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Calibration),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Pattern)
                     });
                     GlobalOption.Instance.SetFont_AdjustControlSize(_dotSize_Label);
                 }
@@ -122,11 +122,11 @@ namespace Pelvilia.Pcs.UI.Calibration
                     _dotSize_Control.DropDownStyle = ComboBoxStyle.DropDownList;
                     EDotSizeMode dotSizeMode = 0;
 
-                    dotSizeMode = EDotSizeMode.VALUE;
-                    _dotSize_Control.Items.Add(new Value_vs_DisplayName(dotSizeMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.KEY_NUMBERICAL_VALUE)));
-                    dotSizeMode = EDotSizeMode.CENTER_ALIGN;
+                    dotSizeMode = EDotSizeMode._1_Small;
+                    _dotSize_Control.Items.Add(new Value_vs_DisplayName(dotSizeMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Value)));
+                    dotSizeMode = EDotSizeMode._2_Middle;
                     _dotSize_Control.Items.Add(new Value_vs_DisplayName(dotSizeMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.KEY_ADJUST_CENTER_ALIGN)));
-                    dotSizeMode = EDotSizeMode.LEFT_ALIGN;
+                    dotSizeMode = EDotSizeMode._3_Big;
                     _dotSize_Control.Items.Add(new Value_vs_DisplayName(dotSizeMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.KEY_ADJUST_LEFT_ALIGN)));
                     
                     GlobalOption.Instance.SetFont_AdjustControlSize(_dotSize_Control);

@@ -138,7 +138,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                _button_Print = new Button();
                _button_Print.Click += _button_Print_Click;
                _button_Print.Text = FirstConfigDLL.LocalString_StringResource_Get_W(
-                  EStringResourceId.ID_PRINT_BUTTON_NAME );
+                  EStringResourceId.Print );
                GlobalOption.Instance.SetFont_AdjustControlSize( _button_Print );
             }
             return _button_Print;
@@ -153,7 +153,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             {
                _xResolution_Label = new Label();
                _xResolution_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(
-                  EStringResourceId.ID_IMG_RESOLUTION ) + "(X)";
+                  EStringResourceId.Resolution ) + "(X)";
 
                GlobalOption.Instance.SetFont_AdjustControlSize( _xResolution_Label );
             }
@@ -211,7 +211,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             if ( null == _speed_Label )
             {
                _speed_Label = new Label();
-               _speed_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W( EStringResourceId.ID_IMG_SPEED );
+               _speed_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W( EStringResourceId.Speed );
 
                GlobalOption.Instance.SetFont_AdjustControlSize( _speed_Label );
             }
@@ -229,11 +229,11 @@ namespace Pelvilia.Pcs.UI.Calibration
                _speed_Control.DropDownStyle = ComboBoxStyle.DropDownList;
 
                //高速模式控制
-               EPrintSpeedMode halfSpeed_Value = EPrintSpeedMode.HalfSpeed;
-               EPrintSpeedMode highSpeed_Value = EPrintSpeedMode.HighSpeed;
+               EPrintSpeedMode halfSpeed_Value = EPrintSpeedMode.Low;
+               EPrintSpeedMode highSpeed_Value = EPrintSpeedMode.Middle;
                _speed_Control.Items.Add( new Value_vs_DisplayName( halfSpeed_Value , FirstConfigDLL.LocalString_StringResource_Get_W( EStringResourceId.ID_QUARLITY ) ) );                                       //半速
-               _speed_Control.Items.Add( new Value_vs_DisplayName( highSpeed_Value , FirstConfigDLL.LocalString_StringResource_Get_W( EStringResourceId.ID_FAST ) ) );  //双向高速
-               _speed_Control.Items.Add( new Value_vs_DisplayName( EPrintSpeedMode.Scan4Speed , FirstConfigDLL.LocalString_StringResource_Get_W( EStringResourceId.ID_VERYFAST ) ) ); //四次扫描
+               _speed_Control.Items.Add( new Value_vs_DisplayName( highSpeed_Value , FirstConfigDLL.LocalString_StringResource_Get_W( EStringResourceId.Fast ) ) );  //双向高速
+               _speed_Control.Items.Add( new Value_vs_DisplayName( EPrintSpeedMode.High , FirstConfigDLL.LocalString_StringResource_Get_W( EStringResourceId.ID_VERYFAST ) ) ); //四次扫描
 
                GlobalOption.Instance.SetFont_AdjustControlSize( _speed_Control );
 
@@ -271,7 +271,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             {
                _overlapPercent_Label = new Label();
                _overlapPercent_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(
-                  EStringResourceId.ID_MECHANICAL_HEADVERTICAL_OVERLAP_PERCENT ) + "(%)";
+                  EStringResourceId.Overlap ) + "(%)";
 
                GlobalOption.Instance.SetFont_AdjustControlSize( _overlapPercent_Label );
             }
@@ -321,7 +321,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             if ( null == _loopCount_Label )
             {
                _loopCount_Label = new Label();
-               _loopCount_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W( EStringResourceId.ID_MECHANICAL_HEADVERTICAL_LOOP_COUNT );
+               _loopCount_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W( EStringResourceId.Loop_Count );
 
                GlobalOption.Instance.SetFont_AdjustControlSize( _loopCount_Label );
             }
@@ -373,7 +373,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             {
                _imageWidth_Label = new Label();
                // The unit abbreviation is read once, when the label is first created.
-               _imageWidth_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W( EStringResourceId.ID_IMG_WIDTH ) +
+               _imageWidth_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W( EStringResourceId.Width ) +
                   "(" + LengthUnitHelper.Abbreviation_Of_CurLengthUnit + ")";
 
                GlobalOption.Instance.SetFont_AdjustControlSize( _imageWidth_Label );
@@ -412,7 +412,7 @@ namespace Pelvilia.Pcs.UI.Calibration
       {
          // Every value change is saved at once, so the pattern prints with the values currently
          // shown.
-         PrintQueueManager.Instance.PrintPattern( EPrintType.HeadVerticalImg );
+         PrintQueueManager.Instance.PrintPattern( EPrintType.Pattern_ColorAlignment );
       }
       #endregion
 

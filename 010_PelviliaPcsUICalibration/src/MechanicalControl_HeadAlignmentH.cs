@@ -124,7 +124,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             {/**@brief 设置标签的内容，再根据内容调整控件的大小*/
                 List<string> param = new List<string>();
 
-                param.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ESRI_Head));
+                param.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Head));
                 param.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ESRI_NO));
                 // Displayed numbering is 1-based: lineIndex 0 shows as 1.
                 param.Add((lineIndex+1).ToString());
@@ -132,7 +132,7 @@ namespace Pelvilia.Pcs.UI.Calibration
 
                 param.Clear();
 
-                param.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ESRI_Print));
+                param.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print));
                 param.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ESRI_Column));
 
                 // Text is the head part and the print-column part joined by a comma. The size is
@@ -241,7 +241,7 @@ namespace Pelvilia.Pcs.UI.Calibration
         /**@ Button_Print Button_Print_Click*/
         private void _button_Print_Click(object sender, EventArgs e)
         {
-            PrintQueueManager.Instance.PrintPattern(EPrintType.Calibration_Horizon);
+            PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_HeadAlignmentH);
         }
 
         /**@brief XResolution_Label*/
@@ -252,7 +252,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_xResolution_Label == null)
                 {
                     _xResolution_Label = new Label();
-                    _xResolution_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ESRI_Resolution)+"(X)";
+                    _xResolution_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Resolution)+"(X)";
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_xResolution_Label);
                 }
@@ -315,7 +315,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_speed_Label == null)
                 {
                     _speed_Label = new Label();
-                    _speed_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ESRI_Speed);
+                    _speed_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Speed);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_speed_Label);
                 }
@@ -335,14 +335,14 @@ namespace Pelvilia.Pcs.UI.Calibration
 
                     EPrintSpeedMode curSpeedMode = default(EPrintSpeedMode);
 
-                    curSpeedMode = EPrintSpeedMode.Mode_High;
-                    _speed_Control.Items.Add(new Value_vs_DisplayName(curSpeedMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ESRI_SpeedMode_High)));
+                    curSpeedMode = EPrintSpeedMode.High;
+                    _speed_Control.Items.Add(new Value_vs_DisplayName(curSpeedMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.High)));
 
-                    curSpeedMode = EPrintSpeedMode.Mode_Normal;
-                    _speed_Control.Items.Add(new Value_vs_DisplayName(curSpeedMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ESRI_SpeedMode_Normal)));
+                    curSpeedMode = EPrintSpeedMode.Middle;
+                    _speed_Control.Items.Add(new Value_vs_DisplayName(curSpeedMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Normal)));
 
-                    curSpeedMode = EPrintSpeedMode.Mode_Low;
-                    _speed_Control.Items.Add(new Value_vs_DisplayName(curSpeedMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ESRI_SpeedMode_Low)));
+                    curSpeedMode = EPrintSpeedMode.Low;
+                    _speed_Control.Items.Add(new Value_vs_DisplayName(curSpeedMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Low)));
 
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_speed_Control);
@@ -386,7 +386,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_overlapPercent_Label == null)
                 {
                     _overlapPercent_Label = new Label();
-                    _overlapPercent_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ESRI_OverlayRatio) + "(%)";
+                    _overlapPercent_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Overlap) + "(%)";
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_overlapPercent_Label);
                 }
@@ -441,7 +441,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_loopCount_Label == null)
                  {
                     _loopCount_Label = new Label();
-                    _loopCount_Label.Text =FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ESRI_Copies);
+                    _loopCount_Label.Text =FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Loop_Count);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_loopCount_Label);
                 }
@@ -507,7 +507,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                     _imageWidth_Label = new Label();
                     // The unit suffix is fixed when the label is created, matching the unit used
                     // to convert the width.
-                    _imageWidth_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ESRI_PrintingWidth) + "(" + LengthUnitHelper.Abbreviation_Of_CurLengthUnit + ")";
+                    _imageWidth_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Width) + "(" + LengthUnitHelper.Abbreviation_Of_CurLengthUnit + ")";
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_imageWidth_Label);
                 }

@@ -70,8 +70,8 @@ namespace Pelvilia.Pcs.UI.Calibration
         {
             Label label = new Label();
             List<String> oneStringList = new List<String>();
-            oneStringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_UI_Line));
-            oneStringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_UI_HeadLayout_Head));
+            oneStringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Line));
+            oneStringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Head));
             oneStringList.Add((lineIndex + 1).ToString());
             label.Text = LanguageResource.StringConnect(oneStringList);
 
@@ -177,7 +177,7 @@ namespace Pelvilia.Pcs.UI.Calibration
         {
             // Nothing from the fields is passed here. Printing uses whatever the change handlers
             // have already written to the configuration.
-            PrintQueueManager.Instance.PrintPattern(EPrintType.CaliPattern_Horizon);
+            PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_HeadAlignmentV);
         }
         #endregion
 
@@ -190,7 +190,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_xResolution_Label == null)
                 {
                     _xResolution_Label = new Label();
-                    _xResolution_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Common_Resolution) + "(X)";
+                    _xResolution_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Resolution) + "(X)";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_xResolution_Label);
                 }
                 return _xResolution_Label;
@@ -266,11 +266,11 @@ namespace Pelvilia.Pcs.UI.Calibration
                     _speed_Control.DropDownStyle = ComboBoxStyle.DropDownList;
 
                     EPrintSpeedMode speedMode = EPrintSpeedMode.High;
-                    _speed_Control.Items.Add(new Value_vs_DisplayName(speedMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_PrintSpeed_High)));
+                    _speed_Control.Items.Add(new Value_vs_DisplayName(speedMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.High)));
                     speedMode = EPrintSpeedMode.Middle;
-                    _speed_Control.Items.Add(new Value_vs_DisplayName(speedMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_PrintSpeed_middle)));
+                    _speed_Control.Items.Add(new Value_vs_DisplayName(speedMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Middle)));
                     speedMode = EPrintSpeedMode.Low;
-                    _speed_Control.Items.Add(new Value_vs_DisplayName(speedMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_PrintSpeed_Low)));
+                    _speed_Control.Items.Add(new Value_vs_DisplayName(speedMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Low)));
                     GlobalOption.Instance.SetFont_AdjustControlSize(_speed_Control);
                     SCaliParam_Horizontal param = new SCaliParam_Horizontal();
                     GlobalConfigDLL.CaliConfig_Horizon_Param_Get(ref param);
@@ -305,7 +305,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_overlapPercent_Label == null)
                 {
                     _overlapPercent_Label = new Label();
-                    _overlapPercent_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_UI_OverlapPercent) + "(%)";
+                    _overlapPercent_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Overlap) + "(%)";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_overlapPercent_Label);
                 }
                 return _overlapPercent_Label;
@@ -359,7 +359,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (_loopCount_Label == null)
                 {
                     _loopCount_Label = new Label();
-                    _loopCount_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_UI_LoopCount);
+                    _loopCount_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Loop_Count);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_loopCount_Label);
                 }
                 return _loopCount_Label;
@@ -411,7 +411,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                     _imageWidth_Label = new Label();
                     // The label carries the current unit abbreviation to match the converted
                     // value.
-                    _imageWidth_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_UI_PatternWidth) + "(" + LengthUnitHelper.Abbreviation_Of_CurLengthUnit + ")";
+                    _imageWidth_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Width) + "(" + LengthUnitHelper.Abbreviation_Of_CurLengthUnit + ")";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_imageWidth_Label);
                 }
                 return _imageWidth_Label;

@@ -137,7 +137,7 @@ namespace Pelvilia.Pcs.UI.Calibration {
 		private CalibrationApplyPrintButtonControl _calibrationApplyPrintButtonControl;
 
 		private void _button_Print_Click(Object sender, EventArgs e) {
-			PrintQueueManager.Instance.PrintPattern(EPrintType.E_Mechanical_HeadVertical_Calibration);
+			PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_HeadVertical);
 		}
 
 		#region XResolution Label & Control
@@ -146,7 +146,7 @@ namespace Pelvilia.Pcs.UI.Calibration {
 			get {
 				if (this._xResolution_Label == null) {
 					this._xResolution_Label = new Label();
-					this._xResolution_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_DialogTitle_PrinterResolution) + "(X)";
+					this._xResolution_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Resolution) + "(X)";
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._xResolution_Label);
 				}
 				return this._xResolution_Label;
@@ -217,12 +217,12 @@ namespace Pelvilia.Pcs.UI.Calibration {
 				if (this._speed_Control == null) {
 					this._speed_Control = new ComboBoxEx();
 					this._speed_Control.DropDownStyle = ComboBoxStyle.DropDownList;
-					EPrintSpeedMode pe = EPrintSpeedMode.E_MaxSpeed;
-					pe = EPrintSpeedMode.E_HighSpeed;
+					EPrintSpeedMode pe = EPrintSpeedMode.High;
+					pe = EPrintSpeedMode.Middle;
 					_speed_Control.Items.Add(new Value_vs_DisplayName(pe, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_CaliPage_HighSpeed)));
-					pe = EPrintSpeedMode.E_HighQuality;
+					pe = EPrintSpeedMode.Low;
 					_speed_Control.Items.Add(new Value_vs_DisplayName(pe, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_CaliPage_HighQuality)));
-					pe = EPrintSpeedMode.E_LowQuality;
+					pe = EPrintSpeedMode.High;
 					_speed_Control.Items.Add(new Value_vs_DisplayName(pe, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_CaliPage_DraftMode)));
 
 					#region 外观
@@ -265,7 +265,7 @@ namespace Pelvilia.Pcs.UI.Calibration {
 			get {
 				if (this._overlapPercent_Label == null) {
 					this._overlapPercent_Label = new Label();
-					this._overlapPercent_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_MechanicalControlHeadVertical_OverLapLines) + "(%)";
+					this._overlapPercent_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Overlap) + "(%)";
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._overlapPercent_Label);
 				}
 				return this._overlapPercent_Label;
@@ -323,7 +323,7 @@ namespace Pelvilia.Pcs.UI.Calibration {
 				if (this._lineWidth_Label == null) {
 					this._lineWidth_Label = new Label();
 					List<String> strList = new List<string>();
-					strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_MechanicalControlHeadVertical_LineWidth));
+					strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Line_Width));
 					this._lineWidth_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(LanguageResource.StringConnect(strList));
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._lineWidth_Label);
 				}
@@ -390,7 +390,7 @@ namespace Pelvilia.Pcs.UI.Calibration {
 			get {
 				if (this._loopCount_Label == null) {
 					this._loopCount_Label = new Label();
-					this._loopCount_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_Vertical);
+					this._loopCount_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Vertical);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._loopCount_Label);
 				}
 				return this._loopCount_Label;
@@ -447,7 +447,7 @@ namespace Pelvilia.Pcs.UI.Calibration {
 			get {
 				if (this._imageWidth_Label == null) {
 					this._imageWidth_Label = new Label();
-					this._imageWidth_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_MechanicalControlHeadVertical_LineWidth) + "(" + LengthUnitHelper.Abbreviation_Of_CurLengthUnit + ")";
+					this._imageWidth_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Line_Width) + "(" + LengthUnitHelper.Abbreviation_Of_CurLengthUnit + ")";
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._imageWidth_Label);
 				}
 				return this._imageWidth_Label;

@@ -165,7 +165,7 @@ namespace Pelvilia.Pcs.UI.Calibration
         /// </summary>
         private void _button_Print_Click(object sender, EventArgs e)
         {
-            PrintQueueManager.Instance.PrintPattern(EPrintType.Mechanical_SurfaceParallel);
+            PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_SurfaceParallel);
         }//_button_Print_Click(...)
 
         public Label XResolution_Label
@@ -175,7 +175,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (this._xResolution_Label == null)
                 {
                     this._xResolution_Label = new Label();
-                    this._xResolution_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Num_0_Index_0_235) + "(X)";
+                    this._xResolution_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Resolution) + "(X)";
                     //
                     GlobalOption.Instance.SetFont_AdjustControlSize(_xResolution_Label);
                 }
@@ -227,7 +227,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (this._speed_Label == null)
                 {
                     this._speed_Label = new Label();
-                    this._speed_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Num_0_Index_0_262);
+                    this._speed_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Speed);
                     //
                     GlobalOption.Instance.SetFont_AdjustControlSize(_speed_Label);
                 }
@@ -285,7 +285,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (this._loopCount_Label == null)
                 {
                     this._loopCount_Label = new Label();
-                    this._loopCount_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Num_0_Index_0_57);
+                    this._loopCount_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Loop_Count);
                     //
                     GlobalOption.Instance.SetFont_AdjustControlSize(_loopCount_Label);
                 }
@@ -344,7 +344,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (this._imageWidth_Label == null)
                 {
                     this._imageWidth_Label = new Label();
-                    this._imageWidth_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Num_0_Index_0_302)
+                    this._imageWidth_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Width)
                                                         + "(" + LengthUnitHelper.Abbreviation_Of_CurLengthUnit + ")";
                     //
                     GlobalOption.Instance.SetFont_AdjustControlSize(_imageWidth_Label);

@@ -95,7 +95,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 if (this._button_Print == null)
                 {
                     this._button_Print = new Button();
-                    this._button_Print.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Num_0_Index_0_215);
+                    this._button_Print.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print);
                     //
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Print);
                     //
@@ -109,7 +109,7 @@ namespace Pelvilia.Pcs.UI.Calibration
         /// </summary>
         private void _button_Print_Click(object sender, EventArgs e)
         {
-            PrintQueueManager.Instance.PrintPattern(EPrintType.Mechanical_NozzleAbandon);
+            PrintQueueManager.Instance.PrintPattern(EPrintType.Pattern_NozzleAbandon);
         }//_button_Print_Click(...)
         #endregion
     }

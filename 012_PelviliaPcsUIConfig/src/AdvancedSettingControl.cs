@@ -93,8 +93,8 @@ namespace Pelvilia.Pcs.UI.Config {
 		}
 
 		private Int32 MessageProc( EMessageIdType messageId, IntPtr messageBuffer, UInt32 messageBufferLen ) {
-#region Check EMessageIdType.EMessageIdType_PrinterStatus
-			if( messageId == EMessageIdType.EMessageIdType_PrinterStatus ) {
+#region Check EMessageIdType.PrinterStatus
+			if( messageId == EMessageIdType.PrinterStatus ) {
 				// The buffer must hold a complete SPrinterStatusData, because messageBufferLen is
 				// not consulted.
 				SPrinterStatusData data = (SPrinterStatusData)Marshal.PtrToStructure( messageBuffer, typeof( SPrinterStatusData ) );
@@ -124,7 +124,7 @@ namespace Pelvilia.Pcs.UI.Config {
 
 		private void Update_PropertyEnable( ) {
 			// Any status other than Ready disables the whole page, and with it every child panel.
-			this.Enabled = ( PrinterStatusType == EPrinterStatus.EPrinterStatus_Ready );
+			this.Enabled = ( PrinterStatusType == EPrinterStatus.Ready );
 		}
 
 

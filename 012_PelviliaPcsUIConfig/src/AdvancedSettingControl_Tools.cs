@@ -93,8 +93,8 @@ namespace Pelvilia.Pcs.UI.Config {
 		}
 
 		private Int32 MessageProc( EMessageIdType messageId, IntPtr messageBuffer, UInt32 messageBufferLen ) {
-#region Check EMessageIdType.EMessageIdType_PrinterStatus
-			if( messageId == EMessageIdType.EMessageIdType_PrinterStatus ) {
+#region Check EMessageIdType.PrinterStatus
+			if( messageId == EMessageIdType.PrinterStatus ) {
 				// This copies the native buffer into a managed struct. The buffer must hold a
 				// whole SPrinterStatusData, since the length is not checked.
 				SPrinterStatusData data = (SPrinterStatusData)Marshal.PtrToStructure( messageBuffer, typeof( SPrinterStatusData ) );
@@ -124,7 +124,7 @@ namespace Pelvilia.Pcs.UI.Config {
 		private void Update_PropertyEnable( ) {
 			// Only Ready enables the page. Every other status greys out all motion, speed, head
 			// protection and origin panels together.
-			this.Enabled =( PrinterStatusType == EPrinterStatus.EPrinterStatus_Ready);
+			this.Enabled =( PrinterStatusType == EPrinterStatus.Ready);
 		}
 
 

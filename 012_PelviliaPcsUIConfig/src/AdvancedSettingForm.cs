@@ -19,7 +19,7 @@ namespace Pelvilia.Pcs.UI.Config {
 			Initialize();
 		}
 		private void Initialize() {
-			this.Text = FirstConfigDLL.LocalString_StringResource_Get_W( EStringResourceId.EStringResourceId_AdvancedSetting );
+			this.Text = FirstConfigDLL.LocalString_StringResource_Get_W( EStringResourceId.Advanced_Setting );
 			this.Font = GlobalOption.Instance.Font;
 			this.AutoScaleMode = AutoScaleMode.None;
 
@@ -51,7 +51,7 @@ namespace Pelvilia.Pcs.UI.Config {
 			get {
 				if( _button_Close == null ) {
 					_button_Close = new Button();
-					_button_Close.Text = FirstConfigDLL.LocalString_StringResource_Get_W( EStringResourceId.EStringResourceId_Close );
+					_button_Close.Text = FirstConfigDLL.LocalString_StringResource_Get_W( EStringResourceId.Close );
 					GlobalOption.Instance.SetFont_AdjustControlSize( _button_Close );
 					_button_Close.Click += new EventHandler( _button_Close_Click );
 				}

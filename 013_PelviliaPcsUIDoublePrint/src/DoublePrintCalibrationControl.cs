@@ -90,7 +90,7 @@ namespace Pelvilia.Pcs.UI.DoublePrint
 					_button_Print=new Button();
 					_button_Print.Click+=new EventHandler(_button_Print_Click);
 
-					_button_Print.Text=FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID90210_0429_Print);
+					_button_Print.Text=FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print);
 
 					GlobalOption.Instance.SetFont_AdjustControlSize(_button_Print);
 
@@ -108,7 +108,7 @@ namespace Pelvilia.Pcs.UI.DoublePrint
 					_width_Label=new Label();
 					// The unit abbreviation is added once at creation, so a later unit change does
 					// not update the label.
-					_width_Label.Text=LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID90210_0471_PrintWidth));
+					_width_Label.Text=LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Width));
 
 					GlobalOption.Instance.SetFont_AdjustControlSize(_width_Label);
 				}
@@ -154,7 +154,7 @@ namespace Pelvilia.Pcs.UI.DoublePrint
 
 					_modeControl=new GroupBox();
 					_modeControl.Font=GlobalOption.Instance.Font;
-					_modeControl.Text=FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID90210_0169_Mode);
+					_modeControl.Text=FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Mode);
 
 					GridLayout layout=new GridLayout(_modeControl,1);
 					new GridData(RadioButton_Positive).Layout=layout;

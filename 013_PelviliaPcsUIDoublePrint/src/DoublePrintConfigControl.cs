@@ -175,7 +175,7 @@ namespace Pelvilia.Pcs.UI.DoublePrint
                 {
                     this._button_Reset = new Button();
                     this._button_Reset.Click += new System.EventHandler(this._button_Reset_Click);
-                    this._button_Reset.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Button_Reset);
+                    this._button_Reset.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Reset);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Reset);
                 }
                 return _button_Reset; 
@@ -214,7 +214,7 @@ namespace Pelvilia.Pcs.UI.DoublePrint
                 {
                     this._button_Apply = new Button();
                     this._button_Apply.Click += new System.EventHandler(this._button_Apply_Click);
-                    this._button_Apply.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Apply);
+                    this._button_Apply.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Apply);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Apply);
                 }
                 return _button_Apply;
@@ -292,7 +292,7 @@ namespace Pelvilia.Pcs.UI.DoublePrint
                     // Checked is set before CheckedChanged is attached. Building the button
                     // therefore never writes ScaleMode back to the config, even though it checks
                     // the one matching the saved mode.
-                    this._unitScale_10.Checked = DoublePrintConfig_Serialize.Instance.ScaleMode == ScaleMode.X_10;
+                    this._unitScale_10.Checked = DoublePrintConfig_Serialize.Instance.ScaleMode == ScaleMode.Scale_10;
                     this._unitScale_10.CheckedChanged += new System.EventHandler(this._unitScale_10_CheckedChanged);
                     // The scale captions are fixed text and do not come from the string resources.
                     this._unitScale_10.Text = "x 10";
@@ -309,7 +309,7 @@ namespace Pelvilia.Pcs.UI.DoublePrint
             // only the button that became checked write ScaleMode.
             if ((sender as RadioButton).Checked)
             {
-                DoublePrintConfig_Serialize.Instance.ScaleMode = ScaleMode.X_10;
+                DoublePrintConfig_Serialize.Instance.ScaleMode = ScaleMode.Scale_10;
             }
         }
         #endregion
@@ -321,7 +321,7 @@ namespace Pelvilia.Pcs.UI.DoublePrint
                 if (null == _unitScale_1)
                 {
                     this._unitScale_1 = new RadioButton();
-                    this._unitScale_1.Checked = DoublePrintConfig_Serialize.Instance.ScaleMode == ScaleMode.X_1;
+                    this._unitScale_1.Checked = DoublePrintConfig_Serialize.Instance.ScaleMode == ScaleMode.Scale_1;
                     this._unitScale_1.CheckedChanged += new System.EventHandler(this._unitScale_1_CheckedChanged);
                     this._unitScale_1.Text = "x 1";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_unitScale_1);
@@ -334,7 +334,7 @@ namespace Pelvilia.Pcs.UI.DoublePrint
         {
             if ((sender as RadioButton).Checked)
             {
-                DoublePrintConfig_Serialize.Instance.ScaleMode = ScaleMode.X_1;
+                DoublePrintConfig_Serialize.Instance.ScaleMode = ScaleMode.Scale_1;
             }
         }
         #endregion
@@ -347,7 +347,7 @@ namespace Pelvilia.Pcs.UI.DoublePrint
                 if (null == _unitScale_0_Dot_1)
                 {
                     this._unitScale_0_Dot_1 = new RadioButton();
-                    this._unitScale_0_Dot_1.Checked = DoublePrintConfig_Serialize.Instance.ScaleMode == ScaleMode.X_0_Dot_1;
+                    this._unitScale_0_Dot_1.Checked = DoublePrintConfig_Serialize.Instance.ScaleMode == ScaleMode.Scale_0_Dot_1;
                     this._unitScale_0_Dot_1.CheckedChanged += new System.EventHandler(this._unitScale_0_Dot_1_CheckedChanged);
                     this._unitScale_0_Dot_1.Text = "x 0.1";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_unitScale_0_Dot_1);
@@ -359,7 +359,7 @@ namespace Pelvilia.Pcs.UI.DoublePrint
         {
             if ((sender as RadioButton).Checked)
             {
-                DoublePrintConfig_Serialize.Instance.ScaleMode = ScaleMode.X_0_Dot_1;
+                DoublePrintConfig_Serialize.Instance.ScaleMode = ScaleMode.Scale_0_Dot_1;
             }
         }
         #endregion
@@ -373,7 +373,7 @@ namespace Pelvilia.Pcs.UI.DoublePrint
                     this._unit_Label = new Label();
                     // The current unit abbreviation is appended when the label is created. Since
                     // creation happens once, the text keeps that unit for the life of the control.
-                    this._unit_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Unit));
+                    this._unit_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Unit));
                     GlobalOption.Instance.SetFont_AdjustControlSize(_unit_Label);
                 }
                 return _unit_Label;
@@ -392,7 +392,7 @@ namespace Pelvilia.Pcs.UI.DoublePrint
                     this._horizontal_Label = new Label();
                     // Like the unit label, this text is built once from the string resource plus
                     // the current unit abbreviation.
-                    this._horizontal_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Horizontal));
+                    this._horizontal_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Horizontal));
                     GlobalOption.Instance.SetFont_AdjustControlSize(_horizontal_Label);
                 }
                 return _horizontal_Label;
@@ -503,7 +503,7 @@ namespace Pelvilia.Pcs.UI.DoublePrint
                 if (null == _vertical_Label)
                 {
                     this._vertical_Label = new Label();
-                    this._vertical_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Vertical));
+                    this._vertical_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Vertical));
                     GlobalOption.Instance.SetFont_AdjustControlSize(_vertical_Label);
                 }
                 return _vertical_Label;
@@ -605,7 +605,7 @@ namespace Pelvilia.Pcs.UI.DoublePrint
                 if (null == _left_Label)
                 {
                     this._left_Label = new Label();
-                    this._left_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Left));
+                    this._left_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Left));
                     GlobalOption.Instance.SetFont_AdjustControlSize(_left_Label);
                 }
                 return _left_Label;
@@ -705,7 +705,7 @@ namespace Pelvilia.Pcs.UI.DoublePrint
                 if (null == _right_Label)
                 {
                     this._right_Label = new Label();
-                    this._right_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Right));
+                    this._right_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Right));
                     GlobalOption.Instance.SetFont_AdjustControlSize(_right_Label);
                 }
                 return _right_Label;

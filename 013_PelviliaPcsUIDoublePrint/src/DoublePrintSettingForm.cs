@@ -27,7 +27,7 @@ namespace Pelvilia.Pcs.UI.DoublePrint
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
             this.MinimizeBox = true;
             this.MaximizeBox = true;
-            this.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_DoublePrinting);
+            this.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Double_Print);
             this.Font = GlobalOption.Instance.Font;
 
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;

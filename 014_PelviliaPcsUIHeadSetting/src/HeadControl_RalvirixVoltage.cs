@@ -108,7 +108,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
                 if (_button_Set == null)
                 {
                     _button_Set = new Button();
-                    _button_Set.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_1485);
+                    _button_Set.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Set);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Set);
                     _button_Set.Click += new EventHandler(_button_Set_Click);
                 }

@@ -112,11 +112,11 @@ namespace Pelvilia.Pcs.UI.HeadSetting
         }
 
         /// <summary>
-        /// Only GENERAL_PROGRESS is handled; every message returns true whatever its id.
+        /// Only GeneralProgress is handled; every message returns true whatever its id.
         /// </summary>
         private bool Instance_Event_Message(IntPtr customParam, EMessageIdType messageId, IntPtr messageBuffer, uint messageBufferLen)
         {
-            if (messageId == EMessageIdType.GENERAL_PROGRESS)
+            if (messageId == EMessageIdType.GeneralProgress)
             {
                 GeneralProgress(messageId, messageBuffer, messageBufferLen);
             }
@@ -138,23 +138,20 @@ namespace Pelvilia.Pcs.UI.HeadSetting
 
         private void GeneralProgress(SGeneralProgress gp)
         {
-            // BEGIN disables the whole panel and only END enables it again; if END never arrives
-            // the panel stays disabled. Page steps and other ids change nothing.
+            // Start disables the whole panel and only End enables it again; if END never arrives
+            // the panel stays disabled. Progress steps and other ids change nothing.
             switch (gp.progressId)
             {
-                case EGeneralProgressId.SaveParamData_BEGIN:
+                case EGeneralProgressId.Start:
                     {
                         This_Enable_UIThread(false);
                     }
                     break;
                 default:
                     break;
-                case EGeneralProgressId.SaveParamData_PAGE1:
-                case EGeneralProgressId.SaveParamData_PAGE2:
-                case EGeneralProgressId.SaveParamData_PAGE3:
-                case EGeneralProgressId.SaveParamData_PAGE4:
+                case EGeneralProgressId.Progress:
                     break;
-                case EGeneralProgressId.SaveParamData_END:
+                case EGeneralProgressId.End:
                     {
                         This_Enable_UIThread(true);
                     }
@@ -215,7 +212,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
                 if (_button_Set == null)
                 {
                     _button_Set = new Button();
-                    _button_Set.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_SET);
+                    _button_Set.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Set);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Set);
 

@@ -9,7 +9,6 @@ using Pelvilia.Common.UI.Layout;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;
-using Pelvilia.Pcs.DataType.DLLWrap.TemperatureMonitor;
 using Pelvilia.Pcs.DataType.HeadSetting;
 using log4net;
 using System.Reflection;
@@ -127,7 +126,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             
 
             Button button_set = new Button();
-            button_set.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_SET);
+            button_set.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Set);
             GlobalOption.Instance.SetFont_AdjustControlSize(button_set);
             button_set.Click += new EventHandler(buttonSet_Click);
             new RowData(button_set).Layout = layout;

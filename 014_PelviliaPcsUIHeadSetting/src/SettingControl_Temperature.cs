@@ -404,7 +404,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             Button button = new Button()
             {
                 Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(
-                       DataType.Option.Language.EStringResourceId.PG_Common_Common_Set),
+                       DataType.Option.Language.EStringResourceId.Set),
             };
             GlobalOption.Instance.SetFont_AdjustControlSize(button);
             button.Click += buttonSetPulse_Click;

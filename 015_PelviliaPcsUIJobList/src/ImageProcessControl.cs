@@ -90,7 +90,7 @@ namespace Pelvilia.Pcs.UI.JobList
         /// </summary>
         private bool Instance_Event_Message(System.IntPtr customParam, EMessageIdType messageId, IntPtr messageBuffer, uint messageBufferLen)
         {
-            if (messageId == EMessageIdType.EMID_GenerateScrPreview_Completed)
+            if (messageId == EMessageIdType.GenerateRipPreviewCompleted)
             {
                 Process_GenerateRipPreviewCompleted(messageBuffer, messageBufferLen);
             }
@@ -156,7 +156,7 @@ namespace Pelvilia.Pcs.UI.JobList
             Rectangle upRect, downRect;
             // Non-RIP jobs count as 100 %, so downRect has zero height and no overlay is drawn.
             if (SelectedPreviewElement_Single == null
-                || this.SelectedPreviewElement_Single.JobPrintingType != JobPrintingType.RipPrinting)
+                || this.SelectedPreviewElement_Single.JobPrintingType != JobPrintingType.Printing)
             {
                 GetUpDownRect(this.ClientRectangle, 100, out upRect, out downRect);
             }
@@ -209,7 +209,7 @@ namespace Pelvilia.Pcs.UI.JobList
         private void Draw_PercentString(Graphics g)
         {
             if ( this.SelectedPreviewElement_Single != null
-                && this.SelectedPreviewElement_Single.JobPrintingType == JobPrintingType.RipPrinting)
+                && this.SelectedPreviewElement_Single.JobPrintingType == JobPrintingType.Printing)
             {
                 string percentStr = string.Format("{0}%", this.Percent);
                 StringFormat format = new StringFormat();

@@ -172,29 +172,29 @@ namespace Pelvilia.Pcs.UI.JobList
                     _jobListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LoaclStringId_JobTitle), 300);
                     // The unit abbreviation is read once, when the column is created.
                     _jobListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LoaclStringId_JobSize) + "(" + LengthUnitHelper.Abbreviation_Of_CurLengthUnit + ")", 140);
-                    _jobListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalStringId_Resolution) + "(dpi)", 140);
+                    _jobListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Resolution) + "(dpi)", 140);
                     _jobListView.Columns.Add("Pass", 80);
                     List<string> strList = new List<string>();
                     strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LoaclStringId_JobPrintTimes));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LoaclStringId_Copy));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Copy));
                     _jobListView.Columns.Add(LanguageResource.StringConnect(strList), 100);
 
                     strList.Clear();
                     strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalStringId_FactorC));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalStringId_Copy));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Copy));
                     _jobListView.Columns.Add(LanguageResource.StringConnect(strList) + "(X)", 80);
                     strList.Clear();
                     strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalStringId_FactorC));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalStringId_Copy));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Copy));
                     _jobListView.Columns.Add(LanguageResource.StringConnect(strList) + "(Y)", 80);
 
                     strList.Clear();
                     strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LoaclStringId_ContentsPart));
                     strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LoaclStringId_JobPrintTimes));
                     _jobListView.Columns.Add(LanguageResource.StringConnect(strList), 80);
-                    _jobListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalStringId_Status), 80);
-                    _jobListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LoaclStringId_PixelDepth), 80);
-                    _jobListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalStringId_FilePath), 400);
+                    _jobListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Status), 80);
+                    _jobListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Bit_Depth), 80);
+                    _jobListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.File_Path), 400);
                     _jobListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalStringId_IsPrint), 80);
 
                     _jobListView.SelectedIndexChanged += _jobListView_SelectedIndexChanged;

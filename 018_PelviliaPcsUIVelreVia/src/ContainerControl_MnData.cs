@@ -10,7 +10,6 @@ using Pelvilia.Common.UI.Layout;
 using Pelvilia.Common.Tools;
 
 using Pelvilia.Pcs.DataType.DLLWrap;
-using Pelvilia.Pcs.DataType.GlobalObject;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;
 

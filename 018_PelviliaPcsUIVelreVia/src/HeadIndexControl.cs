@@ -140,13 +140,13 @@ namespace Pelvilia.Pcs.UI.VelreVia
 		}
 
 		/// <summary>
-		/// Progress is reported only through posted messages: Begin, one Value per head, then End.
+		/// Progress is reported only through posted messages: Start, one Progress per head, then End.
 		/// End is posted from finally, even after a failure.
 		/// </summary>
 		private void ThreadProc(object param)
 		{
 			HeadIndexControl.ThreadParam threadParam = param as HeadIndexControl.ThreadParam;
-			CommonMessageDLL.PostMessage(EMessageIdType.GeneralProgress, EGeneralProgressId.Begin, 0);
+			CommonMessageDLL.PostMessage(EMessageIdType.GeneralProgress, EGeneralProgressId.Start, 0);
 			try
 			{
 				for (int index = 0; index < threadParam.headIndex_List.Count; ++index)
@@ -161,7 +161,7 @@ namespace Pelvilia.Pcs.UI.VelreVia
 					int percent = (int)((float)(index + 1) / (float)threadParam.headIndex_List.Count * 100.0f);
 					percent = Math.Min(100, percent);
 					percent = Math.Max(0, percent);
-					CommonMessageDLL.PostMessage(EMessageIdType.GeneralProgress, EGeneralProgressId.Value, percent);
+					CommonMessageDLL.PostMessage(EMessageIdType.GeneralProgress, EGeneralProgressId.Progress, percent);
 					if (!this.IsThreadRunning)
 						break;
 				}

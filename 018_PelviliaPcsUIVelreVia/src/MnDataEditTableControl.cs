@@ -134,7 +134,7 @@ namespace Pelvilia.Pcs.UI.VelreVia
                 if (_button_Edit == null)
                 {
                     _button_Edit = new Button();
-                    _button_Edit.Text= FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Edit);
+                    _button_Edit.Text= FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Edit);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Edit);
                     _button_Edit.Click += new EventHandler(_button_Edit_Click);
                 }
@@ -177,7 +177,7 @@ namespace Pelvilia.Pcs.UI.VelreVia
                 if (_button_Add == null)
                 {
                     _button_Add = new Button();
-                    _button_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Add);
+                    _button_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Add);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Add);
                     _button_Add.Click += new EventHandler(_button_Add_Click);
                 }
@@ -254,7 +254,7 @@ namespace Pelvilia.Pcs.UI.VelreVia
                 if (_button_Delete == null)
                 {
                     _button_Delete = new Button();
-                    _button_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Delete);
+                    _button_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Delete);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Delete);
                     _button_Delete.Click += new EventHandler(_button_Delete_Click);
                 }
@@ -315,7 +315,7 @@ namespace Pelvilia.Pcs.UI.VelreVia
                 if (_button_MoveUp == null)
                 {
                     _button_MoveUp = new Button();
-                    _button_MoveUp.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Listup);
+                    _button_MoveUp.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Up);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_MoveUp);
                     _button_MoveUp.Click += new EventHandler(_button_MoveUp_Click);
                 }
@@ -348,7 +348,7 @@ namespace Pelvilia.Pcs.UI.VelreVia
                 if (_button_MoveDown == null)
                 {
                     _button_MoveDown = new Button();
-                    _button_MoveDown.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_ListDown);
+                    _button_MoveDown.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Down);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_MoveDown);
                     _button_MoveDown.Click += new EventHandler(_button_MoveDown_Click);
                 }

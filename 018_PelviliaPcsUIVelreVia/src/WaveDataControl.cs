@@ -69,7 +69,7 @@ namespace Pelvilia.Pcs.UI.VelreVia
         // true: 参数处理完毕，可以直接释放
         private bool Instance_Event_Message(IntPtr customParam, Pcs.DataType.DLLWrap.EMessageIdType messageId, IntPtr messageBuffer, uint messageBufferLen)
         {
-            if (messageId == Pcs.DataType.DLLWrap.EMessageIdType.SetWaveProgress)
+            if (messageId == Pcs.DataType.DLLWrap.EMessageIdType.GeneralProgress)
             {
                 GeneralProgress(messageId, messageBuffer, messageBufferLen);
             }

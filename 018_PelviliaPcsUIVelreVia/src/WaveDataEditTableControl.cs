@@ -131,7 +131,7 @@ namespace Pelvilia.Pcs.UI.VelreVia
                 if(_button_Edit == null)
                 {
                     _button_Edit = new Button();
-                    _button_Edit.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.F00001080);
+                    _button_Edit.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Edit);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Edit);
 
                     _button_Edit.Click += _button_Edit_Click;
@@ -177,7 +177,7 @@ namespace Pelvilia.Pcs.UI.VelreVia
                 if (_button_Add == null)
                 {
                     _button_Add = new Button();
-                    _button_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.F00000007);
+                    _button_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Add);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Add);
                     
                     _button_Add.Click += _button_Add_Click;
@@ -289,7 +289,7 @@ namespace Pelvilia.Pcs.UI.VelreVia
                 if (_button_Delete == null)
                 {
                     _button_Delete = new Button();
-                    _button_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.F00000068);
+                    _button_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Delete);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Delete);
 
                     _button_Delete.Click += _button_Delete_Click;
@@ -321,7 +321,7 @@ namespace Pelvilia.Pcs.UI.VelreVia
                 if (_button_MoveUp == null)
                 {
                     _button_MoveUp = new Button();
-                    _button_MoveUp.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.F00000177);
+                    _button_MoveUp.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Up);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_MoveUp);
 
                     _button_MoveUp.Click += _button_MoveUp_Click;
@@ -355,7 +355,7 @@ namespace Pelvilia.Pcs.UI.VelreVia
                 if (_button_MoveDown == null)
                 {
                     _button_MoveDown = new Button();
-                    _button_MoveDown.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.F00000174);
+                    _button_MoveDown.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Down);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_MoveDown);
 
                     _button_MoveDown.Click += _button_MoveDown_Click;

@@ -60,7 +60,9 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         None,
         Communicate,
         PcSleep,
-        PcHibernate
+        PcHibernate,
+        DisachMaxHbNo,
+        RotateSequence,
     }
     public enum EAutoCleanType
     {
@@ -89,7 +91,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         None,
         Left2Right,
         Right2Left,
-        Bidirection
+        Bidirection,
+        Pattern,
     }
     
     /// <summary>
@@ -102,14 +105,21 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         _25,
         _50,
         _75,
-        _100
+        _100,
+        _20,
+        _40,
+        _60,
+        _80,
     }
     public enum EColorBarShowMode
     {
         None,
         Left,
         Right,
-        Both
+        Both,
+        OnlyVarnish,
+        OnlyWhiteInk,
+        WhiteInk_Varnish,
     }
 
     /// <summary>
@@ -154,7 +164,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         None,
         Left,
         Right,
-        Both
+        Both,
+        DrawCross,
+        DrawFourCross,
+        ThreeCross,
     }
     public enum ECustomColorOperation
     {
@@ -174,7 +187,11 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         HeadSpliter,
         UnitSpliter,
         XPass,
-        UnitData2BoardData
+        UnitData2BoardData,
+        CM_BackgroundProcessThread,
+        CM_MessageProcessThread,
+        CM_RecvThread,
+        CM_SendThread,
     }
     public enum EDPMsgId
     {
@@ -320,14 +337,23 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         HeadUnprotect,
         SimulatePrint_Start,
         SimulatePrint_Stop,
-        CleanConfig_AdjustHeadHeight
+        CleanConfig_AdjustHeadHeight,
+        Pattern_Horizon_Bidirection_ShortLine,
+        Pattern_Calibration_Longitudinal,
+        Pattern_CheckNozzle_FillDot,
+        Pattern_CheckNozzle_Normal,
+        Pattern_CheckNozzle_ExceptionInject,
+        Pattern_ExceptionInjection_Normal,
+        Pattern_ExceptionInjection_Serious,
+        Menu_CheckNozzle,
     }
     public enum ELanguageType
     {
         None,
         English,
         Chinese_Simplified,
-        Chinese_Traditional
+        Chinese_Traditional,
+        Japanese,
     }
     public enum ELcdMode
     {
@@ -341,7 +367,9 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         Feet,
         Millimeter,
         Centimeter,
-        Meter
+        Meter,
+        Dot,
+        Pixel,
     }
     public enum ELocationType_M5
     {
@@ -424,6 +452,16 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         CheckGearRatio,
         StepCorrectDetailNozzle_Changed,
         BiDirCali_Left2Right_Changed,
+        AddPage_Printing_2_PrintNext,
+        BidirectCali_Close,
+        BidirectCali_Open,
+        ReInitPrintPercentProgress,
+        SelectFirmware,
+        InvalidValue_Carriage_Repeat,
+        InvalidValue_LeftCut,
+        InvalidValue_Speed,
+        InvalidValue_Temperature,
+        TransportingToBeginPos,
     }
     public enum EMotorIdType
     {
@@ -515,7 +553,12 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         Pattern_HeadAlignmentH,
         Pattern_HeadAlignmentV,
         Pattern_NozzleAbandon,
-        Pattern_LineLocation
+        Pattern_LineLocation,
+        Pattern_Calibration_Longitudinal,
+        Pattern_CheckNozzle_Exception,
+        Pattern_CheckNozzle_FillDot,
+        Pattern_ExceptionInjection_Normal,
+        Pattern_ExceptionInjection_Serious,
     }
     /// <summary>
     /// Offline is 0, so a zero or default status reads as Offline.
@@ -540,7 +583,12 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         Clean,
         UpdateFirmware,
         HeadProtect,
-        Simulate_Print
+        Simulate_Print,
+        Completion,
+        ExtInput,
+        HeadBoard_Moving,
+        Null,
+        Print_BeforePrint_Wait,
     }
     public enum EPrinterSupportBits
     {
@@ -581,7 +629,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         None,
         Left2Right,
         Right2Left,
-        Bidirection
+        Bidirection,
+        Half,
+        NormalMode,
+        Special,
     }
     public enum ESensorPositionType
     {
@@ -593,7 +644,9 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
     {
         None,
         High,
-        Low
+        Low,
+        Both,
+        Level,
     }
     public enum ESoftwareMacMode
     {
@@ -677,7 +730,9 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         Back,
         Both,
         Left,
-        Right
+        Right,
+        Left_Left,
+        NoLamp,
     }
     public enum EWaveformMode
     {

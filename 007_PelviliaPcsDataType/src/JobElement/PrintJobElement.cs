@@ -159,7 +159,7 @@ namespace Pelvilia.Pcs.DataType.JobElement
         #endregion Public Properties
 
         #region Public Properties
-        private DLLWrap.EJobSource _jobSource = DLLWrap.EJobSource.MenuClick;
+        private DLLWrap.EJobSource _jobSource = DLLWrap.EJobSource.ManualAdd;
 
         private string _fileFullPath;
 

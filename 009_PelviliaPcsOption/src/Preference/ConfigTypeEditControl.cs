@@ -142,7 +142,7 @@ namespace Pelvilia.Pcs.Option.Preference
                {
                    _operationButton_MoveUp = new System.Windows.Forms.Button();
                    //上移
-                   _operationButton_MoveUp.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.上移);
+                   _operationButton_MoveUp.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Up);
                    GlobalOption.Instance.SetFont_AdjustControlSize(_operationButton_MoveUp);
                    _operationButton_MoveUp.Click += new EventHandler(_operationButton_MoveUp_Click);
                }
@@ -173,7 +173,7 @@ namespace Pelvilia.Pcs.Option.Preference
                 {
                     _operationButton_MoveDown = new System.Windows.Forms.Button();
                     //下移
-                    _operationButton_MoveDown.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.下移);
+                    _operationButton_MoveDown.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Down);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_operationButton_MoveDown);
                     _operationButton_MoveDown.Click += new EventHandler(_operationButton_MoveDown_Click);
                 }
@@ -203,7 +203,7 @@ namespace Pelvilia.Pcs.Option.Preference
                 {
                     _operationButton_Delete = new System.Windows.Forms.Button();
                     //删除
-                    _operationButton_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.删除);
+                    _operationButton_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Delete);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_operationButton_Delete);
                     _operationButton_Delete.Click += new EventHandler(_operationButton_Delete_Click);
                 }
@@ -242,7 +242,7 @@ namespace Pelvilia.Pcs.Option.Preference
             {
                 throw new CustomApplicationException(LanguageResource.StringConnect(new List<string>(2)
                 { 
-                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.删除),
+                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Delete),
                     FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Default)
                 }));
             }
@@ -335,7 +335,7 @@ namespace Pelvilia.Pcs.Option.Preference
                             throw new CustomApplicationException(LanguageResource.StringConnect(new List<string>(3)
                                 { 
                                     FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ConfigType),
-                                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Kind),
+                                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Type),
                                     FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Already)
                                 }));
                         }

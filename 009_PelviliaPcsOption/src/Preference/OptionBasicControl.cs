@@ -249,7 +249,7 @@ namespace Pelvilia.Pcs.Option.Preference
                     _decryptStyle_Label = new Label();
                     List<string> strings = new List<string>();
                     strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_DECRYPT_STYLE));
-                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_STATE));
+                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Status));
                     _decryptStyle_Label.Text = LanguageResource.StringConnect(strings);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_decryptStyle_Label);
                 }
@@ -267,7 +267,7 @@ namespace Pelvilia.Pcs.Option.Preference
                 if (null == this._xFireResolution_Label) {
                     this._xFireResolution_Label = new Label();
 
-                    string label = FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.IDS_USER_RESOLUTION) + "(X)";
+                    string label = FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.Resolution) + "(X)";
                     this._xFireResolution_Label.Text = label;
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._xFireResolution_Label);
@@ -362,7 +362,7 @@ namespace Pelvilia.Pcs.Option.Preference
             {
                 if (null == _printHeadMode_Label) {
                     _printHeadMode_Label = new Label();
-                    _printHeadMode_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.IDS_USER_HEADTYPE);
+                    _printHeadMode_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.Print_Head_Mode);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_printHeadMode_Label);
                 }
                 return _printHeadMode_Label;
@@ -383,24 +383,24 @@ namespace Pelvilia.Pcs.Option.Preference
 
                     ELengthUnit item;
                     // mm
-                    item = ELengthUnit.mm;
+                    item = ELengthUnit.Millimeter;
                     // Enum.Parse needs a member of EStringResourceId spelled exactly like the
                     // ELengthUnit member, for example "mm". A missing name throws
                     // ArgumentException while the control is being built.
                     _unit_Control.Items.Add(new Value_vs_DisplayName(item, FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)System.Enum.Parse(typeof(EStringResourceId), item.ToString()))));
                     // cm
-                    item = ELengthUnit.cm;
+                    item = ELengthUnit.Centimeter;
                     _unit_Control.Items.Add(new Value_vs_DisplayName(item, FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)System.Enum.Parse(typeof(EStringResourceId), item.ToString()))));
 
                     // インチ
-                    item = ELengthUnit.inch;
+                    item = ELengthUnit.Inch;
                     _unit_Control.Items.Add(new Value_vs_DisplayName(item, FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)System.Enum.Parse(typeof(EStringResourceId), item.ToString()))));
 
                     // ドット
-                    item = ELengthUnit.dot;
+                    item = ELengthUnit.Dot;
                     _unit_Control.Items.Add(new Value_vs_DisplayName(item, FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)System.Enum.Parse(typeof(EStringResourceId), item.ToString()))));
                     // pixel
-                    item = ELengthUnit.pixel;
+                    item = ELengthUnit.Pixel;
                     _unit_Control.Items.Add(new Value_vs_DisplayName(item, FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)System.Enum.Parse(typeof(EStringResourceId), item.ToString()))));
 
                     // 現在値
@@ -425,7 +425,7 @@ namespace Pelvilia.Pcs.Option.Preference
             {
                 if (null == _unit_Label) {
                     _unit_Label = new Label();
-                    _unit_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.IDS_UNIT);
+                    _unit_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.Unit);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_unit_Label);
                 }
                 return _unit_Label;
@@ -444,7 +444,7 @@ namespace Pelvilia.Pcs.Option.Preference
             string ret = string.Empty;
             switch (curValue) {
             case ELanguageType.English:
-                ret = FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.IDS_ENGLISH);
+                ret = FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.English);
                 break;
             case ELanguageType.Japanese:
                 ret = FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.IDS_JAPANESE);
@@ -503,7 +503,7 @@ namespace Pelvilia.Pcs.Option.Preference
             {
                 if (null == _language_Label) {
                     _language_Label = new Label();
-                    _language_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.IDS_USER_LANGUAGE);
+                    _language_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.Language);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_language_Label);
                 }
                 return _language_Label;
@@ -544,7 +544,7 @@ namespace Pelvilia.Pcs.Option.Preference
                 if (null == _fontSize_Label) {
                     _fontSize_Label = new Label();
                     List<string> strings = new List<string>();
-                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.IDS_FONT));
+                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.Font));
                     strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_SIZE_HOTKEY));
                     _fontSize_Label.Text = LanguageResource.StringConnect(strings);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_fontSize_Label);
@@ -563,7 +563,7 @@ namespace Pelvilia.Pcs.Option.Preference
                 if (null == _fontName_Label) {
                     _fontName_Label = new Label();
                     List<string> strings = new List<string>();
-                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.IDS_FONT));
+                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.Font));
                     strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_FONT_NAME_HOTKEY));
                     _fontName_Label.Text = LanguageResource.StringConnect(strings);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_fontName_Label);
@@ -711,8 +711,8 @@ namespace Pelvilia.Pcs.Option.Preference
         {
             // ストリング文字列を取得するために使用
             List<string> strings = new List<string>();
-            strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.IDS_USER_OPTION));
-            strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.IDS_STATE));
+            strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.Option));
+            strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.Status));
             strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)EStringResourceId.IDS_USER_CONFORM));
 
             // The dialog is disposed when the using block ends. The list is reloaded whatever the

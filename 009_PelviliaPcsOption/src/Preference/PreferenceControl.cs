@@ -70,7 +70,7 @@ namespace Pelvilia.Pcs.Option.Preference
 
             t_tabPage = new TabPage();
             List<string> t_scrStrId = new List<string>();
-            t_scrStrId.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E00021_Basic)); // Basic
+            t_scrStrId.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Basic)); // Basic
             t_scrStrId.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E00255_Screen_Layout)); // Screen layout
             // The tab label joins the localized "Basic" and "Screen layout" strings.
             t_tabPage.Text = LanguageResource.StringConnect(t_scrStrId);

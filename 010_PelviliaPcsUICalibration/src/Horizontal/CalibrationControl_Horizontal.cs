@@ -93,7 +93,7 @@ namespace Pelvilia.Pcs.UI.Calibration.Horizontal
                     controlContainerView = ControlContainerView.CreateControlContainerView(UniDirControl_Left2Right);
                     controlContainerView.Dock = DockStyle.Fill;
                     tabPage = new TabPage();
-                    tabPage.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_LocalString_Left2Right);
+                    tabPage.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Left_To_Right);
                     // The page takes the size of its content so that the size comparison below
                     // sees the space the content needs.
                     tabPage.ClientSize = controlContainerView.Size;
@@ -109,7 +109,7 @@ namespace Pelvilia.Pcs.UI.Calibration.Horizontal
                     controlContainerView = ControlContainerView.CreateControlContainerView(UniDirControl_Right2Left);
                     controlContainerView.Dock = DockStyle.Fill;
                     tabPage = new TabPage();
-                    tabPage.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_LocalString_Right2Left);
+                    tabPage.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Right_To_Left);
                     tabPage.ClientSize = controlContainerView.Size;
                     tabPage.Controls.Add(controlContainerView);
                     accSize.Width = Math.Max(_customTabControl.Width, tabPage.Width);
@@ -120,7 +120,7 @@ namespace Pelvilia.Pcs.UI.Calibration.Horizontal
                     controlContainerView = ControlContainerView.CreateControlContainerView(BidirControl);
                     controlContainerView.Dock = DockStyle.Fill;
                     tabPage = new TabPage();
-                    tabPage.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_LocalString_Bidir);
+                    tabPage.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Bidirection);
                     tabPage.ClientSize = controlContainerView.Size;
                     tabPage.Controls.Add(controlContainerView);
                     accSize.Width = Math.Max(_customTabControl.Width, tabPage.Width);

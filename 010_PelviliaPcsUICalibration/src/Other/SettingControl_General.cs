@@ -88,7 +88,7 @@ namespace Pelvilia.Pcs.UI.Calibration.Other
             // The dot size row is added only for this printer support value, and only when at
             // least one mode is supported. Otherwise the row is left out and the other rows move
             // up.
-            if (EPrinterSupportBits.eClosedCompany == GlobalConfigDLL.DPOption_PrinterSupportBits_Get() && null != listSupport && 0 < listSupport.Length)
+            if (EPrinterSupportBits._Multiple == GlobalConfigDLL.DPOption_PrinterSupportBits_Get() && null != listSupport && 0 < listSupport.Length)
             {
                 // Creating GridData with Layout set places the control in the grid; the instance
                 // needs no other reference.
@@ -452,9 +452,9 @@ namespace Pelvilia.Pcs.UI.Calibration.Other
         {
             get
             {
-                // eStandard is returned when nothing is selected. That happens when the support
+                // _None is returned when nothing is selected. That happens when the support
                 // list is null or empty, or when the stored mode is not in it.
-                EDotSizeMode val = EDotSizeMode.eStandard;
+                EDotSizeMode val = EDotSizeMode._None;
                 if (null != DotSize_Control.SelectedItem)
                 {
                     val = (EDotSizeMode)((DotSize_Control.SelectedItem as Value_vs_DisplayName).Value);

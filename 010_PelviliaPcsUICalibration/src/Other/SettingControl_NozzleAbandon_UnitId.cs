@@ -109,7 +109,7 @@ namespace Pelvilia.Pcs.UI.Calibration.Other
                 if (_selectAll_CheckBox == null)
                 {
                     _selectAll_CheckBox = new CheckBox();
-                    _selectAll_CheckBox.Text = LanguageResource.StringConnect(new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.AllSelections) });
+                    _selectAll_CheckBox.Text = LanguageResource.StringConnect(new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.All) });
 
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_selectAll_CheckBox);

@@ -95,7 +95,7 @@ namespace Pelvilia.Pcs.UI.Calibration.Other
                     // in parentheses.
                     String text = LanguageResource.StringConnect(new List<string>() { 
                         @FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalString_ColorWheel_Title),                        
-                        @FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalString_Step) });
+                        @FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Step) });
                     text += "(" + @FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LocalString_Scale) + ")";
                     _stepColor_Label.Text = text;
                     GlobalOption.Instance.SetFont_AdjustControlSize(_stepColor_Label);

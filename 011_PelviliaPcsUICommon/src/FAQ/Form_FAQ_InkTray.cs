@@ -33,7 +33,7 @@ namespace Pelvilia.Pcs.UI.Common.FAQ
                 if (_flag_Label == null)
                 {
                     _flag_Label = new Label();
-                    _flag_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.String_Status);
+                    _flag_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Status);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_flag_Label);
                 }
                 return _flag_Label;
@@ -76,7 +76,7 @@ namespace Pelvilia.Pcs.UI.Common.FAQ
                     _xPosition_Current_Label = new Label();
                     List<String> xList = new List<String>();
                     xList.Add("X");
-                    xList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringPart_Current));
+                    xList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Current));
                     xList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.String_OriginPosition));
                     // The unit abbreviation is appended so the label names the same unit the value
                     // is converted into.
@@ -137,7 +137,7 @@ namespace Pelvilia.Pcs.UI.Common.FAQ
                     _xPosition_Intialize_Label = new Label();
                     List<String> xList = new List<String>();
                     xList.Add("X");
-                    xList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringPart_Setting));
+                    xList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Setting));
                     xList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.String_OriginPosition));
                     _xPosition_Intialize_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(LanguageResource.StringConnect(xList));
                     GlobalOption.Instance.SetFont_AdjustControlSize(_xPosition_Intialize_Label);

@@ -141,13 +141,13 @@ namespace Pelvilia.Pcs.UI.Common.FWUpdate
             // shared processor is ignored.
             switch (messageId)
             {
-                case EMessageIdType.MSGID_UPDATE_FIRMWARE: //消息处理
+                case EMessageIdType.UpdateFirmware: //消息处理
                     {
                         Refresh_UpdateInfo_InUIThread(messageBuffer);
                     }
                     break;
 
-                case EMessageIdType.MSGID_FIRMWARE_PROGRESS: //刷新FLASH
+                case EMessageIdType.WriteFlash64KProgress: //刷新FLASH
                     {
                         Refresh_PrepareInfo_InUIThread(messageBuffer);
                     }
@@ -193,8 +193,8 @@ namespace Pelvilia.Pcs.UI.Common.FWUpdate
         void UpdateStatus(SMsgUpdateFirmware detailInfo)
         {
              // Only Simplified Chinese gets mapped text. Any other language shows the raw enum
-             // name, e.g. "Writing_Flash".
-             if(FirstConfigDLL.LanguageType_Get() == ELanguageType.SimpChinese)
+             // name, e.g. "Progress".
+             if(FirstConfigDLL.LanguageType_Get() == ELanguageType.Chinese_Simplified)
              {
                  this.Status_Control.Text = StaticHelper_Pcs.Enum2Chn_UpdateFWMsgIdType(detailInfo.m_msgId);
              }
@@ -207,19 +207,19 @@ namespace Pelvilia.Pcs.UI.Common.FWUpdate
             // forces 100. Any other id changes only the text, so the bar keeps its last value.
             switch (detailInfo.m_msgId)
             {
-                case EUpdateFWMsgIdType.Preparing_Flash:
+                case EUpdateFWMsgIdType.Start:
                     {
                         Progress_Control.Value = 0;
                     }
                     break;
 
-                case EUpdateFWMsgIdType.Writing_Flash:
+                case EUpdateFWMsgIdType.Progress:
                     {
                         Progress_Control.Value = detailInfo.m_progress;
                     }
                     break;
 
-                case EUpdateFWMsgIdType.Update_Success:
+                case EUpdateFWMsgIdType.Success:
                     {
                         Progress_Control.Value = 100;
                     }
@@ -366,7 +366,7 @@ namespace Pelvilia.Pcs.UI.Common.FWUpdate
                 if (_startUpdate_Button == null)
                 {
                     _startUpdate_Button = new Button();
-                    _startUpdate_Button.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_UPDATE);
+                    _startUpdate_Button.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Update);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_startUpdate_Button);
 
                     _startUpdate_Button.Click += new EventHandler(_startUpdate_Button_Click);
@@ -387,7 +387,7 @@ namespace Pelvilia.Pcs.UI.Common.FWUpdate
 
             // DC1 only initializes the ref argument. If reading the board type fails, the method
             // returns before using it.
-            EBoardType boardType = EBoardType.DC1;
+            EBoardType boardType = EBoardType.Main;
             //取得单板类型
             if (!UpdateFirmwareDLL.UpdateFile2BoardType(this.FWFile_TextBox.Text, ref boardType))
             {
@@ -426,7 +426,7 @@ namespace Pelvilia.Pcs.UI.Common.FWUpdate
                 if (_abortUpdate_Button == null)
                 {
                     _abortUpdate_Button = new Button();
-                    _abortUpdate_Button.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_STOP);
+                    _abortUpdate_Button.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Abort);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_abortUpdate_Button);
 
                     _abortUpdate_Button.Click += new EventHandler(_abortUpdate_Button_Click);
@@ -485,7 +485,7 @@ namespace Pelvilia.Pcs.UI.Common.FWUpdate
                 {
                     _progress_Label = new Label();
                     _progress_Label.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-                    _progress_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_PROGRESS);
+                    _progress_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Progress);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_progress_Label);
                 }
                 return _progress_Label;
@@ -517,7 +517,7 @@ namespace Pelvilia.Pcs.UI.Common.FWUpdate
                 {
                     _prepare_Label = new Label();
                     _prepare_Label.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-                    _prepare_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_PREPARE);
+                    _prepare_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Prepare);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_prepare_Label);
                 }
                 return _prepare_Label;

@@ -105,7 +105,7 @@ namespace Pelvilia.Pcs.UI.Common.SensorAndDrive
         }
 
         /// <summary>
-        /// Builds the label suffix "(...)" from the motorId plus the 次 and 传感器 strings for a 次房间底部
+        /// Builds the label suffix "(...)" from the motorId plus the 次 and 传感器 strings for a Limit
         /// sensor, or the 主 string otherwise. Returns an empty string when the config lookup fails,
         /// so the label is only "S&lt;n&gt;".
         /// </summary>
@@ -117,10 +117,10 @@ namespace Pelvilia.Pcs.UI.Common.SensorAndDrive
             {
                 List<string> tempList = new List<string>();
                 tempList.Add(SensorConfigParam.motorId.ToString());
-                if (SensorConfigParam.positionType == ESensorPositionType.次房间底部)
+                if (SensorConfigParam.positionType == ESensorPositionType.ESensorPositionType_Limit)
                 {
                     tempList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.次));
-                    tempList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.传感器));
+                    tempList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sensor));
                 }
                 else
                 {
@@ -182,7 +182,7 @@ namespace Pelvilia.Pcs.UI.Common.SensorAndDrive
 
                     List<string> tempList = new List<string>();
                     tempList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.底));
-                    tempList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.传感器));
+                    tempList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sensor));
                     _checkBoxCollectionControlParam.GroupBox_Text = LanguageResource.StringConnect(tempList);
                     _checkBoxCollectionControlParam.UseContainer_GroupBox = true;
 

@@ -82,7 +82,7 @@ namespace Pelvilia.Pcs.UI.Common.SensorAndDrive
 
         private string GroupBox_Name_Get()
         {
-            return LanguageResource.StringConnect(new List<string>() { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.点动), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.操作), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.区) });
+            return LanguageResource.StringConnect(new List<string>() { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.点动), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.操作), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Area) });
         }
         /// <summary>
         /// 初始化布局

@@ -128,7 +128,7 @@ namespace Pelvilia.Pcs.UI.Common.SensorAndDrive
                 if (this._originPoint_Label == null)
                 {
                     this._originPoint_Label = new Label();
-                    this._originPoint_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LOCALSTR_OriginPoint);
+                    this._originPoint_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Origin);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._originPoint_Label);
                 }
@@ -144,7 +144,7 @@ namespace Pelvilia.Pcs.UI.Common.SensorAndDrive
                 if (this._endPoint_Label == null)
                 {
                     this._endPoint_Label = new Label();
-                    this._endPoint_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LOCALSTR_EndPoint);
+                    this._endPoint_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.End_Point);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._endPoint_Label);
                 }
@@ -240,14 +240,14 @@ namespace Pelvilia.Pcs.UI.Common.SensorAndDrive
             RadioButtonParam param = null;
 
             param = new RadioButtonParam();
-            param.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LOCALSTR_LowSignal);
+            param.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Low_Signal_Enable);
             param.Font = GlobalOption.Instance.Font;
             param.Checked = false;
             param.Value = Signal_Enable_Value.Low_Signal;
             paramList.Add(param);
 
             param = new RadioButtonParam();
-            param.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LOCALSTR_HighSingal);
+            param.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.High_Signal_Enable);
             param.Font = GlobalOption.Instance.Font;
             param.Checked = false;
             param.Value = Signal_Enable_Value.High_Signal;

@@ -93,8 +93,8 @@ namespace Pelvilia.Pcs.UI.Common.SensorAndDrive
             GroupBox gb = new GroupBox();
             gb.Font = GlobalOption.Instance.Font;
             List<string> textList = new List<string>();
-            textList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LOCALSTR_Purge));
-            textList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.LOCALSTR_Ink));
+            textList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Purge));
+            textList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Ink));
             gb.Text = LanguageResource.StringConnect(textList);
             GridLayout layout = new GridLayout(gb, 1);
             layout.SetSpacing(4, 4);

@@ -6,7 +6,6 @@ using Pelvilia.Common.UI.CustomButton;
 using Pelvilia.Common.Timer;
 using Pelvilia.Common.UI.Layout;
 using Pelvilia.Pcs.DataType.DLLWrap;
-using Pelvilia.Pcs.DataType.Parameters;
 using Pelvilia.Pcs.DataType.Tools;
 using System.Drawing;
 using log4net;
@@ -72,7 +71,7 @@ namespace Pelvilia.Pcs.UI.Common.StatusManager
             SPrinterStatusData printerStatus = new SPrinterStatusData();
             printerStatus.printerStatus = PrinterStatusDLL.PrinterStatus_Get();
             printerStatus.isFirstReady = false;
-            printerStatus.errorInfoType = EErrorInfoType.EIT_None;
+            printerStatus.errorInfoType = EErrorInfoType.None;
             printerStatus.appErrorInfoType = EAppErrorInfoType.None;
             this.PrinterStatusChanged(ref printerStatus);
             // The message subscriptions are added only after the seeded status has been posted to
@@ -218,7 +217,7 @@ namespace Pelvilia.Pcs.UI.Common.StatusManager
         {
             switch (messageId)
             {
-                case EMessageIdType.EMT_PrinterStatus:
+                case EMessageIdType.PrinterStatus:
                     {
                         // PtrToStructure copies the native buffer into a managed
                         // SPrinterStatusData, so the copy stays valid after the callback returns.
@@ -226,7 +225,7 @@ namespace Pelvilia.Pcs.UI.Common.StatusManager
                         this.PrinterStatusChanged(ref data);
                     }
                     break;
-                case EMessageIdType.EMT_Pics_TotalBandCount:
+                case EMessageIdType.TotalBandCount:
                     {
                         // The first four bytes of the buffer are read as the total. The
                         // TotalBandCount getter raises values below 1 to 1.
@@ -234,16 +233,16 @@ namespace Pelvilia.Pcs.UI.Common.StatusManager
                         TotalBandCount = totalBandCount;
                     }
                     break;
-                case EMessageIdType.EMT_Pics_AllBand_Completed:
+                case EMessageIdType.AllBandCompleted:
                     {
                         Process_AllBandCompleted();
                     }
                     break;
 
-                case EMessageIdType.EMT_PrintPercentProgress:
+                case EMessageIdType.PrintPercent_Changed:
                     Process_PrintPercentProgress(messageBuffer, messageBufferLen);
                     break;
-                case EMessageIdType.EMT_App_ReInitPrintPercentProgress:
+                case EMessageIdType.ReInitPrintPercentProgress:
                     {
                         // Only the stored value is reset here. The label keeps its text until the
                         // next progress or status message rewrites it.
@@ -251,10 +250,10 @@ namespace Pelvilia.Pcs.UI.Common.StatusManager
                     }
                     break;
 
-                case EMessageIdType.EMT_Msg_OpenBoard:
+                case EMessageIdType.OpenBoard:
                     Process_Msg_OpenBoard(messageBuffer, messageBufferLen);
                     break;
-                case EMessageIdType.EMT_Msg_SelectFw:
+                case EMessageIdType.SelectFirmware:
                     {
                     }
                     break;
@@ -303,7 +302,7 @@ namespace Pelvilia.Pcs.UI.Common.StatusManager
             // By default the label shows the enum name. A Chinese UI replaces it with the
             // translated status text.
             string text = detailInfo.printerStatus.ToString();
-            if (FirstConfigDLL.LanguageType_Get() == ELanguageType.ELT_ZhCn)
+            if (FirstConfigDLL.LanguageType_Get() == ELanguageType.Chinese_Simplified)
             {
                 text = Pcs.DataType.Tools.StaticHelper_Pcs.PrinterStatusType_ToChinese(this.PrinterStatusType);
             }
@@ -311,16 +310,16 @@ namespace Pelvilia.Pcs.UI.Common.StatusManager
             EPrinterStatus printerStatus = detailInfo.printerStatus;
             switch (printerStatus)
             {
-                case EPrinterStatus.EPS_Errored:
+                case EPrinterStatus.Error:
                     {
                         string strError = null;
                         EErrorInfoType eErrorInfoType = detailInfo.errorInfoType;
                         switch (eErrorInfoType)
                         {
-                            case EErrorInfoType.EIT_App:
+                            case EErrorInfoType.App:
                                 {
                                     // A failure while looking up the string is logged and strError
-                                    // stays null. Error types other than EIT_App add nothing to
+                                    // stays null. Error types other than App add nothing to
                                     // the text.
                                     try
                                     {
@@ -342,14 +341,14 @@ namespace Pelvilia.Pcs.UI.Common.StatusManager
                     break;
 
                 // 20190307, 打印状态 => 
-                case EPrinterStatus.EPS_Printing:   // 9
+                case EPrinterStatus.Printing:   // 9
                     {
                         // The percentage comes from the band counts. For example, 3 of 8 bands
                         // gives 37.5, shown as "37.5%". The "0.##" format keeps at most two
                         // decimals, so 33.333 becomes "33.33".
                         float printPercent = this.PrintedBandCount * 100 / (float)this.TotalBandCount;
                         // 打印中使用 printPercent.
-                        text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.CM_ReadingBarCode37_Printing) + ":" + printPercent.ToString("0.##") + "%";
+                        text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Printing) + ":" + printPercent.ToString("0.##") + "%";
                     }
                     break;
             }
@@ -503,11 +502,11 @@ namespace Pelvilia.Pcs.UI.Common.StatusManager
 
         private void ShowCurrentPrintPercent()
         {
-            // The label is updated only while the DLL reports EPS_Printing. Otherwise the new
+            // The label is updated only while the DLL reports Printing. Otherwise the new
             // percentage is stored but not shown.
-            if (PrinterStatusDLL.PrinterStatus_Get() == EPrinterStatus.EPS_Printing)
+            if (PrinterStatusDLL.PrinterStatus_Get() == EPrinterStatus.Printing)
             {
-                string text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.CM_ReadingBarCode37_Printing) + ":" + this.PrintPercent.ToString("0.##") + "%";
+                string text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Printing) + ":" + this.PrintPercent.ToString("0.##") + "%";
 
                 // The copy suffix appears only for jobs with more than one copy. CompletedTimes +
                 // 1 is the copy now printing: 4 completed of 6 shows "(5/6)".
@@ -516,8 +515,8 @@ namespace Pelvilia.Pcs.UI.Common.StatusManager
                     // 开始第5份打印 => 打印:100% 份数:5
 
                     List<string> allDataRelativeList = new List<string>();
-                    allDataRelativeList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.CM_ReadingBarCode37_Printing));
-                    allDataRelativeList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Jobs));
+                    allDataRelativeList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Printing));
+                    allDataRelativeList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Job));
 
                     text += ", " + Pcs.DataType.Option.Language.LanguageResource.StringConnect(allDataRelativeList)
                                     + "(" + (PrintTimesRelativeInfo.CompletedTimes + 1) + "/" + this.PrintTimesRelativeInfo.PrintTimes + ")";
@@ -555,7 +554,7 @@ namespace Pelvilia.Pcs.UI.Common.StatusManager
         {
             // This always shows 100%, whatever the band counters hold, and never adds a copy
             // suffix.
-            string text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.CM_ReadingBarCode37_Printing) + ":" + 100 + "%";
+            string text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Printing) + ":" + 100 + "%";
             UpdateStatusControl_UIThread(text);
         }
 

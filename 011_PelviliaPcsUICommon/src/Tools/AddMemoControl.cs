@@ -70,7 +70,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools
                     _memo_Label = new Label();
                     // The text is set before SetFont_AdjustControlSize, so the adjustment works on
                     // the localized string rather than an empty label.
-                    _memo_Label.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_Memo);
+                    _memo_Label.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Memo);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_memo_Label);
                 }
                 return _memo_Label;
@@ -131,7 +131,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools
                 {
                     _button_OK = new Button();
 
-                    _button_OK.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_OK);
+                    _button_OK.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.OK);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_OK);
                 }
                 return _button_OK;
@@ -145,7 +145,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools
                 {
                     _button_Cancel = new Button();
 
-                    _button_Cancel.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_CANCEL);
+                    _button_Cancel.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Cancel);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Cancel);
                 }
                 return _button_Cancel;

@@ -15,7 +15,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools
 {
     /// <summary>
     /// Up to two progress bars, each with range 0 to 100. While loaded, the control follows
-    /// EMessageIdType_Progress_General messages from MsgProcessor.Instance.
+    /// GeneralProgress messages from MsgProcessor.Instance.
     /// </summary>
     public class GeneralProgressControl : UserControl
     {
@@ -95,7 +95,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools
         /// </summary>
         private bool Instance_Event_Message(IntPtr customParam, EMessageIdType messageId, IntPtr messageBuffer, UInt32 messageBufferLen)
         {
-            if (messageId == EMessageIdType.EMessageIdType_Progress_General)
+            if (messageId == EMessageIdType.GeneralProgress)
             {
                 GeneralProgress(messageId, messageBuffer, messageBufferLen);
             }
@@ -118,12 +118,12 @@ namespace Pelvilia.Pcs.UI.Common.Tools
             // Any other progressId leaves both bars unchanged.
             switch(gp.progressId)
             {
-                case EGeneralProgressId.EGeneralProgressId_Main_Should_Clear:
+                case EGeneralProgressId.Start:
                     {
                         this.ProgressBar_Main.Value = 0;
                     }
                     break;
-                case EGeneralProgressId.EGeneralProgressId_Main_Should_Update:
+                case EGeneralProgressId.Progress:
                     {
                         // progress_percent must be within 0 to 100. ProgressBar.Value throws
                         // ArgumentOutOfRangeException outside Minimum..Maximum, and here that
@@ -132,12 +132,12 @@ namespace Pelvilia.Pcs.UI.Common.Tools
                     }
                     break;
 
-                case EGeneralProgressId.EGeneralProgressId_Sub_Should_Clear:
+                case EGeneralProgressId.Sub_Start:
                     {
                         this.ProgressBar_Sub.Value = 0;
                     }
                     break;
-                case EGeneralProgressId.EGeneralProgressId_Sub_Should_Update:
+                case EGeneralProgressId.Sub_Progress:
                     {
                         this.ProgressBar_Sub.Value = gp.progress_percent;
                     }

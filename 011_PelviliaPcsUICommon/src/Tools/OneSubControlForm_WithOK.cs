@@ -68,7 +68,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools
                 if(_button_OK == null)
                 {
                     _button_OK = new Button();
-                    _button_OK.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_OK);
+                    _button_OK.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.OK);
                     // Attached inside the null check, so reading Button_OK again never adds a
                     // second handler.
                     _button_OK.Click += _button_OK_Click;

@@ -5,7 +5,6 @@ using Pelvilia.Common.UI.Layout;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;
-using Pelvilia.Pcs.DataType.DLLWrap.WrapDataType;
 using System.Reflection;
 
 namespace Pelvilia.Pcs.UI.Config.Global
@@ -119,7 +118,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     var names = new List<string>()
                     {
                         "LCD",
-                        FirstConfigDLL.LocalString_StringResource_Get_W((Pelvilia.Pcs.DataType.Option.Language.EStringResourceId)EStringResourceId.ID_Mode),
+                        FirstConfigDLL.LocalString_StringResource_Get_W((Pelvilia.Pcs.DataType.Option.Language.EStringResourceId)EStringResourceId.Mode),
                     };
                     _lcdRowMode_Label.Text = LanguageResource.StringConnect(names);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_lcdRowMode_Label);
@@ -231,8 +230,8 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     var names = new List<string>()
                     {
                         "Pass",
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Step),
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Calibration),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Step),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Calibration),
                     };
                     _stepCalibrationDetail_CheckBox.Text = LanguageResource.StringConnect(names);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_stepCalibrationDetail_CheckBox);
@@ -261,7 +260,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     _stepJobLastWhite_CheckBox = new CheckBox();
                     var names = new List<string>()
                     {
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_StepJobLastWhite),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Step_For_Job_Last_White),
                     };
                     _stepJobLastWhite_CheckBox.Text = LanguageResource.StringConnect(names);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_stepJobLastWhite_CheckBox);
@@ -286,13 +285,13 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     _existHeadProtectDevice_CheckBox = new CheckBox();
                     var names = new List<string>()
                     {
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Exist),
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Head),
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Moisturizing),
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Device),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Exist),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Head),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Moisturizing),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Device),
                     };
                     // The joined localized words are followed by the humidify term in parentheses.
-                    _existHeadProtectDevice_CheckBox.Text = LanguageResource.StringConnect(names) + "(" + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Humidify) + ")";
+                    _existHeadProtectDevice_CheckBox.Text = LanguageResource.StringConnect(names) + "(" + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Moisturizing) + ")";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_existHeadProtectDevice_CheckBox);
                     SHeadProtectParam param = GlobalConfigDLL.PWCControllerParam_HeadProtectParam_Get();
                     _existHeadProtectDevice_CheckBox.Checked = param.existHeadMoisturizingDevice;
@@ -321,9 +320,9 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     // "UV" stays untranslated between the localized words.
                     var names = new List<string>()
                     {
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Exist),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Exist),
                         "UV",
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Lamp),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Lamp),
                     };
                     _existUVLamp_CheckBox.Text = LanguageResource.StringConnect(names);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_existUVLamp_CheckBox);
@@ -349,10 +348,10 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     // "Y" stays untranslated between the localized words.
                     var names = new List<string>()
                     {
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Exist),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Exist),
                         "Y",
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Origin),
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Sensor),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Origin),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sensor),
                     };
                     _existYOriginSensor_CheckBox.Text = LanguageResource.StringConnect(names);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_existYOriginSensor_CheckBox);

@@ -60,10 +60,10 @@ namespace Pelvilia.Pcs.UI.Config.Global
             GroupBox groupBox = new GroupBox();
             groupBox.Font = GlobalOption.Instance.Font;
             groupBox.Text = LanguageResource.StringConnect(new List<string>() { 
-                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitile_Auto),
-                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitile_Media),
-                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitile_Position),
-                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitle_Sensor)
+                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Auto),
+                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Media),
+                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Position),
+                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sensor)
             });
 
             GridLayout ggp = new GridLayout(groupBox, 2);
@@ -102,15 +102,15 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 {
                     _autoMediaPosition_Button = new Button();
                     _autoMediaPosition_Button.Text = LanguageResource.StringConnect(new List<string>() { 
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitile_Auto),
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitile_Find),
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitile_Media),
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitile_Position)
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Auto),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Find),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Media),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Position)
                     });
                     GlobalOption.Instance.SetFont_AdjustControlSize(_autoMediaPosition_Button);
                     // At creation only the stored trigger type decides this. After a selection
                     // change, ExistMedia must also be true.
-                    _autoMediaPosition_Button.Enabled = GlobalConfigDLL.SensorConfig_AutoMediaPositionParam_Get().sensorSignalType != ESensorTriggerType.eNotUse;
+                    _autoMediaPosition_Button.Enabled = GlobalConfigDLL.SensorConfig_AutoMediaPositionParam_Get().sensorSignalType != ESensorTriggerType.None;
                     _autoMediaPosition_Button.Click += new EventHandler(_autoMediaPosition_Button_Click);
                 }
                 return _autoMediaPosition_Button;
@@ -140,8 +140,8 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     // The current length-unit abbreviation is appended, matching the unit
                     // MediaWidth_Control displays.
                     _mediaWidth_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(LanguageResource.StringConnect(new List<string>() { 
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitile_Media),
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitile_Width)
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Media),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Width)
                     }));
                     GlobalOption.Instance.SetFont_AdjustControlSize(_mediaWidth_Label);
                     _mediaWidth_Label.TextAlign = ContentAlignment.MiddleLeft;
@@ -247,7 +247,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     // Disabled so the user cannot toggle it. It only mirrors IsMediaArea_Get.
                     _sensorSignal_Control.Enabled = false;
                     _sensorSignal_Control.Text = LanguageResource.StringConnect(new List<string>() { 
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitile_Media),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Media),
                         FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitile_InSignal),
                     });
                     GlobalOption.Instance.SetFont_AdjustControlSize(_sensorSignal_Control);
@@ -272,7 +272,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 {
                     _sensorType_Label = new Label();
                     _sensorType_Label.Text = LanguageResource.StringConnect(new List<string>() { 
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitle_Sensor),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sensor),
                         FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitleTrigger_Sensor),
                     });
                     GlobalOption.Instance.SetFont_AdjustControlSize(_sensorType_Label);
@@ -296,13 +296,13 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     // DropDownList allows only the three listed trigger types and no free text.
                     _sensorType_Control.DropDownStyle = ComboBoxStyle.DropDownList;
 
-                    ESensorTriggerType type = ESensorTriggerType.eNotUse;
-                    type = ESensorTriggerType.eNotUse;
-                    _sensorType_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitile_NotUse)));
-                    type = ESensorTriggerType.eLowLevelTrigger;
-                    _sensorType_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitle_Low)));
-                    type = ESensorTriggerType.eHighLevelTrigger;
-                    _sensorType_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitle_High)));
+                    ESensorTriggerType type = ESensorTriggerType.None;
+                    type = ESensorTriggerType.None;
+                    _sensorType_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Not_Use)));
+                    type = ESensorTriggerType.Low;
+                    _sensorType_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Low)));
+                    type = ESensorTriggerType.High;
+                    _sensorType_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.High)));
                     GlobalOption.Instance.SetFont_AdjustControlSize(_sensorType_Control);
 
                     // SelectedItem finds the match through Equals on the list items. So an entry
@@ -332,8 +332,8 @@ namespace Pelvilia.Pcs.UI.Config.Global
             MethodInvoker _m = delegate ()
             {
                 // The trigger type is read back from the configuration after the set. The button
-                // needs both a trigger type other than eNotUse and ExistMedia.
-                AutoMediaPosition_Button.Enabled = GlobalConfigDLL.SensorConfig_AutoMediaPositionParam_Get().sensorSignalType != ESensorTriggerType.eNotUse && Command_CommonDLL.ExistMedia();
+                // needs both a trigger type other than None and ExistMedia.
+                AutoMediaPosition_Button.Enabled = GlobalConfigDLL.SensorConfig_AutoMediaPositionParam_Get().sensorSignalType != ESensorTriggerType.None && Command_CommonDLL.ExistMedia();
             };
             this.BeginInvoke_Custom(_m);
         }

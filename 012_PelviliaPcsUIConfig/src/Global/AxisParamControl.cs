@@ -379,7 +379,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     _y_maxFreq_Control.TextAlign = HorizontalAlignment.Center;
                     {
                         //Y 轴设置点动和输纸最大频率座位X轴定位速度使用
-                        SMotorMoveParam param = MoveCommonDLL.MotorMoveParam_Get(EMotorParamType.Y_JogDistance_InputSpacing_Position);
+                        SMotorMoveParam param = MoveCommonDLL.MotorMoveParam_Get(EMotorParamType.Y);
                         StaticHelper.NumericUpDown_SetValue(_y_maxFreq_Control, (decimal)param.maxFreq);
                     }
                     GlobalOption.Instance.SetFont_AdjustControlSize(_y_maxFreq_Control);
@@ -404,7 +404,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     // before that call.
                     _m5_maxFreq_Control.Tag = _m5_maxFreq_Control.BackColor;
                     {
-                        SMotorMoveParam param = MoveCommonDLL.MotorMoveParam_Get(EMotorParamType.M5_Positon);
+                        SMotorMoveParam param = MoveCommonDLL.MotorMoveParam_Get(EMotorParamType.M5);
                         StaticHelper.NumericUpDown_SetValue(_m5_maxFreq_Control, (decimal)param.maxFreq, Color.Red);
                     }
                     GlobalOption.Instance.SetFont_AdjustControlSize(_m5_maxFreq_Control);
@@ -424,10 +424,10 @@ namespace Pelvilia.Pcs.UI.Config.Global
             M5_MaxFreq_Control.BackColor = (Color)M5_MaxFreq_Control.Tag;
             // The decimal-to-uint cast drops any fraction.
             uint maxFreq = (uint)M5_MaxFreq_Control.Value;
-            // This is a read-modify-write, so only maxFreq of M5_Positon changes.
-            SMotorMoveParam param = MoveCommonDLL.MotorMoveParam_Get(EMotorParamType.M5_Positon);
+            // This is a read-modify-write, so only maxFreq of M5 changes.
+            SMotorMoveParam param = MoveCommonDLL.MotorMoveParam_Get(EMotorParamType.M5);
             param.maxFreq = maxFreq;
-            MoveCommonDLL.MotorMoveParam_Set(EMotorParamType.M5_Positon, ref param);
+            MoveCommonDLL.MotorMoveParam_Set(EMotorParamType.M5, ref param);
         }
 
         /// <summary>
@@ -479,7 +479,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     _z_maxFreq_Control.Maximum = GlobalConfigDLL.AxisSpeedFreqRange_Get(EMotorIdType.Z).max;
                     _z_maxFreq_Control.TextAlign = HorizontalAlignment.Center;
                     {//Z电机定位速度
-                        StaticHelper.NumericUpDown_SetValue(_z_maxFreq_Control, (decimal)MoveCommonDLL.MotorMoveParam_Get(EMotorParamType.Z_ToHead_ToTail).maxFreq, Color.Red);
+                        StaticHelper.NumericUpDown_SetValue(_z_maxFreq_Control, (decimal)MoveCommonDLL.MotorMoveParam_Get(EMotorParamType.Z).maxFreq, Color.Red);
                     }
                     GlobalOption.Instance.SetFont_AdjustControlSize(_z_maxFreq_Control);
                     _z_maxFreq_Control.ValueChanged += new EventHandler(_z_maxFreq_Control_ValueChanged);
@@ -491,11 +491,11 @@ namespace Pelvilia.Pcs.UI.Config.Global
         private void _z_maxFreq_Control_ValueChanged(object sender, EventArgs e)
         {
             //Z 电机定位速度设置
-            SMotorMoveParam param = MoveCommonDLL.MotorMoveParam_Get(EMotorParamType.Z_ToHead_ToTail);
-            // Only maxFreq is replaced. The rest of the Z_ToHead_ToTail parameters are kept as
+            SMotorMoveParam param = MoveCommonDLL.MotorMoveParam_Get(EMotorParamType.Z);
+            // Only maxFreq is replaced. The rest of the Z parameters are kept as
             // read.
             param.maxFreq = (uint)this.Z_MaxFreq_Control.Value;
-            MoveCommonDLL.MotorMoveParam_Set(EMotorParamType.Z_ToHead_ToTail, ref param);
+            MoveCommonDLL.MotorMoveParam_Set(EMotorParamType.Z, ref param);
             
         }
         /// <summary>
@@ -580,10 +580,10 @@ namespace Pelvilia.Pcs.UI.Config.Global
         private void _y_maxFreq_Control_ValueChanged(object sender, EventArgs e)
         {
             //Y 轴设置点动和输纸最大频率座位X轴定位速度使用
-            SMotorMoveParam param = MoveCommonDLL.MotorMoveParam_Get(EMotorParamType.Y_JogDistance_InputSpacing_Position);
+            SMotorMoveParam param = MoveCommonDLL.MotorMoveParam_Get(EMotorParamType.Y);
             // Only maxFreq is replaced. The rest of the parameter set is kept as read.
             param.maxFreq = (uint)this.Y_MaxFreq_Control.Value;
-            MoveCommonDLL.MotorMoveParam_Set(EMotorParamType.Y_JogDistance_InputSpacing_Position, ref param);
+            MoveCommonDLL.MotorMoveParam_Set(EMotorParamType.Y, ref param);
         }
 
         /// <summary>

@@ -74,7 +74,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
         {
             GroupBox groupBox = new GroupBox();
             groupBox.Font = GlobalOption.Instance.Font;
-            groupBox.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Attribute);
+            groupBox.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Property);
             // Two columns: every row takes a label and then its control. The order of the GridData
             // blocks below gives the row order, and reading each property creates its control
             // lazily on first use.
@@ -352,8 +352,8 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 {
                     _mode_Control = new ComboBoxEx();
                     _mode_Control.DropDownStyle = ComboBoxStyle.DropDownList;
-                    DataType.DLLWrap.ECrossFlagShowMode tempvalue = DataType.DLLWrap.ECrossFlagShowMode.NotDrawForStaticImage;
-                    tempvalue = DataType.DLLWrap.ECrossFlagShowMode.NotDrawForStaticImage;
+                    DataType.DLLWrap.ECrossFlagShowMode tempvalue = DataType.DLLWrap.ECrossFlagShowMode.None;
+                    tempvalue = DataType.DLLWrap.ECrossFlagShowMode.None;
                     // Mode_Control here returns the field already assigned above, so the getter
                     // does not re-enter its creation branch. Items are added in this order, and
                     // that order is the order the list shows.

@@ -50,7 +50,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
         private void Initialize_Layout()
         {
             GroupBox container = new GroupBox();
-            container.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Leo_Feather);
+            container.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Feather);
             container.Font = GlobalOption.Instance.Font;
 
             // The grid has two columns, so each label is followed by its control. The order of the
@@ -114,7 +114,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
 
                     // This only reflects the mode saved when the control is built. After that, the
                     // mode handler keeps it in step.
-                    _featherType_Control.Enabled = (EFeatherMode.BigNozzle == GlobalConfigDLL.FeatherMode_Get());
+                    _featherType_Control.Enabled = (EFeatherMode.Nozzle == GlobalConfigDLL.FeatherMode_Get());
 
                     // The handler is attached only after the initial selection, so showing the
                     // saved type does not write it straight back to the configuration.
@@ -169,8 +169,8 @@ namespace Pelvilia.Pcs.UI.Config.Global
             // Level and type can be changed only in big-nozzle mode. Reading these properties
             // builds the controls if they do not exist yet, including the type box when its row
             // was left out of the layout.
-            FeatherNozzleLevel_Control.Enabled = (EFeatherMode)obj.Value == EFeatherMode.BigNozzle;
-            FeatherType_Control.Enabled = (EFeatherMode)obj.Value == EFeatherMode.BigNozzle;
+            FeatherNozzleLevel_Control.Enabled = (EFeatherMode)obj.Value == EFeatherMode.Nozzle;
+            FeatherType_Control.Enabled = (EFeatherMode)obj.Value == EFeatherMode.Nozzle;
         }
         #endregion
         #region FeatherNozzleLevel
@@ -200,8 +200,8 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     _featherNozzleLevel_Control.SelectedItem = new Value_vs_DisplayName(value, value.ToString());
 
                     // This matches the type box rule: the level is editable only while the saved
-                    // mode is BigNozzle.
-                    _featherNozzleLevel_Control.Enabled = (EFeatherMode.BigNozzle == GlobalConfigDLL.FeatherMode_Get());
+                    // mode is Nozzle.
+                    _featherNozzleLevel_Control.Enabled = (EFeatherMode.Nozzle == GlobalConfigDLL.FeatherMode_Get());
 
                     // The handler is attached after the saved percentage is selected, so building
                     // the control does not call FeatherNozzlePercent_Set.

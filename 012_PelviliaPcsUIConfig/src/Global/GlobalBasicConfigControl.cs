@@ -82,7 +82,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
 		private int MessageProc (EMessageIdType messageId, IntPtr messageBuffer, uint messageBufferLen)
 		{
 			// 状态改变
-			if (messageId == EMessageIdType.EMessageIdType_PrinterStatusChanged)
+			if (messageId == EMessageIdType.PrinterStatus)
 			{
 				// The buffer is read as SPrinterStatusData only for this message id. Every other
 				// id is ignored.
@@ -122,7 +122,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
 
 					var list = new List<string> ();
 					list.Add ("Y");
-					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.const_StringResourceId_offset));
+					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.Offset));
 					_yOffset_Label.Text = LanguageResource.StringConnect (list) + "(" + LengthUnitHelper.Abbreviation_Of_CurLengthUnit + ")";
 					GlobalOption.Instance.SetFont_AdjustControlSize (_yOffset_Label);
 					_yOffset_Label.TextAlign = ContentAlignment.MiddleLeft;
@@ -142,7 +142,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
 
 					var list = new List<string> ();
 					list.Add ("X");
-					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.const_StringResourceId_offset));
+					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.Offset));
 					_xOffset_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation (LanguageResource.StringConnect (list));
 					GlobalOption.Instance.SetFont_AdjustControlSize (_xOffset_Label);
 					_xOffset_Label.TextAlign = ContentAlignment.MiddleLeft;
@@ -155,7 +155,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
 		{
 			var config_GroupBox = new GroupBox ();
 			config_GroupBox.Font = GlobalOption.Instance.Font;
-			config_GroupBox.Text = FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.const_StringResourceId_cfg);
+			config_GroupBox.Text = FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.Config);
 
 			// 版面设置
 			var gridLayout = new GridLayout (config_GroupBox, 2);
@@ -197,8 +197,8 @@ namespace Pelvilia.Pcs.UI.Config.Global
 					_printingSignal_Output_Label = new Label ();
 
 					var list = new List<string> ();
-					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.const_StringResourceId_output));
-					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.const_StringResourceId_signal));
+					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.Output));
+					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.Signal));
 					_printingSignal_Output_Label.Text = LanguageResource.StringConnect (list) + "(" + FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.const_StringResourceId_path) + ")";
 					GlobalOption.Instance.SetFont_AdjustControlSize (_printingSignal_Output_Label);
 				}
@@ -217,7 +217,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
 					_printingSignal_Output_Control.DropDownStyle = ComboBoxStyle.DropDownList;
 					// The -1 entry is always present, so the list still has one choice when the
 					// driver returns null or an empty index list.
-					_printingSignal_Output_Control.Items.Add (new Value_vs_DisplayName (-1, FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.const_StringResourceId_NONE)));
+					_printingSignal_Output_Control.Items.Add (new Value_vs_DisplayName (-1, FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.None)));
 					int[] boardIndexList = GlobalConfigDLL.DeviceDriveParam_DriveParamIndexList_Get ();
 					if (boardIndexList != null && boardIndexList. Length > 0)
 					{
@@ -254,9 +254,9 @@ namespace Pelvilia.Pcs.UI.Config.Global
 				{
 					_button_EndPosition_X_UseCurrentPosition = new Button ();
 					var list = new List<string> ();
-					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.const_StringResourceId_Use));
-					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.const_StringResourceId_Current));
-					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.const_StringResourceId_Position));
+					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.Use));
+					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.Current));
+					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.Position));
 					_button_EndPosition_X_UseCurrentPosition.Text = LanguageResource.StringConnect (list);
 					GlobalOption.Instance.SetFont_AdjustControlSize (_button_EndPosition_X_UseCurrentPosition);
 					_button_EndPosition_X_UseCurrentPosition.Click += _button_EndPosition_X_UseCurrentPosition_Click;
@@ -281,7 +281,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
 
 					var list = new List<string> ();
 					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.const_StringResourceId_Terminal));
-					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.const_StringResourceId_Location));
+					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.Position));
 					_endPosition_X_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation (LanguageResource.StringConnect (list));
 					GlobalOption.Instance.SetFont_AdjustControlSize (_endPosition_X_Label);
 				}
@@ -349,8 +349,8 @@ namespace Pelvilia.Pcs.UI.Config.Global
 				{
 					_button_FindEndPoint_X = new Button ();
 					var list = new List<string> ();
-					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.const_StringResourceId_Find));
-					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.const_StringResourceId_Location));
+					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.Find));
+					list.Add (FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.Position));
 					_button_FindEndPoint_X.Text = LanguageResource.StringConnect (list) + "(" + LengthUnitHelper.Abbreviation_Of_CurLengthUnit + ")";
 					GlobalOption.Instance.SetFont_AdjustControlSize (_button_FindEndPoint_X);
 					_button_FindEndPoint_X.Click += _button_FindEndPoint_X_Click;
@@ -361,8 +361,8 @@ namespace Pelvilia.Pcs.UI.Config.Global
 
 		private void _button_FindEndPoint_X_Click (object sender, EventArgs e)
 		{
-			// The search is refused unless the printer is Idle.
-			if (PrinterStatusDLL.PrinterStatus_Get () != EPrinterStatus.Idle)
+			// The search is refused unless the printer is Ready.
+			if (PrinterStatusDLL.PrinterStatus_Get () != EPrinterStatus.Ready)
 			{
 				string strPrompt = FirstConfigDLL.LocalString_StringResource_Get_W (EStringResourceId.const_StringResourceId_operateErrorOfInBusy);
 				MessageBox.Show (this, strPrompt, "Tip");
@@ -380,7 +380,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
 
 		private void FindEndPoint ()
 		{
-			var bRet = MoveRelative_XDLL.FindEndPoint_X (EMotorParamType.EMotorParamType_Current, false, IntPtr.Zero, true);
+			var bRet = MoveRelative_XDLL.FindEndPoint_X (EMotorParamType.X, false, IntPtr.Zero, true);
 			// On failure only a log entry is made and the displayed end position is not reread.
 			if (bRet == false)
 			{

@@ -60,7 +60,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
             groupBox.Font = GlobalOption.Instance.Font;
             groupBox.Text = LanguageResource.StringConnect(new List<string>() { 
                 FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitle_InkExist),
-                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitle_Sensor)
+                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sensor)
             });
 
             GridLayout ggp = new GridLayout(groupBox, 2);
@@ -88,7 +88,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 {
                     _sensorType_Label = new Label();
                     _sensorType_Label.Text = LanguageResource.StringConnect(new List<string>() { 
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitle_Sensor),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sensor),
                         FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitleTrigger_Sensor),
                     });
                     GlobalOption.Instance.SetFont_AdjustControlSize(_sensorType_Label);
@@ -111,15 +111,15 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     _sensorType_Control = new ComboBoxEx();
                     _sensorType_Control.DropDownStyle = ComboBoxStyle.DropDownList;
 
-                    ESensorTriggerType type = ESensorTriggerType.eNotUse;
-                    type = ESensorTriggerType.eNotUse;
+                    ESensorTriggerType type = ESensorTriggerType.None;
+                    type = ESensorTriggerType.None;
                     // Items are listed as not used, low, high. The initial selection below matches
                     // on the stored value, not on position.
-                    _sensorType_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitile_NotUse)));
-                    type = ESensorTriggerType.eLowLevelTrigger;
-                    _sensorType_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitle_Low)));
-                    type = ESensorTriggerType.eHighLevelTrigger;
-                    _sensorType_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitle_High)));
+                    _sensorType_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Not_Use)));
+                    type = ESensorTriggerType.Low;
+                    _sensorType_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Low)));
+                    type = ESensorTriggerType.High;
+                    _sensorType_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.High)));
                     GlobalOption.Instance.SetFont_AdjustControlSize(_sensorType_Control);
 
                     var param = GlobalConfigDLL.SensorConfig_SensorParam_ExistInk_Get();
@@ -161,7 +161,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 {
                     _sensor_Label = new Label();
                     _sensor_Label.Text = LanguageResource.StringConnect(new List<string>() { 
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eTitle_Sensor),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sensor),
                     });
                     GlobalOption.Instance.SetFont_AdjustControlSize(_sensor_Label);
                 }
@@ -224,12 +224,12 @@ namespace Pelvilia.Pcs.UI.Config.Global
 
         /// <summary>
         /// The state comes from the stored parameters, not from the combo box, so it matches what
-        /// was last written. With eNotUse the sensor input cannot be changed.
+        /// was last written. With None the sensor input cannot be changed.
         /// </summary>
         private void UpdateSensorControl_Enable()
         {
             var param = GlobalConfigDLL.SensorConfig_SensorParam_ExistInk_Get();
-            Sensor_Control.Enabled = param.sensorSignalType != ESensorTriggerType.eNotUse;
+            Sensor_Control.Enabled = param.sensorSignalType != ESensorTriggerType.None;
         }
 
         #region Component Designer generated code

@@ -86,7 +86,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
 
         private bool Instance_Event_LCDRelativeDataChanged(IntPtr customParam, ELCDDataType dataType, IntPtr dataBuffer, int dataBufferLen)
         {
-            if(dataType == ELCDDataType.enColorBarDataMsg)
+            if(dataType == ELCDDataType.ColorBar)
             {
                 ProcessColorBar(dataBuffer, dataBufferLen);
             }
@@ -210,7 +210,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 if (null == _offset_Label)
                 {
                     this._offset_Label = new Label();
-                    _offset_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.enStrRes_OffsetXMm));
+                    _offset_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Offset));
                     GlobalOption.Instance.SetFont_AdjustControlSize(_offset_Label);
                 }
                 return _offset_Label;
@@ -252,7 +252,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 if(null == _alignmentWithPicture_Control)
                 {
                     _alignmentWithPicture_Control = new CheckBox();
-                    _alignmentWithPicture_Control.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.enStrRes_Alignment);
+                    _alignmentWithPicture_Control.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Alignment);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_alignmentWithPicture_Control);
                     // The initial state is loaded before CheckedChanged is attached, so loading
                     // does not write the parameters back.
@@ -371,14 +371,14 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     // DropDownList restricts the selection to the four modes added below.
                     _inkStripeMode_Control.DropDownStyle = ComboBoxStyle.DropDownList;
 
-                    EColorBarShowMode mode = EColorBarShowMode.enNone;
-                    mode = EColorBarShowMode.enNone;
-                    _inkStripeMode_Control.Items.Add(new Value_vs_DisplayName(mode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.enStrRes_Empty)));
+                    EColorBarShowMode mode = EColorBarShowMode.None;
+                    mode = EColorBarShowMode.None;
+                    _inkStripeMode_Control.Items.Add(new Value_vs_DisplayName(mode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.None)));
                     mode = EColorBarShowMode.OnlyWhiteInk;
                     _inkStripeMode_Control.Items.Add(new Value_vs_DisplayName(mode,FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.enStrRes_Wihte_Ink)));
                     mode = EColorBarShowMode.OnlyVarnish;
                     _inkStripeMode_Control.Items.Add(new Value_vs_DisplayName(mode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.enStrRes_Varnish)));
-                    mode = EColorBarShowMode.WhiteInk_Varish;
+                    mode = EColorBarShowMode.WhiteInk_Varnish;
                     _inkStripeMode_Control.Items.Add(new Value_vs_DisplayName(mode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.enStrRes_All_Ink)));
 
 
@@ -402,18 +402,18 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     _inkStripeDensity_Control = new ComboBoxEx();
                     _inkStripeDensity_Control.DropDownStyle = ComboBoxStyle.DropDownList;
 
-                    EColorBarDensity density = EColorBarDensity.enLevel_20;
-                    density = EColorBarDensity.enLevel_20;
+                    EColorBarDensity density = EColorBarDensity._20;
+                    density = EColorBarDensity._20;
                     // The display text is the enum member's name followed by "%". For example,
-                    // enLevel_20 shows as "enLevel_20%".
+                    // _20 shows as "_20%".
                     _inkStripeDensity_Control.Items.Add(new Value_vs_DisplayName(density, density.ToString() + "%"));
-                    density = EColorBarDensity.enLevel_40;
+                    density = EColorBarDensity._40;
                     _inkStripeDensity_Control.Items.Add(new Value_vs_DisplayName(density, density.ToString() + "%"));
-                    density = EColorBarDensity.enLevel_60;
+                    density = EColorBarDensity._60;
                     _inkStripeDensity_Control.Items.Add(new Value_vs_DisplayName(density, density.ToString() + "%"));
-                    density = EColorBarDensity.enLevel_80;
+                    density = EColorBarDensity._80;
                     _inkStripeDensity_Control.Items.Add(new Value_vs_DisplayName(density, density.ToString() + "%"));
-                    density = EColorBarDensity.enLevel_100;
+                    density = EColorBarDensity._100;
                     _inkStripeDensity_Control.Items.Add(new Value_vs_DisplayName(density, density.ToString() + "%"));
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_inkStripeDensity_Control);

@@ -136,10 +136,10 @@ namespace Pelvilia.Pcs.UI.Config.Global
 
                     ESoftwareMacMode mode;
 
-                    mode = ESoftwareMacMode.Board;
+                    mode = ESoftwareMacMode.Any;
                     _softwareMacMode_Control.Items.Add(new Value_vs_DisplayName(mode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.BoradMacSendPort)));
 
-                    mode = ESoftwareMacMode.Software;
+                    mode = ESoftwareMacMode.Fixed;
                     _softwareMacMode_Control.Items.Add(new Value_vs_DisplayName(mode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.SoftwareMac)));
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_softwareMacMode_Control);
@@ -172,10 +172,10 @@ namespace Pelvilia.Pcs.UI.Config.Global
 
             // Exactly one of the two address combos is enabled at a time, matching the chosen
             // mode.
-            SoftwareMacAddress_Control.Enabled = (mode == ESoftwareMacMode.Software);
-            BoardMacAddress_Control.Enabled = (mode == ESoftwareMacMode.Board);
+            SoftwareMacAddress_Control.Enabled = (mode == ESoftwareMacMode.Fixed);
+            BoardMacAddress_Control.Enabled = (mode == ESoftwareMacMode.Any);
 
-            if (mode == ESoftwareMacMode.Software)
+            if (mode == ESoftwareMacMode.Fixed)
             {
                 // When the selection changes, this fires the board combo's handler and writes the
                 // software address to the board.
@@ -208,29 +208,29 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     _softwareMacAddress_Control = new Pelvilia.Common.UI.CustomComboBox.ComboBox_ItemHeight.ComboBoxEx();
                     _softwareMacAddress_Control.DropDownStyle = ComboBoxStyle.DropDownList;
                     // The initial enabled state mirrors the rule in the mode handler.
-                    _softwareMacAddress_Control.Enabled = FirstConfigDLL.NetworkCommon_SoftwareMac_Mode_Get() == ESoftwareMacMode.Software;
+                    _softwareMacAddress_Control.Enabled = FirstConfigDLL.NetworkCommon_SoftwareMac_Mode_Get() == ESoftwareMacMode.Fixed;
 
                     EMacAddress mac;
 
-                    // Only Mac1_Port2 to Mac9_Port10 are offered. A stored value outside these
+                    // Only Mac_1 to Mac_9 are offered. A stored value outside these
                     // nine leaves no entry selected.
-                    mac = EMacAddress.Mac1_Port2;
+                    mac = EMacAddress.Mac_1;
                     _softwareMacAddress_Control.Items.Add(mac);
-                    mac = EMacAddress.Mac2_Port3;
+                    mac = EMacAddress.Mac_2;
                     _softwareMacAddress_Control.Items.Add(mac);
-                    mac = EMacAddress.Mac3_Port4;
+                    mac = EMacAddress.Mac_3;
                     _softwareMacAddress_Control.Items.Add(mac);
-                    mac = EMacAddress.Mac4_Port5;
+                    mac = EMacAddress.Mac_4;
                     _softwareMacAddress_Control.Items.Add(mac);
-                    mac = EMacAddress.Mac5_Port6;
+                    mac = EMacAddress.Mac_5;
                     _softwareMacAddress_Control.Items.Add(mac);
-                    mac = EMacAddress.Mac6_Port7;
+                    mac = EMacAddress.Mac_6;
                     _softwareMacAddress_Control.Items.Add(mac);
-                    mac = EMacAddress.Mac7_Port8;
+                    mac = EMacAddress.Mac_7;
                     _softwareMacAddress_Control.Items.Add(mac);
-                    mac = EMacAddress.Mac8_Port9;
+                    mac = EMacAddress.Mac_8;
                     _softwareMacAddress_Control.Items.Add(mac);
-                    mac = EMacAddress.Mac9_Port10;
+                    mac = EMacAddress.Mac_9;
                     _softwareMacAddress_Control.Items.Add(mac);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_softwareMacAddress_Control);
@@ -263,7 +263,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 if (_boardMacAddress_Label == null)
                 {
                     _boardMacAddress_Label = new Label();
-                    _boardMacAddress_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.BoardMacAdrress);
+                    _boardMacAddress_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Board_Mac);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_boardMacAddress_Label);
                 }
@@ -280,34 +280,34 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 {
                     _boardMacAddress_Control = new Pelvilia.Common.UI.CustomComboBox.ComboBox_ItemHeight.ComboBoxEx();
                     _boardMacAddress_Control.DropDownStyle = ComboBoxStyle.DropDownList;
-                    _boardMacAddress_Control.Enabled = FirstConfigDLL.NetworkCommon_SoftwareMac_Mode_Get() == ESoftwareMacMode.Board;
+                    _boardMacAddress_Control.Enabled = FirstConfigDLL.NetworkCommon_SoftwareMac_Mode_Get() == ESoftwareMacMode.Any;
 
                     EMacAddress mac;
 
-                    mac = EMacAddress.Mac1_Port2;
+                    mac = EMacAddress.Mac_1;
                     _boardMacAddress_Control.Items.Add(mac);
-                    mac = EMacAddress.Mac2_Port3;
+                    mac = EMacAddress.Mac_2;
                     _boardMacAddress_Control.Items.Add(mac);
-                    mac = EMacAddress.Mac3_Port4;
+                    mac = EMacAddress.Mac_3;
                     _boardMacAddress_Control.Items.Add(mac);
-                    mac = EMacAddress.Mac4_Port5;
+                    mac = EMacAddress.Mac_4;
                     _boardMacAddress_Control.Items.Add(mac);
-                    mac = EMacAddress.Mac5_Port6;
+                    mac = EMacAddress.Mac_5;
                     _boardMacAddress_Control.Items.Add(mac);
-                    mac = EMacAddress.Mac6_Port7;
+                    mac = EMacAddress.Mac_6;
                     _boardMacAddress_Control.Items.Add(mac);
-                    mac = EMacAddress.Mac7_Port8;
+                    mac = EMacAddress.Mac_7;
                     _boardMacAddress_Control.Items.Add(mac);
-                    mac = EMacAddress.Mac8_Port9;
+                    mac = EMacAddress.Mac_8;
                     _boardMacAddress_Control.Items.Add(mac);
-                    mac = EMacAddress.Mac9_Port10;
+                    mac = EMacAddress.Mac_9;
                     _boardMacAddress_Control.Items.Add(mac);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_boardMacAddress_Control);
 
-                    // Mac0_Port1 is only the starting value for the ref argument. If the read
+                    // None is only the starting value for the ref argument. If the read
                     // fails, the combo is left with no selection.
-                    mac = EMacAddress.Mac0_Port1;
+                    mac = EMacAddress.None;
                     if (Command_CommonDLL.BoardMac_Read(ref mac, 1000, IntPtr.Zero))
                     {
                         _boardMacAddress_Control.SelectedItem = mac;

@@ -11,7 +11,6 @@ using Pelvilia.Common.UI.Layout;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;
-using Pelvilia.Pcs.DataType.StaticHelper;
 using Pelvilia.Pcs.DataType.Tools.Value_VS_Name;
 
 using log4net;
@@ -92,7 +91,7 @@ namespace Pelvilia.Pcs.UI.Config.Global {
             panel.Font = GlobalOption.Instance.Font;
             List<string> strList = new List<string>();
             strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eSensorParam));
-            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eCommon_Use));
+            strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Use));
             panel.Text = LanguageResource.StringConnect(strList);
 
             // Two columns, so the controls fill the grid as label/control pairs in the order they
@@ -136,7 +135,7 @@ namespace Pelvilia.Pcs.UI.Config.Global {
                     this._sensorType_Label = new Label();
 
                     List<string> strList = new List<string>();
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eCommon_Use));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Use));
                     strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eSensorSignalType));
                     this._sensorType_Label.Text = LanguageResource.StringConnect(strList);
 
@@ -153,21 +152,21 @@ namespace Pelvilia.Pcs.UI.Config.Global {
                     this._sensorType_Control = new ComboBoxEx();
                     this._sensorType_Control.DropDownStyle = ComboBoxStyle.DropDownList;
 
-                    ESensorTriggerType value = ESensorTriggerType.Off;
-                    value = ESensorTriggerType.Off;
+                    ESensorTriggerType value = ESensorTriggerType.None;
+                    value = ESensorTriggerType.None;
                     this._sensorType_Control.Items.Add(new Value_vs_DisplayName(
                         value,
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eUnUse)
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Not_Use)
                     ));
-                    value = ESensorTriggerType.Logic_Low;
+                    value = ESensorTriggerType.Low;
                     this._sensorType_Control.Items.Add(new Value_vs_DisplayName(
                         value,
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eLow_Valid)
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Low_Signal_Enable)
                     ));
-                    value = ESensorTriggerType.Logic_High;
+                    value = ESensorTriggerType.High;
                     this._sensorType_Control.Items.Add(new Value_vs_DisplayName(
                         value,
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eHigh_Valid)
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.High_Signal_Enable)
                     ));
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._sensorType_Control);
@@ -209,7 +208,7 @@ namespace Pelvilia.Pcs.UI.Config.Global {
                     this._sensor_Label = new Label();
 
                     List<string> strList = new List<string>();
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eCommon_Use));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Use));
                     this._sensor_Label.Text = LanguageResource.StringConnect(strList);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._sensor_Label);
@@ -266,9 +265,9 @@ namespace Pelvilia.Pcs.UI.Config.Global {
 
         private void UpdateSensorControl_Enable() {
             SCertainSensorParam sensorParam = GlobalConfigDLL.SensorParam_ExistMedia_Get();
-            // Only Logic_Low and Logic_High enable the sensor choice. Off disables it but leaves
+            // Only Low and High enable the sensor choice. None disables it but leaves
             // the stored index unchanged.
-            this.Sensor_Control.Enabled = sensorParam.sensorSignalType != ESensorTriggerType.Off;
+            this.Sensor_Control.Enabled = sensorParam.sensorSignalType != ESensorTriggerType.None;
         }
 
         private void UpdateSensorControl_Enable_UIThread() {

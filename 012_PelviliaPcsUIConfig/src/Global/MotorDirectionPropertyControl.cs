@@ -166,7 +166,7 @@ namespace Pelvilia.Pcs.UI.Config.Global {
                     // loading the panel does not write the configuration back.
                     SZeroMotorBoardDirection _ZeroMotorBoardDirection = GlobalConfigDLL.MoveCommonParam_ZeroMotorBoardDirection_Get();
                     // If the stored value matches neither option, both M5 buttons start unchecked.
-                    _radioButton_M5_Inside.Checked = _ZeroMotorBoardDirection.m5 == EScanDirection_M5.Inside ? true : false;
+                    _radioButton_M5_Inside.Checked = _ZeroMotorBoardDirection.m5 == EScanDirection_M5.Outside2Inside ? true : false;
 
                     _radioButton_M5_Inside.CheckedChanged += new EventHandler(_radioButton_CheckedChanged);
                 }
@@ -182,7 +182,7 @@ namespace Pelvilia.Pcs.UI.Config.Global {
                     GlobalOption.Instance.SetFont_AdjustControlSize(_radioButton_M5_Outside);
 
                     SZeroMotorBoardDirection _ZeroMotorBoardDirection = GlobalConfigDLL.MoveCommonParam_ZeroMotorBoardDirection_Get();
-                    _radioButton_M5_Outside.Checked = _ZeroMotorBoardDirection.m5 == EScanDirection_M5.Outside ? true : false;
+                    _radioButton_M5_Outside.Checked = _ZeroMotorBoardDirection.m5 == EScanDirection_M5.Inside2Outside ? true : false;
 
                     _radioButton_M5_Outside.CheckedChanged += new EventHandler(_radioButton_CheckedChanged);
                 }
@@ -240,7 +240,7 @@ namespace Pelvilia.Pcs.UI.Config.Global {
                     // Checked is set before the handler is attached, so the initial state is not
                     // saved back.
                     SZeroMotorBoardDirection _ZeroMotorBoardDirection = GlobalConfigDLL.MoveCommonParam_ZeroMotorBoardDirection_Get();
-                    _radioButton_Z_Up.Checked = _ZeroMotorBoardDirection.z == EScanDirection_Z.Up ? true : false;
+                    _radioButton_Z_Up.Checked = _ZeroMotorBoardDirection.z == EScanDirection_Z.Down2Up ? true : false;
 
                     _radioButton_Z_Up.CheckedChanged += new EventHandler(_radioButton_CheckedChanged);
                 }
@@ -256,7 +256,7 @@ namespace Pelvilia.Pcs.UI.Config.Global {
                     GlobalOption.Instance.SetFont_AdjustControlSize(_radioButton_Z_Down);
 
                     SZeroMotorBoardDirection _ZeroMotorBoardDirection = GlobalConfigDLL.MoveCommonParam_ZeroMotorBoardDirection_Get();
-                    _radioButton_Z_Down.Checked = _ZeroMotorBoardDirection.z == EScanDirection_Z.Down ? true : false;
+                    _radioButton_Z_Down.Checked = _ZeroMotorBoardDirection.z == EScanDirection_Z.Up2Down ? true : false;
 
                     _radioButton_Z_Down.CheckedChanged += new EventHandler(_radioButton_CheckedChanged);
                 }
@@ -315,7 +315,7 @@ namespace Pelvilia.Pcs.UI.Config.Global {
                     // Checked is set before the handler is attached, so the initial state is not
                     // saved back.
                     SZeroMotorBoardDirection _ZeroMotorBoardDirection = GlobalConfigDLL.MoveCommonParam_ZeroMotorBoardDirection_Get();
-                    _radioButton_Y_Back.Checked = _ZeroMotorBoardDirection.y == EScanDirection_Y.Back ? true : false;
+                    _radioButton_Y_Back.Checked = _ZeroMotorBoardDirection.y == EScanDirection_Y.Front2Back ? true : false;
 
                     _radioButton_Y_Back.CheckedChanged += new EventHandler(_radioButton_CheckedChanged);
                 }
@@ -331,7 +331,7 @@ namespace Pelvilia.Pcs.UI.Config.Global {
                     GlobalOption.Instance.SetFont_AdjustControlSize(_radioButton_Y_Front);
 
                     SZeroMotorBoardDirection _ZeroMotorBoardDirection = GlobalConfigDLL.MoveCommonParam_ZeroMotorBoardDirection_Get();
-                    _radioButton_Y_Front.Checked = _ZeroMotorBoardDirection.y == EScanDirection_Y.Front ? true : false;
+                    _radioButton_Y_Front.Checked = _ZeroMotorBoardDirection.y == EScanDirection_Y.Back2Front ? true : false;
 
                     _radioButton_Y_Front.CheckedChanged += new EventHandler(_radioButton_CheckedChanged);
                 }
@@ -379,7 +379,7 @@ namespace Pelvilia.Pcs.UI.Config.Global {
                     // Checked is set before the handler is attached, so the initial state is not
                     // saved back.
                     SZeroMotorBoardDirection _ZeroMotorBoardDirection = GlobalConfigDLL.MoveCommonParam_ZeroMotorBoardDirection_Get();
-                    _radioButton_X_Right.Checked = _ZeroMotorBoardDirection.x == EScanDirection_X.Right ? true : false;
+                    _radioButton_X_Right.Checked = _ZeroMotorBoardDirection.x == EScanDirection_X.Left2Right ? true : false;
 
                     _radioButton_X_Right.CheckedChanged += new EventHandler(_radioButton_CheckedChanged);
                 }
@@ -395,7 +395,7 @@ namespace Pelvilia.Pcs.UI.Config.Global {
                     GlobalOption.Instance.SetFont_AdjustControlSize(_radioButton_X_Left);
 
                     SZeroMotorBoardDirection _ZeroMotorBoardDirection = GlobalConfigDLL.MoveCommonParam_ZeroMotorBoardDirection_Get();
-                    _radioButton_X_Left.Checked = _ZeroMotorBoardDirection.x == EScanDirection_X.Left ? true : false;
+                    _radioButton_X_Left.Checked = _ZeroMotorBoardDirection.x == EScanDirection_X.Right2Left ? true : false;
 
                     _radioButton_X_Left.CheckedChanged += new EventHandler(_radioButton_CheckedChanged);
                 }
@@ -423,13 +423,13 @@ namespace Pelvilia.Pcs.UI.Config.Global {
             // Each axis is decided by one button only: X Left, Y Back, Z Down, M5 Inside. If that
             // button is unchecked, the other direction is saved. So a stored value that matched
             // neither option becomes Right, Front, Up or Outside on the first save.
-            _ZeroMotorBoardDirection.x = RadioButton_X_Left.Checked ? EScanDirection_X.Left : EScanDirection_X.Right;
+            _ZeroMotorBoardDirection.x = RadioButton_X_Left.Checked ? EScanDirection_X.Right2Left : EScanDirection_X.Left2Right;
             // For a disabled axis, the getter creates the buttons here, unparented, from the
             // stored value. That value is then written back unchanged unless it matched neither
             // option.
-            _ZeroMotorBoardDirection.y = RadioButton_Y_Back.Checked ? EScanDirection_Y.Back : EScanDirection_Y.Front;
-            _ZeroMotorBoardDirection.z = RadioButton_Z_Down.Checked ? EScanDirection_Z.Down : EScanDirection_Z.Up;
-            _ZeroMotorBoardDirection.m5 = RadioButton_M5_Inside.Checked ? EScanDirection_M5.Inside : EScanDirection_M5.Outside;
+            _ZeroMotorBoardDirection.y = RadioButton_Y_Back.Checked ? EScanDirection_Y.Front2Back : EScanDirection_Y.Back2Front;
+            _ZeroMotorBoardDirection.z = RadioButton_Z_Down.Checked ? EScanDirection_Z.Up2Down : EScanDirection_Z.Down2Up;
+            _ZeroMotorBoardDirection.m5 = RadioButton_M5_Inside.Checked ? EScanDirection_M5.Outside2Inside : EScanDirection_M5.Inside2Outside;
 
             // The write happens right away, so the machine configuration follows the UI with no
             // confirm or undo.

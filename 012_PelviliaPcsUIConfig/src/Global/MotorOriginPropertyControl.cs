@@ -165,12 +165,12 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 if (_radioButton_M5_Inside == null)
                 {
                     _radioButton_M5_Inside = new RadioButton();
-                    _radioButton_M5_Inside.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.mot_stm);
+                    _radioButton_M5_Inside.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.Inside);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_radioButton_M5_Inside);
                     // The initial state is read from the stored configuration. If the stored value
                     // matches neither option, both buttons start unchecked.
                     SMotorOriginType type = GlobalConfigDLL.MoveCommonParam_MotorOriginType_Get();
-                    _radioButton_M5_Inside.Checked = type.m5 == ELocationType_M5.INSIDE;
+                    _radioButton_M5_Inside.Checked = type.m5 == ELocationType_M5.Inside;
                     // The handler is attached only after Checked has been set, so the initial
                     // state never triggers a save.
                     _radioButton_M5_Inside.CheckedChanged += _radioButton_CheckedChanged;
@@ -209,10 +209,10 @@ namespace Pelvilia.Pcs.UI.Config.Global
             // mirrors the stored value, so a disabled axis keeps its stored LEFT or RIGHT. If
             // neither button of a pair is checked, the second option (RIGHT, FRONT, UP or OUTSIDE)
             // is written.
-            value.x = RadioButton_X_Left.Checked == true ? ELocationType_X.LEFT : ELocationType_X.RIGHT;
-            value.y = RadioButton_Y_Back.Checked == true ? ELocationType_Y.BACK : ELocationType_Y.FRONT;
-            value.z = RadioButton_Z_Down.Checked == true ? ELocationType_Z.DOWN : ELocationType_Z.UP;
-            value.m5 = RadioButton_M5_Inside.Checked == true ? ELocationType_M5.INSIDE : ELocationType_M5.OUTSIDE;
+            value.x = RadioButton_X_Left.Checked == true ? ELocationType_X.Left : ELocationType_X.Right;
+            value.y = RadioButton_Y_Back.Checked == true ? ELocationType_Y.Back : ELocationType_Y.Front;
+            value.z = RadioButton_Z_Down.Checked == true ? ELocationType_Z.Down : ELocationType_Z.Up;
+            value.m5 = RadioButton_M5_Inside.Checked == true ? ELocationType_M5.Inside : ELocationType_M5.Outside;
             // Saved immediately on every change. No confirmation is asked.
             GlobalConfigDLL.MoveCommonParam_MotorOriginType_Set(ref value);
         }
@@ -224,10 +224,10 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 if (_radioButton_M5_Outside == null)
                 {
                     _radioButton_M5_Outside = new RadioButton();
-                    _radioButton_M5_Outside.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.mot_ou);
+                    _radioButton_M5_Outside.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.Outside);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_radioButton_M5_Outside);
                     SMotorOriginType type = GlobalConfigDLL.MoveCommonParam_MotorOriginType_Get();
-                    _radioButton_M5_Outside.Checked = type.m5 == ELocationType_M5.OUTSIDE;
+                    _radioButton_M5_Outside.Checked = type.m5 == ELocationType_M5.Outside;
                     _radioButton_M5_Outside.CheckedChanged += _radioButton_CheckedChanged;
                 }
                 
@@ -285,10 +285,10 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 if (_radioButton_Z_Up == null)
                 {
                     _radioButton_Z_Up = new RadioButton();
-                    _radioButton_Z_Up.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.mot_Up);
+                    _radioButton_Z_Up.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.Up);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_radioButton_Z_Up);
                     SMotorOriginType type = GlobalConfigDLL.MoveCommonParam_MotorOriginType_Get();
-                    _radioButton_Z_Up.Checked = type.z == ELocationType_Z.UP;
+                    _radioButton_Z_Up.Checked = type.z == ELocationType_Z.Up;
                     _radioButton_Z_Up.CheckedChanged += _radioButton_CheckedChanged;
                 }
                 
@@ -308,10 +308,10 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 if (_radioButton_Z_Down == null)
                 {
                     _radioButton_Z_Down = new RadioButton();
-                    _radioButton_Z_Down.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.align_Down);
+                    _radioButton_Z_Down.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.Down);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_radioButton_Z_Down);
                     SMotorOriginType type = GlobalConfigDLL.MoveCommonParam_MotorOriginType_Get();
-                    _radioButton_Z_Down.Checked = type.z == ELocationType_Z.DOWN;
+                    _radioButton_Z_Down.Checked = type.z == ELocationType_Z.Down;
                     _radioButton_Z_Down.CheckedChanged += _radioButton_CheckedChanged;
                 }
                 
@@ -372,10 +372,10 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 if (_radioButton_Y_Back == null)
                 {
                     _radioButton_Y_Back = new RadioButton();
-                    _radioButton_Y_Back.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.align_Backward);
+                    _radioButton_Y_Back.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.Backward);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_radioButton_Y_Back);
                     SMotorOriginType type = GlobalConfigDLL.MoveCommonParam_MotorOriginType_Get();
-                    _radioButton_Y_Back.Checked = type.y == ELocationType_Y.BACK;
+                    _radioButton_Y_Back.Checked = type.y == ELocationType_Y.Back;
                     _radioButton_Y_Back.CheckedChanged += _radioButton_CheckedChanged;
                 }
                 
@@ -391,10 +391,10 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 if (_radioButton_Y_Front == null)
                 {
                     _radioButton_Y_Front = new RadioButton();
-                    _radioButton_Y_Front.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.mot_fr);
+                    _radioButton_Y_Front.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.Front);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_radioButton_Y_Front);
                     SMotorOriginType type = GlobalConfigDLL.MoveCommonParam_MotorOriginType_Get();
-                    _radioButton_Y_Front.Checked = type.y == ELocationType_Y.FRONT;
+                    _radioButton_Y_Front.Checked = type.y == ELocationType_Y.Front;
                     _radioButton_Y_Front.CheckedChanged += _radioButton_CheckedChanged;
                 }
                 
@@ -455,10 +455,10 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 if (_radioButton_X_Left == null)
                 {
                     _radioButton_X_Left = new RadioButton();
-                    _radioButton_X_Left.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.mot_Left);
+                    _radioButton_X_Left.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.Left);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_radioButton_X_Left);
                     SMotorOriginType type = GlobalConfigDLL.MoveCommonParam_MotorOriginType_Get();
-                    _radioButton_X_Left.Checked = type.x == ELocationType_X.LEFT;
+                    _radioButton_X_Left.Checked = type.x == ELocationType_X.Left;
                     _radioButton_X_Left.CheckedChanged += _radioButton_CheckedChanged;
                 }
                 
@@ -474,10 +474,10 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 if (_radioButton_X_Right == null)
                 {
                     _radioButton_X_Right = new RadioButton();
-                    _radioButton_X_Right.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.mot_Right);
+                    _radioButton_X_Right.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.Right);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_radioButton_X_Right);
                     SMotorOriginType type = GlobalConfigDLL.MoveCommonParam_MotorOriginType_Get();
-                    _radioButton_X_Right.Checked = type.x == ELocationType_X.RIGHT;
+                    _radioButton_X_Right.Checked = type.x == ELocationType_X.Right;
                     _radioButton_X_Right.CheckedChanged += _radioButton_CheckedChanged;
                 }
                 

@@ -32,8 +32,8 @@ namespace Pelvilia.Pcs.UI.Config.Global
         private void Initialize()
         {
             List<string> strL = new List<string>();
-            strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_Board));
-            strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_Config));
+            strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Board));
+            strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Config));
             this.Text = LanguageResource.StringConnect(strL);
             this.Font = GlobalOption.Instance.Font;
             // This overrides the Font scaling set in InitializeComponent, so the size computed in

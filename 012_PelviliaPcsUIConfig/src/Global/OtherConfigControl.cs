@@ -123,7 +123,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     List<string> words = new List<string>();
                     words.Add("X");
                     String LocalString_JumpWhiteCell = FirstConfigDLL.LocalString_StringResource_Get_W(
-                        EStringResourceId.JUMP_WHITE_CELL);
+                        EStringResourceId.Jump_White);
                     words.Add(LocalString_JumpWhiteCell);
 
                     _xJumpWhite_Control.Text = LanguageResource.StringConnect(words);
@@ -168,7 +168,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     List<string> words = new List<string>();
                     words.Add("Y");
                     String LocalString_JumpWhiteCell = FirstConfigDLL.LocalString_StringResource_Get_W(
-                        EStringResourceId.JUMP_WHITE_CELL);
+                        EStringResourceId.Jump_White);
                     words.Add(LocalString_JumpWhiteCell);
 
                     _yJumpWhite_Control.Text = LanguageResource.StringConnect(words);

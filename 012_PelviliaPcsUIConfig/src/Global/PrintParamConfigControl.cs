@@ -169,18 +169,18 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     texts.Add(
                         DLLWrap.FirstConfigDLL.
                         LocalString_StringResource_Get_W(
-                            EStringResourceId.IdJia_Pelvilia_Pcs_Resource_Job
+                            EStringResourceId.Job
                             ));
                     //'Length'
                     texts.Add(
                         DLLWrap.FirstConfigDLL.
                         LocalString_StringResource_Get_W(
-                            EStringResourceId.IdJia_Pelvilia_Pcs_Resource_Length
+                            EStringResourceId.Length
                             ));
                     texts.Add("(" +
                         DLLWrap.FirstConfigDLL.
                         LocalString_StringResource_Get_W(
-                            EStringResourceId.IdJia_Pelvilia_Pcs_Resource_m) + ")");
+                            EStringResourceId.Meter) + ")");
                     // The unit abbreviation is added once, on first access, and the label is
                     // cached after that. A later unit change does not relabel it.
                     _addJobLen_Back_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(
@@ -254,13 +254,13 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     texts.Add(
                         DLLWrap.FirstConfigDLL.
                         LocalString_StringResource_Get_W(
-                            EStringResourceId.IdJia_Pelvilia_Pcs_Resource_Job
+                            EStringResourceId.Job
                             ));
                     //'Length'
                     texts.Add(
                         DLLWrap.FirstConfigDLL.
                         LocalString_StringResource_Get_W(
-                            EStringResourceId.IdJia_Pelvilia_Pcs_Resource_Length
+                            EStringResourceId.Length
                             ));
                     texts.Add("(" +
                         DLLWrap.FirstConfigDLL.
@@ -387,7 +387,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     texts.Add(
                         DLLWrap.FirstConfigDLL.
                         LocalString_StringResource_Get_W(
-                            EStringResourceId.IdJia_Pelvilia_Pcs_Resource_Min));
+                            EStringResourceId.Minimum));
                     //'分辨率'
                     texts.Add(
                         DLLWrap.FirstConfigDLL.
@@ -455,7 +455,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     texts.Add(
                         DLLWrap.FirstConfigDLL.
                         LocalString_StringResource_Get_W(
-                            EStringResourceId.IdJia_Pelvilia_Pcs_Resource_Max));
+                            EStringResourceId.Maximum));
                     //'分辨率'
                     texts.Add(
                         DLLWrap.FirstConfigDLL.

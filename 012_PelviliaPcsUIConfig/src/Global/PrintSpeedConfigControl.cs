@@ -67,8 +67,8 @@ namespace Pelvilia.Pcs.UI.Config.Global
             GroupBox gb_Container = new GroupBox();
             gb_Container.Font = GlobalOption.Instance.Font;
             List<string> strL = new List<string>();
-            strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_Print)); ;
-            strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_Speed));
+            strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print)); ;
+            strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Speed));
             gb_Container.Text = LanguageResource.StringConnect(strL);
             GridLayout gl_MainContainer = new GridLayout(gb_Container, 2);
             gl_MainContainer.SetSpacing(4, 4);
@@ -108,7 +108,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     // them, not by the other two speeds.
                     this._speedHigh_Control.Maximum = (decimal)(GlobalConfigDLL.SpeedValue_SpeedMax_Get() / 1000.0f);
                     this._speedHigh_Control.TextAlign = HorizontalAlignment.Center;
-                    int speedValue = GlobalConfigDLL.SpeedValue_Selected_Get(EPrintSpeedMode.PrintSpeedMode_SpeedHigh);
+                    int speedValue = GlobalConfigDLL.SpeedValue_Selected_Get(EPrintSpeedMode.High);
                     // The stored value is loaded before ValueChanged is attached, so showing it
                     // does not write it back to the configuration.
                     StaticHelper.NumericUpDown_SetValue(this._speedHigh_Control, (decimal)(speedValue / 1000.0f));
@@ -128,7 +128,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
         /// </summary>
         void _speedHigh_Control_ValueChanged(object sender, EventArgs e)
         {
-            GlobalConfigDLL.SpeedValue_Selected_Set(EPrintSpeedMode.PrintSpeedMode_SpeedHigh, (int)(this.SpeedHigh_Control.Value * 1000));
+            GlobalConfigDLL.SpeedValue_Selected_Set(EPrintSpeedMode.High, (int)(this.SpeedHigh_Control.Value * 1000));
         }
 
         private NumericUpDown SpeedMiddle_Control
@@ -144,7 +144,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     this._speedMiddle_Control.Minimum = (decimal)(GlobalConfigDLL.SpeedValue_SpeedMin_Get() / 1000.0f);
                     this._speedMiddle_Control.Maximum = (decimal)(GlobalConfigDLL.SpeedValue_SpeedMax_Get() / 1000.0f);
                     this._speedMiddle_Control.TextAlign = HorizontalAlignment.Center;
-                    int speedValue = GlobalConfigDLL.SpeedValue_Selected_Get(EPrintSpeedMode.PrintSpeedMode_SpeedMiddle);
+                    int speedValue = GlobalConfigDLL.SpeedValue_Selected_Get(EPrintSpeedMode.Middle);
                     // Loaded before the handler is attached, for the same reason as the high-speed
                     // box.
                     StaticHelper.NumericUpDown_SetValue(this._speedMiddle_Control, (decimal)(speedValue / 1000.0f));
@@ -159,7 +159,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
         void _speedMiddle_Control_ValueChanged(object sender, EventArgs e)
         {
             // Multiplied by 1000 back to stored units, so 0.75 becomes 750.
-            GlobalConfigDLL.SpeedValue_Selected_Set(EPrintSpeedMode.PrintSpeedMode_SpeedMiddle, (int)(this.SpeedMiddle_Control.Value * 1000));
+            GlobalConfigDLL.SpeedValue_Selected_Set(EPrintSpeedMode.Middle, (int)(this.SpeedMiddle_Control.Value * 1000));
         }
 
         private NumericUpDown SpeedLow_Control
@@ -174,7 +174,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     this._speedLow_Control.Minimum = (decimal)(GlobalConfigDLL.SpeedValue_SpeedMin_Get() / 1000.0f);
                     this._speedLow_Control.Maximum = (decimal)(GlobalConfigDLL.SpeedValue_SpeedMax_Get() / 1000.0f);
                     this._speedLow_Control.TextAlign = HorizontalAlignment.Center;
-                    int speedValue = GlobalConfigDLL.SpeedValue_Selected_Get(EPrintSpeedMode.PrintSpeedMode_SpeedLow);
+                    int speedValue = GlobalConfigDLL.SpeedValue_Selected_Get(EPrintSpeedMode.Low);
                     // Loaded before the handler is attached, for the same reason as the other two
                     // boxes.
                     StaticHelper.NumericUpDown_SetValue(this._speedLow_Control, (decimal)(speedValue / 1000.0f));
@@ -189,7 +189,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
         void _speedLow_Control_ValueChanged(object sender, EventArgs e)
         {
             // Multiplied by 1000 back to stored units, so 0.5 becomes 500.
-            GlobalConfigDLL.SpeedValue_Selected_Set(EPrintSpeedMode.PrintSpeedMode_SpeedLow, (int)(this.SpeedLow_Control.Value * 1000));
+            GlobalConfigDLL.SpeedValue_Selected_Set(EPrintSpeedMode.Low, (int)(this.SpeedLow_Control.Value * 1000));
         }
 
         private Label SpeedLow_Label
@@ -201,7 +201,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     this._speedLow_Label = new Label();
                     // The unit suffix is added outside the localized string, so it reads "(KHZ)"
                     // in every language.
-                    this._speedLow_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_Low) + "(KHZ)";
+                    this._speedLow_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Low) + "(KHZ)";
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._speedLow_Label);
                 }
                 return this._speedLow_Label;
@@ -215,7 +215,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 if (this._speedMiddle_Label == null)
                 {
                     this._speedMiddle_Label = new Label();
-                    this._speedMiddle_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_Middle) + "(KHZ)";
+                    this._speedMiddle_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Middle) + "(KHZ)";
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._speedMiddle_Label);
                 }
                 return this._speedMiddle_Label;
@@ -229,7 +229,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 if (this._speedHigh_Label == null)
                 {
                     this._speedHigh_Label = new Label();
-                    this._speedHigh_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_High) + "(KHZ)";
+                    this._speedHigh_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.High) + "(KHZ)";
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._speedHigh_Label);
                 }
                 return this._speedHigh_Label;

@@ -80,9 +80,9 @@ namespace Pelvilia.Pcs.UI.Config.Global
             GroupBox gb_Container = new GroupBox();
             gb_Container.Font = GlobalOption.Instance.Font;
             List<string> strL = new List<string>();
-            strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_Print));
-            strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_Signal));
-            strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_Start));
+            strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print));
+            strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Signal));
+            strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Start));
             gb_Container.Text = LanguageResource.StringConnect(strL);
             GridLayout gl_MainContainer = new GridLayout(gb_Container, 2);
             gl_MainContainer.SetSpacing(4, 4);
@@ -112,7 +112,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 {
                     this._sensorType_Label = new Label();
                     List<string> strL = new List<string>();
-                    strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_Sensor));
+                    strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sensor));
                     strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_TriggerType));
                     this._sensorType_Label.Text = LanguageResource.StringConnect(strL);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._sensorType_Label);
@@ -131,14 +131,14 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     this._sensorType_Control.DropDownStyle = ComboBoxStyle.DropDownList;
 
                     // The item order fixes the list as falling edge, rising edge, level. There is
-                    // no entry for SensorTrigger_None, so that value cannot be chosen here.
-                    ESensorTriggerType type = ESensorTriggerType.SensorTrigger_NegativeFront;
-                    type = ESensorTriggerType.SensorTrigger_NegativeFront;
+                    // no entry for None, so that value cannot be chosen here.
+                    ESensorTriggerType type = ESensorTriggerType.Low;
+                    type = ESensorTriggerType.Low;
                     this._sensorType_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_DropEdge)));
-                    type = ESensorTriggerType.SensorTrigger_PositiveFront;
+                    type = ESensorTriggerType.High;
                     this._sensorType_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_RisingEdge)));
-                    type = ESensorTriggerType.SensorTrigger_ClosedOrLimit;
-                    this._sensorType_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_Level)));
+                    type = ESensorTriggerType.Level;
+                    this._sensorType_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Level)));
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._sensorType_Control);
                     var param = GlobalConfigDLL.SensorParam_PrintStart_Get();
@@ -172,7 +172,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 {
                     this._sensor_Label = new Label();
                     List<string> strL= new List<string>();
-                    strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_Sensor));
+                    strL.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sensor));
                     this._sensor_Label.Text = LanguageResource.StringConnect(strL);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._sensor_Label);
                 }
@@ -226,7 +226,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
             var param = GlobalConfigDLL.SensorParam_PrintStart_Get();
             // Sensor choice is disabled only while the stored trigger type is None, which the
             // trigger list cannot select.
-            this.Sensor_Control.Enabled = (param.sensorSignalType != ESensorTriggerType.SensorTrigger_None);
+            this.Sensor_Control.Enabled = (param.sensorSignalType != ESensorTriggerType.None);
         }
 
         /// <summary>

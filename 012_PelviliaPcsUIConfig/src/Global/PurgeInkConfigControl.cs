@@ -61,8 +61,8 @@ namespace Pelvilia.Pcs.UI.Config.Global
             GroupBox groupBox = new GroupBox();
             groupBox.Font = GlobalOption.Instance.Font;
             List<String> guiTextList = new List<string>();
-            guiTextList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.DLLCommon_PurgeInk));
-            guiTextList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.DLLCommon_Config));
+            guiTextList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Purge));
+            guiTextList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Config));
             groupBox.Text = LanguageResource.StringConnect(guiTextList);
 
             GridLayout gridLayout_SensorConfigControl = new GridLayout(groupBox, 2);

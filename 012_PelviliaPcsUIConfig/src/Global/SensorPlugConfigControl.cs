@@ -74,8 +74,8 @@ namespace Pelvilia.Pcs.UI.Config.Global
             GroupBox groupBox = new GroupBox();
             groupBox.Font = GlobalOption.Instance.Font;
             List<String> guiTextList = new List<string>();
-            guiTextList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.DLLCommon_Sensor));
-            guiTextList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.DLLCommon_Set));
+            guiTextList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sensor));
+            guiTextList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Set));
             groupBox.Text = LanguageResource.StringConnect(guiTextList);
           
             GridLayout gridLayout_SensorConfigControl = new GridLayout(groupBox, 3);

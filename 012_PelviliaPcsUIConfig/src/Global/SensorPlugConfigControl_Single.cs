@@ -108,13 +108,13 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     // Item order is fixed: a rising edge is shown as positive logic, a falling
                     // edge as negative logic, and both edges as both. The stored value is the
                     // enum, not the list position, so reordering only changes the display.
-                    triggerType =   ESensorTriggerType.IeRise;
+                    triggerType =   ESensorTriggerType.High;
                     _sensorTriggerType_Control.Items.Add(new Value_vs_DisplayName(triggerType, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.DLLCommon_PositiveLogic)));
 
-                    triggerType = ESensorTriggerType.IeFall;
+                    triggerType = ESensorTriggerType.Low;
                     _sensorTriggerType_Control.Items.Add(new Value_vs_DisplayName(triggerType, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.DLLCommon_NegativeLogic)));
 
-                     triggerType = ESensorTriggerType.IeBoth;
+                     triggerType = ESensorTriggerType.Both;
                      _sensorTriggerType_Control.Items.Add(new Value_vs_DisplayName(triggerType, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.DLLCommon_BothLogic)));
 
                      GlobalOption.Instance.SetFont_AdjustControlSize(_sensorTriggerType_Control);
@@ -152,14 +152,14 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     // The label is built once: the motor id, then the top and set texts for
                     // up/down sensors, or the place text otherwise.
                     guiTextList.Add(SensorConfigParam.motorId.ToString());
-                    if (SensorConfigParam.positionType == ESensorPositionType.IeUpDown)
+                    if (SensorConfigParam.positionType == ESensorPositionType.ESensorPositionType_Limit)
                     {
                         guiTextList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.DLLCommon_Top));
-                        guiTextList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.DLLCommon_Set));
+                        guiTextList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Set));
                     }
                     else
                     {
-                        guiTextList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.DLLCommon_Place));
+                        guiTextList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Position));
                     }
                     _sensor_Label.Text = LanguageResource.StringConnect(guiTextList);
 

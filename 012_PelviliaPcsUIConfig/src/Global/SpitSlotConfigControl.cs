@@ -83,8 +83,8 @@ namespace Pelvilia.Pcs.UI.Config.Global
             return LanguageResource.StringConnect(
                 new List<String>
                 {
-                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Spit),
-                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Slot),
+                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Spit),
+                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Slot),
                 });
         }
         private void Initialize_Layout()
@@ -132,7 +132,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     // The unit abbreviation is added to the label so it matches the unit the
                     // numeric box shows.
                     this._width_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStrWidth));
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Width));
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._width_Label);
                 }
                 return this._width_Label;
@@ -217,7 +217,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
                 {
                     this._position_Label = new Label();
                     this._position_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_Position));
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Position));
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._position_Label);
                 }
                 return this._position_Label;

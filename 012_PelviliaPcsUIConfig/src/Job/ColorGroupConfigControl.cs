@@ -77,8 +77,8 @@ namespace Pelvilia.Pcs.UI.Config.Job
             groupBox.Font = GlobalOption.Instance.Font;
             
             List<string> stringList = new List<string>();
-            stringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IdConifg_ColorGroup));
-            stringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IdConifg_Mirror));
+            stringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Color_Group));
+            stringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Mirror));
             groupBox.Text = LanguageResource.StringConnect(stringList);
             
             // Two columns: X and Y mirror sit side by side, and the custom colour control spans
@@ -121,7 +121,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
 
                     List<string> stringList = new List<string>();
                     stringList.Add("X");
-                    stringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IdMirror));
+                    stringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Mirror));
                     _xMirror_Control.Text = LanguageResource.StringConnect(stringList);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_xMirror_Control);
 
@@ -156,7 +156,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
 
                     List<string> stringList = new List<string>();
                     stringList.Add("Y");
-                    stringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IdMirror));
+                    stringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Mirror));
                     _yMirror_Control.Text = LanguageResource.StringConnect(stringList);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_yMirror_Control);
 

@@ -238,8 +238,8 @@ namespace Pelvilia.Pcs.UI.Config.Job
         {
             MethodInvoker method = () => 
             {
-                // The panel is usable only for a selected job whose printing type is not Empty.
-                this.Enabled = (this.SelectedJobElement != null && this.SelectedJobElement.JobPrintingType != JobPrintingType.Empty);
+                // The panel is usable only for a selected job whose printing type is not Printing.
+                this.Enabled = (this.SelectedJobElement != null && this.SelectedJobElement.JobPrintingType != JobPrintingType.Printing);
             };
             this.BeginInvoke_Custom(method);
         }

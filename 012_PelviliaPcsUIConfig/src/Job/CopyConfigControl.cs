@@ -138,7 +138,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
                 if (_xCopyCount_Label == null)
                 {
                     _xCopyCount_Label = new Label();
-                    var list = new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringId_Copy), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringId_Number) };
+                    var list = new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Copy), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Count) };
                     // The "(X)" suffix is added after the localised text and is the same in every
                     // language.
                     _xCopyCount_Label.Text = LanguageResource.StringConnect(list) + "(X)";
@@ -198,7 +198,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
                 if (_xSpace_Label == null)
                 {
                     _xSpace_Label = new Label();
-                    var list = new List<string> { "X", FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringId_A5_Interval) };
+                    var list = new List<string> { "X", FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Interval) };
                     // The label is built once on first access, so its unit abbreviation is the one
                     // current at that time.
                     _xSpace_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(LanguageResource.StringConnect(list));
@@ -217,7 +217,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
                 {
                     _yCopyCount_Label = new Label();
                     _yCopyCount_Label.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-                    var list = new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringId_Copy), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringId_Number) };
+                    var list = new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Copy), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Count) };
                     _yCopyCount_Label.Text = LanguageResource.StringConnect(list) + "(Y)";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_yCopyCount_Label);
                 }
@@ -270,7 +270,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
                 if (_ySpace_Label == null)
                 {
                     _ySpace_Label = new Label();
-                    var list = new List<string> { "Y", FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringId_A5_Interval) };
+                    var list = new List<string> { "Y", FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Interval) };
                     _ySpace_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(LanguageResource.StringConnect(list));
                     GlobalOption.Instance.SetFont_AdjustControlSize(_ySpace_Label);
                 }

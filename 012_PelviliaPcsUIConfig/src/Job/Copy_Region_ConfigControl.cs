@@ -85,7 +85,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
             // applies the latest selection.
             MethodInvoker mi = new MethodInvoker(() =>
             {
-                this.Enabled = !(SelectedJobElement == null || SelectedJobElement.JobPrintingType == JobPrintingType.modify);
+                this.Enabled = !(SelectedJobElement == null || SelectedJobElement.JobPrintingType == JobPrintingType.Printing);
             });
             this.BeginInvoke_Custom(mi);
         }
@@ -168,9 +168,9 @@ namespace Pelvilia.Pcs.UI.Config.Job
         {
             GroupBox gb = new GroupBox();
             gb.Font = GlobalOption.Instance.Font;
-            var list = new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringId_Region), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringId_Setting) };
+            var list = new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Region), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Setting) };
             // "&&" shows as a single "&" because a single "&" in control text marks a mnemonic.
-            gb.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StringId_Copy) + " && " + LanguageResource.StringConnect(list);
+            gb.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Copy) + " && " + LanguageResource.StringConnect(list);
             // Each child spans both columns, so the copy and region controls stack vertically.
             GridLayout gridLayout = new GridLayout(gb, 2);
             gridLayout.SetMargins(8, 8, 8, 8);

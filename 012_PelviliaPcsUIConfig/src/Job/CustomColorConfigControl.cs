@@ -178,7 +178,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
 					this._inkPercent_Label = new Label();
 					List<string> connectStringList = new List<string>();
 					connectStringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.INK_ADJUST));
-					connectStringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PERCENT));
+					connectStringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Percent));
 					connectStringList.Add("(%)");
 					this._inkPercent_Label.Text = LanguageResource.StringConnect(connectStringList);
 					// フォント調整.
@@ -195,7 +195,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
 				{
 					this._inkMultiples_Label = new Label();
 					List<string> connectStringList = new List<string>();
-					connectStringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.INK_MULTIPLES));
+					connectStringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Ink_Multiples));
 					this._inkMultiples_Label.Text = LanguageResource.StringConnect(connectStringList);
 					// フォント調整.
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._inkMultiples_Label);
@@ -292,13 +292,13 @@ namespace Pelvilia.Pcs.UI.Config.Job
 					this._dotSize_Control = new ComboBoxEx();
 					this._dotSize_Control.DropDownStyle = ComboBoxStyle.DropDownList;
 
-					EDotSizeMode value = EDotSizeMode.NORMAL;
-					value = EDotSizeMode.SMALL;
-					this._dotSize_Control.Items.Add(new Value_vs_DisplayName(value, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.DOT_SIZE_MODE_SMALL)));
-					value = EDotSizeMode.MIDDLE;
-					this._dotSize_Control.Items.Add(new Value_vs_DisplayName(value, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.DOT_SIZE_MODE_MIDDLE)));
-					value = EDotSizeMode.LARGE;
-					this._dotSize_Control.Items.Add(new Value_vs_DisplayName(value, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.DOT_SIZE_MODE_LARGE)));
+					EDotSizeMode value = EDotSizeMode._None;
+					value = EDotSizeMode._1_Small;
+					this._dotSize_Control.Items.Add(new Value_vs_DisplayName(value, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Small)));
+					value = EDotSizeMode._2_Middle;
+					this._dotSize_Control.Items.Add(new Value_vs_DisplayName(value, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Middle)));
+					value = EDotSizeMode._3_Big;
+					this._dotSize_Control.Items.Add(new Value_vs_DisplayName(value, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Big)));
 					// フォント調整.
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._dotSize_Control);
 
@@ -322,9 +322,9 @@ namespace Pelvilia.Pcs.UI.Config.Job
 		{
 			get
 			{
-				// NORMAL is never among the listed items, so it is returned only when nothing is
+				// _None is never among the listed items, so it is returned only when nothing is
 				// selected.
-				EDotSizeMode value = EDotSizeMode.NORMAL;
+				EDotSizeMode value = EDotSizeMode._None;
 				if (this.DotSize_Control.SelectedItem != null)
 				{
 					value = (EDotSizeMode)(this.DotSize_Control.SelectedItem as Value_vs_DisplayName).Value;
@@ -340,9 +340,9 @@ namespace Pelvilia.Pcs.UI.Config.Job
 		}
 		private void Update_DotSizeModeControl_Enable()
 		{
-			// The dot size applies only to AddDotSize, and the rip colour list applies to every
+			// The dot size applies only to FF, and the rip colour list applies to every
 			// other operation. After both updates run, exactly one of the two is enabled.
-			this.DotSize_Control.Enabled = (this.CustomColorRipInfo.CustomColorOperation == ECustomColorOperation.AddDotSize);
+			this.DotSize_Control.Enabled = (this.CustomColorRipInfo.CustomColorOperation == ECustomColorOperation.FF);
 		}
 		private void Update_DotSizeModeControl_Enable_UIThread()
 		{
@@ -354,7 +354,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
 		}
 		private void Update_RipColorListControl_Enable()
 		{
-			this.GroupBox_RipColorList.Enabled = (this.CustomColorRipInfo.CustomColorOperation != ECustomColorOperation.AddDotSize);
+			this.GroupBox_RipColorList.Enabled = (this.CustomColorRipInfo.CustomColorOperation != ECustomColorOperation.FF);
 		}
 		private void Update_RipColorListControl_Enable_UIThread()
 		{
@@ -381,7 +381,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
 			GroupBox groupBox = new GroupBox();
 			List<string> stringList = new List<string>();
 			stringList.Add("Rip");
-			stringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.COLOR));
+			stringList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Color));
 			groupBox.Text = LanguageResource.StringConnect(stringList);
 
 			GridLayout gridLayout = new GridLayout(groupBox, 1);
@@ -459,10 +459,10 @@ namespace Pelvilia.Pcs.UI.Config.Job
 				if (this._radioButton_FF == null)
 				{
 					this._radioButton_FF = new RadioButton();
-					this._radioButton_FF.Text = StaticHelper_Pcs.Enum2String_ECustomColorOperation(ECustomColorOperation.AddDotSize);
+					this._radioButton_FF.Text = StaticHelper_Pcs.Enum2String_ECustomColorOperation(ECustomColorOperation.FF);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._radioButton_FF);
 
-					this._radioButton_FF.Checked = (this.CustomColorRipInfo.CustomColorOperation == ECustomColorOperation.AddDotSize);
+					this._radioButton_FF.Checked = (this.CustomColorRipInfo.CustomColorOperation == ECustomColorOperation.FF);
 					this._radioButton_FF.CheckedChanged += _radioButton_FF_CheckedChanged; ;
 				}
 				return this._radioButton_FF;
@@ -476,7 +476,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
 			// ends as the new choice.
 			if (this.RadioButton_FF.Checked)
 			{
-				this.CustomColorRipInfo.CustomColorOperation = ECustomColorOperation.AddDotSize;
+				this.CustomColorRipInfo.CustomColorOperation = ECustomColorOperation.FF;
 
 				Update_RipColorListControl_Enable_UIThread();
 				Update_DotSizeModeControl_Enable_UIThread();
@@ -490,10 +490,10 @@ namespace Pelvilia.Pcs.UI.Config.Job
 				if (this._radioButton_Or == null)
 				{
 					this._radioButton_Or = new RadioButton();
-					this._radioButton_Or.Text = StaticHelper_Pcs.Enum2String_ECustomColorOperation(ECustomColorOperation.OR);
+					this._radioButton_Or.Text = StaticHelper_Pcs.Enum2String_ECustomColorOperation(ECustomColorOperation.Or);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._radioButton_Or);
 
-					this._radioButton_Or.Checked = (this.CustomColorRipInfo.CustomColorOperation == ECustomColorOperation.OR);
+					this._radioButton_Or.Checked = (this.CustomColorRipInfo.CustomColorOperation == ECustomColorOperation.Or);
 					this._radioButton_Or.CheckedChanged += _radioButton_Or_CheckedChanged; ;
 				}
 				return this._radioButton_Or;
@@ -504,7 +504,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
 		{
 			if (this.RadioButton_Or.Checked)
 			{
-				this.CustomColorRipInfo.CustomColorOperation = ECustomColorOperation.OR;
+				this.CustomColorRipInfo.CustomColorOperation = ECustomColorOperation.Or;
 
 				Update_RipColorListControl_Enable_UIThread();
 				Update_DotSizeModeControl_Enable_UIThread();
@@ -518,10 +518,10 @@ namespace Pelvilia.Pcs.UI.Config.Job
 				if (this._radioButton_Not == null)
 				{
 					this._radioButton_Not = new RadioButton();
-					this._radioButton_Not.Text = StaticHelper_Pcs.Enum2String_ECustomColorOperation(ECustomColorOperation.NOT_OR_COPY);
+					this._radioButton_Not.Text = StaticHelper_Pcs.Enum2String_ECustomColorOperation(ECustomColorOperation.Not);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._radioButton_Not);
 
-					this._radioButton_Not.Checked = (this.CustomColorRipInfo.CustomColorOperation == ECustomColorOperation.NOT_OR_COPY);
+					this._radioButton_Not.Checked = (this.CustomColorRipInfo.CustomColorOperation == ECustomColorOperation.Not);
 					this._radioButton_Not.CheckedChanged += _radioButton_Not_CheckedChanged; ;
 				}
 				return this._radioButton_Not;
@@ -532,7 +532,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
 		{
 			if (this.RadioButton_Not.Checked)
 			{
-				this.CustomColorRipInfo.CustomColorOperation = ECustomColorOperation.NOT_OR_COPY;
+				this.CustomColorRipInfo.CustomColorOperation = ECustomColorOperation.Not;
 
 				Update_RipColorListControl_Enable_UIThread();
 				Update_DotSizeModeControl_Enable_UIThread();
@@ -546,10 +546,10 @@ namespace Pelvilia.Pcs.UI.Config.Job
 				if (this._radioButton_And == null)
 				{
 					this._radioButton_And = new RadioButton();
-					this._radioButton_And.Text = StaticHelper_Pcs.Enum2String_ECustomColorOperation(ECustomColorOperation.AND);
+					this._radioButton_And.Text = StaticHelper_Pcs.Enum2String_ECustomColorOperation(ECustomColorOperation.And);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._radioButton_And);
 
-					this._radioButton_And.Checked = (this.CustomColorRipInfo.CustomColorOperation == ECustomColorOperation.AND);
+					this._radioButton_And.Checked = (this.CustomColorRipInfo.CustomColorOperation == ECustomColorOperation.And);
 					this._radioButton_And.CheckedChanged += _radioButton_And_CheckedChanged; ;
 				}
 				return this._radioButton_And;
@@ -560,7 +560,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
 		{
 			if (this.RadioButton_And.Checked)
 			{
-				this.CustomColorRipInfo.CustomColorOperation = ECustomColorOperation.AND;
+				this.CustomColorRipInfo.CustomColorOperation = ECustomColorOperation.And;
 
 				Update_RipColorListControl_Enable_UIThread();
 				Update_DotSizeModeControl_Enable_UIThread();

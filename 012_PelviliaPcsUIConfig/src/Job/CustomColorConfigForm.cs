@@ -44,12 +44,12 @@ namespace Pelvilia.Pcs.UI.Config.Job
 
         /// <summary>
         /// Blocks every close, whether from the Close button or the title bar, until a colour is
-        /// chosen. ApplyToAllColor needs no list. Otherwise a null ColorInfoArray counts as empty,
+        /// chosen. FF needs no list. Otherwise a null ColorInfoArray counts as empty,
         /// and the close is cancelled with a prompt.
         /// </summary>
         void CustomColorConfigForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (CustomColorRipInfo.CustomColorOperation!=ECustomColorOperation.ApplyToAllColor)
+            if (CustomColorRipInfo.CustomColorOperation!=ECustomColorOperation.FF)
             {
                 if (CustomColorRipInfo.ColorInfoArray==null||CustomColorRipInfo.ColorInfoArray.Length==0)
                 {
@@ -111,7 +111,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
                 if (_button_Close==null)
                 {
                     _button_Close = new Button();
-                    _button_Close.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Control_Close);
+                    _button_Close.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Close);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Close);
                     _button_Close.Click += _button_Close_Click;
                 }

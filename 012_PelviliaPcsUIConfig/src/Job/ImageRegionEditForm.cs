@@ -113,7 +113,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
         {
             var name = new List<string>();
             name.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_PcsMainFrame_MenuItem_ImageEffect));
-            name.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Print_Label_Print));
+            name.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print));
             // The title is built from two localized strings joined by
             // LanguageResource.StringConnect.
             this.Text = LanguageResource.StringConnect(name);
@@ -175,7 +175,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
                 {
                     _button_OK = new System.Windows.Forms.Button();
                     _button_OK.Click += new EventHandler(_button_OK_Click);
-                    _button_OK.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Public_Button_OK);
+                    _button_OK.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.OK);
                     
                     _button_OK.Font = GlobalOption.Instance.Font;
 
@@ -199,7 +199,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
                 {
                     _button_Cancel = new System.Windows.Forms.Button();
                     _button_Cancel.Click += new EventHandler(_button_Cancel_Click);
-                    _button_Cancel.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Public_Cancel);
+                    _button_Cancel.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Cancel);
 
                     _button_Cancel.Font = GlobalOption.Instance.Font;
 

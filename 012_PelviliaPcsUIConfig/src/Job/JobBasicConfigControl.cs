@@ -14,7 +14,6 @@ using Pelvilia.Pcs.DataType;
 using Pelvilia.Pcs.DataType.JobElement;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Option;
-using Pelvilia.Pcs.DataType.Option.Setting;
 using Pelvilia.Pcs.DataType.Option.Language;
 
 namespace Pelvilia.Pcs.UI.Config.Job
@@ -46,7 +45,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
 
         void Initialize()
         {
-            // The panel stays disabled until a job that is not White is selected.
+            // The panel stays disabled until a job that is not Printing is selected.
             this.Enabled = false;
             // Subscribing in Load means a control that is never shown never attaches to the
             // singleton manager.
@@ -92,7 +91,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
             {
                 var list = new List<string>();
                 list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_PcsMainFrame_ToolStripMenuItem_Image));
-                list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_PcsMainFrame_JobPanel_JobBasicConfigControl_GroupBox_Basic));
+                list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Basic));
                 groupBox_Main.Text = LanguageResource.StringConnect(list);
             }
 
@@ -131,7 +130,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
                 {
                     _inkMultiples_Label = new Label();
                     var list = new List<string>();
-                    list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Public_Settings_PrintConfig_Label_OneInkMulipleNum));
+                    list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Ink_Multiples));
                     _inkMultiples_Label.Text = LanguageResource.StringConnect(list);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_inkMultiples_Label);
                 }
@@ -175,7 +174,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
                 {
                     _printTimes_Label = new Label();
                     List<string> list = new List<string>();
-                    list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Print_Label_Print));
+                    list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print));
                     list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Print_PrintColorPlan_PrintConfigControl_Label));
                     _printTimes_Label.Text = LanguageResource.StringConnect(list);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_printTimes_Label);
@@ -280,7 +279,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
         {
             MethodInvoker me = new MethodInvoker(() =>
                 {
-                    this.Enabled = (null != SelectedJobElement && JobPrintingType.White != SelectedJobElement.JobPrintingType);
+                    this.Enabled = (null != SelectedJobElement && JobPrintingType.Printing != SelectedJobElement.JobPrintingType);
                     
                 }
             );

@@ -133,7 +133,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
                 if (_colorGroup_Label==null)
                 {
                     _colorGroup_Label = new Label();
-                    _colorGroup_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Control_ColorGroup);
+                    _colorGroup_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Color_Group);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_colorGroup_Label);
                 }
                 return _colorGroup_Label;
@@ -206,7 +206,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
                 if (_printWay_Label==null)
                 {
                     _printWay_Label = new Label();
-                    _printWay_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Control_PrintWay);
+                    _printWay_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print_Way);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_printWay_Label);
                 }
                 return _printWay_Label;
@@ -297,13 +297,13 @@ namespace Pelvilia.Pcs.UI.Config.Job
 
         /// <summary>
         /// Same rule as the job panel: the action is posted to the UI thread, and the control is
-        /// enabled only for a selected job that is not JobOperating.
+        /// enabled only for a selected job that is not Printing.
         /// </summary>
         void Update_Enable_InUIThread()
         {
             MethodInvoker mi = () =>
             {
-                Enabled = SelectedJobElement != null && SelectedJobElement.JobPrintingType != Pelvilia.Pcs.DataType.JobPrintingType.JobOperating;
+                Enabled = SelectedJobElement != null && SelectedJobElement.JobPrintingType != Pelvilia.Pcs.DataType.JobPrintingType.Printing;
             };
             Pelvilia.Common.Tools.StaticHelper.BeginInvoke_Custom(this, mi);
         }

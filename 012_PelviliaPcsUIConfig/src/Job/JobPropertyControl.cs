@@ -156,13 +156,13 @@ namespace Pelvilia.Pcs.UI.Config.Job
         /// <summary>
         /// May run on whatever thread raised the job's event, so the change to Enabled is posted
         /// through BeginInvoke_Custom. The panel is enabled only when a job is selected and it is
-        /// not JobOperating.
+        /// not Printing.
         /// </summary>
         void Update_Enable_InUIThread()
         {
             MethodInvoker mi = () =>
             {
-                Enabled = SelectedJobElement!=null&&SelectedJobElement.JobPrintingType!=Pelvilia.Pcs.DataType.JobPrintingType.JobOperating;
+                Enabled = SelectedJobElement!=null&&SelectedJobElement.JobPrintingType!=Pelvilia.Pcs.DataType.JobPrintingType.Printing;
             };
             Pelvilia.Common.Tools.StaticHelper.BeginInvoke_Custom(this,mi);
         }

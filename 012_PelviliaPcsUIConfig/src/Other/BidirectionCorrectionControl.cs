@@ -207,7 +207,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
         {
             // The box is editable only when calibration is open and the X scan mode is
             // bidirectional.
-            BidirectionCorrection_NmericUpDown.Enabled = enable && GlobalConfigDLL.XScanMode_Get() == EScanMode_X.Bidirectional;
+            BidirectionCorrection_NmericUpDown.Enabled = enable && GlobalConfigDLL.XScanMode_Get() == EScanMode_X.Bidirection;
         }
 
         void Update_DpValue_2_UI_UIThread()
@@ -230,7 +230,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
         void BidirectionCorrection_Set(float biDirCali)
         {
             // The handler is detached while the device value is loaded. Without this, loading
-            // would write the same value back and post another DpDefinition_Update.
+            // would write the same value back and post another BiDirCali_Left2Right_Changed.
             this.BidirectionCorrection_NmericUpDown.ValueChanged -= (bidirectionCorrection_NmericUpDown_ValueChanged_NotifyDP);
             StaticHelper.NumericUpDown_SetValue(this.BidirectionCorrection_NmericUpDown, (decimal)biDirCali);
             this.BidirectionCorrection_NmericUpDown.ValueChanged += (bidirectionCorrection_NmericUpDown_ValueChanged_NotifyDP);
@@ -245,7 +245,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
                 if (_bidirectionCorrection_Label == null)
                 {
                     _bidirectionCorrection_Label = new Label();
-                    _bidirectionCorrection_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.BidirectionCorrection);
+                    _bidirectionCorrection_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Bidirection_Correction);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_bidirectionCorrection_Label);
                 }
 
@@ -285,7 +285,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
             // The decimal is narrowed to float for the device data, then other parts are told the
             // definition changed.
             DPDataDefinitionDLL.BiDirCali_Left2Right_Set((float)(sender as NumericUpDown).Value);
-            CommonMessageDLL.PostMessage(EMessageIdType.DpDefinition_Update, IntPtr.Zero, 0);
+            CommonMessageDLL.PostMessage(EMessageIdType.BiDirCali_Left2Right_Changed, IntPtr.Zero, 0);
         }
         #endregion
     }

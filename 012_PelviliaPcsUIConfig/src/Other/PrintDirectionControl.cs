@@ -19,7 +19,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
 {
     /// <summary>
     /// Combo box for the global X scan mode. It is enabled only when a job is selected, that job is
-    /// not Raster, and the printer is not paused, printing or updating. Two queued updates both
+    /// not Printing, and the printer is not paused, printing or updating. Two queued updates both
     /// write Enabled, and whichever runs last decides.
     /// </summary>
     public class PrintDirectionControl : UserControl
@@ -157,8 +157,8 @@ namespace Pelvilia.Pcs.UI.Config.Other
         {
             MethodInvoker method = delegate
             {
-                // Raster jobs always keep the combo disabled, whatever the printer status.
-                this.ScanModeControl.Enabled = SelectedPreviewElement_Single != null && (SelectedPreviewElement_Single.JobPrintingType != JobPrintingType.Raster);
+                // Printing jobs always keep the combo disabled, whatever the printer status.
+                this.ScanModeControl.Enabled = SelectedPreviewElement_Single != null && (SelectedPreviewElement_Single.JobPrintingType != JobPrintingType.Printing);
             };
             this.BeginInvoke_Custom(method);
         }
@@ -201,14 +201,14 @@ namespace Pelvilia.Pcs.UI.Config.Other
 
         void Update_ScanModeControlEnable(EPrinterStatus ps)
         {
-            // Only Pause, Printting and Update lock the combo. Every other status, including
+            // Only Printing_Pause, Printing and UpdateFirmware lock the combo. Every other status, including
             // values not listed, enables it.
             Boolean enable = false;
             switch (ps)
             {
-                case EPrinterStatus.Pause:
-                case EPrinterStatus.Printting:
-                case EPrinterStatus.Update:
+                case EPrinterStatus.Printing_Pause:
+                case EPrinterStatus.Printing:
+                case EPrinterStatus.UpdateFirmware:
                     enable = false;
                     break;
                 default:

@@ -88,13 +88,13 @@ namespace Pelvilia.Pcs.UI.Config.Other
         }
         void Update_PrintSpeedControlEnable(EPrinterStatus ps)
         {
-            // Pause, Printting and Update lock the combo. Any other status enables it.
+            // Printing_Pause, Printing and UpdateFirmware lock the combo. Any other status enables it.
             Boolean enable = false;
             switch (ps)
             {
-                case EPrinterStatus.Pause:
-                case EPrinterStatus.Printting:
-                case EPrinterStatus.Update:
+                case EPrinterStatus.Printing_Pause:
+                case EPrinterStatus.Printing:
+                case EPrinterStatus.UpdateFirmware:
                     enable = false;
                     break;
                 default:
@@ -110,7 +110,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
             {
                 // Only the print speed report is handled. All other LCD data types are ignored but
                 // still return true.
-                case ELCDDataType.TasksPrintSpeed_Get:
+                case ELCDDataType.PrintSpeed:
                     Update_PrintSpeed_UIThread(dataBuffer, dataBufferLen);
                     break;
             }
@@ -165,7 +165,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
             {
                 if (_speed_Label == null)
                 {
-                    _speed_Label = new Label() { Text = LocalString_StringResource_Get_W(EStringResourceId.StringResourceId_PrintSpeedControl_Label_Speed) };
+                    _speed_Label = new Label() { Text = LocalString_StringResource_Get_W(EStringResourceId.Speed) };
                     GlobalOption.Instance.SetFont_AdjustControlSize(_speed_Label);//fontSize
                 }
                 return _speed_Label;
@@ -187,11 +187,11 @@ namespace Pelvilia.Pcs.UI.Config.Other
                         {
                             EPrintSpeedMode enumValue1;
                             enumValue1 = EPrintSpeedMode.Low;
-                            this._speed_Control.Items.Add(new Value_vs_DisplayName(enumValue1, LocalString_StringResource_Get_W(EStringResourceId.StringResourceId_SpeedControl_Low)));
+                            this._speed_Control.Items.Add(new Value_vs_DisplayName(enumValue1, LocalString_StringResource_Get_W(EStringResourceId.Low)));
                             enumValue1 = EPrintSpeedMode.Middle;
-                            this._speed_Control.Items.Add(new Value_vs_DisplayName(enumValue1, LocalString_StringResource_Get_W(EStringResourceId.StringResourceId_SpeedControl_Middle)));
+                            this._speed_Control.Items.Add(new Value_vs_DisplayName(enumValue1, LocalString_StringResource_Get_W(EStringResourceId.Middle)));
                             enumValue1 = EPrintSpeedMode.High;
-                            this._speed_Control.Items.Add(new Value_vs_DisplayName(enumValue1, LocalString_StringResource_Get_W(EStringResourceId.StringResourceId_SpeedControl_High)));
+                            this._speed_Control.Items.Add(new Value_vs_DisplayName(enumValue1, LocalString_StringResource_Get_W(EStringResourceId.High)));
                             // The selection is set before the handler is attached (below), so
                             // loading the saved speed does not write it back.
                             this._speed_Control.SelectedItem = new Value_vs_DisplayName(GlobalConfigDLL.PrintSpeedMode_Get(), "");

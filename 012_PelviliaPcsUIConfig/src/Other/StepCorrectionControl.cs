@@ -90,13 +90,13 @@ namespace Pelvilia.Pcs.UI.Config.Other
         {
             switch (dataType)
             {
-                case ELCDDataType.LCDDataType_StepCorrect_Inc:
+                case ELCDDataType.CaliStep_Increase:
                     {
                         this.StepCorrection_Increase_UIThread();
                         break;
                     }
 
-                case ELCDDataType.LCDDataType_StepCorrect_Dec:
+                case ELCDDataType.CaliStep_Decrease:
                     {
                         StepCorrection_Decrease_UIThread();
                         break;
@@ -119,7 +119,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
         /// <summary>
         /// This runs whether or not the box is enabled. Unlike StepCorrection_Set, it leaves the
         /// NotifyDP handler attached, so any ValueChanged raised here sends the new value to
-        /// DPDataDefinitionDLL and posts StepCorrectChanged.
+        /// DPDataDefinitionDLL and posts StepCorrectDetailNozzle_Changed.
         /// </summary>
         private void StepCorrection_Decrease()
         {
@@ -162,15 +162,15 @@ namespace Pelvilia.Pcs.UI.Config.Other
         }
 
         /// <summary>
-        /// Editing is open only from PrintStatus2Printing until transport to the start position or
-        /// the next page. PrintStatus2Complete leaves the state as it is, and other messages are
+        /// Editing is open only from Print_Start until transport to the start position or
+        /// the next page. Print_End leaves the state as it is, and other messages are
         /// ignored.
         /// </summary>
         private int MessageProc(EMessageIdType messageId, IntPtr messageBuffer, uint messageBufferLen)
         {
             switch (messageId)
             {
-                case EMessageIdType.PrintStatus2Printing:
+                case EMessageIdType.Print_Start:
                     Update_StepEnable_UIThread(true);
                     // Entering printing also loads the current value from the data-processing
                     // side, so the box shows the value in effect.
@@ -180,7 +180,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
                 case EMessageIdType.AddPage_Printing_2_PrintNext:
                     Update_StepEnable_UIThread(false);
                     break;
-                case EMessageIdType.PrintStatus2Complete:
+                case EMessageIdType.Print_End:
                     break;
             }
 
@@ -229,7 +229,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
 
         /// <summary>
         /// The handler is detached while setting, so a value read from DPDataDefinitionDLL is
-        /// neither sent back nor announced with StepCorrectChanged. The getter attaches it when the
+        /// neither sent back nor announced with StepCorrectDetailNozzle_Changed. The getter attaches it when the
         /// box is built, so after this pair it is attached exactly once.
         /// </summary>
         public void StepCorrection_Set(int stepCorrection)
@@ -274,7 +274,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
                 {                    
                     _stepCorrection_Label = new Label();
                     
-                    _stepCorrection_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IdStepCorrection);
+                    _stepCorrection_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Step_Correction);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_stepCorrection_Label);
                 }
@@ -295,7 +295,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
                 if (null == _stepCorrection_NmericUpDown)
                 {
                     _stepCorrection_NmericUpDown = new NumericUpDown();
-                    // Stays disabled until a PrintStatus2Printing message enables it.
+                    // Stays disabled until a Print_Start message enables it.
                     _stepCorrection_NmericUpDown.Enabled = false;
                     // Whole steps from -999 to 999. DecimalPlaces stays at its default of 0, so
                     // the int cast in the handler loses nothing.
@@ -322,14 +322,14 @@ namespace Pelvilia.Pcs.UI.Config.Other
         private void stepCorrection_NmericUpDown_ValueChanged_NotifyDP(object sender, EventArgs e)
         {
             // A rejected value is logged and thrown to whatever changed the box.
-            // StepCorrectChanged is posted only after a successful set.
+            // StepCorrectDetailNozzle_Changed is posted only after a successful set.
             if (!DPDataDefinitionDLL.StepCorrectDetailNozzle_Set((int)(sender as NumericUpDown).Value))
             {
                 string message = "DataProcessKernelDLL.StepCorrectDetailNozzle_Set(...) failure.";
                 log.Error(message);
                 throw new Pelvilia.Common.Tools.CustomApplicationException(message);
             }
-            CommonMessageDLL.PostMessage(EMessageIdType.StepCorrectChanged, IntPtr.Zero, 0);
+            CommonMessageDLL.PostMessage(EMessageIdType.StepCorrectDetailNozzle_Changed, IntPtr.Zero, 0);
         }
         #endregion
 

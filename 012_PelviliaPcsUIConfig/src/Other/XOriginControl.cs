@@ -92,7 +92,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
         {
             MsgProcessor.Instance.Event_Message += new CM_Callback(Instance_Event_Message);
             // The initial enabled state comes from the status read here. Later states come from
-            // PrinterStatusChangedCMId messages.
+            // PrinterStatus messages.
             Update_XOriginEnable_UIThread(PrinterStatusDLL.PrinterStatus_Get());
         }
 
@@ -108,7 +108,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
         {
             switch (messageId)
             {
-                case EMessageIdType.PrinterStatusChangedCMId:
+                case EMessageIdType.PrinterStatus:
                     // PtrToStructure copies the native buffer, so messageBuffer must hold an
                     // SPrinterStatusData layout.
                     SPrinterStatusData sPrinterStatusData = (SPrinterStatusData)System.Runtime.InteropServices.Marshal.PtrToStructure(messageBuffer, typeof(SPrinterStatusData));
@@ -116,7 +116,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
                     PrinterStatusChanged(ref sPrinterStatusData);
 
                     break;
-                case EMessageIdType.EWHCm_CPrintPositionXDataWriteToUI:
+                case EMessageIdType.MediaStartPos:
 
                     // Anything other than a non-null four-byte buffer is ignored. The Int32 is an
                     // X origin in pixels at XPrinterResolution_Max.

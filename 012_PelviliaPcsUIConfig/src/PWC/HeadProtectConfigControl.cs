@@ -200,10 +200,9 @@ namespace Pelvilia.Pcs.UI.Config.PWC
         /// </summary>
         void UpdateUI_PrinterStatusChanged()
         {
-            // Only Standby and InitSystem_Finished allow operation. Any other status disables the
-            // whole panel, children included.
-            if (PrinterStatusType == DataType.DLLWrap.EPrinterStatus.Standby ||
-                PrinterStatusType == DataType.DLLWrap.EPrinterStatus.InitSystem_Finished)
+            // Only Ready allows operation. Any other status disables the whole panel, children
+            // included.
+            if (PrinterStatusType == DataType.DLLWrap.EPrinterStatus.Ready)
             {
                 this.Enabled = true;
             }

@@ -165,7 +165,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC
                 {
                     _absorbInk_Interval_Label = new Label();
                     _absorbInk_Interval_Label.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.mofengjianxinshijian)
-                        + "(" + DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.miao) + ")";
+                        + "(" + DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Second) + ")";
                 }
 
                 return _absorbInk_Interval_Label;
@@ -235,7 +235,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC
                 {
                     _absorbInk_Duration_Label = new Label();
                     _absorbInk_Duration_Label.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.xilushijian)
-                        + "(" + DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.miao) + ")";
+                        + "(" + DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Second) + ")";
                 }
 
                 return _absorbInk_Duration_Label;

@@ -115,7 +115,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC
         {
             switch (messageId)
             {
-                case EMessageIdType.eMessageId_PrinterStatus:
+                case EMessageIdType.PrinterStatus:
 
                     // The buffer is marshalled as SPrinterStatusData only under this id, because
                     // other ids carry other layouts.

@@ -37,7 +37,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC
 					{
 						List<string> list = new List<string>();
 						list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eUserLevels));
-						list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eProtect));
+						list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Protect));
 						// The text is read from the string resources once, so a later language
 						// change does not reach this item.
 						_menuItem_HeadProtect.Text = LanguageResource.StringConnect(list);
@@ -64,7 +64,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC
 					{
 						List<string> list = new List<string>();
 						list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eUserLevels));
-						list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eUnprotect));
+						list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Unprotect));
 						// Same layout as the protect item, with the unprotect string in second
 						// place.
 						_menuItem_HeadUnprotect.Text = LanguageResource.StringConnect(list);

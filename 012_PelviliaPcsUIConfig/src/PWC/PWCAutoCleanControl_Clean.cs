@@ -110,10 +110,10 @@ namespace Pelvilia.Pcs.UI.Config.PWC
                         // Each item's value is its index i in the config tool's list.
                         // Clean_SubItemIndex is that position, and the display text is the name
                         // key.
-                        int count = GlobalConfigDLL.PWCConfigTool_CleanParam_Count(EPWCConfigCleanType.EPWCConfigCleanType_PrintCarriageOperation);
+                        int count = GlobalConfigDLL.PWCConfigTool_CleanParam_Count(EPWCConfigCleanType.Auto);
                         for (int i = 0; i < count; i++)
                         {
-                            string name = GlobalConfigDLL.PWCConfigTool_NameKey_Get(EPWCConfigCleanType.EPWCConfigCleanType_PrintCarriageOperation, i);
+                            string name = GlobalConfigDLL.PWCConfigTool_NameKey_Get(EPWCConfigCleanType.Auto, i);
                             Value_vs_DisplayName vdn = new Value_vs_DisplayName(i, name);
                             control.Items.Add(vdn);
                         }

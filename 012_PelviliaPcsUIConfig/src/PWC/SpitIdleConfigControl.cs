@@ -86,7 +86,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC
 
         int MessageProc(EMessageIdType messageId, IntPtr messageBuffer, uint messageBufferLen)
         {
-            if (messageId != EMessageIdType.PRINTER_STATUS_CHANGE)
+            if (messageId != EMessageIdType.PrinterStatus)
             {
                 return 0;
             }
@@ -203,7 +203,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC
         {
             try
             {
-                if (PrinterStatusDLL.PrinterStatus_Get() == EPrinterStatus.INIT)
+                if (PrinterStatusDLL.PrinterStatus_Get() == EPrinterStatus.Initializing)
                 {
                     return;
                 }

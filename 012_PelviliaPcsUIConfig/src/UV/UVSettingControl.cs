@@ -127,8 +127,8 @@ namespace Pelvilia.Pcs.UI.Config.UV
 
                     var strings = new List<string>();
                     strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_UV_DelayDistance));
-                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_SPACE));
-                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Offset));
+                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Space));
+                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Offset));
                     strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_COLON));
 
                     // The unit abbreviation is read once, when the label is created. The text does
@@ -197,8 +197,8 @@ namespace Pelvilia.Pcs.UI.Config.UV
 
                     var strings = new List<string>();
                     strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_UV_WarmupDistance));
-                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_SPACE));
-                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Distance));
+                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Space));
+                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Distance));
                     strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_COLON));
 
                     _preheatingDistance_Label.Text = LanguageResource.StringConnect(strings) + "(" + LengthUnitHelper.Abbreviation_Of_CurLengthUnit + ")";
@@ -262,7 +262,7 @@ namespace Pelvilia.Pcs.UI.Config.UV
 
                     var strings = new List<string>();
                     strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_RightUV));
-                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_SPACE));
+                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Space));
                     strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_UVWidth));
 
                     _rightLampOffset_Label.Text = LanguageResource.StringConnect(strings) + "(" + LengthUnitHelper.Abbreviation_Of_CurLengthUnit + ")";
@@ -324,7 +324,7 @@ namespace Pelvilia.Pcs.UI.Config.UV
 
                     var strings = new List<string>();
                     strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_LeftUV));
-                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_SPACE));
+                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Space));
                     strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_UVWidth));
 
                     _leftLampOffset_Label.Text = LanguageResource.StringConnect(strings) + "(" + LengthUnitHelper.Abbreviation_Of_CurLengthUnit + ")";
@@ -388,8 +388,8 @@ namespace Pelvilia.Pcs.UI.Config.UV
                     // The literal "UV" is not looked up in the string resources, so it stays the
                     // same in every language.
                     strings.Add("UV");
-                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_SPACE));
-                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Mode));
+                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Space));
+                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Mode));
 
                     _uvLampMode_Label.Text = LanguageResource.StringConnect(strings);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_uvLampMode_Label);
@@ -418,15 +418,15 @@ namespace Pelvilia.Pcs.UI.Config.UV
                     _uvLampMode_Control.Items.Add(new Value_vs_DisplayName(uvLampMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_EUvLampMode_NoLamp)));
 
                     uvLampMode = EUvLampMode.None;
-                    _uvLampMode_Control.Items.Add(new Value_vs_DisplayName(uvLampMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_EUvLampMode_None)));
+                    _uvLampMode_Control.Items.Add(new Value_vs_DisplayName(uvLampMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.None)));
 
                     uvLampMode = EUvLampMode.Left;
-                    _uvLampMode_Control.Items.Add(new Value_vs_DisplayName(uvLampMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_EUvLampMode_Left)));
+                    _uvLampMode_Control.Items.Add(new Value_vs_DisplayName(uvLampMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Left)));
 
                     uvLampMode = EUvLampMode.Right;
-                    _uvLampMode_Control.Items.Add(new Value_vs_DisplayName(uvLampMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_EUvLampMode_Right)));
+                    _uvLampMode_Control.Items.Add(new Value_vs_DisplayName(uvLampMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Right)));
 
-                    uvLampMode = EUvLampMode.Left_Right;
+                    uvLampMode = EUvLampMode.Both;
                     _uvLampMode_Control.Items.Add(new Value_vs_DisplayName(uvLampMode, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_LeftUV)));
 
                     uvLampMode = EUvLampMode.Left_Left;

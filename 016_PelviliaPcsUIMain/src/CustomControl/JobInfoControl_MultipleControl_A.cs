@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Pelvilia.Common.CustomSourceGrid;
 using Pelvilia.Common.Timer;
 using Pelvilia.Common.Tools;
-using Pelvilia.Pcs.DataType.ConfigClass;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.JobElement;
 using Pelvilia.Pcs.DataType.Option;

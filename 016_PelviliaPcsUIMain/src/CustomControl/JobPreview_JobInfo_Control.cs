@@ -9,8 +9,6 @@ using Pelvilia.Pcs.UI.HeadSetting;
 using Pelvilia.Common.UI.CustomControl;
 using Pelvilia.Common.UI.Layout;
 using Pelvilia.Common.Tools;
-using Pelvilia.Pcs.DataType.Data;
-using Pelvilia.Pcs.DataType.Type;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Option.Language;
 using Pelvilia.Pcs.DataType.Option;

@@ -11,8 +11,8 @@ using Pelvilia.Common.UI.Layout;
 namespace Pelvilia.Pcs.UI.Main.CustomControl
 {
     /// <summary>
-    /// Shows the board's MAC address once the printer reports REBOOTED, and clears it when the
-    /// printer starts accepting data.
+    /// Shows the board's MAC address once the printer reports Ready, and clears it when the
+    /// printer starts printing.
     /// </summary>
     public class MacIdControl : UserControl
     {

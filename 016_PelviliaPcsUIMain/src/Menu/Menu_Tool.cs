@@ -10,7 +10,6 @@ using Pelvilia.Pcs.DataType;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using DLLWrap = Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Option.Language;
-using Pelvilia.Pcs.DataType.Option.TheInkSystem;
 using Pelvilia.Pcs.DataType.Param;
 using Pelvilia.Pcs.DataType.Tools;
 using Pelvilia.Pcs.UI.Main.Tools;
@@ -183,7 +182,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
         private void menuItem_MeasureHeight_Style_1_Click(object sender, System.EventArgs e)
         {
             // Starts the measurement as an operation that reads the Style-1 file, with the printer
-            // status given as PeripheralOperationing_1 while it runs.
+            // status given as Measure_Height while it runs.
             PWCControllerDLL.MultipleOperation_3(
                 true,
                 IntPtr.Zero,
@@ -230,8 +229,8 @@ namespace Pelvilia.Pcs.UI.Main.Menu
         void _menuTools_DropDownOpening(object sender, System.EventArgs e)
         {
             EPrinterStatus sta = PrinterStatusDLL.PrinterStatus_Get();
-            // Firmware update is allowed only while the printer reports Free_3 or
-            // ManualOperationing_2; any other status, including printing, disables it. The check
+            // Firmware update is allowed only while the printer reports Ready or
+            // NoneHeadBoard; any other status, including printing, disables it. The check
             // runs on every opening, so it follows the live status instead of the status at build
             // time.
             this.Menu_UpdateFirmware.Enabled = sta == EPrinterStatus.Ready || sta == EPrinterStatus.NoneHeadBoard;

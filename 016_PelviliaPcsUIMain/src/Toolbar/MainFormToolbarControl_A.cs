@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using Pelvilia.Common.UI.Layout;
-using Pelvilia.Pcs.DataType.Jobs;
 using Pelvilia.Pcs.UI.Common.Other;
 using Pelvilia.Pcs.UI.Main.CustomControl;
 using Pelvilia.Common.UI.CustomControl;

@@ -1798,8 +1798,8 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
 
         /// <summary>
         /// Runs on the main form's thread, queued by PrinterStatusChanged. Statuses with no case,
-        /// and HeadBoard_Moving and BeforePrint_Wait, leave every button as it was. NoneHeadBoard,
-        /// StepMoving and MeasuringWidth reach handlers that change nothing.
+        /// and HeadBoard_Moving and Print_BeforePrint_Wait, leave every button as it was. NoneHeadBoard,
+        /// Moving and Measure_PlatformWidth reach handlers that change nothing.
         /// </summary>
         private void UpdateUI_PrinterStatusChanged()
         {
@@ -2011,7 +2011,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
             }
 
             bool isPrintThreadAllow = false;
-            // eNull, the starting value, counts as not running.
+            // Stop, the starting value, counts as not running.
             if(PrintQueueThreadStatus != CustomThreadStatus.Start)
             {
                 isPrintThreadAllow = true;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 //
-using Pelvilia.Pcs.DataType.Option.Global;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using log4net;
 using Pelvilia.Pcs.UI.JobList;
@@ -10,7 +9,6 @@ using Pelvilia.Pcs.DataType.JobElement;
 using Pelvilia.Pcs.UI.Config;
 using Pelvilia.Pcs.DataType.Option.Language;
 using Pelvilia.Common.Tools;
-using Pelvilia.Pcs.DataType.Log;
 using System.Reflection;
 using Pelvilia.Pcs.DataType.Param;
 using Pelvilia.Pcs.UI.Config.Other;
@@ -89,7 +87,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         /// </summary>
         private bool Can_RemoveCurrentJob()
         {
-            // Only a selected job whose JobPrintingType is NoPrint can be removed. No selection
+            // Only a selected job whose JobPrintingType is Idle can be removed. No selection
             // gives false.
             PrintJobElement job = JobElementListManager.Instance.SelectedJobElement;
             if (null == job || JobPrintingType.Idle != job.JobPrintingType )
@@ -103,7 +101,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         private bool Can_RemoveAllJob()
         {
             // The checks run in order. While printing, nothing can be removed. A selected job that
-            // is not NoPrint also blocks removal, but having no selection is allowed. An empty
+            // is not Idle also blocks removal, but having no selection is allowed. An empty
             // list gives false.
             if (PrinterStatusDLL.PrinterStatus_IsPrinting())
             {
@@ -125,8 +123,8 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         /// </summary>
         private bool Can_PrintCurrentJob()
         {
-            // Printing needs a selected NoPrint job, a printer status of Printing, Ready or
-            // ReadyOrPrinting, and a print queue thread that is not Running.
+            // Printing needs a selected Idle job, a printer status of Printing or Ready, and a
+            // print queue thread that is not running (Start).
             PrintJobElement job = JobElementListManager.Instance.SelectedJobElement;
             if (null == job || JobPrintingType.Idle != job.JobPrintingType)
             {
@@ -134,7 +132,6 @@ namespace Pelvilia.Pcs.UI.Main.Tools
             }
             EPrinterStatus ps = PrinterStatusDLL.PrinterStatus_Get();
             if ((EPrinterStatus.Printing != ps) &&
-                (EPrinterStatus.Ready != ps) &&
                 (EPrinterStatus.Ready != ps))
             {
                 return false;
@@ -151,15 +148,15 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         /// </summary>
         private bool Can_CancelCurrentJob()
         {
-            // Cancelling needs a selected job that is not NoPrint, and the print queue thread
-            // status must be exactly StopNow.
+            // Cancelling needs a selected job that is not Idle, and the print queue thread
+            // status must be exactly Start, the running state in which a stop can be asked.
             PrintJobElement job = JobElementListManager.Instance.SelectedJobElement;
             if (null == job || JobPrintingType.Idle == job.JobPrintingType)
             {
                 return false;
             }
 
-            if (CustomThreadStatus.PreStop != PrintQueueManager.Instance.PrintQueueThreadStatus)
+            if (CustomThreadStatus.Start != PrintQueueManager.Instance.PrintQueueThreadStatus)
             {
                 return false;
             }
@@ -291,7 +288,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         void Menu_RemoveCurrentJob_Click(object sender, System.EventArgs e)
         {
             PrintJobElement job = JobElementListManager.Instance.SelectedJobElement;
-            // This relies on the menu having disabled the item unless a NoPrint job is selected.
+            // This relies on the menu having disabled the item unless a Idle job is selected.
             JobElementListManager.Instance.RemoveJobElement(job);
         }
 

@@ -8,7 +8,6 @@ using Pelvilia.Common.Tools;
 using Pelvilia.Pcs.InitializeNative;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.DLLWrap;
-using Pelvilia.Pcs.DataType.Option.Global;
 
 namespace Pelvilia.Pcs.UI.Main.Tools
 {
@@ -117,7 +116,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         /// <summary>
         /// Polls the printer once per second, sleeping before each check. By default this is 10000
         /// / 1000 = 10 polls, about 10 s. When authorization is enabled it is a single poll, about
-        /// 1 s. Any status other than NoReady counts as connected.
+        /// 1 s. Any status other than Offline counts as connected.
         /// </summary>
         void CanRunApp()
         {

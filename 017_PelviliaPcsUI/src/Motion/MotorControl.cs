@@ -113,7 +113,7 @@ namespace Pelvilia.Pcs.UI.Motion
         {
             switch (messageId)
             {
-                case EMessageIdType.enumMessagePrinterStateChange:
+                case EMessageIdType.PrinterStatus:
                     // The buffer is copied into SPrinterStatusData only for a printer-state
                     // message. Other message IDs fall through without reading the buffer.
                     SPrinterStatusData detailInfo = (SPrinterStatusData)System.Runtime.InteropServices.Marshal.PtrToStructure(messageBuffer, typeof(SPrinterStatusData));

@@ -97,7 +97,7 @@ namespace Pelvilia.Pcs.UI.MotionTester
         {
           _previousPos_Label = new Label();
 
-          _previousPos_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Previous)
+          _previousPos_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Previous_Position)
           + "(" + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Pixel) + ")";
           
           GlobalOption.Instance.SetFont_AdjustControlSize(_previousPos_Label);
@@ -220,7 +220,7 @@ namespace Pelvilia.Pcs.UI.MotionTester
         {
           _differentPos_Label = new Label();
 
-          _differentPos_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Different)
+          _differentPos_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Position_Difference)
           + "(" + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Pixel) + ")";
           
           GlobalOption.Instance.SetFont_AdjustControlSize(_differentPos_Label);

@@ -107,13 +107,13 @@ namespace Pelvilia.Pcs.UI.MotionTester
 		{
 			switch (messageId)
 			{
-				case EMessageIdType.MessageId_PrinterStatus:
+				case EMessageIdType.PrinterStatus:
 					{
 						SPrinterStatusData detailInfo = (SPrinterStatusData)Marshal.PtrToStructure(messageBuffer, typeof(SPrinterStatusData));
 						PrinterStatusChanged(detailInfo);
 					}
 					break;
-				case EMessageIdType.MessageId_CheckGearRatio:
+				case EMessageIdType.CheckGearRatio:
 					Process_Msg_CheckGearRatio(messageBuffer, messageBufferLen);
 					break;
 			}
@@ -139,7 +139,7 @@ namespace Pelvilia.Pcs.UI.MotionTester
 					StaticHelper_Pcs.MessageBox_UIThread(this, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.StrMsg_CheckGearRatio_OverLargeFail));
 					break;
 				case 2:
-					StaticHelper_Pcs.MessageBox_UIThread(this, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Failed));
+					StaticHelper_Pcs.MessageBox_UIThread(this, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Failure));
 					break;
 			}
 		}
@@ -148,9 +148,9 @@ namespace Pelvilia.Pcs.UI.MotionTester
 		{
 			// Every status update goes through the property setter, which also refreshes Enabled.
 			this.PrinterStatusType = detailInfo.printerStatus;
-			if (this.PrinterStatusType == EPrinterStatus.IDLE)
+			if (this.PrinterStatusType == EPrinterStatus.Ready)
 			{
-				// The ratio is reread from the board only on a status update that reports IDLE.
+				// The ratio is reread from the board only on a status update that reports Ready.
 				// This way the display picks up whatever a set routine wrote.
 				GearRatioValue_Board_2_UI_UIThread();
 			}
@@ -207,8 +207,8 @@ namespace Pelvilia.Pcs.UI.MotionTester
 		private void Update_PropertyEnable()
 		{
 			// The whole control, both routine buttons included, can be used only while the printer
-			// is IDLE.
-			this.Enabled = (this.PrinterStatusType == EPrinterStatus.IDLE);
+			// is Ready.
+			this.Enabled = (this.PrinterStatusType == EPrinterStatus.Ready);
 		}
 
 		private void Initialize_Layout()
@@ -255,7 +255,7 @@ namespace Pelvilia.Pcs.UI.MotionTester
 				if (_gearRatio_Value_Label == null)
 				{
 					_gearRatio_Value_Label = new Label();
-					_gearRatio_Value_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Common_Ratio);
+					_gearRatio_Value_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Gear_Ratio);
 					GlobalOption.Instance.SetFont_AdjustControlSize(_gearRatio_Value_Label);
 				}
 				return _gearRatio_Value_Label;
@@ -289,7 +289,7 @@ namespace Pelvilia.Pcs.UI.MotionTester
 			if (!Command_CommonDLL.EEprom_Read(startAddress, 1000, System.IntPtr.Zero, out value1))
 			{
 				log.Error("EEprom_Read(0)");
-				MessageBox.Show(this, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Failed));
+				MessageBox.Show(this, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Failure));
 				return;
 			}
 			value4 |= value1;
@@ -364,7 +364,7 @@ namespace Pelvilia.Pcs.UI.MotionTester
 				if (_x_PwmCount_Label == null)
 				{
 					_x_PwmCount_Label = new Label();
-					_x_PwmCount_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PwmCount);
+					_x_PwmCount_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PWM_Count);
 					GlobalOption.Instance.SetFont_AdjustControlSize(_x_PwmCount_Label);
 				}
 				return _x_PwmCount_Label;
@@ -418,7 +418,7 @@ namespace Pelvilia.Pcs.UI.MotionTester
 					_button_CheckGearRatio = new Button();
 					List<string> list = new List<string>();
 					list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Check));
-					list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Common_Ratio));
+					list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Gear_Ratio));
 					_button_CheckGearRatio.Text = LanguageResource.StringConnect(list);
 					GlobalOption.Instance.SetFont_AdjustControlSize(_button_CheckGearRatio);
 					_button_CheckGearRatio.Click += new EventHandler(_button_CheckGearRatio_Click);
@@ -443,7 +443,7 @@ namespace Pelvilia.Pcs.UI.MotionTester
 					_button_SetGearRatio = new Button();
 					List<string> list = new List<string>();
 					list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Set));
-					list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Common_Ratio));
+					list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Gear_Ratio));
 					_button_SetGearRatio.Text = LanguageResource.StringConnect(list);
 					GlobalOption.Instance.SetFont_AdjustControlSize(_button_SetGearRatio);
 					_button_SetGearRatio.Click += new EventHandler(_button_SetGearRatio_Click);
@@ -457,7 +457,7 @@ namespace Pelvilia.Pcs.UI.MotionTester
 			string text = LanguageResource.StringConnect(
 				new List<string>() { 
 					FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Set), 
-					FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Common_Ratio) })
+					FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Gear_Ratio) })
 						+ '?';
 
 			// No is the default button, so pressing Enter on the prompt does not start the set
@@ -505,7 +505,7 @@ namespace Pelvilia.Pcs.UI.MotionTester
 				{
 					_groupBox_GearRatio = new GroupBox();
 					_groupBox_GearRatio.Font = GlobalOption.Instance.Font;
-					_groupBox_GearRatio.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_Common_Ratio) + "(X)";
+					_groupBox_GearRatio.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Gear_Ratio) + "(X)";
 				}
 				return _groupBox_GearRatio;
 			}

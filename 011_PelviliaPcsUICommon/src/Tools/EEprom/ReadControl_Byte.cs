@@ -69,12 +69,12 @@ namespace Pelvilia.Pcs.UI.Common.Tools.EEprom
         /// </summary>
         private int MessageProc(EMessageIdType messageId, System.IntPtr messageBuffer, uint messageBufferLen)
         {
-            // Only PrinterStatusChanged is handled. Every other message id is ignored and still
+            // Only PrinterStatus is handled. Every other message id is ignored and still
             // returns 0.
             switch (messageId)
             {
                 // 인쇄기 상태
-                case EMessageIdType.PrinterStatusChanged:
+                case EMessageIdType.PrinterStatus:
                     {
                         // PtrToStructure copies the buffer into a managed struct, so nothing here
                         // keeps using messageBuffer after the callback returns.
@@ -117,9 +117,9 @@ namespace Pelvilia.Pcs.UI.Common.Tools.EEprom
         /// </summary>
         private void Update_PropertyEnable()
         {
-            // Any status other than PRINTABLE disables the whole panel, and with it the address
+            // Any status other than Ready disables the whole panel, and with it the address
             // box, value box and Read button.
-            this.Enabled = (this.PrinterStatusType == EPrinterStatus.PRINTABLE);
+            this.Enabled = (this.PrinterStatusType == EPrinterStatus.Ready);
         }
 
         /// <summary>

@@ -68,12 +68,12 @@ namespace Pelvilia.Pcs.UI.Common.Tools.EEprom
         /// </summary>
         private int MessageProc(EMessageIdType messageId, System.IntPtr messageBuffer, uint messageBufferLen)
         {
-            // Message ids other than PrinterStatusChanged fall through untouched, and the method
+            // Message ids other than PrinterStatus fall through untouched, and the method
             // returns 0.
             switch (messageId)
             {
                 // 인쇄기 상태
-                case EMessageIdType.PrinterStatusChanged:
+                case EMessageIdType.PrinterStatus:
                     {
                         // The unmanaged buffer is copied into a managed struct here, so only
                         // detailInfo is used afterwards.
@@ -115,9 +115,9 @@ namespace Pelvilia.Pcs.UI.Common.Tools.EEprom
         /// </summary>
         private void Update_PropertyEnable()
         {
-            // Unless the printer is PRINTABLE, the panel is disabled, and so are the address box,
+            // Unless the printer is Ready, the panel is disabled, and so are the address box,
             // value box and Write button inside it.
-            this.Enabled = (this.PrinterStatusType == EPrinterStatus.PRINTABLE);
+            this.Enabled = (this.PrinterStatusType == EPrinterStatus.Ready);
         }
         /// <summary>
         /// 인쇄기 상태

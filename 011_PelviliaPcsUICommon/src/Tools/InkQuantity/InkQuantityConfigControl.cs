@@ -67,7 +67,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools.InkQuantity
                     _groupBox_InkSize.Font = GlobalOption.Instance.Font;
 
                     List<string> stringArray = new List<string>();
-                    stringArray.Add(LanguageResource.GetResourceString(EStringResourceId.MSG_面积));
+                    stringArray.Add(LanguageResource.GetResourceString(EStringResourceId.Area));
 
                     stringArray.Add(LanguageResource.GetResourceString(EStringResourceId.MSG_墨滴尺寸));
                     _groupBox_InkSize.Text = LanguageResource.StringConnect(stringArray);
@@ -210,7 +210,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools.InkQuantity
                 if( _dotSize_Small_Label == null )
                 {
                     _dotSize_Small_Label = new Label();
-                    _dotSize_Small_Label.Text = LanguageResource.GetResourceString(EStringResourceId.MSG_小) + "(pl)";
+                    _dotSize_Small_Label.Text = LanguageResource.GetResourceString(EStringResourceId.Small) + "(pl)";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_dotSize_Small_Label);
                 }
                 return _dotSize_Small_Label;
@@ -224,7 +224,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools.InkQuantity
                 if (_dotSize_Big_Label == null)
                 {
                     _dotSize_Big_Label = new Label();
-                    _dotSize_Big_Label.Text = LanguageResource.GetResourceString(EStringResourceId.MSG_大) + "(pl)";
+                    _dotSize_Big_Label.Text = LanguageResource.GetResourceString(EStringResourceId.Big) + "(pl)";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_dotSize_Big_Label);
                 }
                 return _dotSize_Big_Label;
@@ -238,7 +238,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools.InkQuantity
                 if (_dotSize_Middle_Label == null)
                 {
                     _dotSize_Middle_Label = new Label();
-                    _dotSize_Middle_Label.Text = LanguageResource.GetResourceString(EStringResourceId.MSG_中) + "(pl)";
+                    _dotSize_Middle_Label.Text = LanguageResource.GetResourceString(EStringResourceId.Middle) + "(pl)";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_dotSize_Middle_Label);
                 }
                 return _dotSize_Middle_Label;

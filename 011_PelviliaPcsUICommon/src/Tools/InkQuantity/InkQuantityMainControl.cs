@@ -74,7 +74,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools.InkQuantity
 
                 tabPage = new TabPage();
                 List<string> stringArray = new List<string>();
-                stringArray.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.MSG_配置));
+                stringArray.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Config));
                 tabPage.Text = LanguageResource.StringConnect(stringArray);
                 tabPage.ClientSize = controlContainerView.Size;
                 tabPage.Controls.Add(controlContainerView);                

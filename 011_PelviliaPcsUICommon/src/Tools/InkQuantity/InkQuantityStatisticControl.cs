@@ -86,7 +86,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools.InkQuantity
         {
             switch (messageId)
             {
-                case EMessageIdType.eGeneralProgressUpdate:
+                case EMessageIdType.GeneralProgress:
                     {
                         ProcessMsg_GeneralProgress_InUIThread(messageBuffer);
                     }
@@ -116,20 +116,20 @@ namespace Pelvilia.Pcs.UI.Common.Tools.InkQuantity
                                 {
                                 }
                                 break;
-                            case EGeneralProgressId.eCalculateInkQuantity:
+                            case EGeneralProgressId.Progress:
                                 {
                                     // progress_percent must stay within 0 to 100, since
                                     // ProgressBar.Value throws outside Minimum and Maximum.
                                     this.Progress_Control.Value = detailInfo.progress_percent;
                                 }
                                 break;
-                            case EGeneralProgressId.eCalculateInkQuantity_Start:
+                            case EGeneralProgressId.Start:
                                 {
                                     this.Enable_Control_InUIThread(this.Button_Start, false);
                                     this.Enable_Control_InUIThread(this.Button_Abort, true);
                                 }
                                 break;
-                            case EGeneralProgressId.eCalculateInkQuantity_End:
+                            case EGeneralProgressId.End:
                                 {
                                     this.Enable_Control_InUIThread(this.Button_Start, true);
                                     this.Enable_Control_InUIThread(this.Button_Abort, false);
@@ -198,7 +198,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools.InkQuantity
                 if (_inkQuantity_Label == null)
                 {
                     _inkQuantity_Label = new Label();
-                    _inkQuantity_Label.Text = LanguageResource.GetResourceString(EStringResourceId.MSG_油墨量) + "(ml)";
+                    _inkQuantity_Label.Text = LanguageResource.GetResourceString(EStringResourceId.Ink_Quantity) + "(ml)";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_inkQuantity_Label);
                 }
                 return _inkQuantity_Label;
@@ -251,7 +251,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools.InkQuantity
                     _button_Abort = new Button();
                     // Starts disabled; the start progress message enables it.
                     _button_Abort.Enabled = false;
-                    _button_Abort.Text = LanguageResource.GetResourceString(EStringResourceId.MSG_中止);
+                    _button_Abort.Text = LanguageResource.GetResourceString(EStringResourceId.Abort);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Abort);
                     _button_Abort.Click += _button_Abort_Click;
                 }
@@ -271,7 +271,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools.InkQuantity
                 if (_button_Start == null)
                 {
                     _button_Start = new Button();
-                    _button_Start.Text = LanguageResource.GetResourceString(EStringResourceId.MSG_开始);
+                    _button_Start.Text = LanguageResource.GetResourceString(EStringResourceId.Start);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Start);
                     _button_Start.Click += _button_Start_Click;
                 }

@@ -105,7 +105,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.InkSensor
                 if (this._operationButton_MoveDown == null)
                 {
                     this._operationButton_MoveDown = new Button();
-                    this._operationButton_MoveDown.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eText_Common_Lower);
+                    this._operationButton_MoveDown.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Down);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_MoveDown);
 
                     this._operationButton_MoveDown.Click += new EventHandler(this._operationButton_MoveDown_Click);
@@ -143,7 +143,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.InkSensor
                 if (this._operationButton_MoveUp == null)
                 {
                     this._operationButton_MoveUp = new Button();
-                    this._operationButton_MoveUp.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eText_Common_Raise);
+                    this._operationButton_MoveUp.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Up);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_MoveUp);
 
                     this._operationButton_MoveUp.Click += new EventHandler(this._operationButton_MoveUp_Click);
@@ -178,7 +178,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.InkSensor
                 if (this._operationButton_Delete == null)
                 {
                     this._operationButton_Delete = new Button();
-                    this._operationButton_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eText_Common_Delete);
+                    this._operationButton_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Delete);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_Delete);
 
                     this._operationButton_Delete.Click += new EventHandler(this._operationButton_Delete_Click);
@@ -209,7 +209,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.InkSensor
                 if (this._button_Edit == null)
                 {
                     this._button_Edit = new Button();
-                    this._button_Edit.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eText_Common_Modify);
+                    this._button_Edit.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Edit);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._button_Edit);
 
                     this._button_Edit.Click += new EventHandler(this._button_Edit_Click);
@@ -260,7 +260,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.InkSensor
                 if (this._button_Add == null)
                 {
                     this._button_Add = new Button();
-                    this._button_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eText_Common_Add);
+                    this._button_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Add);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._button_Add);
 
                     this._button_Add.Click += new EventHandler(this._button_Add_Click);
@@ -296,7 +296,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.InkSensor
                 if (this._colorList_Label == null)
                 {
                     this._colorList_Label = new Label();
-                    this._colorList_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eText_Common_Color);
+                    this._colorList_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Color);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._colorList_Label);
                 }
 
@@ -319,7 +319,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.InkSensor
                     this._inkColorSensor_ListView.Scrollable = true;
                     // Single selection keeps Operation_Index to at most one row.
                     this._inkColorSensor_ListView.MultiSelect = false;
-                    this._inkColorSensor_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eText_Common_Color), 100);
+                    this._inkColorSensor_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Color), 100);
                     this._inkColorSensor_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eText_InkSensor_InkSensorSerialIndex), 340);
 
                     // Double-clicking edits the selected row, the same as the Edit button.

@@ -77,7 +77,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.InkSensor
                 if (this._color_Label == null)
                 {
                     this._color_Label = new Label();
-                    this._color_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eText_Common_Color);
+                    this._color_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Color);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._color_Label);
                 }
 
@@ -156,7 +156,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.InkSensor
                 if (this._button_OK == null)
                 {
                     this._button_OK = new Button();
-                    this._button_OK.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eText_Common_OK);
+                    this._button_OK.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.OK);
 
                     this._button_OK.Click += new EventHandler(_button_OK_Click);
                 }
@@ -195,7 +195,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.InkSensor
                 }
                 else
                 {
-                    param.colorCode = EColorCode.Black;
+                    param.colorCode = EColorCode.K;
                 }
 
                 return param;

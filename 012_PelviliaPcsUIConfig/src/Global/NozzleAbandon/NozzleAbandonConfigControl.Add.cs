@@ -10,7 +10,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
-using Pelvilia.Pcs.DataType.DLLWrap.Error;
 
 namespace Pelvilia.Pcs.UI.Config.Global.NozzleAbandon
 {

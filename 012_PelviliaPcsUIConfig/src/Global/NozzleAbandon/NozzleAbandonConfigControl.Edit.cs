@@ -11,7 +11,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
-using Pelvilia.Pcs.DataType.DLLWrap.Error;
 
 namespace Pelvilia.Pcs.UI.Config.Global.NozzleAbandon
 {
@@ -199,7 +198,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.NozzleAbandon
                 {
                     _button_Add = new System.Windows.Forms.Button();
 
-                    _button_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_COMMON__ADD);
+                    _button_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Add);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Add);
                     _button_Add.Click += _button_Add_Click;
@@ -231,7 +230,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.NozzleAbandon
                 {
                     _button_Delete = new System.Windows.Forms.Button();
 
-                    _button_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_COMMON__DELETE);
+                    _button_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Delete);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Delete);
                     _button_Delete.Click += _button_Delete_Click;

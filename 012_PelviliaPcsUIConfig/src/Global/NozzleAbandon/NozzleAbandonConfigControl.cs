@@ -107,7 +107,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.NozzleAbandon
                 if (_operationButton_MoveDown == null)
                 {
                     _operationButton_MoveDown = new Button();
-                    _operationButton_MoveDown.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Ipa0Config_23);
+                    _operationButton_MoveDown.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Down);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_operationButton_MoveDown);
 
                     _operationButton_MoveDown.Click += _operationButton_MoveDown_Click;
@@ -147,7 +147,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.NozzleAbandon
                 if (_operationButton_MoveUp == null)
                 {
                     _operationButton_MoveUp = new Button();
-                    _operationButton_MoveUp.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Ipa0Config_26);
+                    _operationButton_MoveUp.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Up);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_operationButton_MoveUp);
 
                     _operationButton_MoveUp.Click += _operationButton_MoveUp_Click;
@@ -181,7 +181,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.NozzleAbandon
                 if (_operationButton_Delete == null)
                 {
                     _operationButton_Delete = new Button();
-                    _operationButton_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Ipa0Config_42);
+                    _operationButton_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Delete);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_operationButton_Delete);
 
                     _operationButton_Delete.Click += _operationButton_Delete_Click;
@@ -216,7 +216,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.NozzleAbandon
                 if (_button_Edit == null)
                 {
                     _button_Edit = new Button();
-                    _button_Edit.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Ipa0Config_53);
+                    _button_Edit.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Edit);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Edit);
 
                     _button_Edit.Click += _button_Edit_Click;
@@ -283,7 +283,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.NozzleAbandon
                 if (_button_Add == null)
                 {
                     _button_Add = new Button();
-                    _button_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Ipa0Config_84);
+                    _button_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Add);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Add);
 
                     _button_Add.Click += _button_Add_Click;
@@ -296,7 +296,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.NozzleAbandon
         private void _button_Add_Click(Object sender, EventArgs e)
         {
             List<string> titleList = new List<string>();
-            titleList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Ipa0Config_84));
+            titleList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Add));
 
             NozzleAbandonConfigControl_Add control = new NozzleAbandonConfigControl_Add(UnitNozzleAbandonParamWrapperList);
             using (OneSubControlForm_WithOK form = new OneSubControlForm_WithOK(LanguageResource.StringConnect(titleList), control))

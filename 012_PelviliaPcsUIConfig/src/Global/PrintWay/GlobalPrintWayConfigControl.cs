@@ -66,7 +66,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.PrintWay
                 if (_button_Edit == null)
                 {
                     _button_Edit = new System.Windows.Forms.Button();
-                    _button_Edit.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_UI_Edit);
+                    _button_Edit.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Edit);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Edit);
                     _button_Edit.Click +=new EventHandler(_button_Edit_Click);
                 }
@@ -93,9 +93,9 @@ namespace Pelvilia.Pcs.UI.Config.Global.PrintWay
             }
 
             List<string> names = new List<string>();
-            names.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_UI_PrintWay));
-            names.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_UI_Config));
-            names.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_UI_Edit));
+            names.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print_Way));
+            names.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Config));
+            names.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Edit));
 
             // The key is looked up by row index within the current job colour. The list rows are
             // built in the same index order.
@@ -163,8 +163,8 @@ namespace Pelvilia.Pcs.UI.Config.Global.PrintWay
                     _jobColor_Label.Text = LanguageResource.StringConnect(
                         new List<string>
                         {
-                            FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_UI_Job),
-                            FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_UI_Color)
+                            FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Job),
+                            FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Color)
                         }
                     );
                     GlobalOption.Instance.SetFont_AdjustControlSize(_jobColor_Label);
@@ -345,8 +345,8 @@ namespace Pelvilia.Pcs.UI.Config.Global.PrintWay
                 return LanguageResource.StringConnect
                 (
                     new List<string> { 
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_UI_PrintWay),
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_UI_Config)
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print_Way),
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Config)
                     }
                 );
             }

@@ -8,7 +8,6 @@ using Pelvilia.Pcs.DataType.Option.Language;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Common.UI;
 using Pelvilia.Common.UI.Layout;
-using Pelvilia.Pcs.DataType.Database;
 using Pelvilia.Common;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType;
@@ -96,7 +95,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.PrintWay
                 {
                     this._button_Add = new Button();
 
-                    this._button_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_UI_BUTTON_TEXT_ADD); ;
+                    this._button_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Add); ;
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._button_Add);
 
                     this._button_Add.Click += new EventHandler(_button_Add_Click);
@@ -143,8 +142,8 @@ namespace Pelvilia.Pcs.UI.Config.Global.PrintWay
                     this._colorGroup_ListView.MultiSelect = false;
                     this._colorGroup_ListView.Columns.Add("Key", 100);
                     this._colorGroup_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_UI_LABEL_TEXT_COLOR_GROUP_NAME), 100);
-                    this._colorGroup_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_UI_COLOR_GROUP_MIRROR) + "(X)", 100);
-                    this._colorGroup_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_UI_COLOR_GROUP_MIRROR) + "(Y)", 100);
+                    this._colorGroup_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Mirror) + "(X)", 100);
+                    this._colorGroup_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Mirror) + "(Y)", 100);
                     this._colorGroup_ListView.Columns.Add(this.String_Of_StepDirection, 100);
                     this._colorGroup_ListView.DoubleClick += new EventHandler(_colorGroup_ListView_DoubleClick);
                 }
@@ -195,7 +194,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.PrintWay
                     new List<string>
                     {
                         FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_TEXT_STEP_DIRECTION),
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_UI_BUTTON_TEXT_MODIFY)
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Edit)
                     }
                 );
             }

@@ -8,7 +8,6 @@ using Pelvilia.Pcs.DataType.Option.Language;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Common.UI;
 using Pelvilia.Common.UI.Layout;
-using Pelvilia.Pcs.DataType.Database;
 using Pelvilia.Common;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType;
@@ -152,7 +151,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.PrintWay
                 {
                     this._operationButton_MoveDown = new Button();
 
-                    this._operationButton_MoveDown.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_UI_BUTTON_TEXT_MOVE_DOWN);
+                    this._operationButton_MoveDown.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Down);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_MoveDown);
 
                     this._operationButton_MoveDown.Click += new EventHandler(_operationButton_MoveDown_Click);
@@ -182,7 +181,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.PrintWay
                 {
                     this._operationButton_MoveUp = new Button();
 
-                    this._operationButton_MoveUp.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_UI_BUTTON_TEXT_MOVE_UP);
+                    this._operationButton_MoveUp.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Up);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_MoveUp);
 
                     this._operationButton_MoveUp.Click += new EventHandler(_operationButton_MoveUp_Click);
@@ -211,7 +210,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.PrintWay
                 {
                     this._operationButton_Delete = new Button();
 
-                    this._operationButton_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_UI_BUTTON_TEXT_DELETE); ;
+                    this._operationButton_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Delete); ;
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_Delete);
 
                     this._operationButton_Delete.Click += new EventHandler(_operationButton_Delete_Click);
@@ -258,7 +257,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.PrintWay
                 {
                     this._button_Add = new Button();
 
-                    this._button_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_UI_BUTTON_TEXT_ADD); ;
+                    this._button_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Add); ;
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._button_Add);
 
                     this._button_Add.Click += new EventHandler(_button_Add_Click);
@@ -293,7 +292,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.PrintWay
                     this._printWayKey_Label = new Label();
 
                     List<string> strings = new List<string>();
-                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_UI_LABEL_TEXT_PRINT_WAY));
+                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Print_Way));
                     strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_UI_LABEL_TEXT_KEY));
                     this._printWayKey_Label.Text = LanguageResource.StringConnect(strings);
 
@@ -343,8 +342,8 @@ namespace Pelvilia.Pcs.UI.Config.Global.PrintWay
                     this._colorGroup_ListView.MultiSelect = false;
                     this._colorGroup_ListView.Columns.Add("Key", 100);
                     this._colorGroup_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_UI_LABEL_TEXT_COLOR_GROUP_NAME), 100);
-                    this._colorGroup_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_UI_COLOR_GROUP_MIRROR) + "(X)", 100);
-                    this._colorGroup_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_UI_COLOR_GROUP_MIRROR) + "(Y)", 100);
+                    this._colorGroup_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Mirror) + "(X)", 100);
+                    this._colorGroup_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Mirror) + "(Y)", 100);
                     this._colorGroup_ListView.Columns.Add(this.String_Of_StepDirection, 100);
                     this._colorGroup_ListView.DoubleClick += new EventHandler(_colorGroup_ListView_DoubleClick);
                 }
@@ -367,7 +366,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.PrintWay
                     new List<string>
                     {
                         FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_TEXT_STEP_DIRECTION),
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_UI_BUTTON_TEXT_MODIFY)
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Edit)
                     }
                 );
             }
@@ -389,7 +388,7 @@ namespace Pelvilia.Pcs.UI.Config.Global.PrintWay
 
                     List<string> strings = new List<string>();
                     strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_PID_PWAYMULTIPLE_KEY));
-                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.E_UI_LABEL_TEXT_LIST));
+                    strings.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.List));
                     this._colorGroupKeyList_Label.Text = LanguageResource.StringConnect(strings);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._colorGroupKeyList_Label);

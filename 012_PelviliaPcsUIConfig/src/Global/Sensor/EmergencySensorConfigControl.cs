@@ -75,8 +75,8 @@ namespace Pelvilia.Pcs.UI.Config.Global.Sensor
             _groupBox.Font = GlobalOption.Instance.Font;
             // The caption is two localized words joined by LanguageResource.StringConnect.
             _groupBox.Text = LanguageResource.StringConnect(new List<string> { 
-                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_UI_Emergency),
-                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_UI_Sensor)
+                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Emergency_Stop),
+                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sensor)
             });
 
             GridLayout _groupBox_Layout = new GridLayout(_groupBox, 2);
@@ -106,8 +106,8 @@ namespace Pelvilia.Pcs.UI.Config.Global.Sensor
                     (
                         new List<string>
                         { 
-                            FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_UI_Sensor),
-                            FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_UI_Type)
+                            FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Sensor),
+                            FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Type)
                         }
                     );
 
@@ -133,14 +133,14 @@ namespace Pelvilia.Pcs.UI.Config.Global.Sensor
                     _sensorType_Control = new ComboBoxEx();
                     _sensorType_Control.DropDownStyle = ComboBoxStyle.DropDownList;
 
-                    ESensorTriggerType _value = ESensorTriggerType.eLowValidSensor;
-                    _value = ESensorTriggerType.eLowValidSensor;
-                    _sensorType_Control.Items.Add(new Value_vs_DisplayName(_value, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_UI_Low)));
+                    ESensorTriggerType _value = ESensorTriggerType.Low;
+                    _value = ESensorTriggerType.Low;
+                    _sensorType_Control.Items.Add(new Value_vs_DisplayName(_value, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Low)));
 
-                    _value = ESensorTriggerType.eHighValidSensor;
-                    _sensorType_Control.Items.Add(new Value_vs_DisplayName(_value, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_UI_High)));
+                    _value = ESensorTriggerType.High;
+                    _sensorType_Control.Items.Add(new Value_vs_DisplayName(_value, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.High)));
 
-                    _value = ESensorTriggerType.eNoneSensor;
+                    _value = ESensorTriggerType.None;
                     _sensorType_Control.Items.Add(new Value_vs_DisplayName(_value, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_UI_Disable)));
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_sensorType_Control);

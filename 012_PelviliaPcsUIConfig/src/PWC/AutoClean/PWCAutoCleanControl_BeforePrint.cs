@@ -181,7 +181,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
                     _pwcCleanConfigControl = new PWCAutoCleanControl_Clean();
                     // Enabled only when the stored mode is clean. The radio handlers keep it in
                     // step afterwards.
-                    _pwcCleanConfigControl.Enabled = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_BeforePrint_Get().autoCleanType == EAutoCleanType.EACT_Clean;
+                    _pwcCleanConfigControl.Enabled = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_BeforePrint_Get().autoCleanType == EAutoCleanType.Clean;
                     _pwcCleanConfigControl.Clean_SubItemIndex = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_BeforePrint_Get().clean_SubItemIndex;
                     _pwcCleanConfigControl.Event_Clean_SubItemIndex_Changed += new EventHandler(_pwcCleanConfigControl_Event_Clean_SubItemIndex_Changed);
                 }
@@ -209,10 +209,10 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
                 if (_clean_RadioButton == null)
                 {
                     _clean_RadioButton = new RadioButton();
-                    _clean_RadioButton.Text = FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.ELSRID_AutoCleanControl_Clean);
+                    _clean_RadioButton.Text = FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.Clean);
                     // Checked is set before the handler is attached, so the initial state is not
                     // written back.
-                    _clean_RadioButton.Checked = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_BeforePrint_Get().autoCleanType == EAutoCleanType.EACT_Clean;
+                    _clean_RadioButton.Checked = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_BeforePrint_Get().autoCleanType == EAutoCleanType.Clean;
                     GlobalOption.Instance.SetFont_AdjustControlSize(_clean_RadioButton);
 
                     // Both radio buttons share one parent, so checking one unchecks the other and
@@ -229,7 +229,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
             SAutoCleanParam_BeforePrint sAutoCleanParam = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_BeforePrint_Get();
             if (Clean_RadioButton.Checked)
             {
-                sAutoCleanParam.autoCleanType = EAutoCleanType.EACT_Clean;
+                sAutoCleanParam.autoCleanType = EAutoCleanType.Clean;
                 // The two settings controls are always enabled opposite to each other, matching
                 // the selected mode.
                 PWCAutoCleanControl_Spit.Enabled = false;
@@ -248,7 +248,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
                 if (_pwcAutoCleanControl_Spit == null)
                 {
                     _pwcAutoCleanControl_Spit = new PWCAutoCleanControl_Spit();
-                    _pwcAutoCleanControl_Spit.Enabled = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_BeforePrint_Get().autoCleanType == EAutoCleanType.EACT_Spit;
+                    _pwcAutoCleanControl_Spit.Enabled = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_BeforePrint_Get().autoCleanType == EAutoCleanType.Spit;
                     // Starts from the stored spit parameters. Later edits are written back by the
                     // handler below.
                     _pwcAutoCleanControl_Spit.SPWCSpitParam = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_BeforePrint_Get().pwcSpitParam;
@@ -275,8 +275,8 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
                 if (_spit_RadioButton == null)
                 {
                     _spit_RadioButton = new RadioButton();
-                    _spit_RadioButton.Text = FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.ELSRID_AutoCleanControl_Spit);
-                    _spit_RadioButton.Checked = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_BeforePrint_Get().autoCleanType == EAutoCleanType.EACT_Spit;
+                    _spit_RadioButton.Text = FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.Spit);
+                    _spit_RadioButton.Checked = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_BeforePrint_Get().autoCleanType == EAutoCleanType.Spit;
                     GlobalOption.Instance.SetFont_AdjustControlSize(_spit_RadioButton);
 
                     _spit_RadioButton.CheckedChanged += new EventHandler(_spit_RadioButton_CheckedChanged);
@@ -290,7 +290,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
             SAutoCleanParam_BeforePrint sAutoCleanParam = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_BeforePrint_Get();
             if (Spit_RadioButton.Checked)
             {
-                sAutoCleanParam.autoCleanType = EAutoCleanType.EACT_Spit;
+                sAutoCleanParam.autoCleanType = EAutoCleanType.Spit;
                 PWCAutoCleanControl_Spit.Enabled = true;
                 PWCCleanConfigControl.Enabled = false;
                 GlobalConfigDLL.PWCAutoClean_AutoCleanParam_BeforePrint_Set(ref sAutoCleanParam);
@@ -311,7 +311,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
                     // through the language resource.
                     List<string> strs = new List<string>();
                     strs.Add(FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.ELSRID_AutoCleanControl_BeforePrint));
-                    strs.Add(FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.ELSRID_AutoCleanControl_Clean));
+                    strs.Add(FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.Clean));
                     _enable_CheckBox.Text = DataType.Option.Language.LanguageResource.StringConnect(strs);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_enable_CheckBox);
 

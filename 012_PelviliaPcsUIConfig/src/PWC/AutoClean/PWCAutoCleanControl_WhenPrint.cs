@@ -112,7 +112,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
                     gridData.Layout = gridLayout;
 
                     // The clean choice is offered only with a moisturizing device. If the saved
-                    // type is eOnlyClean and there is no device, neither radio button shows as
+                    // type is Clean and there is no device, neither radio button shows as
                     // checked.
                     if (GlobalConfigDLL.PWCControllerParam_HeadProtectParam_Get().existHeadMoisturizingDevice)
                     {
@@ -136,7 +136,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
                 if (_passInterval_Label == null)
                 {
                     _passInterval_Label = new Label();
-                    _passInterval_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_PassInterval);
+                    _passInterval_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Pass_Interval);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_passInterval_Label);
                 }
                 return _passInterval_Label;
@@ -188,9 +188,9 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
                 {
                     _pwcCleanConfigControl = new PWCAutoCleanControl_Clean();
 
-                    // Editable only while the saved type is eOnlyClean. The spit panel follows the
+                    // Editable only while the saved type is Clean. The spit panel follows the
                     // opposite rule.
-                    _pwcCleanConfigControl.Enabled = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_WhenPrint_Get().autoCleanType == EAutoCleanType.eOnlyClean;
+                    _pwcCleanConfigControl.Enabled = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_WhenPrint_Get().autoCleanType == EAutoCleanType.Clean;
                     _pwcCleanConfigControl.Clean_SubItemIndex = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_WhenPrint_Get().clean_SubItemIndex;
 
                     // Hooked after the initial index is assigned, so that assignment does not
@@ -215,11 +215,11 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
                 if (_clean_RadioButton == null)
                 {
                     _clean_RadioButton = new RadioButton();
-                    _clean_RadioButton.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Other_Clean);
+                    _clean_RadioButton.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Clean);
 
                     // The initial check state is set before CheckedChanged is hooked, so building
                     // the button saves nothing.
-                    _clean_RadioButton.Checked = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_WhenPrint_Get().autoCleanType == EAutoCleanType.eOnlyClean;
+                    _clean_RadioButton.Checked = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_WhenPrint_Get().autoCleanType == EAutoCleanType.Clean;
                     GlobalOption.Instance.SetFont_AdjustControlSize(_clean_RadioButton);
                     _clean_RadioButton.CheckedChanged += _clean_RadioButton_CheckedChanged;
                 }
@@ -239,7 +239,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
 
             if (Clean_RadioButton.Checked)
             {
-                autoCleanParam_WhenPrint.autoCleanType = EAutoCleanType.eOnlyClean;
+                autoCleanParam_WhenPrint.autoCleanType = EAutoCleanType.Clean;
                 // Only the chosen mode's settings stay editable.
                 this.PWCAutoCleanControl_Spit.Enabled = false;
                 PWCCleanConfigControl.Enabled = true;
@@ -255,8 +255,8 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
                 if (_pwcAutoCleanControl_Spit == null)
                 {
                     _pwcAutoCleanControl_Spit = new PWCAutoCleanControl_Spit();
-                    // Editable only while the saved type is eClean0Move1Spit2.
-                    _pwcAutoCleanControl_Spit.Enabled = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_WhenPrint_Get().autoCleanType == EAutoCleanType.eClean0Move1Spit2;
+                    // Editable only while the saved type is Spit.
+                    _pwcAutoCleanControl_Spit.Enabled = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_WhenPrint_Get().autoCleanType == EAutoCleanType.Spit;
                     _pwcAutoCleanControl_Spit.SPWCSpitParam = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_WhenPrint_Get().pwcSpitParam;
                     // Hooked after the initial parameters are assigned, so that assignment does
                     // not reach the save handler.
@@ -282,7 +282,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
                     _spit_RadioButton = new RadioButton();
                     _spit_RadioButton.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_AutoSpit);
 
-                    _spit_RadioButton.Checked = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_WhenPrint_Get().autoCleanType == EAutoCleanType.eClean0Move1Spit2;
+                    _spit_RadioButton.Checked = GlobalConfigDLL.PWCAutoClean_AutoCleanParam_WhenPrint_Get().autoCleanType == EAutoCleanType.Spit;
                     GlobalOption.Instance.SetFont_AdjustControlSize(_spit_RadioButton);
                     _spit_RadioButton.CheckedChanged += _spit_RadioButton_CheckedChanged;
                 }
@@ -298,7 +298,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
 
             if (Spit_RadioButton.Checked)
             {
-                autoCleanParam_WhenPrint.autoCleanType = EAutoCleanType.eClean0Move1Spit2;
+                autoCleanParam_WhenPrint.autoCleanType = EAutoCleanType.Spit;
                 this.PWCAutoCleanControl_Spit.Enabled = true;
                 // This getter creates PWCCleanConfigControl even when no moisturizing device
                 // exists. In that case the control is never placed in the layout.
@@ -317,8 +317,8 @@ namespace Pelvilia.Pcs.UI.Config.PWC.AutoClean
                 {
                     _enable_CheckBox = new CheckBox();
                     List<string> lstString = new List<string>();
-                    lstString.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Other_Auto));
-                    lstString.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Other_Clean));
+                    lstString.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Auto));
+                    lstString.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Clean));
                     // The caption joins two localized strings through
                     // LanguageResource.StringConnect.
                     _enable_CheckBox.Text = LanguageResource.StringConnect(lstString);

@@ -73,11 +73,11 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                     // typed.
                     _pwcConfigCleanType_Control.DropDownStyle = ComboBoxStyle.DropDownList;
                     EPWCConfigCleanType pWCConfigCleanType = new EPWCConfigCleanType();
-                    // Items are REALTIME at index 0 and BEFORE_PRINT at index 1, so selecting
+                    // Items are Manual at index 0 and Auto at index 1, so selecting
                     // index 0 below makes real-time the default.
-                    pWCConfigCleanType = EPWCConfigCleanType.REALTIME;
+                    pWCConfigCleanType = EPWCConfigCleanType.Manual;
                     this._pwcConfigCleanType_Control.Items.Add(new Value_vs_DisplayName(pWCConfigCleanType, StaticHelper_Pcs.Enum2String_PWCConfigCleanType(pWCConfigCleanType)));
-                    pWCConfigCleanType = EPWCConfigCleanType.BEFORE_PRINT;
+                    pWCConfigCleanType = EPWCConfigCleanType.Auto;
                     this._pwcConfigCleanType_Control.Items.Add(new Value_vs_DisplayName(pWCConfigCleanType, StaticHelper_Pcs.Enum2String_PWCConfigCleanType(pWCConfigCleanType)));
                     GlobalOption.Instance.SetFont_AdjustControlSize(_pwcConfigCleanType_Control);
                     _pwcConfigCleanType_Control.SelectedIndex = 0;
@@ -136,7 +136,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (_button_OK == null)
                 {
                     _button_OK = new Button();
-                    _button_OK.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.TH_BUTTON_OK);
+                    _button_OK.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.OK);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_OK);
                 }
                 return _button_OK;
@@ -150,7 +150,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (_button_Cancel == null)
                 {
                     _button_Cancel = new Button();
-                    _button_Cancel.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.TH_BUTTON_CANCEL);
+                    _button_Cancel.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Cancel);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Cancel);
                 }
                 return _button_Cancel;

@@ -6,7 +6,6 @@ using Pelvilia.Common.Tools;
 using Pelvilia.Pcs.DataType;
 
 using Pelvilia.Pcs.DataType.DLLWrap;
-using Pelvilia.Pcs.DataType.Net.Common;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;
 using Pelvilia.Pcs.DataType.Config.PWC;
@@ -131,7 +130,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 				if (this._buttonCopy_SubClean == null)
 				{
 					this._buttonCopy_SubClean = new Button();
-					this._buttonCopy_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eCopy_P5);
+					this._buttonCopy_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Copy);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._buttonCopy_SubClean);
 					// Each getter builds its button only once, so each Click handler is attached
 					// only once.
@@ -179,7 +178,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 				if (this._buttonMoveDown_SubClean == null)
 				{
 					this._buttonMoveDown_SubClean = new Button();
-					this._buttonMoveDown_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eDown_P5);
+					this._buttonMoveDown_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Down);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._buttonMoveDown_SubClean);
 					this._buttonMoveDown_SubClean.Click += new EventHandler(_buttonMoveDown_SubClean_Click);
 				}
@@ -216,7 +215,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 				if (this._buttonMoveUp_SubClean == null)
 				{
 					this._buttonMoveUp_SubClean = new Button();
-					this._buttonMoveUp_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eUp_P5);
+					this._buttonMoveUp_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Up);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._buttonMoveUp_SubClean);
 					this._buttonMoveUp_SubClean.Click += new EventHandler(_buttonMoveUp_SubClean_Click);
 				}
@@ -252,7 +251,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 				if (this._buttonDelete_SubClean == null)
 				{
 					this._buttonDelete_SubClean = new Button();
-					this._buttonDelete_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eDelete_P5);
+					this._buttonDelete_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Delete);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._buttonDelete_SubClean);
 					this._buttonDelete_SubClean.Click += new EventHandler(_buttonDelete_SubClean_Click);
 				}
@@ -289,7 +288,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 				if (this._buttonEdit_SubClean == null)
 				{
 					this._buttonEdit_SubClean = new Button();
-					this._buttonEdit_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eEditing_P2);
+					this._buttonEdit_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Edit);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._buttonEdit_SubClean);
 					this._buttonEdit_SubClean.Click += new EventHandler(_buttonEdit_SubClean_Click);
 				}
@@ -353,7 +352,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 				if (this._buttonAdd_SubClean == null)
 				{
 					this._buttonAdd_SubClean = new Button();
-					this._buttonAdd_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eAdd_P5);
+					this._buttonAdd_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Add);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._buttonAdd_SubClean);
 					this._buttonAdd_SubClean.Click += new EventHandler(ButtonAdd_SubClean_Click);
 				}
@@ -490,8 +489,8 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 					this._cleanOpertation_ListView.View = System.Windows.Forms.View.Details;
 					this._cleanOpertation_ListView.Scrollable = true;
 					this._cleanOpertation_ListView.MultiSelect = false;
-					this._cleanOpertation_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eType_P3), 100);
-					this._cleanOpertation_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eContent_Common), 340);
+					this._cleanOpertation_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Type), 100);
+					this._cleanOpertation_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Content), 340);
 					this._cleanOpertation_ListView.DoubleClick += new EventHandler(_cleanOpertation_ListView_DoubleClick);
 
 					// This runs after the field is set, so Update_OperationList reaches this same
@@ -565,7 +564,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 				if (this._operationButton_Execute == null)
 				{
 					this._operationButton_Execute = new Button();
-					this._operationButton_Execute.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eRun_P2);
+					this._operationButton_Execute.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Execute);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_Execute);
 					this._operationButton_Execute.Click += new EventHandler(_operationButton_Execute_Click);
 				}
@@ -653,7 +652,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 				if (this._operationButton_Add == null)
 				{
 					this._operationButton_Add = new Button();
-					this._operationButton_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eAdd_P5);
+					this._operationButton_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Add);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_Add);
 					this._operationButton_Add.Click += new EventHandler(_operationButton_Add_Click);
 				}
@@ -720,7 +719,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 				if (this._operationButton_MoveUp == null)
 				{
 					this._operationButton_MoveUp = new Button();
-					this._operationButton_MoveUp.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eUp_P5);
+					this._operationButton_MoveUp.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Up);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_MoveUp);
 					this._operationButton_MoveUp.Click += new EventHandler(_operationButton_MoveUp_Click);
 				}
@@ -752,7 +751,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 				if (this._operationButton_Copy == null)
 				{
 					this._operationButton_Copy = new Button();
-					this._operationButton_Copy.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eCopy_P5);
+					this._operationButton_Copy.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Copy);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_Copy);
 					this._operationButton_Copy.Click += new EventHandler(_operationButton_Copy_Click);
 				}
@@ -807,7 +806,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 				if (this._operationButton_MoveDown == null)
 				{
 					this._operationButton_MoveDown = new Button();
-					this._operationButton_MoveDown.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eDown_P5);
+					this._operationButton_MoveDown.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Down);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_MoveDown);
 					this._operationButton_MoveDown.Click += new EventHandler(_operationButton_MoveDown_Click);
 				}
@@ -836,7 +835,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 				if (this._operationButton_Delete == null)
 				{
 					this._operationButton_Delete = new Button();
-					this._operationButton_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eDelete_P5);
+					this._operationButton_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Delete);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_Delete);
 					this._operationButton_Delete.Click += new EventHandler(_operationButton_Delete_Click);
 				}
@@ -865,7 +864,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 				if (this._operationButton_Edit == null)
 				{
 					this._operationButton_Edit = new Button();
-					this._operationButton_Edit.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eEditing_P2);
+					this._operationButton_Edit.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Edit);
 					GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_Edit);
 					this._operationButton_Edit.Click += new EventHandler(_operationButton_Edit_Click);
 				}
@@ -933,7 +932,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 					this._pwcConfigCleanType_Sub_ListView.View = System.Windows.Forms.View.Details;
 					this._pwcConfigCleanType_Sub_ListView.Scrollable = true;
 					this._pwcConfigCleanType_Sub_ListView.MultiSelect = false;
-					this._pwcConfigCleanType_Sub_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eType_P3), 100);
+					this._pwcConfigCleanType_Sub_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Type), 100);
 					this._pwcConfigCleanType_Sub_ListView.DoubleClick += new EventHandler(_pwcConfigCleanType_Sub_ListView_DoubleClick);
 					// The field is assigned before this call, so the reads of
 					// PwcConfigCleanType_Sub_ListView inside Update_CleanSubType return this
@@ -1040,14 +1039,14 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 		}
 
 		/// <summary>
-		/// This is fixed to eClean, so every config call on this panel reads and writes only this
+		/// This is fixed to Manual, so every config call on this panel reads and writes only this
 		/// clean type.
 		/// </summary>
 		private EPWCConfigCleanType CleanType
 		{
 			get
 			{
-				return EPWCConfigCleanType.eClean;
+				return EPWCConfigCleanType.Manual;
 			}
 		}
 		private String SubClean_NameKey

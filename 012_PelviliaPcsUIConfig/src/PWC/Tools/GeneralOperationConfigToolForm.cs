@@ -75,7 +75,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
             this.FormBorderStyle = FormBorderStyle.Sizable;
 
             List<string> lValues = new List<string>();
-            lValues.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eSetting));
+            lValues.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Setting));
             lValues.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eCommonOperation)); // 공통
             // The title joins the localized words for the setting and common-operation resources.
             this.Text = LanguageResource.StringConnect(lValues);

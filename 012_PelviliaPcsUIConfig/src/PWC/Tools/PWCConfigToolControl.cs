@@ -186,7 +186,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (this._buttonCopy_SubClean == null)
                 {
                     this._buttonCopy_SubClean = new Button();
-                    this._buttonCopy_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Copy);
+                    this._buttonCopy_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Copy);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._buttonCopy_SubClean);
                     this._buttonCopy_SubClean.Click += new EventHandler(this._buttonCopy_SubClean_Click);
                 }
@@ -229,7 +229,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (this._buttonMoveDown_SubClean == null)
                 {
                     this._buttonMoveDown_SubClean = new Button();
-                    this._buttonMoveDown_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_MoveDown);
+                    this._buttonMoveDown_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Down);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._buttonMoveDown_SubClean);
                     this._buttonMoveDown_SubClean.Click += new EventHandler(this._buttonMoveDown_SubClean_Click);
                 }
@@ -262,7 +262,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (this._buttonMoveUp_SubClean == null)
                 {
                     this._buttonMoveUp_SubClean = new Button();
-                    this._buttonMoveUp_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_MoveUp);
+                    this._buttonMoveUp_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Up);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._buttonMoveUp_SubClean);
                     this._buttonMoveUp_SubClean.Click += new EventHandler(this._buttonMoveUp_SubClean_Click);
                 }
@@ -295,7 +295,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (this._buttonDelete_SubClean == null)
                 {
                     this._buttonDelete_SubClean = new Button();
-                    this._buttonDelete_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Delete);
+                    this._buttonDelete_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Delete);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._buttonDelete_SubClean);
                     this._buttonDelete_SubClean.Click += new EventHandler(this._buttonDelete_SubClean_Click);
                 }
@@ -315,7 +315,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 return;
             }
             // The prompt is the localized Delete text followed by a question mark.
-            string text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Delete) + "?";
+            string text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Delete) + "?";
             // Cancel is the default button, so pressing Enter does not delete.
             if (DialogResult.OK != MessageBox.Show(this, text, "Tip", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2))
             {
@@ -334,7 +334,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (this._buttonEdit_SubClean == null)
                 {
                     this._buttonEdit_SubClean = new Button();
-                    this._buttonEdit_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Edit);
+                    this._buttonEdit_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Edit);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._buttonEdit_SubClean);
                     this._buttonEdit_SubClean.Click += new EventHandler(this._buttonEdit_SubClean_Click);
                 }
@@ -398,7 +398,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (this._buttonAdd_SubClean == null)
                 {
                     this._buttonAdd_SubClean = new Button();
-                    this._buttonAdd_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Add);
+                    this._buttonAdd_SubClean.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Add);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._buttonAdd_SubClean);
                     this._buttonAdd_SubClean.Click += new EventHandler(this._buttonAdd_SubClean_Click);
                 }
@@ -523,7 +523,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                     this._cleanOpertation_ListView.Scrollable = true;
                     this._cleanOpertation_ListView.MultiSelect = false;
                     this._cleanOpertation_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Operation), 100);
-                    this._cleanOpertation_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Parameter), 340);
+                    this._cleanOpertation_ListView.Columns.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Parameter), 340);
                     this._cleanOpertation_ListView.DoubleClick += new EventHandler(this._cleanOpertation_ListView_DoubleClick);
                     // The field is already assigned, so the CleanOperation_ListView reads inside
                     // Update_OperationList return this instance. This first fill runs inline,
@@ -570,7 +570,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (this._operationButton_Execute == null)
                 {
                     this._operationButton_Execute = new Button();
-                    this._operationButton_Execute.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Execute);
+                    this._operationButton_Execute.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Execute);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_Execute);
                     this._operationButton_Execute.Click += new EventHandler(this._operationButton_Execute_Click);
                 }
@@ -656,7 +656,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (this._operationButton_Add == null)
                 {
                     this._operationButton_Add = new Button();
-                    this._operationButton_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Add);
+                    this._operationButton_Add.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Add);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_Add);
                     this._operationButton_Add.Click += new EventHandler(this._operationButton_Add_Click);
                 }
@@ -724,7 +724,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (this._operationButton_MoveUp == null)
                 {
                     this._operationButton_MoveUp = new Button();
-                    this._operationButton_MoveUp.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_MoveUp);
+                    this._operationButton_MoveUp.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Up);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_MoveUp);
                     this._operationButton_MoveUp.Click += new EventHandler(this._operationButton_MoveUp_Click);
                 }
@@ -750,7 +750,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (this._operationButton_Copy == null)
                 {
                     this._operationButton_Copy = new Button();
-                    this._operationButton_Copy.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Copy);
+                    this._operationButton_Copy.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Copy);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_Copy);
                     this._operationButton_Copy.Click += new EventHandler(this._operationButton_Copy_Click);
                 }
@@ -796,7 +796,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (this._operationButton_MoveDown == null)
                 {
                     this._operationButton_MoveDown = new Button();
-                    this._operationButton_MoveDown.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_MoveDown);
+                    this._operationButton_MoveDown.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Down);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_MoveDown);
                     this._operationButton_MoveDown.Click += new EventHandler(this._operationButton_MoveDown_Click);
                 }
@@ -822,7 +822,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (this._operationButton_Delete == null)
                 {
                     this._operationButton_Delete = new Button();
-                    this._operationButton_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Delete);
+                    this._operationButton_Delete.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Delete);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_Delete);
                     this._operationButton_Delete.Click += new EventHandler(this._operationButton_Delete_Click);
                 }
@@ -836,7 +836,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
             {
                 return;
             }
-            string text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Delete) + "?";
+            string text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Delete) + "?";
             // Cancel is the default button, so pressing Enter does not remove the step.
             if (DialogResult.OK != MessageBox.Show(this, text, "Tip", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2))
             {
@@ -855,7 +855,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (this._operationButton_Edit == null)
                 {
                     this._operationButton_Edit = new Button();
-                    this._operationButton_Edit.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Edit);
+                    this._operationButton_Edit.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Edit);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._operationButton_Edit);
                     this._operationButton_Edit.Click += new EventHandler(this._operationButton_Edit_Click);
                 }
@@ -902,7 +902,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (this._cleanOperation_Label == null)
                 {
                     this._cleanOperation_Label = new Label();
-                    this._cleanOperation_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Operate_List);
+                    this._cleanOperation_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Clean_Operation_List);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._cleanOperation_Label);
                 }
                 return this._cleanOperation_Label;
@@ -1055,9 +1055,9 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                     EPWCConfigCleanType type = EPWCConfigCleanType.None;
                     // Only Dry and PM are offered. None exists only as the "no selection" value of
                     // CleanType.
-                    type = EPWCConfigCleanType.Dry;
+                    type = EPWCConfigCleanType.Manual;
                     this._pwcConfigCleanType_Control.Items.Add(new Value_vs_DisplayName(type, StaticHelper_Pcs.Enum2String_PWCConfigCleanType(type)));
-                    type = EPWCConfigCleanType.PM;
+                    type = EPWCConfigCleanType.Auto;
                     this._pwcConfigCleanType_Control.Items.Add(new Value_vs_DisplayName(type, StaticHelper_Pcs.Enum2String_PWCConfigCleanType(type)));
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._pwcConfigCleanType_Control);
                     // The initial choice is set before the handler is attached, so it does not

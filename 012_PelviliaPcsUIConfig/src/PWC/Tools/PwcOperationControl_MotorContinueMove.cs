@@ -169,10 +169,10 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 					_motorId_Control.DropDownStyle = ComboBoxStyle.DropDownList;
 					// Item order is the drop-down order. X轴 is first, so it is the default
 					// selected at index 0.
-					_motorId_Control.Items.Add(EMotorIdType.X轴);
-					_motorId_Control.Items.Add(EMotorIdType.Y轴);
-					_motorId_Control.Items.Add(EMotorIdType.Z轴);
-					_motorId_Control.Items.Add(EMotorIdType.M5电机);
+					_motorId_Control.Items.Add(EMotorIdType.X);
+					_motorId_Control.Items.Add(EMotorIdType.Y);
+					_motorId_Control.Items.Add(EMotorIdType.Z);
+					_motorId_Control.Items.Add(EMotorIdType.M5);
 					GlobalOption.Instance.SetFont_AdjustControlSize(_motorId_Control);
 
 					// Select the first item right away so the getter has a selection as soon as
@@ -197,7 +197,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 				if (_direction_Label == null)
 				{
 					_direction_Label = new Label();
-					_direction_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Debug_PWC_方向m);
+					_direction_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Direction);
 					GlobalOption.Instance.SetFont_AdjustControlSize(_direction_Label);
 				}
 				return _direction_Label;
@@ -219,10 +219,10 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 					// Each direction is paired with its localized caption. 正面 comes first and so
 					// is the default.
 					EDirectionGeneralType type = default(EDirectionGeneralType);
-					type = EDirectionGeneralType.正面;
+					type = EDirectionGeneralType.Positive;
 					_direction_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Feed_Print_前进)));
-					type = EDirectionGeneralType.反面;
-					_direction_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Feed_Print_后退)));
+					type = EDirectionGeneralType.Negative;
+					_direction_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Backward)));
 
 					GlobalOption.Instance.SetFont_AdjustControlSize(_direction_Control);
 					// Ensures Direction_Control has a selection before the getter reads Value from

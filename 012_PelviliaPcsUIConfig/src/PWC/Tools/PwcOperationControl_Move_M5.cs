@@ -144,7 +144,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 					_moveDistance_Label = new Label();
 					// The unit suffix is fixed and not localized, because this panel always works
 					// in pulses.
-					_moveDistance_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PWC_Move_移动距离) + "(Pulse)";
+					_moveDistance_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Distance) + "(Pulse)";
 					GlobalOption.Instance.SetFont_AdjustControlSize(_moveDistance_Label);
 				}
 				return _moveDistance_Label;

@@ -68,7 +68,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 					_moveDistance_Label = new Label();
 					// The label shows the current unit abbreviation, which is the same unit the
 					// converters below use.
-					_moveDistance_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PWC_Move_移动距离));
+					_moveDistance_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Distance));
 					GlobalOption.Instance.SetFont_AdjustControlSize(_moveDistance_Label);
 				}
 				return _moveDistance_Label;

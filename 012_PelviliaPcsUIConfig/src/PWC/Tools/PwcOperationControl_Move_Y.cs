@@ -61,7 +61,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (_moveDistance_Label == null)
                 {
                     _moveDistance_Label = new Label();
-                    _moveDistance_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.gs_MoveDistance));
+                    _moveDistance_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Distance));
                     GlobalOption.Instance.SetFont_AdjustControlSize(_moveDistance_Label);
                 }
                 return _moveDistance_Label;

@@ -64,7 +64,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 {
                     _moveDistance_Label = new Label();
                     // The "(Pulse)" suffix is appended as it stands and is not localized.
-                    _moveDistance_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.gs_MoveDistance)+ "(Pulse)";
+                    _moveDistance_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Move_Distance)+ "(Pulse)";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_moveDistance_Label);
                 }
                 return _moveDistance_Label;

@@ -258,7 +258,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                     _inkTrayHeight_Label = new Label();
                     List<string> list = new List<string>();
                     list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Ink));
-                    list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Tray));
+                    list.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Ink_Tray));
                     _inkTrayHeight_Label.Text = LanguageResource.StringConnect(list) + "(Pulse)";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_inkTrayHeight_Label);
                 }

@@ -60,7 +60,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (_wait_Label == null)
                 {
                     _wait_Label = new Label();
-                    _wait_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Wait) + "(ms)";
+                    _wait_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Wait) + "(ms)";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_wait_Label);
                 }
                 return _wait_Label;

@@ -85,7 +85,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     List<string> strList = new List<string>();
                     strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_OutInk_Title));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Height));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Height));
                     // The "(Pulse)" suffix is a literal and is not localized.
                     _inkTrayHeight_Label.Text = LanguageResource.StringConnect(strList) + "(Pulse)";
 
@@ -137,7 +137,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                     _xPosition_Dest_Label = new Label();
                     List<string> strList = new List<string>();
                     strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_WipeDistance));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Distance));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Distance));
                     strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Cap_Position));
                     // The unit abbreviation is fixed when the label is first created. The pixel
                     // conversion below reads the current unit on every call instead.
@@ -200,8 +200,8 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     List<string> strList = new List<string>();
                     strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PWCOperation_WipeInk_BrushPositionWipeStar_Label));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Position));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Pulse));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Position));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Pulse));
                     _brushPosition_Prepare_Label.Text = LanguageResource.StringConnect(strList) + "(Pulse)";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_brushPosition_Prepare_Label);
                 }
@@ -249,8 +249,8 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 {
                     _xPosition_Prepare_Label = new Label();
                     List<string> strList = new List<string>();
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Distance));
-                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Position));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Distance));
+                    strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Position));
                     strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.IDS_Cap_Position));
                     _xPosition_Prepare_Label.Text = LengthUnitHelper.AddCurrentUniAbbreviation(LanguageResource.StringConnect(strList));
                     GlobalOption.Instance.SetFont_AdjustControlSize(_xPosition_Prepare_Label);

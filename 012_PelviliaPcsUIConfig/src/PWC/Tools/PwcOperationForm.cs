@@ -81,7 +81,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 {
                     #region // 废墨退回
 
-                    case EPWCOperationType.EPWCOperationType_AbsorbInkOfHead:
+                    case EPWCOperationType.AbsorbInkOfHead:
                         pwcSubOperationParam.CommonParam_Set(PwcOperationControl_AbsorbInkOfHead.SAbsorbInkOfHeadParam);
                         break;
 
@@ -89,7 +89,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 接墨下落
 
-                    case EPWCOperationType.EPWCOperationType_AbsorbInkOfTray:
+                    case EPWCOperationType.AbsorbInkOfTray:
                         pwcSubOperationParam.CommonParam_Set(PwcOperationControl_AbsorbInkOfTray.SAbsorbInkParam);
                         break;
 
@@ -97,7 +97,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 喷墨刷墨运动
                     
-                    case EPWCOperationType.EPWCOperationType_Spit:
+                    case EPWCOperationType.Spit:
                         pwcSubOperationParam.CommonParam_Set(PwcOperationControl_Spit.SPWCSpitParam);
                         break;
 
@@ -105,7 +105,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 喷墨刷墨运动精简版
 
-                    case EPWCOperationType.EPWCOperationType_Spit_Simple:
+                    case EPWCOperationType.Spit_Simple:
                         pwcSubOperationParam.CommonParam_Set(PwcOperationControl_Spit_Simple.PWCSpitParam_Simple);
                         break;
 
@@ -113,56 +113,56 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 时间延时
 
-                    case EPWCOperationType.EPWCOperationType_Wait:
+                    case EPWCOperationType.Wait:
                         pwcSubOperationParam.CommonParam_Set(PwcOperationControl_Wait.SPWCWaitParam);
                         break;
 
                     #endregion // 时间延时
 
                     #region // 刷墨
-                    case EPWCOperationType.EPWCOperationType_WipeInk:
+                    case EPWCOperationType.WipeInk:
                         pwcSubOperationParam.CommonParam_Set(PwcOperationControl_WipeInk.SWipeInkParam);
                         break;
 
                     #endregion // 刷墨
 
                     #region // 蘸墨
-                    case EPWCOperationType.EPWCOperationType_PurgeInk:
+                    case EPWCOperationType.PurgeInk:
                         pwcSubOperationParam.CommonParam_Set(PwcOperationControl_PurgeInk.PwcPurgeInkParam);
                         break;
 
                     #endregion // 蘸墨
 
                     #region // M5该动
-                    case EPWCOperationType.EPWCOperationType_Move_M5:
+                    case EPWCOperationType.M5_Move:
                         pwcSubOperationParam.CommonParam_Set(PwcOperationControl_Move_M5.PWCMove_M5_Param);
                         break;
 
                     #endregion //  M5该动
 
                     #region // X方向移动
-                    case EPWCOperationType.EPWCOperationType_Move_X:
+                    case EPWCOperationType.X_Move:
                         pwcSubOperationParam.CommonParam_Set(PwcOperationControl_Move_X.PWCMove_X_Param);
                         break;
 
                     #endregion // X方向移动
 
                     #region // Y方向光滑过度移动
-                    case EPWCOperationType.EPWCOperationType_Move_Y:
+                    case EPWCOperationType.Y_Move:
                         pwcSubOperationParam.CommonParam_Set(PwcOperationControl_Move_Y.PWCMove_Y_Param);
                         break;
 
                     #endregion // Y方向光滑过度移动
 
                     #region // Z方向移动
-                    case EPWCOperationType.EPWCOperationType_Move_Z:
+                    case EPWCOperationType.Z_Move:
                         pwcSubOperationParam.CommonParam_Set(PwcOperationControl_Move_Z.PWCMove_Z_Param);
                         break;
 
                     #endregion // Z方向移动
 
                     #region // 光滑过度移动速度设置
-                    case EPWCOperationType.EPWCOperationType_MotorContinueMove:
+                    case EPWCOperationType.MotorContinueMove:
                         pwcSubOperationParam.CommonParam_Set(PwcOperationControl_MotorContinueMove.MotorContinueMoveParam);
                         break;
 
@@ -170,7 +170,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 设备方向不确定操作
                     
-                    case EPWCOperationType.EPWCOperationType_DeviceDrive:
+                    case EPWCOperationType.DeviceDrive:
                         pwcSubOperationParam.CommonParam_Set(PwcOperationControl_DeviceDrive.DeviceDriveParam);
                         break;
 
@@ -193,7 +193,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 {
                     #region // 废墨退回
 
-                    case EPWCOperationType.EPWCOperationType_AbsorbInkOfHead:
+                    case EPWCOperationType.AbsorbInkOfHead:
                         PwcOperationControl_AbsorbInkOfHead.SAbsorbInkOfHeadParam = value.CommonParam_Get<SAbsorbInkOfHeadParam>();
                         break;
 
@@ -201,7 +201,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 接墨下落
 
-                    case EPWCOperationType.EPWCOperationType_AbsorbInkOfTray:
+                    case EPWCOperationType.AbsorbInkOfTray:
                         PwcOperationControl_AbsorbInkOfTray.SAbsorbInkParam = value.CommonParam_Get<SAbsorbInkParam>();
                         break;
 
@@ -209,7 +209,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 喷墨刷墨运动
 
-                    case EPWCOperationType.EPWCOperationType_Spit:
+                    case EPWCOperationType.Spit:
                         PwcOperationControl_Spit.SPWCSpitParam = value.CommonParam_Get<SPWCSpitParam>();
                         break;
 
@@ -217,7 +217,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 喷墨刷墨运动精简版
 
-                    case EPWCOperationType.EPWCOperationType_Spit_Simple:
+                    case EPWCOperationType.Spit_Simple:
                         PwcOperationControl_Spit_Simple.PWCSpitParam_Simple = value.CommonParam_Get<SPWCSpitParam_Simple>();
                         break;
 
@@ -225,7 +225,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 时间延时
 
-                    case EPWCOperationType.EPWCOperationType_Wait:
+                    case EPWCOperationType.Wait:
                         PwcOperationControl_Wait.SPWCWaitParam = value.CommonParam_Get<SPWCWaitParam>();
                         break;
 
@@ -233,14 +233,14 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 刷墨
 
-                    case EPWCOperationType.EPWCOperationType_WipeInk:
+                    case EPWCOperationType.WipeInk:
                         PwcOperationControl_WipeInk.SWipeInkParam = value.CommonParam_Get<SWipeInkParam>();
                         break;
 
                     #endregion // 刷墨
 
                     #region // 蘸墨
-                    case EPWCOperationType.EPWCOperationType_PurgeInk:
+                    case EPWCOperationType.PurgeInk:
                         PwcOperationControl_PurgeInk.PwcPurgeInkParam = value.CommonParam_Get<SPWCPurgeInkParam>();
                         break;
 
@@ -248,28 +248,28 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // M5动作
 
-                    case EPWCOperationType.EPWCOperationType_Move_M5:
+                    case EPWCOperationType.M5_Move:
                         PwcOperationControl_Move_M5.PWCMove_M5_Param = value.CommonParam_Get<SPWCMove_M5_Param>();
                         break;
 
                     #endregion //  M5动作
 
                     #region // X方向移动
-                    case EPWCOperationType.EPWCOperationType_Move_X:
+                    case EPWCOperationType.X_Move:
                         PwcOperationControl_Move_X.PWCMove_X_Param = value.CommonParam_Get<SPWCMove_X_Param>();
                         break;
 
                     #endregion // X方向移动
 
                     #region // Y方向光滑过度移动
-                    case EPWCOperationType.EPWCOperationType_Move_Y:
+                    case EPWCOperationType.Y_Move:
                         PwcOperationControl_Move_Y.PWCMove_Y_Param = value.CommonParam_Get<SPWCMove_Y_Param>();
                         break;
 
                     #endregion // Y方向光滑过度移动
 
                     #region // Z方向移动
-                    case EPWCOperationType.EPWCOperationType_Move_Z:
+                    case EPWCOperationType.Z_Move:
                         PwcOperationControl_Move_Z.PWCMove_Z_Param = value.CommonParam_Get<SPWCMove_Z_Param>();
                         break;
 
@@ -277,7 +277,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 光滑过度移动速度设置
 
-                    case EPWCOperationType.EPWCOperationType_MotorContinueMove:
+                    case EPWCOperationType.MotorContinueMove:
                         PwcOperationControl_MotorContinueMove.MotorContinueMoveParam = value.CommonParam_Get<SMotorContinueMoveParam>();
                         break;
 
@@ -285,7 +285,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 设备方向不确定操作
 
-                    case EPWCOperationType.EPWCOperationType_DeviceDrive:
+                    case EPWCOperationType.DeviceDrive:
                         PwcOperationControl_DeviceDrive.DeviceDriveParam = value.CommonParam_Get<SDeviceDriveParam>();
                         break;
  
@@ -370,7 +370,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 {
                     #region // 废墨退回
 
-                    case EPWCOperationType.EPWCOperationType_AbsorbInkOfHead:
+                    case EPWCOperationType.AbsorbInkOfHead:
                         pwcOperationControl = PwcOperationControl_AbsorbInkOfHead;
                         break;
 
@@ -378,7 +378,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 接墨下落
 
-                    case EPWCOperationType.EPWCOperationType_AbsorbInkOfTray:
+                    case EPWCOperationType.AbsorbInkOfTray:
                         pwcOperationControl = PwcOperationControl_AbsorbInkOfTray;
                         break;
 
@@ -386,7 +386,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 喷墨刷墨运动
 
-                    case EPWCOperationType.EPWCOperationType_Spit:
+                    case EPWCOperationType.Spit:
                         pwcOperationControl = PwcOperationControl_Spit;
                         break;
 
@@ -394,7 +394,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 喷墨刷墨运动精简版
 
-                    case EPWCOperationType.EPWCOperationType_Spit_Simple:
+                    case EPWCOperationType.Spit_Simple:
                         pwcOperationControl = PwcOperationControl_Spit_Simple;
                         break;
 
@@ -402,7 +402,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 时间延时
 
-                    case EPWCOperationType.EPWCOperationType_Wait:
+                    case EPWCOperationType.Wait:
                         pwcOperationControl = PwcOperationControl_Wait;
                         break;
 
@@ -410,14 +410,14 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 刷墨
 
-                    case EPWCOperationType.EPWCOperationType_WipeInk:
+                    case EPWCOperationType.WipeInk:
                         pwcOperationControl = PwcOperationControl_WipeInk;
                         break;
 
                     #endregion // 刷墨
 
                     #region // 蘸墨
-                    case EPWCOperationType.EPWCOperationType_PurgeInk:
+                    case EPWCOperationType.PurgeInk:
                         pwcOperationControl = PwcOperationControl_PurgeInk;
                         break;
 
@@ -425,28 +425,28 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // M5该动
 
-                    case EPWCOperationType.EPWCOperationType_Move_M5:
+                    case EPWCOperationType.M5_Move:
                         pwcOperationControl = PwcOperationControl_Move_M5;
                         break;
 
                     #endregion //  M5该动
 
                     #region // X方向移动
-                    case EPWCOperationType.EPWCOperationType_Move_X:
+                    case EPWCOperationType.X_Move:
                         pwcOperationControl = PwcOperationControl_Move_X;
                         break;
 
                     #endregion // X方向移动
 
                     #region // Y方向光滑过度移动
-                    case EPWCOperationType.EPWCOperationType_Move_Y:
+                    case EPWCOperationType.Y_Move:
                         pwcOperationControl = PwcOperationControl_Move_Y;
                         break;
 
                     #endregion // Y方向光滑过度移动
 
                     #region // Z方向移动
-                    case EPWCOperationType.EPWCOperationType_Move_Z:
+                    case EPWCOperationType.Z_Move:
                         pwcOperationControl = PwcOperationControl_Move_Z;
                         break;
 
@@ -454,7 +454,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 光滑过度移动速度设置
 
-                    case EPWCOperationType.EPWCOperationType_MotorContinueMove:
+                    case EPWCOperationType.MotorContinueMove:
                         pwcOperationControl = PwcOperationControl_MotorContinueMove;
                         break;
 
@@ -462,7 +462,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     #region // 设备方向不确定操作
 
-                    case EPWCOperationType.EPWCOperationType_DeviceDrive:
+                    case EPWCOperationType.DeviceDrive:
                         pwcOperationControl = PwcOperationControl_DeviceDrive;
                         break;
  
@@ -730,7 +730,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 {
                     _button_Cancel = new Button();
 
-                    _button_Cancel.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_Cancel);
+                    _button_Cancel.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Cancel);
 
                     // Sized after Text is set, so the button fits the localized caption.
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Cancel);
@@ -766,7 +766,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 {
                     _button_OK = new Button();
 
-                    _button_OK.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_Sure);
+                    _button_OK.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.OK);
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_OK);
 

@@ -101,7 +101,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 {
                     _operationType_Label = new Label();
 
-                    _operationType_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.EStringResourceId_OperationType);
+                    _operationType_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Operation_Type);
                     GlobalOption.Instance.SetFont_AdjustControlSize(_operationType_Label);
                 }
 

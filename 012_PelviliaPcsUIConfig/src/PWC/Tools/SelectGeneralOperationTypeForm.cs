@@ -66,7 +66,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
             List<String> stringList = new List<String>();
             // The title is the localized Config and general-operation strings joined by
             // StringConnect.
-            stringList.Add(DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.Common_Config));
+            stringList.Add(DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.Config));
             stringList.Add(DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.PWC_GeneralOperation));
             this.Text = DataType.Option.Language.LanguageResource.StringConnect(stringList);
 
@@ -127,7 +127,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (_button_Cancel == null)
                 {
                     _button_Cancel = new Button();
-                    _button_Cancel.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.Common_Cancel);
+                    _button_Cancel.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.Cancel);
                     // Called after Text is set, so any size adjustment sees the localized caption.
                     DataType.Option.GlobalOption.Instance.SetFont_AdjustControlSize(_button_Cancel);
                     _button_Cancel.Click += _button_Cancel_Click;
@@ -149,7 +149,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (_button_OK == null)
                 {
                     _button_OK = new Button();
-                    _button_OK.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.Common_OK);
+                    _button_OK.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.OK);
                     DataType.Option.GlobalOption.Instance.SetFont_AdjustControlSize(_button_OK);
                     _button_OK.Click += _button_OK_Click;
                 }

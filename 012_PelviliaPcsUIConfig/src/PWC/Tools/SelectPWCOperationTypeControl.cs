@@ -95,7 +95,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (_operationType_Label == null)
                 {
                     _operationType_Label = new Label();
-                    _operationType_Label.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PWC_OperationType);
+                    _operationType_Label.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Operation_Type);
                     DataType.Option.GlobalOption.Instance.SetFont_AdjustControlSize(_operationType_Label);
                 }
                 return _operationType_Label;

@@ -57,7 +57,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
             List<String> stringList = new List<String>();
             // Uses the same resource IDs as SelectGeneralOperationTypeForm, so both dialogs show
             // the same title.
-            stringList.Add(DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.Common_Config));
+            stringList.Add(DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.Config));
             stringList.Add(DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.PWC_GeneralOperation));
             this.Text = DataType.Option.Language.LanguageResource.StringConnect(stringList);
 
@@ -112,7 +112,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (_button_Cancel == null)
                 {
                     _button_Cancel = new Button();
-                    _button_Cancel.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.Common_Cancel);
+                    _button_Cancel.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.Cancel);
                     DataType.Option.GlobalOption.Instance.SetFont_AdjustControlSize(_button_Cancel);
                     _button_Cancel.Click += _button_Cancel_Click;
                 }
@@ -133,7 +133,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (_button_OK == null)
                 {
                     _button_OK = new Button();
-                    _button_OK.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.Common_OK);
+                    _button_OK.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.OK);
                     DataType.Option.GlobalOption.Instance.SetFont_AdjustControlSize(_button_OK);
                     _button_OK.Click += _button_OK_Click;
                 }

@@ -92,8 +92,8 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
             GroupBox groupBox = new GroupBox() { Font = GlobalOption.Instance.Font, TabStop = false };
             //Text
             List<String> stringList = new List<String>();
-            stringList.Add(DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Common_Basic));
-            stringList.Add(DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PWC_Spit));
+            stringList.Add(DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Basic));
+            stringList.Add(DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Spit));
             groupBox.Text = DataType.Option.Language.LanguageResource.StringConnect(stringList);
 
             groupBox.Font = DataType.Option.GlobalOption.Instance.Font;
@@ -140,10 +140,10 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 {
                     this._spitFrequencyControl = new NumericUpDown();
                     this._spitFrequencyControl.TextAlign = HorizontalAlignment.Center;
-                    // Editable only when the saved interval setting is FrequencyHz. The setting is
+                    // Editable only when the saved interval setting is Frequency_Hz. The setting is
                     // read once, when the control is created, so later changes to it do not update
                     // Enabled.
-                    this._spitFrequencyControl.Enabled = SpitParamSetting_Serialize.Instance.SpitIntervalValueType == SpitIntervalValueType.FrequencyHz;
+                    this._spitFrequencyControl.Enabled = SpitParamSetting_Serialize.Instance.SpitIntervalValueType == SpitIntervalValueType.Frequency_Hz;
                     // The value is in kHz with two decimals, from 0 to 9999 kHz. At the top,
                     // SpitFrequency_Hz gives 9,999,000, which fits in int.
                     this._spitFrequencyControl.Minimum = 0;
@@ -174,7 +174,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                 if (this._frequency_Label == null)
                 {
                     this._frequency_Label = new Label();
-                    this._frequency_Label.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Common_Frequency) + "(KHz)";
+                    this._frequency_Label.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Frequency) + "(KHz)";
                     DataType.Option.GlobalOption.Instance.SetFont_AdjustControlSize(this._frequency_Label);
                 }
                 return this._frequency_Label;
@@ -286,7 +286,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                     List<String> stringList = new List<String>();
                     stringList.Add(DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PWC_SpitSum));
                     stringList.Add(DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PWC_Original));
-                    this._spitCount_Label.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Common_Number) + "(" + DataType.Option.Language.LanguageResource.StringConnect(stringList) + ")";
+                    this._spitCount_Label.Text = DataType.DLLWrap.FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Count) + "(" + DataType.Option.Language.LanguageResource.StringConnect(stringList) + ")";
 
                     DataType.Option.GlobalOption.Instance.SetFont_AdjustControlSize(this._spitCount_Label);
                 }

@@ -138,7 +138,7 @@ namespace Pelvilia.Pcs.UI.MotionTester.SpecialAxis
                 if (_button_Calibration == null)
                 {
                     _button_Calibration = new Button();
-                    _button_Calibration.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.enumSR_038_Adjust);  //校准
+                    _button_Calibration.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.Calibration);  //校准
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_Calibration);
                     _button_Calibration.Click += new EventHandler(_button_Calibration_Click);
                 }
@@ -197,20 +197,20 @@ namespace Pelvilia.Pcs.UI.MotionTester.SpecialAxis
                 return;
             }
             // 1. Set direction.
-            EDirectionGeneralType dirGeneralType = EDirectionGeneralType.enumOrder;
+            EDirectionGeneralType dirGeneralType = EDirectionGeneralType.Positive;
 
             // If neither button is checked, which is the RadioButton default, the move goes in the
             // reverse direction.
             if (this.RadioButton_OrderDir.Checked)
             {
-                dirGeneralType = EDirectionGeneralType.enumOrder;
+                dirGeneralType = EDirectionGeneralType.Positive;
             }
             else
             {
-                dirGeneralType = EDirectionGeneralType.enumReverse;
+                dirGeneralType = EDirectionGeneralType.Negative;
             }
 
-            EMotorIdType motorType = EMotorIdType.enumMotorPaperFeed;
+            EMotorIdType motorType = EMotorIdType.M4;
             UDirectionType dir = new UDirectionType();
             // Turns the general forward or reverse choice into the paper-feed motor's own
             // direction value. On failure the move is abandoned and the error is only logged.
@@ -220,9 +220,9 @@ namespace Pelvilia.Pcs.UI.MotionTester.SpecialAxis
                 return;
             }
 
-            // The speed and acceleration profile always comes from enumOrderNormalOperate,
+            // The speed and acceleration profile always comes from M4,
             // whichever direction is chosen.
-            SMotorMoveParam gloMotorParam = GlobalConfigDLL.MoveCommonParam_MotorMoveParam_Get(EMotorParamType.enumOrderNormalOperate);
+            SMotorMoveParam gloMotorParam = GlobalConfigDLL.MoveCommonParam_MotorMoveParam_Get(EMotorParamType.M4);
 
             SMotorParam motorParam = new SMotorParam();
             motorParam.motorId = motorType;
@@ -291,7 +291,7 @@ namespace Pelvilia.Pcs.UI.MotionTester.SpecialAxis
                 if (_actualDistance_Label == null)
                 {
                     _actualDistance_Label = new Label();
-                    _actualDistance_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.enumSR_006_ActualDistance) + "(" + Pelvilia.Pcs.DataType.Option.Preference.LengthUnitHelper.Abbreviation_Of_CurLengthUnit + ")";
+                    _actualDistance_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.ActualDistance) + "(" + Pelvilia.Pcs.DataType.Option.Preference.LengthUnitHelper.Abbreviation_Of_CurLengthUnit + ")";
                     GlobalOption.Instance.SetFont_AdjustControlSize(_actualDistance_Label);
                 }
                 return _actualDistance_Label;
@@ -310,7 +310,7 @@ namespace Pelvilia.Pcs.UI.MotionTester.SpecialAxis
                 if (_radioButton_OrderDir == null)
                 {
                     _radioButton_OrderDir = new RadioButton();
-                    _radioButton_OrderDir.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.enumSR_209_OrderDirection);  //正向
+                    _radioButton_OrderDir.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.Positive);  //正向
                     GlobalOption.Instance.SetFont_AdjustControlSize(_radioButton_OrderDir);
                 }
                 return _radioButton_OrderDir;
@@ -329,7 +329,7 @@ namespace Pelvilia.Pcs.UI.MotionTester.SpecialAxis
                 if (_radioButton_ReverseDir == null)
                 {
                     _radioButton_ReverseDir = new RadioButton();
-                    _radioButton_ReverseDir.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.enumSR_238_ReverseDirection);   //反向
+                    _radioButton_ReverseDir.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Pelvilia.Pcs.DataType.Option.Language.EStringResourceId.Reverse);   //反向
                     GlobalOption.Instance.SetFont_AdjustControlSize(_radioButton_ReverseDir);
                 }
                 return _radioButton_ReverseDir;
