@@ -385,7 +385,7 @@ namespace Pelvilia.Pcs.Option.Preference
                     // mm
                     item = ELengthUnit.Millimeter;
                     // Enum.Parse needs a member of EStringResourceId spelled exactly like the
-                    // ELengthUnit member, for example "mm". A missing name throws
+                    // ELengthUnit member, for example "Millimeter". A missing name throws
                     // ArgumentException while the control is being built.
                     _unit_Control.Items.Add(new Value_vs_DisplayName(item, FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)System.Enum.Parse(typeof(EStringResourceId), item.ToString()))));
                     // cm
