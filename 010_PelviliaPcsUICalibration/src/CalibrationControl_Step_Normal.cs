@@ -278,7 +278,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 {
                     _pulsePerInch_Label = new Label();
                     // Both direction names are joined inside the parentheses of the label text.
-                    var _strList = new List<string>(); { _strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ePCS_UI_Forward)); _strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Backward)); }//"往走","往回走"
+                    var _strList = new List<string>(); { _strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Forward)); _strList.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Backward)); }//"往走","往回走"
                     _pulsePerInch_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ePCS_UI_Value_PulsePerInch) + "(" + LanguageResource.StringConnect(_strList) + ")";
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_pulsePerInch_Label);

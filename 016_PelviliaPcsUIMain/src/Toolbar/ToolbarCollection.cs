@@ -153,7 +153,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
             if(false == Command_CommonDLL.MotorPosition_Y_Get(ref pulse, false, 100, IntPtr.Zero))
             {
                 log.Error("Command_CommonDLL.MotorPosition_Y_Get(...) failure.");
-                MessageBox.Show(MainFormParam.MainForm, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_OperateFail), @"Tip");
+                MessageBox.Show(MainFormParam.MainForm, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Failure), @"Tip");
                 return;
             }
 
@@ -249,7 +249,7 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
 
                 string strMsg = LanguageResource.StringConnect(new List<string>()
                 {
-                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_OperateFail), @":",
+                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Failure), @":",
                     FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_PrinterMayBeBusy),FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStr_TryAgainLater), 
                 });
 

@@ -407,7 +407,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
                 {
                     _button_VelreViaform = new Button();
                     _button_VelreViaform.Text =
-                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.ID_WaveformSetting);
+                        FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Waveform);
                     
                     GlobalOption.Instance.SetFont_AdjustControlSize(_button_VelreViaform);
                     _button_VelreViaform.Click += new EventHandler(_button_Waveform_Click);

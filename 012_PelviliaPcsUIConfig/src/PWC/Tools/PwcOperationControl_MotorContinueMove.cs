@@ -220,7 +220,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 					// is the default.
 					EDirectionGeneralType type = default(EDirectionGeneralType);
 					type = EDirectionGeneralType.Positive;
-					_direction_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Feed_Print_前进)));
+					_direction_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Forward)));
 					type = EDirectionGeneralType.Negative;
 					_direction_Control.Items.Add(new Value_vs_DisplayName(type, FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Backward)));
 
