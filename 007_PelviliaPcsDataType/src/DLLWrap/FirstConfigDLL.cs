@@ -97,6 +97,17 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         [return: MarshalAs(UnmanagedType.I1)]
         private static extern bool FC_NetworkCommon_SoftwareMac_Address_Set(EMacAddress address);
 
+        /// <summary>
+        /// Whether the MAC address comes from the software setting or from the board.
+        /// </summary>
+        [DllImport("FirstConfig.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "FC_NetworkCommon_SoftwareMac_Mode_Get")]
+        [return: MarshalAs(UnmanagedType.I4)]
+        private static extern ESoftwareMacMode FC_NetworkCommon_SoftwareMac_Mode_Get();
+
+        [DllImport("FirstConfig.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "FC_NetworkCommon_SoftwareMac_Mode_Set")]
+        [return: MarshalAs(UnmanagedType.I1)]
+        private static extern bool FC_NetworkCommon_SoftwareMac_Mode_Set(ESoftwareMacMode mode);
+
         #endregion
 
         #region Common-Basic
@@ -210,6 +221,16 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         public static bool NetworkCommon_SoftwareMac_Address_Set(EMacAddress address)
         {
             return FC_NetworkCommon_SoftwareMac_Address_Set(address);
+        }
+
+        public static ESoftwareMacMode NetworkCommon_SoftwareMac_Mode_Get()
+        {
+            return FC_NetworkCommon_SoftwareMac_Mode_Get();
+        }
+
+        public static bool NetworkCommon_SoftwareMac_Mode_Set(ESoftwareMacMode mode)
+        {
+            return FC_NetworkCommon_SoftwareMac_Mode_Set(mode);
         }
 
         #endregion

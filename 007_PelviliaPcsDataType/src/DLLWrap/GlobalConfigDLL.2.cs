@@ -655,6 +655,24 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             return GC_Pattern_ColorCode_ByIndex(colorIndex);
         }
 
+        /// <summary>
+        /// The reverse of Pattern_ColorCode_ByIndex: the first pattern color index whose code is
+        /// colorCode, or -1 when no pattern color has it.
+        /// </summary>
+        public static int Pattern_ColorIndex_ByCode(EColorCode colorCode)
+        {
+            int count = Pattern_ColorCount_Get();
+            for (int i = 0; i < count; i++)
+            {
+                if (Pattern_ColorCode_ByIndex(i) == colorCode)
+                {
+                    return i;
+                }
+            }
+
+            return -1;
+        }
+
 
 
         [DllImport("config.dll", CallingConvention = CallingConvention.Cdecl)]
