@@ -51,7 +51,7 @@ namespace Pelvilia.Common.DataCompress
 			using (FileStream fileStream = new FileStream(destPacketFileFullPath, FileMode.Create, FileAccess.Write, FileShare.None))
 			{
 				FolderPacketProcessor.VersionInfo_Write(fileStream);
-				List<FolderPacketElement> list = FolderPacketProcessor.PacketElement_Generate(srcDir);
+				List<FolderPacketElement> list = FolderPacketProcessor.PacketElement_Generate(srcDir, srcDir);
 				foreach (FolderPacketElement current in list)
 				{
 					FolderPacketProcessor.PacketElement_Write(fileStream, current, srcDir);
@@ -132,9 +132,10 @@ namespace Pelvilia.Common.DataCompress
 		}
 		/// <summary>
 		/// Files are listed first, then each subdirectory followed recursively by its contents, so
-		/// a parent always precedes its children.
+		/// a parent always precedes its children. Relative paths are taken from rootDir, the folder
+		/// being packed, at every depth.
 		/// </summary>
-		private static List<FolderPacketElement> PacketElement_Generate(string srcDir)
+		private static List<FolderPacketElement> PacketElement_Generate(string srcDir, string rootDir)
 		{
 			List<FolderPacketElement> list = new List<FolderPacketElement>();
 			string[] files = Directory.GetFiles(srcDir);
@@ -147,7 +148,7 @@ namespace Pelvilia.Common.DataCompress
 					FolderPacketElement folderPacketElement = new FolderPacketElement();
 					folderPacketElement.FullPath = fileFullPath;
 					folderPacketElement.CustomElementType = CustomFileType.File;
-					folderPacketElement.FileRelativePath = StaticHelper.RelativeDir_Get(fileFullPath, srcDir);
+					folderPacketElement.FileRelativePath = StaticHelper.RelativeDir_Get(fileFullPath, rootDir);
 					FileInfo fileInfo = new FileInfo(fileFullPath);
 					folderPacketElement.FileLength = fileInfo.Length;
 					list.Add(folderPacketElement);
@@ -164,9 +165,9 @@ namespace Pelvilia.Common.DataCompress
 					folderPacketElement2.CustomElementType = CustomFileType.Directory;
 					folderPacketElement2.FullPath = text;
 					folderPacketElement2.FileLength = 0L;
-					folderPacketElement2.FileRelativePath = StaticHelper.RelativeDir_Get(text, srcDir);
+					folderPacketElement2.FileRelativePath = StaticHelper.RelativeDir_Get(text, rootDir);
 					list.Add(folderPacketElement2);
-					List<FolderPacketElement> list2 = FolderPacketProcessor.PacketElement_Generate(text);
+					List<FolderPacketElement> list2 = FolderPacketProcessor.PacketElement_Generate(text, rootDir);
 					if (list2 != null)
 					{
 						list.AddRange(list2);
