@@ -92,7 +92,9 @@ namespace Pelvilia.Pcs.DataType.ConfigFile
                     {
                         ConfigFileHeaderInfo fileHeaderInfo = new ConfigFileHeaderInfo();
                         fileHeaderInfo.FileFullPath = item;
-                        fileHeaderInfo.FileRelativePath = StaticHelper.RelativeDir_Get(item, baseDir);
+                        // Stored with Windows separators, as the import check and packages made on
+                        // Windows have them; where the separator is '/' the path is mapped to them.
+                        fileHeaderInfo.FileRelativePath = StaticHelper.RelativeDir_Get(item, baseDir).Replace(Path.DirectorySeparatorChar, '\\');
                         FileInfo fileInfo = new FileInfo(item);
                         fileHeaderInfo.FileLength = fileInfo.Length;
 

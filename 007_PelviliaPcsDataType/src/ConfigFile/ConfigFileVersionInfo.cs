@@ -80,10 +80,8 @@ namespace Pelvilia.Pcs.DataType.ConfigFile
         {
             BinaryReader br = new BinaryReader(fs);
 
-            // Checks the whole stream length, not the remaining bytes, and only for 8 bytes, while
-            // the block takes 12. A file of 8 to 11 bytes gets past this check and then fails in
-            // ReadInt32 with an end-of-stream exception.
-            if (br.BaseStream.Length < 8)
+            // The block is read from the start of the package and takes 12 bytes.
+            if (br.BaseStream.Length < 12)
             {
                 String error = "File Format Error";
                 this.log.Info(error);

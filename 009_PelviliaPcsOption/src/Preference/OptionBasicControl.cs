@@ -15,7 +15,6 @@ using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;
 using Pelvilia.Pcs.DataType.Tools.Value_VS_Name;
-using Pelvilia.Pcs.UI.Common.Report.Control.Dialog.StringEditor;
 
 #endregion
 

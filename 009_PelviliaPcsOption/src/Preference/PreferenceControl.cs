@@ -7,7 +7,6 @@ namespace Pelvilia.Pcs.Option.Preference
     using Pelvilia.Common.UI.CustomContainer;
     using Pelvilia.Pcs.DataType.Option;
     using Pelvilia.Pcs.DataType.Option.Language;
-    using Pelvilia.Pcs.UI.Common.BasicScreen;
     using Pelvilia.Pcs.DataType.DLLWrap;
 
     using System.Collections.Generic;
