@@ -1,4 +1,3 @@
-using Pelvilia.Pcs.UI.Common;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using System.Collections.Generic;
 using System.Drawing.Printing;

@@ -7,7 +7,6 @@ using Pelvilia.Pcs.DataType.DLLWrap;
 using System.Collections.Generic;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;
-using Pelvilia.Pcs.UI.Common.WaveData;
 using Pelvilia.Pcs.DataType;
 
 namespace Pelvilia.Pcs.UI.VelreVia

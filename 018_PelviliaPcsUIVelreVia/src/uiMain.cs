@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using Pelvilia.Common;
 using Pelvilia.Common.UI.Layout;
 using Pelvilia.Pcs.DataType.DLLWrap;
-using Pelvilia.Pcs.UI.Common;
 using log4net;
 using Point = System.Drawing.Point;
 
