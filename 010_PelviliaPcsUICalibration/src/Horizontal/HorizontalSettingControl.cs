@@ -8,6 +8,7 @@ using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Tools;
+using Pelvilia.Pcs.DataType.Tools.Value_VS_Name;
 using Pelvilia.Common.UI.Layout;
 using Pelvilia.Common.UI.CustomComboBox.ComboBox_ItemHeight;
 

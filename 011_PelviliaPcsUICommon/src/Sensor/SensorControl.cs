@@ -113,7 +113,7 @@ namespace Pelvilia.Pcs.UI.Common.Sensor
         private void Fill_Background(Graphics g)
         {
             // Any status other than Normal uses WarningColor.
-            if (this.SensorControlParam.SensorStatus == ESensorStatus.Normal)
+            if (this.SensorControlParam.SensorStatus == SensorStatus.Normal)
             {
                 g.Clear(this.SensorControlParam.NormalColor);
             }
