@@ -40,8 +40,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// <summary>
         /// 底部设备序号的组合值
         /// </summary>
-        [MarshalAs(UnmanagedType.I4)]
-        public Int32 indexCombineValue;
+        [MarshalAs(UnmanagedType.U4)]
+        public UInt32 indexCombineValue;
     }
 
     /// <summary>
@@ -109,8 +109,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// <summary>
         /// 闪喷模式序号的组合值
         /// </summary>
-        [MarshalAs(UnmanagedType.I4)]
-        public Int32 spitModeIndexCombineValue;
+        [MarshalAs(UnmanagedType.U4)]
+        public UInt32 spitModeIndexCombineValue;
     }
 
     /// <summary>
@@ -133,8 +133,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// <summary>
         /// 吸墨设备序号的组合值
         /// </summary>
-        [MarshalAs(UnmanagedType.I4)]
-        public Int32 absorbInkIndexCombineValue;
+        [MarshalAs(UnmanagedType.U4)]
+        public UInt32 absorbInkIndexCombineValue;
         /// <summary>
         /// 闪喷位置 (像素)
         /// </summary>
@@ -151,8 +151,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// <summary>
         /// 底部设备序号的组合值
         /// </summary>
-        [MarshalAs(UnmanagedType.I4)]
-        public Int32 indexCombineValue;
+        [MarshalAs(UnmanagedType.U4)]
+        public UInt32 indexCombineValue;
     }
 
     /// <summary>
@@ -234,7 +234,7 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// <summary>
         /// 驱动序号的组合值
         /// </summary>
-        [MarshalAs(UnmanagedType.I4)]
-        public Int32 indexCombineValue;
+        [MarshalAs(UnmanagedType.U4)]
+        public UInt32 indexCombineValue;
     }
 }
