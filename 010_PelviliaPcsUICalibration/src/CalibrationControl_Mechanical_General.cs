@@ -4,11 +4,8 @@ using System.Windows.Forms;
 using System.Reflection;
 using log4net;
 using Pelvilia.Common.UI.Layout;
-using Pelvilia.Pcs.DataType.Enum;
 using Pelvilia.Pcs.DataType.Option;
 using Pelvilia.Pcs.DataType.Option.Language;
-using Pelvilia.Pcs.DataType.DataInfo;
-using Pelvilia.Pcs.DataType.DeviceManage;
 using Pelvilia.Pcs.DataType.DLLWrap;
 namespace Pelvilia.Pcs.UI.Calibration
 {
