@@ -403,7 +403,7 @@ namespace Pelvilia.Pcs.Option.Preference
                     _unit_Control.Items.Add(new Value_vs_DisplayName(item, FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)System.Enum.Parse(typeof(EStringResourceId), item.ToString()))));
 
                     // 現在値
-                    _unit_Control.SelectedItem = new Value_vs_DisplayName(item, FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)System.Enum.Parse(typeof(EStringResourceId), FirstConfigDLL.LengthUnit_Get().ToString())));
+                    _unit_Control.SelectedItem = new Value_vs_DisplayName(FirstConfigDLL.LengthUnit_Get(), FirstConfigDLL.LocalString_StringResource_Get_W((EStringResourceId)System.Enum.Parse(typeof(EStringResourceId), FirstConfigDLL.LengthUnit_Get().ToString())));
 
                     GlobalOption.Instance.SetFont_AdjustControlSize(_unit_Control);
 
