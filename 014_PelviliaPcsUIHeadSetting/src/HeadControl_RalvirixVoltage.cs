@@ -83,7 +83,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             GridLayout layout_groupbox = new GridLayout(groupbox, 2);
             layout_groupbox.SetSpacing(4,4);
             layout_groupbox.SetMargins(0, 0, 0, 0);
-            List<int> unitIndexList = GlobalConfigDLL.VelreVia_UnitIndexList_Get(this.HeadIndex);
+            int[] unitIndexList = GlobalConfigDLL.VelreVia_UnitIndexList_Get(this.HeadIndex);
             foreach (int unitIndex in unitIndexList)
             {
                 int unitId = GlobalConfigDLL.VelreVia_UnitId_Get(this.HeadIndex, unitIndex);

@@ -63,7 +63,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             layout.SetSpacing(Parameter.Spacing.Width, Parameter.Spacing.Height);
             layout.SetMargins(Parameter.Margins.Left, Parameter.Margins.Right, Parameter.Margins.Top, Parameter.Margins.Bottom);
 
-            for (int i = 0; i < Parameter.HeadTemperatureParamList.Count; i++)
+            for (int i = 0; i < Parameter.HeadTemperatureParamList.Length; i++)
             {
                 var headControl = new HeadControl_Temperature(Parameter.HeadTemperatureParamList[i]);
                 HeadControlList.Add(headControl);
@@ -224,7 +224,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             layout.SetSpacing(Parameter.Spacing.Width, Parameter.Spacing.Height);
             layout.SetMargins(Parameter.Margins.Left, Parameter.Margins.Right, Parameter.Margins.Top, Parameter.Margins.Bottom);
             
-            for (int i = 0; i < Parameter.HeadVoltageParamList.Count; i++)
+            for (int i = 0; i < Parameter.HeadVoltageParamList.Length; i++)
             {
                 var headControl = new HeadControl_Voltage(Parameter.HeadVoltageParamList[i]); 
 
@@ -445,7 +445,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
 
             // One module panel per entry in ModuleParamList, in order. The same order is used when
             // writing to the board.
-            for (int i = 0; i < Parameter.ModuleParamList.Count; i++)
+            for (int i = 0; i < Parameter.ModuleParamList.Length; i++)
             {
                 var moduleControl = new ModuleControl_Pulse(Parameter.ModuleParamList[i]);
                 ModuleControlList.Add(moduleControl);

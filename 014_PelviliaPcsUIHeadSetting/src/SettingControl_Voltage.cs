@@ -125,7 +125,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             rowLayout.RowLayoutAlignment = RowLayoutAlignment.End;
             new RowData(this.CheckBoxApplyTemperatureCurve) { Layout = rowLayout };
 
-            var buttonSet = new Button { Text = FirstConfigDLL.LocalString_StringResource_Get_W(Language.EStringResourceId.Button_Set) };
+            var buttonSet = new Button { Text = FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.Set) };
             GlobalOption.Instance.SetFont_AdjustControlSize(buttonSet);
             buttonSet.Click += this.buttonSet_Click;
             new RowData(buttonSet) { Layout = rowLayout };
@@ -174,7 +174,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
 
                 if (!AutoAdjustParamDLL.ReloadParam())
                 {
-                    MessageBox.Show(this, FirstConfigDLL.LocalString_StringResource_Get_W(Language.EStringResourceId.HeadSetting_Msg_SetFailed), "Tip");
+                    MessageBox.Show(this, FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.ELSRID_SetParamError), "Tip");
                 }
             }
             catch (Exception ex)

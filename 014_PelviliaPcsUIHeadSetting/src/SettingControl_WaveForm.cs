@@ -53,7 +53,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
                 if (this._button_Set == null)
                 {
                     this._button_Set = new Button();
-                    this._button_Set.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Language.EStringResourceId.Button_Set);
+                    this._button_Set.Text = FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.Set);
                     this._button_Set.Click += this._button_Set_Click;
                 }
 
@@ -87,7 +87,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
                 if (this._waveValue_Label == null)
                 {
                     this._waveValue_Label = new Label();
-                    this._waveValue_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Language.EStringResourceId.WaveForm_WaveValue) + "(%)";
+                    this._waveValue_Label.Text = FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.Value) + "(%)";
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._waveValue_Label);
                 }
 

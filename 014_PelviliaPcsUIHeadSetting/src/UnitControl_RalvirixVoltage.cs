@@ -69,7 +69,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
                 if (this._button_Set == null)
                 {
                     this._button_Set = new Button();
-                    this._button_Set.Text = FirstConfigDLL.LocalString_StringResource_Get_W(Language.EStringResourceId.Button_Set);
+                    this._button_Set.Text = FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.Set);
                     GlobalOption.Instance.SetFont_AdjustControlSize(this._button_Set);
                     this._button_Set.Click += this._button_Set_Click;
                 }
@@ -170,7 +170,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
 
             if (!ret)
             {
-                var msg = FirstConfigDLL.LocalString_StringResource_Get_W(Language.EStringResourceId.HeadSetting_Msg_SetFailed)
+                var msg = FirstConfigDLL.LocalString_StringResource_Get_W(DataType.Option.Language.EStringResourceId.ELSRID_SetParamError)
                     + " : HeadIndex = " + this.WaveDataLocation.headIndex + " , UnitIndex = " + this.WaveDataLocation.unitIndex;
                 MessageBox.Show(this, msg, "Tip", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
