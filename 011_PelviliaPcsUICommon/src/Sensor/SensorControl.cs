@@ -43,7 +43,8 @@ namespace Pelvilia.Pcs.UI.Common.Sensor
             // CreateGraphics lets the text be measured before the control is shown.
             using (Graphics g = this.CreateGraphics())
             {
-                SizeF t = g.MeasureString(this.SensorControlParam.Text, this.SensorControlParam.Font);
+                // As in Draw_Text, a param without a Font is measured with the control's own Font.
+                SizeF t = g.MeasureString(this.SensorControlParam.Text, this.SensorControlParam.Font != null ? this.SensorControlParam.Font : this.Font);
                 graphic_Size = new Size((int)Math.Ceiling(t.Width), (int)Math.Ceiling(t.Height));
             }
 
