@@ -148,6 +148,9 @@ def c_type(p, charset, ret=False):
         return scal[typ] + ptr, 'num'
     if typ in ENUMS:
         return {1: 'uint8_t', 2: 'uint16_t', 4: 'int32_t', 8: 'int64_t'}[size or ENUMS[typ]] + ptr, 'num'
+    if typ in STRUCTS and not ptr:
+        # a struct passed by value: only small unions of enums are (UDirectionType)
+        return {1: 'uint8_t', 2: 'uint16_t', 4: 'int32_t', 8: 'int64_t'}[struct_size(typ)], 'num'
     if typ in STRUCTS:
         return 'void *', 'struct'
     MISSING.add(typ)
@@ -214,7 +217,20 @@ def elem_of(fn):
 # ---------------------------------------------------------------- defaults
 
 # Values that differ from the plain defaults, so that each screen opens (by entry point).
-DEFAULTS = {}
+DEFAULTS = {
+    # a folder that does not exist: the program deletes the files of its hot folder
+    'GC_DPConfig_HotFolderPath_Get': 'HotFolder',
+    'GC_PrintHistory_RecordCount_Get': '0',
+    # SAutoMediaPositionParam: a media 100 inches wide at the 720 dpi of XPrinterResolution_Max
+    'GC_SensorConfig_AutoMediaPositionParam_Get': [0, 72000, 0],
+    'FC_OptionBasic_FontName_Get': 'Microsoft Sans Serif',
+    'FC_OptionBasic_FontSize_Get': '9',
+    'FC_OptionBasic_LengthUnit_Get': '2',
+    'GC_XPrinterResolution_Max_Get': '720',
+    'GC_XPrinterResolution_Min_Get': '360',
+    'GC_YPrinterResolution_Max_Get': '720',
+    'GC_YPrinterResolution_Min_Get': '360',
+}
 
 
 def default_scalar(name, ctype):
@@ -348,7 +364,7 @@ def gen_fn(fn, byname):
                 body += ret_ok(fn)
         elif fn.ret != 'void':
             t = fn.ret
-            d = '0' if fn.retkind == 'bool' else ('NULL' if t.endswith('*') else default_scalar(name, t))
+            d = DEFAULTS.get(name, '0') if fn.retkind == 'bool' else ('NULL' if t.endswith('*') else default_scalar(name, t))
             body.append('    %s v = %s;' % (t, d))
             body.append('    sc_get(key, &v, sizeof v);')
             body.append('    return v;')
@@ -417,7 +433,13 @@ def out_fill(o, n, name):
     lines = []
     if n:
         lines.append('    char k%d[600]; snprintf(k%d, sizeof k%d, "%%s#%d", key);' % (n, n, n, n))
-    if o['kind'] == 'struct':
+    if o['kind'] == 'struct' and isinstance(DEFAULTS.get(name), list):
+        # a struct default: its leading 4-byte fields, the rest zero
+        vals = DEFAULTS[name]
+        lines.append('    static const int32_t d_[] = { %s };' % ', '.join(str(v) for v in vals))
+        lines.append('    if (%s && !sc_get(%s, %s, %d)) { memset(%s, 0, %d); memcpy(%s, d_, sizeof d_ < %d ? sizeof d_ : %d); }'
+                     % (o['cname'], k, o['cname'], o['size'], o['cname'], o['size'], o['cname'], o['size'], o['size']))
+    elif o['kind'] == 'struct':
         lines.append('    if (%s && !sc_get(%s, %s, %d)) memset(%s, 0, %d);' % (o['cname'], k, o['cname'], o['size'], o['cname'], o['size']))
     else:
         t = o['ctype'][:-1].strip()
@@ -433,6 +455,8 @@ def write_dllmap(dlls):
              '     Written by stubs/native/gen.py; copied beside Pelvilia.dll by the build. -->',
              '<configuration>']
     for d in dlls:
+        if d.lower() == 'kernel32.dll':
+            continue
         lines.append('  <dllmap dll="%s" target="libstub_%s.so" />' % (d, dll_base(d)))
     lines.append('  <dllmap dll="kernel32.dll">')
     lines.append('    <dllentry dll="libstub_kernel32.so" name="SetThreadExecutionState" target="SetThreadExecutionState" />')
@@ -471,6 +495,12 @@ def main():
         open(path, 'w').write('\n'.join(out))
         print('%-28s %4d entry points' % (dll, len(fns)))
     write_dllmap(sorted(set(i['dll'] for i in imports)))
+    with open(os.path.join(HERE, 'structs.h'), 'w') as f:
+        f.write('/* Marshalled sizes (Pack = 1) of the C# structs the DllImports pass; written by gen.py. */\n')
+        for name in sorted(STRUCTS):
+            n = struct_size(name)
+            if n:
+                f.write('#define SIZEOF_%s %d\n' % (name, n))
     if MISSING:
         print('types not found (their values are not copied):', ', '.join(sorted(MISSING)))
 

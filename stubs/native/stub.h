@@ -48,6 +48,7 @@ void sc_post_progress(int32_t messageId, int32_t progressId, int32_t percent); /
 
 /* Printer status: Ready after initialisation; posts PrinterStatus on each change. */
 void sc_status_set(int32_t status);
+void sc_status_set_detail(const void *detail);   /* SPrinterStatusData, 13 bytes */
 int32_t sc_status_get(void);
 void sc_initialize(void);
 
@@ -63,8 +64,14 @@ float sc_print_percent(void);
 /* A state passed through and back to Ready (cleaning, moves). */
 void sc_pass_through(int32_t status, int ms);
 
-/* Motor positions (EMotorIdType), in the unit the caller gives. */
-void  sc_position_set(int32_t motor, double value);
-double sc_position_get(int32_t motor);
+/* Motor positions (EMotorIdType), in pulses. Moves pass through a Moving state when asked to
+ * update the printer status; go-to-origin sets 0. direction: 1 positive, -1 negative. */
+int32_t sc_motor_of(int32_t motorParamType);   /* EMotorParamType to EMotorIdType */
+void sc_position_set(int32_t motor, int32_t value);
+int32_t sc_position_get(int32_t motor);
+int  sc_move_by(int32_t motor, int32_t delta, int updateStatus);
+int  sc_move_origin(int32_t motor, int updateStatus);
+int  sc_move_start(int32_t motor, int direction, int updateStatus);
+int  sc_move_stop(int32_t motor);
 
 #endif

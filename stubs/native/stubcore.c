@@ -164,7 +164,6 @@ static cbslot cm_cbs[MAXCB], lcd_cbs[MAXCB];
 typedef struct msg { struct msg *next; int lcd; int32_t id; void *buf; int len; } msg;
 static msg *q_head, *q_tail;
 static pthread_mutex_t q_lock = PTHREAD_MUTEX_INITIALIZER;
-static pthread_cond_t q_cond = PTHREAD_COND_INITIALIZER;
 static pthread_t q_thread;
 static int q_started;
 
@@ -193,13 +192,19 @@ EXPORT int sc_cm_remove(void *param, sc_cm_callback cb) { return cb_remove(cm_cb
 EXPORT int sc_lcd_add(void *param, sc_lcd_callback cb) { return cb_add(lcd_cbs, param, (void *)cb); }
 EXPORT int sc_lcd_remove(void *param, sc_lcd_callback cb) { return cb_remove(lcd_cbs, param, (void *)cb); }
 
+/* One worker at a time delivers the queue in order, and ends when the queue is empty: a thread
+ * that has called into the program must not outlive its messages, or Mono waits for it at exit. */
 static void *q_proc(void *arg)
 {
     (void)arg;
     for (;;) {
         pthread_mutex_lock(&q_lock);
-        while (!q_head) pthread_cond_wait(&q_cond, &q_lock);
         msg *m = q_head;
+        if (!m) {
+            q_started = 0;
+            pthread_mutex_unlock(&q_lock);
+            return NULL;
+        }
         q_head = m->next;
         if (!q_head) q_tail = NULL;
         cbslot copy[MAXCB];
@@ -213,7 +218,6 @@ static void *q_proc(void *arg)
         free(m->buf);
         free(m);
     }
-    return NULL;
 }
 
 static void enqueue(int lcd, int32_t id, const void *buf, int len)
@@ -225,6 +229,8 @@ static void enqueue(int lcd, int32_t id, const void *buf, int len)
     m->buf = calloc(1, m->len ? m->len : 1);
     if (buf && m->len) memcpy(m->buf, buf, m->len);
     pthread_mutex_lock(&q_lock);
+    if (q_tail) q_tail->next = m; else q_head = m;
+    q_tail = m;
     if (!q_started) {
         pthread_attr_t a;
         pthread_attr_init(&a);
@@ -232,9 +238,6 @@ static void enqueue(int lcd, int32_t id, const void *buf, int len)
         pthread_create(&q_thread, &a, q_proc, NULL);
         q_started = 1;
     }
-    if (q_tail) q_tail->next = m; else q_head = m;
-    q_tail = m;
-    pthread_cond_signal(&q_cond);
     pthread_mutex_unlock(&q_lock);
 }
 
@@ -251,6 +254,7 @@ EXPORT void sc_post_progress(int32_t id, int32_t progressId, int32_t percent)
 
 static volatile int32_t status = PS_Offline;
 static int first_ready = 1;
+#define INIT_READY_MS 1000
 
 EXPORT void sc_status_set(int32_t s)
 {
@@ -269,12 +273,36 @@ EXPORT void sc_status_set(int32_t s)
 
 EXPORT int32_t sc_status_get(void) { return status; }
 
+EXPORT void sc_status_set_detail(const void *detail)
+{
+    int32_t s;
+    memcpy(&s, detail, 4);
+    status = s;
+    sc_post(MSG_PrinterStatus, detail, 13);
+}
+
+static void sleep_ms(int ms);
+
+/* The boards answer a moment after initialisation: Initializing at once, Ready from the thread. */
+static void *init_proc(void *arg)
+{
+    (void)arg;
+    sleep_ms(INIT_READY_MS);
+    if (status == PS_Initializing) sc_status_set(PS_Ready);
+    return NULL;
+}
+
 EXPORT void sc_initialize(void)
 {
+    static pthread_mutex_t l = PTHREAD_MUTEX_INITIALIZER;
+    pthread_t t;
+    pthread_mutex_lock(&l);
     if (status == PS_Offline) {
         sc_status_set(PS_Initializing);
-        sc_status_set(PS_Ready);
+        pthread_create(&t, NULL, init_proc, NULL);
+        pthread_detach(t);
     }
+    pthread_mutex_unlock(&l);
 }
 
 static void sleep_ms(int ms)
@@ -377,20 +405,87 @@ EXPORT int sc_print_end(void) { return 1; }
 EXPORT int sc_print_is_abort(void) { return p_abort; }
 EXPORT float sc_print_percent(void) { return p_percent; }
 
-/* ---- motor positions ---- */
+/* ---- motor positions (EMotorIdType: X 1, Y 2, Z 3, M4 4, M5 5, M6 6), in pulses ---- */
 
-EXPORT void sc_position_set(int32_t motor, double value)
+static pthread_mutex_t m_lock = PTHREAD_MUTEX_INITIALIZER;
+static int32_t position[8];
+static struct timespec move_since[8];
+static int move_dir[8];
+#define MOVE_PULSES_PER_MS 10
+
+static int motor_ok(int32_t motor) { return motor >= 1 && motor <= 6; }
+
+EXPORT int32_t sc_motor_of(int32_t motorParamType)
 {
-    char k[32];
-    snprintf(k, sizeof k, "position|%d", motor);
-    sc_set(k, &value, sizeof value);
+    /* EMotorParamType: X 1, X_PrintReturn 2, X_Clean 3, Y 4, Z 5, M4 6, M5 7, M6 8 */
+    static const int32_t m[] = { 0, 1, 1, 1, 2, 3, 4, 5, 6 };
+    return motorParamType >= 0 && motorParamType <= 8 ? m[motorParamType] : 0;
 }
 
-EXPORT double sc_position_get(int32_t motor)
+static int32_t moving_status(int32_t motor)
 {
-    char k[32];
-    double v = 0;
-    snprintf(k, sizeof k, "position|%d", motor);
-    sc_get(k, &v, sizeof v);
+    return motor == 1 ? PS_Moving_X : motor == 2 ? PS_Moving_Y : motor == 3 ? PS_Moving_Z : PS_Moving;
+}
+
+EXPORT void sc_position_set(int32_t motor, int32_t value)
+{
+    if (!motor_ok(motor)) return;
+    pthread_mutex_lock(&m_lock);
+    position[motor] = value;
+    pthread_mutex_unlock(&m_lock);
+}
+
+EXPORT int32_t sc_position_get(int32_t motor)
+{
+    if (!motor_ok(motor)) return 0;
+    pthread_mutex_lock(&m_lock);
+    int32_t v = position[motor];
+    pthread_mutex_unlock(&m_lock);
     return v;
+}
+
+EXPORT int sc_move_by(int32_t motor, int32_t delta, int updateStatus)
+{
+    if (!motor_ok(motor)) return 0;
+    pthread_mutex_lock(&m_lock);
+    position[motor] += delta;
+    pthread_mutex_unlock(&m_lock);
+    if (updateStatus) sc_pass_through(moving_status(motor), 200);
+    return 1;
+}
+
+EXPORT int sc_move_origin(int32_t motor, int updateStatus)
+{
+    if (!motor_ok(motor)) return 0;
+    sc_position_set(motor, 0);
+    if (updateStatus) sc_pass_through(moving_status(motor), 200);
+    return 1;
+}
+
+/* A move that runs until stopped: the position changes by the time it ran. */
+EXPORT int sc_move_start(int32_t motor, int direction, int updateStatus)
+{
+    if (!motor_ok(motor)) return 0;
+    pthread_mutex_lock(&m_lock);
+    clock_gettime(CLOCK_MONOTONIC, &move_since[motor]);
+    move_dir[motor] = direction;
+    pthread_mutex_unlock(&m_lock);
+    if (updateStatus && status != PS_Printing && status != PS_Printing_Pause) sc_status_set(moving_status(motor));
+    return 1;
+}
+
+EXPORT int sc_move_stop(int32_t motor)
+{
+    struct timespec now;
+    if (!motor_ok(motor)) return 0;
+    clock_gettime(CLOCK_MONOTONIC, &now);
+    pthread_mutex_lock(&m_lock);
+    if (move_dir[motor]) {
+        long ms = (now.tv_sec - move_since[motor].tv_sec) * 1000 + (now.tv_nsec - move_since[motor].tv_nsec) / 1000000;
+        position[motor] += move_dir[motor] * (int32_t)(ms * MOVE_PULSES_PER_MS);
+        move_dir[motor] = 0;
+    }
+    pthread_mutex_unlock(&m_lock);
+    if (status == moving_status(motor)) sc_status_set(PS_Ready);
+    return 1;
 }
