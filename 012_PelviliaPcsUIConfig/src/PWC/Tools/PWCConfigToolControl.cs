@@ -1053,7 +1053,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                     this._pwcConfigCleanType_Control = new ComboBoxEx();
                     this._pwcConfigCleanType_Control.DropDownStyle = ComboBoxStyle.DropDownList;
                     EPWCConfigCleanType type = EPWCConfigCleanType.None;
-                    // Only Dry and PM are offered. None exists only as the "no selection" value of
+                    // Only Manual and Auto are offered. None exists only as the "no selection" value of
                     // CleanType.
                     type = EPWCConfigCleanType.Manual;
                     this._pwcConfigCleanType_Control.Items.Add(new Value_vs_DisplayName(type, StaticHelper_Pcs.Enum2String_PWCConfigCleanType(type)));
