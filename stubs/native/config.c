@@ -644,7 +644,8 @@ EXPORT int32_t GC_CaliConfig_Step_Prepare_Get(void *prepareConfig)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_CaliConfig_Step_Prepare");
-    if (prepareConfig && !sc_get(key, prepareConfig, 16)) memset(prepareConfig, 0, 16);
+    static const uint8_t d_[] = { 16, 39, 0, 0, 0, 0, 0, 63, 0, 0, 160, 64, 0, 0, 64, 64 };
+    if (prepareConfig && !sc_get(key, prepareConfig, 16)) { memset(prepareConfig, 0, 16); memcpy(prepareConfig, d_, sizeof d_ < 16 ? sizeof d_ : 16); }
     return 1;
 }
 
@@ -2429,7 +2430,7 @@ EXPORT int32_t GC_SensorConfig_AutoMediaPositionParam_Get(void *param)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_SensorConfig_AutoMediaPositionParam");
-    static const int32_t d_[] = { 0, 72000, 0 };
+    static const uint8_t d_[] = { 0, 0, 0, 0, 64, 25, 1, 0, 0, 0, 0, 0 };
     if (param && !sc_get(key, param, 12)) { memset(param, 0, 12); memcpy(param, d_, sizeof d_ < 12 ? sizeof d_ : 12); }
     return 1;
 }

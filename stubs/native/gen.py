@@ -8,7 +8,7 @@ calls succeed.
 Each <Dll>.c has a hand-written part above the line GENERATED_MARK; entry points defined there
 are skipped here. Only the part below that line is rewritten. Run: python3 stubs/native/gen.py
 """
-import os, re, sys
+import os, re, struct, sys
 sys.path.insert(0, os.path.dirname(os.path.abspath(__file__)))
 import scan
 
@@ -221,6 +221,8 @@ DEFAULTS = {
     # a folder that does not exist: the program deletes the files of its hot folder
     'GC_DPConfig_HotFolderPath_Get': 'HotFolder',
     'GC_PrintHistory_RecordCount_Get': '0',
+    # SStepConfig_Prepare: stepPulse (1000 at least), line width and height, title font size (mm)
+    'GC_CaliConfig_Step_Prepare_Get': [10000, 0.5, 5.0, 3.0],
     # SAutoMediaPositionParam: a media 100 inches wide at the 720 dpi of XPrinterResolution_Max
     'GC_SensorConfig_AutoMediaPositionParam_Get': [0, 72000, 0],
     'FC_OptionBasic_FontName_Get': 'Microsoft Sans Serif',
@@ -435,8 +437,8 @@ def out_fill(o, n, name):
         lines.append('    char k%d[600]; snprintf(k%d, sizeof k%d, "%%s#%d", key);' % (n, n, n, n))
     if o['kind'] == 'struct' and isinstance(DEFAULTS.get(name), list):
         # a struct default: its leading 4-byte fields, the rest zero
-        vals = DEFAULTS[name]
-        lines.append('    static const int32_t d_[] = { %s };' % ', '.join(str(v) for v in vals))
+        vals = b''.join(struct.pack('<f' if isinstance(v, float) else '<i', v) for v in DEFAULTS[name])
+        lines.append('    static const uint8_t d_[] = { %s };' % ', '.join(str(b) for b in vals))
         lines.append('    if (%s && !sc_get(%s, %s, %d)) { memset(%s, 0, %d); memcpy(%s, d_, sizeof d_ < %d ? sizeof d_ : %d); }'
                      % (o['cname'], k, o['cname'], o['size'], o['cname'], o['size'], o['cname'], o['size'], o['size']))
     elif o['kind'] == 'struct':
