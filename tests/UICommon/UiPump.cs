@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Pelvilia.Tests.UICommon
+{
+    /// <summary>
+    /// Runs the window messages while a test waits for what the native stand-ins post from their
+    /// own threads, and answers the message boxes the screens show, keeping their texts.
+    /// </summary>
+    internal sealed class UiPump : IDisposable
+    {
+        private readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer();
+        private readonly DialogResult _answer;
+
+        /// <summary> The texts of the message boxes shown while this pump was alive, in order. </summary>
+        public List<string> MessageBoxTexts { get; } = new List<string>();
+
+        public UiPump(DialogResult answer = DialogResult.OK)
+        {
+            _answer = answer;
+            _timer.Interval = 50;
+            _timer.Tick += (s, e) => CloseMessageBoxes();
+            _timer.Start();
+        }
+
+        private void CloseMessageBoxes()
+        {
+            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+            {
+                FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                MessageBoxTexts.Add(text != null ? (string)text.GetValue(box) : box.Text);
+                box.DialogResult = _answer;
+                box.Close();
+            }
+        }
+
+        /// <summary> Pumps messages until the condition holds or the time is up; gives the condition. </summary>
+        public static bool WaitFor(Func<bool> condition, int milliseconds = 10000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                if (condition())
+                {
+                    return true;
+                }
+                Thread.Sleep(20);
+            }
+            Application.DoEvents();
+            return condition();
+        }
+
+        /// <summary> The first control of type T under root, depth first. </summary>
+        public static T Find<T>(Control root) where T : Control
+        {
+            foreach (Control child in root.Controls)
+            {
+                T found = child as T ?? Find<T>(child);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        public void Dispose()
+        {
+            _timer.Stop();
+            _timer.Dispose();
+        }
+    }
+}
