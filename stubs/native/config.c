@@ -2,11 +2,15 @@
  * Stand-in for config.dll, the printer driver's global configuration (kept on the printer's PC
  * and boards, a device): getters answer what the setters stored last in this run, from defaults
  * that let each screen open (gen.py: DEFAULTS). The print history gains one record per
- * PrintHistory_Record_Add, read back by the PrintHistory_Property getters.
+ * PrintHistory_Record_Add, read back by the PrintHistory_Property getters. The lists the config
+ * tools edit (cleaning parameters and their operations, config type names, the colour groups of a
+ * print way) keep what was added, removed and moved.
  */
 #include "stub.h"
 #include "structs.h"
+#include <pthread.h>
 #include <stdio.h>
+#include <stdlib.h>
 #include <string.h>
 #include <time.h>
 
@@ -44,6 +48,397 @@ EXPORT int32_t GC_PrintHistory_Record_Add(const char *jobFullPath, int32_t passN
     v = t.tm_sec; history_set("PrintTime_Second", index, &v, sizeof v);
     sc_set("GC_PrintHistory_RecordCount", &count, sizeof count);
     return 1;
+}
+
+/* ---- lists of names, each name with its operations (cleaning parameters) ---- */
+
+#define MAXITEM 256
+typedef struct { int32_t type; int len; uint8_t *data; } op;
+typedef struct { char name[256]; int nops; op ops[MAXITEM]; } item;
+typedef struct list { struct list *next; char key[600]; int n; item *items[MAXITEM]; } list;
+static list *lists;
+static pthread_mutex_t lists_lock = PTHREAD_MUTEX_INITIALIZER;
+
+static list *list_get(const char *scope, long long sub)
+{
+    char key[600];
+    list *l;
+    snprintf(key, sizeof key, "%s|%lld", scope ? scope : "", sub);
+    for (l = lists; l; l = l->next) if (strcmp(l->key, key) == 0) return l;
+    l = calloc(1, sizeof *l);
+    snprintf(l->key, sizeof l->key, "%s", key);
+    l->next = lists;
+    lists = l;
+    return l;
+}
+
+static int list_find(list *l, const char *name)
+{
+    for (int i = 0; i < l->n; i++) if (strcmp(l->items[i]->name, name ? name : "") == 0) return i;
+    return -1;
+}
+
+static int list_add(list *l, const char *name)
+{
+    if (l->n >= MAXITEM || list_find(l, name) >= 0) return 0;
+    item *it = calloc(1, sizeof *it);
+    snprintf(it->name, sizeof it->name, "%s", name ? name : "");
+    l->items[l->n++] = it;
+    return 1;
+}
+
+static void item_free(item *it)
+{
+    for (int i = 0; i < it->nops; i++) free(it->ops[i].data);
+    free(it);
+}
+
+static int list_remove(list *l, int index)
+{
+    if (index < 0 || index >= l->n) return 0;
+    item_free(l->items[index]);
+    memmove(l->items + index, l->items + index + 1, (l->n - index - 1) * sizeof *l->items);
+    l->n--;
+    return 1;
+}
+
+/* Swaps an entry with its neighbour (step -1 up, +1 down); refused at either end. */
+static int swap(void *base, int size, int n, int index, int step)
+{
+    char tmp[sizeof(op) > sizeof(item *) ? sizeof(op) : sizeof(item *)];
+    char *a = (char *)base + (size_t)index * size, *b = a + step * size;
+    if (index < 0 || index >= n || index + step < 0 || index + step >= n) return 0;
+    memcpy(tmp, a, size);
+    memcpy(a, b, size);
+    memcpy(b, tmp, size);
+    return 1;
+}
+
+static int name_fill(list *l, int index, void *buffer, int32_t *len)
+{
+    uint16_t w[256];
+    if (index < 0 || index >= l->n) return 0;
+    int n = sc_a2w(l->items[index]->name, w, 256);
+    return sc_fill(w, n, 2, buffer, len);
+}
+
+static item *item_at(const char *scope, int32_t cleanType, int32_t index)
+{
+    list *l = list_get(scope, cleanType);
+    return index >= 0 && index < l->n ? l->items[index] : NULL;
+}
+
+static int op_put(op *o, int32_t type, const void *data, int len)
+{
+    uint8_t *copy = malloc(len > 0 ? len : 1);
+    if (data && len > 0) memcpy(copy, data, len);
+    free(o->data);
+    o->type = type;
+    o->data = copy;
+    o->len = len > 0 ? len : 0;
+    return 1;
+}
+
+#define LOCKED(expr) do { pthread_mutex_lock(&lists_lock); int r_ = (expr); pthread_mutex_unlock(&lists_lock); return r_; } while (0)
+
+static int cp_add(const char *scope, int32_t t, const char *name) { LOCKED(list_add(list_get(scope, t), name)); }
+static int cp_count(const char *scope, int32_t t) { LOCKED(list_get(scope, t)->n); }
+static int cp_exist(const char *scope, int32_t t, const char *name) { LOCKED(list_find(list_get(scope, t), name) >= 0); }
+static int cp_remove(const char *scope, int32_t t, int32_t index) { LOCKED(list_remove(list_get(scope, t), index)); }
+static int cp_index(const char *scope, int32_t t, const char *name) { LOCKED(list_find(list_get(scope, t), name)); }
+static int cp_name(const char *scope, int32_t t, int32_t index, void *buffer, int32_t *len) { LOCKED(name_fill(list_get(scope, t), index, buffer, len)); }
+
+static int cp_move(const char *scope, int32_t t, const char *name, int step)
+{
+    list *l;
+    pthread_mutex_lock(&lists_lock);
+    l = list_get(scope, t);
+    int r = swap(l->items, sizeof *l->items, l->n, list_find(l, name), step);
+    pthread_mutex_unlock(&lists_lock);
+    return r;
+}
+
+static int cp_rename(const char *scope, int32_t t, const char *name, const char *newName)
+{
+    pthread_mutex_lock(&lists_lock);
+    list *l = list_get(scope, t);
+    int i = list_find(l, name), r = i >= 0 && list_find(l, newName) < 0;
+    if (r) snprintf(l->items[i]->name, sizeof l->items[i]->name, "%s", newName ? newName : "");
+    pthread_mutex_unlock(&lists_lock);
+    return r;
+}
+
+/* A copy keeps the name and the operations; refused where the name stands already. */
+static int cp_copy(const char *scope, int32_t tSrc, int32_t index, int32_t tDst)
+{
+    pthread_mutex_lock(&lists_lock);
+    item *src = item_at(scope, tSrc, index);
+    list *dst = list_get(scope, tDst);
+    int r = src && list_add(dst, src->name);
+    if (r) {
+        item *it = dst->items[dst->n - 1];
+        for (int i = 0; i < src->nops; i++) op_put(&it->ops[it->nops++], src->ops[i].type, src->ops[i].data, src->ops[i].len);
+    }
+    pthread_mutex_unlock(&lists_lock);
+    return r;
+}
+
+static int op_count(const char *scope, int32_t t, int32_t ci)
+{
+    pthread_mutex_lock(&lists_lock);
+    item *it = item_at(scope, t, ci);
+    int r = it ? it->nops : 0;
+    pthread_mutex_unlock(&lists_lock);
+    return r;
+}
+
+static int op_add(const char *scope, int32_t t, int32_t ci, int32_t type, const void *data, int len)
+{
+    pthread_mutex_lock(&lists_lock);
+    item *it = item_at(scope, t, ci);
+    int r = it && it->nops < MAXITEM;
+    if (r) op_put(&it->ops[it->nops++], type, data, len);
+    pthread_mutex_unlock(&lists_lock);
+    return r;
+}
+
+static int op_set(const char *scope, int32_t t, int32_t ci, int32_t oi, int32_t type, const void *data, int len)
+{
+    pthread_mutex_lock(&lists_lock);
+    item *it = item_at(scope, t, ci);
+    int r = it && oi >= 0 && oi < it->nops;
+    if (r) op_put(&it->ops[oi], type, data, len);
+    pthread_mutex_unlock(&lists_lock);
+    return r;
+}
+
+static int op_remove(const char *scope, int32_t t, int32_t ci, int32_t oi)
+{
+    pthread_mutex_lock(&lists_lock);
+    item *it = item_at(scope, t, ci);
+    int r = it && oi >= 0 && oi < it->nops;
+    if (r) {
+        free(it->ops[oi].data);
+        memmove(it->ops + oi, it->ops + oi + 1, (it->nops - oi - 1) * sizeof *it->ops);
+        it->nops--;
+    }
+    pthread_mutex_unlock(&lists_lock);
+    return r;
+}
+
+static int op_move(const char *scope, int32_t t, int32_t ci, int32_t oi, int step)
+{
+    pthread_mutex_lock(&lists_lock);
+    item *it = item_at(scope, t, ci);
+    int r = it && swap(it->ops, sizeof *it->ops, it->nops, oi, step);
+    pthread_mutex_unlock(&lists_lock);
+    return r;
+}
+
+/* The operation's type, and its parameter: size-then-fill (buffer) or the stand-in's own copy (pointer). */
+static int op_get(const char *scope, int32_t t, int32_t ci, int32_t oi, int32_t *type, void *buffer, void **pointer, int32_t *len)
+{
+    pthread_mutex_lock(&lists_lock);
+    item *it = item_at(scope, t, ci);
+    int r = it && oi >= 0 && oi < it->nops;
+    if (r) {
+        op *o = &it->ops[oi];
+        if (type) *type = o->type;
+        if (pointer) {
+            *pointer = o->data;
+            if (len) *len = o->len;
+        } else {
+            r = sc_fill(o->data, o->len, 1, buffer, len);
+        }
+    }
+    pthread_mutex_unlock(&lists_lock);
+    return r;
+}
+
+/* ---- PWC config tool (the printer's own cleaning parameters) ---- */
+
+EXPORT int32_t GC_PWCConfigTool_CleanParam_Add(int32_t cleanType, const char *nameKey) { return cp_add("", cleanType, nameKey); }
+EXPORT int32_t GC_PWCConfigTool_CleanParam_Copy(int32_t cleanType_src, int32_t cleanParamIndex_src, int32_t cleanType_dst) { return cp_copy("", cleanType_src, cleanParamIndex_src, cleanType_dst); }
+EXPORT int32_t GC_PWCConfigTool_CleanParam_Count(int32_t cleanType) { return cp_count("", cleanType); }
+EXPORT int32_t GC_PWCConfigTool_CleanParam_Exist(int32_t cleanType, const char *name_key) { return cp_exist("", cleanType, name_key); }
+EXPORT int32_t GC_PWCConfigTool_CleanParam_MoveDown(int32_t cleanType, const char *nameKey) { return cp_move("", cleanType, nameKey, 1); }
+EXPORT int32_t GC_PWCConfigTool_CleanParam_MoveUp(int32_t cleanType, const char *nameKey) { return cp_move("", cleanType, nameKey, -1); }
+EXPORT int32_t GC_PWCConfigTool_CleanParam_Remove(int32_t cleanType, int32_t subItemIndex) { return cp_remove("", cleanType, subItemIndex); }
+EXPORT int32_t GC_PWCConfigTool_NameKey_Update(int32_t cleanType, const char *name_key, const char *name_key_New) { return cp_rename("", cleanType, name_key, name_key_New); }
+EXPORT int32_t GC_PWCConfigTool_NameKey_2_Index(int32_t cleanType, const char *nameKey) { return cp_index("", cleanType, nameKey); }
+EXPORT int32_t GC_PWCConfigTool_NameKey_Get(int32_t cleanType, int32_t subItemIndex, void *buffer, int32_t *len) { return cp_name("", cleanType, subItemIndex, buffer, len); }
+EXPORT int32_t GC_PWCConfigTool_OperationParam_Add(int32_t cleanType, int32_t cleanParamIndex, int32_t type, void *paramBuffer, int32_t paramBufferLen) { return op_add("", cleanType, cleanParamIndex, type, paramBuffer, paramBufferLen); }
+EXPORT int32_t GC_PWCConfigTool_OperationParam_Count(int32_t cleanType, int32_t cleanParamIndex) { return op_count("", cleanType, cleanParamIndex); }
+EXPORT int32_t GC_PWCConfigTool_OperationParam_Get(int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex, int32_t *type, void **paramBuffer, int32_t *paramBufferLen) { return op_get("", cleanType, cleanParamIndex, operationIndex, type, NULL, paramBuffer, paramBufferLen); }
+EXPORT int32_t GC_PWCConfigTool_OperationParam_Set(int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex, int32_t type, void *buffer, int32_t paramBufferLen) { return op_set("", cleanType, cleanParamIndex, operationIndex, type, buffer, paramBufferLen); }
+EXPORT int32_t GC_PWCConfigTool_OperationParam_Remove(int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex) { return op_remove("", cleanType, cleanParamIndex, operationIndex); }
+EXPORT int32_t GC_PWCConfigTool_OperationParam_MoveDown(int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex) { return op_move("", cleanType, cleanParamIndex, operationIndex, 1); }
+EXPORT int32_t GC_PWCConfigTool_OperationParam_MoveUp(int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex) { return op_move("", cleanType, cleanParamIndex, operationIndex, -1); }
+
+/* ---- general config tool (the cleaning parameters of a config file) ---- */
+
+EXPORT int32_t GC_GeneralConfigTool_CleanParam_Add(const char *fileFullPath, int32_t cleanType, const char *nameKey) { return cp_add(fileFullPath, cleanType, nameKey); }
+EXPORT int32_t GC_GeneralConfigTool_CleanParam_Copy(const char *fileFullPath, int32_t cleanType_src, int32_t cleanParamIndex_src, int32_t cleanType_dst) { return cp_copy(fileFullPath, cleanType_src, cleanParamIndex_src, cleanType_dst); }
+EXPORT int32_t GC_GeneralConfigTool_CleanParam_Count(const char *fileFullPath, int32_t cleanType) { return cp_count(fileFullPath, cleanType); }
+EXPORT int32_t GC_GeneralConfigTool_CleanParam_Exist(const char *fileFullPath, int32_t cleanType, const char *name_key) { return cp_exist(fileFullPath, cleanType, name_key); }
+EXPORT int32_t GC_GeneralConfigTool_CleanParam_MoveDown(const char *fileFullPath, int32_t cleanType, const char *nameKey) { return cp_move(fileFullPath, cleanType, nameKey, 1); }
+EXPORT int32_t GC_GeneralConfigTool_CleanParam_MoveUp(const char *fileFullPath, int32_t cleanType, const char *nameKey) { return cp_move(fileFullPath, cleanType, nameKey, -1); }
+EXPORT int32_t GC_GeneralConfigTool_CleanParam_Remove(const char *fileFullPath, int32_t cleanType, int32_t subItemIndex) { return cp_remove(fileFullPath, cleanType, subItemIndex); }
+EXPORT int32_t GC_GeneralConfigTool_NameKey_Update(const char *fileFullPath, int32_t cleanType, const char *name_key, const char *name_key_New) { return cp_rename(fileFullPath, cleanType, name_key, name_key_New); }
+EXPORT int32_t GC_GeneralConfigTool_NameKey_Get(const char *fileFullPath, int32_t cleanType, int32_t subItemIndex, void *buffer, int32_t *lenOfName) { return cp_name(fileFullPath, cleanType, subItemIndex, buffer, lenOfName); }
+EXPORT int32_t GC_GeneralConfigTool_OperationParam_Add(const char *fileFullPath, int32_t cleanType, int32_t cleanParamIndex, int32_t type, void *paramBuffer, int32_t paramBufferLen) { return op_add(fileFullPath, cleanType, cleanParamIndex, type, paramBuffer, paramBufferLen); }
+EXPORT int32_t GC_GeneralConfigTool_OperationParam_Count(const char *fileFullPath, int32_t cleanType, int32_t cleanParamIndex) { return op_count(fileFullPath, cleanType, cleanParamIndex); }
+EXPORT int32_t GC_GeneralConfigTool_OperationParam_Get(const char *fileFullPath, int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex, int32_t *type, void *buffer, int32_t *paramBufferLen) { return op_get(fileFullPath, cleanType, cleanParamIndex, operationIndex, type, buffer, NULL, paramBufferLen); }
+EXPORT int32_t GC_GeneralConfigTool_OperationParam_Set(const char *fileFullPath, int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex, int32_t type, void *paramBuf, int32_t paramBufLen) { return op_set(fileFullPath, cleanType, cleanParamIndex, operationIndex, type, paramBuf, paramBufLen); }
+EXPORT int32_t GC_GeneralConfigTool_OperationParam_Remove(const char *fileFullPath, int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex) { return op_remove(fileFullPath, cleanType, cleanParamIndex, operationIndex); }
+EXPORT int32_t GC_GeneralConfigTool_OperationParam_MoveDown(const char *fileFullPath, int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex) { return op_move(fileFullPath, cleanType, cleanParamIndex, operationIndex, 1); }
+EXPORT int32_t GC_GeneralConfigTool_OperationParam_MoveUp(const char *fileFullPath, int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex) { return op_move(fileFullPath, cleanType, cleanParamIndex, operationIndex, -1); }
+
+/* ---- config type names ---- */
+
+#define CONFIG_TYPES "ConfigType_Support", 0
+EXPORT int32_t GC_ConfigType_Support_Count_Get(void) { LOCKED(list_get(CONFIG_TYPES)->n); }
+EXPORT int32_t GC_ConfigType_Support_Name_Add(const char *name) { LOCKED(list_add(list_get(CONFIG_TYPES), name)); }
+EXPORT int32_t GC_ConfigType_Support_Name_Exist(const char *name) { LOCKED(list_find(list_get(CONFIG_TYPES), name) >= 0); }
+EXPORT int32_t GC_ConfigType_Support_Name_Get(int32_t index, void *buffer, int32_t *stringLength) { LOCKED(name_fill(list_get(CONFIG_TYPES), index, buffer, stringLength)); }
+EXPORT int32_t GC_ConfigType_Support_Name_Remove(const char *name) { LOCKED(list_remove(list_get(CONFIG_TYPES), list_find(list_get(CONFIG_TYPES), name))); }
+EXPORT int32_t GC_ConfigType_Support_Name_MoveDown(const char *name) { return cp_move("ConfigType_Support", 0, name, 1); }
+EXPORT int32_t GC_ConfigType_Support_Name_MoveUp(const char *name) { return cp_move("ConfigType_Support", 0, name, -1); }
+
+/* ---- the colour groups of a print way ---- */
+
+static list *groups(const char *colorInfoStr, const char *printWayKey)
+{
+    char scope[600];
+    snprintf(scope, sizeof scope, "PrintWay|%s|%s", colorInfoStr ? colorInfoStr : "", printWayKey ? printWayKey : "");
+    return list_get(scope, 0);
+}
+
+EXPORT int32_t GC_PrintWay_ColorGroupCount_Get(const char *colorInfoStr, const char *printWayKey) { LOCKED(groups(colorInfoStr, printWayKey)->n); }
+EXPORT int32_t GC_PrintWay_ColorGroupKey_Add(const char *colorInfoStr, const char *printWayKey, const char *colorGroupKey) { LOCKED(list_add(groups(colorInfoStr, printWayKey), colorGroupKey)); }
+EXPORT int32_t GC_PrintWay_ColorGroupKey_Remove(const char *colorInfoStr, const char *printWayKey, int32_t colorGroupIndex) { LOCKED(list_remove(groups(colorInfoStr, printWayKey), colorGroupIndex)); }
+EXPORT int32_t GC_PrintWay_ColorGroupKey_MoveUp(const char *colorInfoStr, const char *printWayKey, int32_t colorGroupIndex)
+{
+    list *l;
+    LOCKED((l = groups(colorInfoStr, printWayKey), swap(l->items, sizeof *l->items, l->n, colorGroupIndex, -1)));
+}
+EXPORT int32_t GC_PrintWay_ColorGroupKey_MoveDown(const char *colorInfoStr, const char *printWayKey, int32_t colorGroupIndex)
+{
+    list *l;
+    LOCKED((l = groups(colorInfoStr, printWayKey), swap(l->items, sizeof *l->items, l->n, colorGroupIndex, 1)));
+}
+EXPORT int32_t GC_PrintWay_ColorGroupKey_Get(const char *colorInfoStr, const char *printWayKey, int32_t colorGroupIndex, void *buffer, int32_t *capability)
+{
+    LOCKED(name_fill(groups(colorInfoStr, printWayKey), colorGroupIndex, buffer, capability));
+}
+
+/* ---- abandoned nozzles, by unit: the units that have any, and each unit's nozzle list ---- */
+
+#define UNA_UNITS "GC_CaliConfig_NozzleAbandon_UNA_Units"
+
+static int una_key(int32_t unitId, char *key, int size)
+{
+    return snprintf(key, size, "GC_CaliConfig_NozzleAbandon_UNA_Param|%lld", (long long)unitId);
+}
+
+/* reads an int list of the store into out (at most max), answers its count */
+static int ints_get(const char *key, int32_t *out, int max)
+{
+    int n = sc_len(key);
+    if (n <= 0) return 0;
+    n /= 4;
+    if (n > max) n = max;
+    sc_get(key, out, n * 4);
+    return n;
+}
+
+static void una_store(int32_t unitId, const int32_t *nozzles, int count)
+{
+    char key[128];
+    int32_t units[1024];
+    int n = ints_get(UNA_UNITS, units, 1024), i;
+    una_key(unitId, key, sizeof key);
+    sc_set(key, nozzles, count * 4);
+    for (i = 0; i < n && units[i] != unitId; i++) ;
+    if (count > 0 && i == n && n < 1024) units[n++] = unitId;
+    if (count == 0 && i < n) { memmove(units + i, units + i + 1, (n - i - 1) * 4); n--; }
+    sc_set(UNA_UNITS, units, n * 4);
+}
+
+EXPORT int32_t GC_CaliConfig_NozzleAbandon_UNA_Param_Set(int32_t unitId, void *ptrNozzleAbandonList, int32_t length, int32_t serialize)
+{
+    if (length < 0 || (length > 0 && !ptrNozzleAbandonList)) return 0;
+    una_store(unitId, ptrNozzleAbandonList, length);
+    return 1;
+}
+
+EXPORT int32_t GC_CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Contain(int32_t unitId, int32_t nozzleIndex)
+{
+    char key[128];
+    int32_t nozzles[4096];
+    una_key(unitId, key, sizeof key);
+    int n = ints_get(key, nozzles, 4096);
+    for (int i = 0; i < n; i++) if (nozzles[i] == nozzleIndex) return 1;
+    return 0;
+}
+
+EXPORT int32_t GC_CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Add(int32_t unitId, int32_t nozzleIndex, int32_t serialize)
+{
+    char key[128];
+    int32_t nozzles[4096];
+    if (GC_CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Contain(unitId, nozzleIndex)) return 1;
+    una_key(unitId, key, sizeof key);
+    int n = ints_get(key, nozzles, 4095);
+    nozzles[n++] = nozzleIndex;
+    una_store(unitId, nozzles, n);
+    return 1;
+}
+
+EXPORT int32_t GC_CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Remove(int32_t unitId, int32_t nozzleIndex, int32_t serialize)
+{
+    char key[128];
+    int32_t nozzles[4096];
+    una_key(unitId, key, sizeof key);
+    int n = ints_get(key, nozzles, 4096), m = 0;
+    for (int i = 0; i < n; i++) if (nozzles[i] != nozzleIndex) nozzles[m++] = nozzles[i];
+    una_store(unitId, nozzles, m);
+    return 1;
+}
+
+EXPORT int32_t GC_CaliConfig_NozzleAbandon_UNA_Param_Clear(int32_t serialize)
+{
+    int32_t units[1024];
+    int n = ints_get(UNA_UNITS, units, 1024);
+    for (int i = 0; i < n; i++) {
+        char key[128];
+        una_key(units[i], key, sizeof key);
+        sc_del(key);
+    }
+    sc_del(UNA_UNITS);
+    return 1;
+}
+
+EXPORT int32_t GC_CaliConfig_NozzleAbandon_UNA_UnitCount_Get(void)
+{
+    int32_t units[1024];
+    return ints_get(UNA_UNITS, units, 1024);
+}
+
+EXPORT int32_t GC_CaliConfig_NozzleAbandon_UNA_Index2UnitId(int32_t index)
+{
+    int32_t units[1024];
+    int n = ints_get(UNA_UNITS, units, 1024);
+    return index >= 0 && index < n ? units[index] : -1;
+}
+
+EXPORT int32_t GC_CaliConfig_NozzleAbandon_UNA_Index2AbandonNozzleIndex(int32_t index, void *buffer, int32_t *count)
+{
+    char key[128];
+    int32_t units[1024], nozzles[4096];
+    int n = ints_get(UNA_UNITS, units, 1024);
+    if (index < 0 || index >= n) return 0;
+    una_key(units[index], key, sizeof key);
+    return sc_fill(nozzles, ints_get(key, nozzles, 4096), 4, buffer, count);
 }
 
 /* ---- generated by gen.py from the DllImports: edit above this line only ---- */
@@ -486,60 +881,13 @@ EXPORT int32_t GC_CaliConfig_NozzleAbandon_Serialize(void)
     return 1;
 }
 
-EXPORT int32_t GC_CaliConfig_NozzleAbandon_UNA_Index2AbandonNozzleIndex(int32_t index, void *buffer, int32_t*count)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_CaliConfig_NozzleAbandon_UNA_Index2UnitId(int32_t index)
-{
-    return 0;
-}
-
-EXPORT int32_t GC_CaliConfig_NozzleAbandon_UNA_Param_Clear(int32_t serialize)
-{
-    return 1;
-}
-
 EXPORT int32_t GC_CaliConfig_NozzleAbandon_UNA_Param_Get(int32_t unitId, void *buffer, int32_t*count)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_CaliConfig_NozzleAbandon_UNA_Param|%lld", (long long)unitId);
-    static const int32_t def0[] = { 1 };
-    if (!sc_fill_key(key, 4, def0, 1, buffer, count)) return 0;
+    static const int32_t def0[] = { 0 };
+    if (!sc_fill_key(key, 4, def0, 0, buffer, count)) return 0;
     return 1;
-}
-
-EXPORT int32_t GC_CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Add(int32_t unitId, int32_t nozzleIndex, int32_t serialize)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Contain(int32_t unitId, int32_t nozzleIndex)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_CaliConfig_NozzleAbandon_UNA_Param_NozzleIndex_Remove(int32_t unitId, int32_t nozzleIndex, int32_t serialize)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_CaliConfig_NozzleAbandon_UNA_Param_Set(int32_t unitId, void *ptrNozzleAbandonList, int32_t length, int32_t serialize)
-{
-    char key[512];
-    snprintf(key, sizeof key, "GC_CaliConfig_NozzleAbandon_UNA_Param|%lld", (long long)unitId);
-    sc_set(key, ptrNozzleAbandonList, (int)length * 4);
-    return 1;
-}
-
-EXPORT int32_t GC_CaliConfig_NozzleAbandon_UNA_UnitCount_Get(void)
-{
-    char key[512];
-    snprintf(key, sizeof key, "GC_CaliConfig_NozzleAbandon_UNA_UnitCount");
-    int32_t v = 1;
-    sc_get(key, &v, sizeof v);
-    return v;
 }
 
 EXPORT int32_t GC_CaliConfig_Pattern_CaliPatternConfig_Get(void *param)
@@ -938,49 +1286,6 @@ EXPORT int32_t GC_ConfigType_Current_Name_Set(const char *elementBuffer)
     return 1;
 }
 
-EXPORT int32_t GC_ConfigType_Support_Count_Get(void)
-{
-    char key[512];
-    snprintf(key, sizeof key, "GC_ConfigType_Support_Count");
-    int32_t v = 1;
-    sc_get(key, &v, sizeof v);
-    return v;
-}
-
-EXPORT int32_t GC_ConfigType_Support_Name_Add(const char *name)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_ConfigType_Support_Name_Exist(const char *name)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_ConfigType_Support_Name_Get(int32_t index, void *buffer, int32_t*stringLength)
-{
-    char key[512];
-    snprintf(key, sizeof key, "GC_ConfigType_Support_Name|%lld", (long long)index);
-    static const uint16_t def0[] = { 0 };
-    if (!sc_fill_key(key, 2, def0, 0, buffer, stringLength)) return 0;
-    return 1;
-}
-
-EXPORT int32_t GC_ConfigType_Support_Name_MoveDown(const char *name)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_ConfigType_Support_Name_MoveUp(const char *name)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_ConfigType_Support_Name_Remove(const char *name)
-{
-    return 1;
-}
-
 EXPORT int32_t GC_DPConfig_DeleteFileAfterPrint_Get(void)
 {
     char key[512];
@@ -1361,101 +1666,8 @@ EXPORT int32_t GC_GeneralConfigTool_AvailableOperationList_Get(const char *fileF
 {
     char key[512];
     snprintf(key, sizeof key, "GC_GeneralConfigTool_AvailableOperationList|%s", (fileFullPath ? fileFullPath : ""));
-    static const int32_t def0[] = { 1 };
-    if (!sc_fill_key(key, 4, def0, 1, buffer, count)) return 0;
-    return 1;
-}
-
-EXPORT int32_t GC_GeneralConfigTool_CleanParam_Add(const char *fileFullPath, int32_t cleanType, const char *nameKey)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_GeneralConfigTool_CleanParam_Copy(const char *fileFullPath, int32_t cleanType_src, int32_t cleanParamIndex_src, int32_t cleanType_dst)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_GeneralConfigTool_CleanParam_Count(const char *fileFullPath, int32_t cleanType)
-{
-    return 0;
-}
-
-EXPORT int32_t GC_GeneralConfigTool_CleanParam_Exist(const char *fileFullPath, int32_t cleanType, const char *name_key)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_GeneralConfigTool_CleanParam_MoveDown(const char *fileFullPath, int32_t cleanType, const char *nameKey)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_GeneralConfigTool_CleanParam_MoveUp(const char *fileFullPath, int32_t cleanType, const char *nameKey)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_GeneralConfigTool_CleanParam_Remove(const char *fileFullPath, int32_t cleanType, int32_t subItemIndex)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_GeneralConfigTool_NameKey_Get(const char *fileFullPath, int32_t cleanType, int32_t subItemIndex, void *buffer, int32_t*lenOfName)
-{
-    char key[512];
-    snprintf(key, sizeof key, "GC_GeneralConfigTool_NameKey|%s|%lld|%lld", (fileFullPath ? fileFullPath : ""), (long long)cleanType, (long long)subItemIndex);
-    static const uint16_t def0[] = { 0 };
-    if (!sc_fill_key(key, 2, def0, 0, buffer, lenOfName)) return 0;
-    return 1;
-}
-
-EXPORT int32_t GC_GeneralConfigTool_NameKey_Update(const char *fileFullPath, int32_t cleanType, const char *name_key, const char *name_key_New)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_GeneralConfigTool_OperationParam_Add(const char *fileFullPath, int32_t cleanType, int32_t cleanParamIndex, int32_t type, void *paramBuffer, int32_t paramBufferLen)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_GeneralConfigTool_OperationParam_Count(const char *fileFullPath, int32_t cleanType, int32_t cleanParamIndex)
-{
-    return 0;
-}
-
-EXPORT int32_t GC_GeneralConfigTool_OperationParam_Get(const char *fileFullPath, int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex, int32_t*type, void *buffer, int32_t*paramBufferLen)
-{
-    char key[512];
-    snprintf(key, sizeof key, "GC_GeneralConfigTool_OperationParam|%s|%lld|%lld|%lld", (fileFullPath ? fileFullPath : ""), (long long)cleanType, (long long)cleanParamIndex, (long long)operationIndex);
-    static const uint8_t def0[] = { 0 };
-    if (!sc_fill_key(key, 1, def0, 0, buffer, paramBufferLen)) return 0;
-    char k1[600]; snprintf(k1, sizeof k1, "%s#1", key);
-    if (type && !sc_get(k1, type, sizeof *type)) *type = (int32_t)1;
-    return 1;
-}
-
-EXPORT int32_t GC_GeneralConfigTool_OperationParam_MoveDown(const char *fileFullPath, int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_GeneralConfigTool_OperationParam_MoveUp(const char *fileFullPath, int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_GeneralConfigTool_OperationParam_Remove(const char *fileFullPath, int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_GeneralConfigTool_OperationParam_Set(const char *fileFullPath, int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex, int32_t type, void *paramBuf, int32_t paramBufLen)
-{
-    char key[512];
-    snprintf(key, sizeof key, "GC_GeneralConfigTool_OperationParam|%s|%lld|%lld|%lld", (fileFullPath ? fileFullPath : ""), (long long)cleanType, (long long)cleanParamIndex, (long long)operationIndex);
-    sc_set(key, paramBuf, (int)paramBufLen * 1);
+    static const int32_t def0[] = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17 };
+    if (!sc_fill_key(key, 4, def0, 17, buffer, count)) return 0;
     return 1;
 }
 
@@ -1939,107 +2151,8 @@ EXPORT int32_t GC_PWCConfigTool_AvailableOperationList_Get(void *buffer, int32_t
 {
     char key[512];
     snprintf(key, sizeof key, "GC_PWCConfigTool_AvailableOperationList");
-    static const int32_t def0[] = { 1 };
-    if (!sc_fill_key(key, 4, def0, 1, buffer, count)) return 0;
-    return 1;
-}
-
-EXPORT int32_t GC_PWCConfigTool_CleanParam_Add(int32_t cleanType, const char *nameKey)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_PWCConfigTool_CleanParam_Copy(int32_t cleanType_src, int32_t cleanParamIndex_src, int32_t cleanType_dst)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_PWCConfigTool_CleanParam_Count(int32_t cleanType)
-{
-    return 0;
-}
-
-EXPORT int32_t GC_PWCConfigTool_CleanParam_Exist(int32_t cleanType, const char *name_key)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_PWCConfigTool_CleanParam_MoveDown(int32_t cleanType, const char *nameKey)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_PWCConfigTool_CleanParam_MoveUp(int32_t cleanType, const char *nameKey)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_PWCConfigTool_CleanParam_Remove(int32_t cleanType, int32_t subItemIndex)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_PWCConfigTool_NameKey_2_Index(int32_t cleanType, const char *nameKey)
-{
-    return 0;
-}
-
-EXPORT int32_t GC_PWCConfigTool_NameKey_Get(int32_t cleanType, int32_t subItemIndex, void *buffer, int32_t*len)
-{
-    char key[512];
-    snprintf(key, sizeof key, "GC_PWCConfigTool_NameKey|%lld|%lld", (long long)cleanType, (long long)subItemIndex);
-    static const uint16_t def0[] = { 0 };
-    if (!sc_fill_key(key, 2, def0, 0, buffer, len)) return 0;
-    return 1;
-}
-
-EXPORT int32_t GC_PWCConfigTool_NameKey_Update(int32_t cleanType, const char *name_key, const char *name_key_New)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_PWCConfigTool_OperationParam_Add(int32_t cleanType, int32_t cleanParamIndex, int32_t type, void *paramBuffer, int32_t paramBufferLen)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_PWCConfigTool_OperationParam_Count(int32_t cleanType, int32_t cleanParamIndex)
-{
-    return 0;
-}
-
-EXPORT int32_t GC_PWCConfigTool_OperationParam_Get(int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex, int32_t*type, void **paramBuffer, int32_t*paramBufferLen)
-{
-    char key[512];
-    snprintf(key, sizeof key, "GC_PWCConfigTool_OperationParam|%lld|%lld|%lld", (long long)cleanType, (long long)cleanParamIndex, (long long)operationIndex);
-    if (type && !sc_get(key, type, sizeof *type)) *type = (int32_t)1;
-    char k1[600]; snprintf(k1, sizeof k1, "%s#1", key);
-    if (paramBuffer && !sc_get(k1, paramBuffer, sizeof *paramBuffer)) *paramBuffer = (void *)NULL;
-    char k2[600]; snprintf(k2, sizeof k2, "%s#2", key);
-    if (paramBufferLen && !sc_get(k2, paramBufferLen, sizeof *paramBufferLen)) *paramBufferLen = (int32_t)1;
-    return 1;
-}
-
-EXPORT int32_t GC_PWCConfigTool_OperationParam_MoveDown(int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_PWCConfigTool_OperationParam_MoveUp(int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_PWCConfigTool_OperationParam_Remove(int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_PWCConfigTool_OperationParam_Set(int32_t cleanType, int32_t cleanParamIndex, int32_t operationIndex, int32_t type, void *buffer, int32_t paramBufferLen)
-{
-    char key[512];
-    snprintf(key, sizeof key, "GC_PWCConfigTool_OperationParam|%lld|%lld|%lld", (long long)cleanType, (long long)cleanParamIndex, (long long)operationIndex);
-    sc_set(key, buffer, (int)paramBufferLen * 4);
+    static const int32_t def0[] = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17 };
+    if (!sc_fill_key(key, 4, def0, 17, buffer, count)) return 0;
     return 1;
 }
 
@@ -2260,44 +2373,6 @@ EXPORT float GC_PrintHistory_Property_PrintedLength_m_Get(int32_t recordIndex)
     float v = 1;
     sc_get(key, &v, sizeof v);
     return v;
-}
-
-EXPORT int32_t GC_PrintWay_ColorGroupCount_Get(const char *colorInfoStr, const char *printWayKey)
-{
-    char key[512];
-    snprintf(key, sizeof key, "GC_PrintWay_ColorGroupCount|%s|%s", (colorInfoStr ? colorInfoStr : ""), (printWayKey ? printWayKey : ""));
-    int32_t v = 1;
-    sc_get(key, &v, sizeof v);
-    return v;
-}
-
-EXPORT int32_t GC_PrintWay_ColorGroupKey_Add(const char *colorInfoStr, const char *printWayKey, const char *colorGroupKey)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_PrintWay_ColorGroupKey_Get(const char *colorInfoStr, const char *printWayKey, int32_t colorGroupIndex, void *buffer, int32_t*capability)
-{
-    char key[512];
-    snprintf(key, sizeof key, "GC_PrintWay_ColorGroupKey|%s|%s|%lld", (colorInfoStr ? colorInfoStr : ""), (printWayKey ? printWayKey : ""), (long long)colorGroupIndex);
-    static const uint16_t def0[] = { 0 };
-    if (!sc_fill_key(key, 2, def0, 0, buffer, capability)) return 0;
-    return 1;
-}
-
-EXPORT int32_t GC_PrintWay_ColorGroupKey_MoveDown(const char *colorInfoStr, const char *printWayKey, int32_t colorGroupIndex)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_PrintWay_ColorGroupKey_MoveUp(const char *colorInfoStr, const char *printWayKey, int32_t colorGroupIndex)
-{
-    return 1;
-}
-
-EXPORT int32_t GC_PrintWay_ColorGroupKey_Remove(const char *colorInfoStr, const char *printWayKey, int32_t colorGroupIndex)
-{
-    return 1;
 }
 
 EXPORT int32_t GC_PrintWay_PrintWayItemInfo_Count_Get(const char *colorInfoStr)

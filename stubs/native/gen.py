@@ -221,6 +221,11 @@ DEFAULTS = {
     # a folder that does not exist: the program deletes the files of its hot folder
     'GC_DPConfig_HotFolderPath_Get': 'HotFolder',
     'GC_PrintHistory_RecordCount_Get': '0',
+    # no nozzle is abandoned until one is set
+    'GC_CaliConfig_NozzleAbandon_UNA_Param_Get': [],
+    # every EPWCOperationType but None
+    'GC_PWCConfigTool_AvailableOperationList_Get': list(range(1, 18)),
+    'GC_GeneralConfigTool_AvailableOperationList_Get': list(range(1, 18)),
     # SStepConfig_Prepare: stepPulse (1000 at least), line width and height, title font size (mm)
     'GC_CaliConfig_Step_Prepare_Get': [10000, 0.5, 5.0, 3.0],
     # SAutoMediaPositionParam: a media 100 inches wide at the 720 dpi of XPrinterResolution_Max
@@ -352,7 +357,7 @@ def gen_fn(fn, byname):
                     body.append('    if (!sc_fill_key(%s, %d, def%d, %d, %s, %s)) return 0;' % (k, el[1], n, 1 if dflt != 0 else 0, buf['cname'], ln['cname']))
                 else:
                     vals = dflt if isinstance(dflt, list) else [1]
-                    body.append('    static const %s def%d[] = { %s };' % (el[0], n, ', '.join(str(v) for v in vals)))
+                    body.append('    static const %s def%d[] = { %s };' % (el[0], n, ', '.join(str(v) for v in vals) or '0'))
                     body.append('    if (!sc_fill_key(%s, %d, def%d, %d, %s, %s)) return 0;' % (k, el[1], n, len(vals), buf['cname'], ln['cname']))
             for n, o in enumerate(outs):
                 body += out_fill(o, n + 1, name)
