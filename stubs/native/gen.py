@@ -223,6 +223,16 @@ DEFAULTS = {
     'GC_PrintHistory_RecordCount_Get': '0',
     # no nozzle is abandoned until one is set
     'GC_CaliConfig_NozzleAbandon_UNA_Param_Get': [],
+    'GC_CartInfo_CartHeadBaseInfo_Get': [4, 180, 180],   # SCartHeadBaseInfo: units, nozzles, Y dpi
+    'GC_CaliConfig_Step_ColorNozzleCount': '180',
+    'GC_CaliConfig_Step_BaseStepHeadNozzleCount_Current': '180',
+    'GC_CaliConfig_Step_BaseStepHeadNozzleCount_Max': '180',
+    'GC_CaliInfo_Step_PulsePerInch': '10000',
+    'GC_VelreVia_MaxTime_us': '100',
+    'GC_VelreVia_MaxVoltage_v': '40',
+    'GC_VelreVia_MinVoltage_v': '0',
+    'GC_Pattern_MaxHeadCountOfColor': '1',
+    'GC_SpeedValue_Selected_Job': '1',
     # every EPWCOperationType but None
     'GC_PWCConfigTool_AvailableOperationList_Get': list(range(1, 18)),
     'GC_GeneralConfigTool_AvailableOperationList_Get': list(range(1, 18)),
@@ -334,8 +344,9 @@ def gen_fn(fn, byname):
     name = fn.name
     ins, outs, bufs, arrays = split_params(fn)
     base = base_of(name)
-    is_get = re.search(r'Get(_W)?$', name) is not None
     is_set = re.search(r'Set$', name) is not None
+    # a getter by its name, or by its size-then-fill buffer
+    is_get = re.search(r'Get(_W)?$', name) is not None or (bool(bufs) and not is_set)
     body = []
     unused = [p for p in fn.params]
     if is_get:
@@ -430,6 +441,8 @@ def gen_fn(fn, byname):
         body.append('    v_ += %s;' % v['cname'])
         body.append('    sc_set(key, &v_, sizeof v_);')
         body += ret_ok(fn)
+    elif name in DEFAULTS and fn.ret != 'void' and not outs:
+        body.append('    return %s;' % DEFAULTS[name])
     else:
         body += ret_ok(fn)
     return '%s\n{\n%s\n}\n' % (fn.decl(), '\n'.join(body))

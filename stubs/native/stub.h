@@ -29,6 +29,11 @@ int  sc_fill(const void *data, int count, int elemSize, void *buffer, int *len);
 /* Size-then-fill from a stored value, else from the default given. */
 int  sc_fill_key(const char *key, int elemSize, const void *def, int defCount, void *buffer, int *len);
 
+/* RIP files: an existing file is a job 254 x 127 mm at 720 dpi, 2 bits, 4 colours (Y M C K). */
+enum { RIP_WIDTH = 7200, RIP_HEIGHT = 3600, RIP_BITS = 2, RIP_DPI = 720, RIP_COLORS = 4, RIP_PASS = 4 };
+int  sc_file_exists(const char *path);
+int  sc_rip_job_info(const char *path, void *info, int size);   /* SRipJobInfo; 0 when no file */
+
 /* Text helpers: UTF-16 to UTF-8 for keys, and ASCII to UTF-16. */
 const char *sc_w2a(const uint16_t *w, char *out, int size);
 int  sc_a2w(const char *a, uint16_t *out, int size);

@@ -116,6 +116,25 @@ EXPORT int sc_fill_key(const char *key, int elemSize, const void *def, int defCo
     return ret;
 }
 
+/* ---- RIP files: the stand-ins read no image data; an existing file is a job of these figures ---- */
+
+EXPORT int sc_file_exists(const char *path)
+{
+    return path && path[0] && access(path, F_OK) == 0;
+}
+
+EXPORT int sc_rip_job_info(const char *path, void *info, int size)
+{
+    /* SRipJobInfo: width, height, bitsPerPixel, x and y resolution, colorCount, bytesPerLine,
+     * passNum, waveformMode, scanMode_x, headerInfoSize */
+    int32_t d[11] = { RIP_WIDTH, RIP_HEIGHT, RIP_BITS, RIP_DPI, RIP_DPI, RIP_COLORS,
+                      RIP_WIDTH * RIP_BITS / 8, RIP_PASS, 1, 1, 44 };
+    if (!sc_file_exists(path) || !info) return 0;
+    memset(info, 0, size);
+    memcpy(info, d, size < (int)sizeof d ? size : (int)sizeof d);
+    return 1;
+}
+
 /* ---- text ---- */
 
 EXPORT int sc_wlen(const uint16_t *w)
