@@ -53,6 +53,22 @@ namespace Pelvilia.Tests.DataType
         }
 
         [Fact]
+        public void EEpromUInt32IsStoredLowByteFirst()
+        {
+            Assert.True(Command_CommonDLL.EEprom_Write_LittleEndian_UInt32(37, 0x12345678u, 1000, IntPtr.Zero));
+
+            byte low, high;
+            Assert.True(Command_CommonDLL.EEprom_Read(37, 1000, IntPtr.Zero, out low));
+            Assert.True(Command_CommonDLL.EEprom_Read(40, 1000, IntPtr.Zero, out high));
+            Assert.Equal(0x78, low);
+            Assert.Equal(0x12, high);
+
+            uint value;
+            Assert.True(Command_CommonDLL.EEprom_Read_LittleEndian_UInt32(37, out value, 1000, IntPtr.Zero));
+            Assert.Equal(0x12345678u, value);
+        }
+
+        [Fact]
         public void PatternColorIndexIsTheFirstIndexOfTheCodeOrMinusOne()
         {
             int count = GlobalConfigDLL.Pattern_ColorCount_Get();
