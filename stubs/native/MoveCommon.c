@@ -84,7 +84,8 @@ EXPORT uint8_t MC_MotorMoveParam_Get(int32_t type, void *param)
 {
     char key[512];
     snprintf(key, sizeof key, "MC_MotorMoveParam|%lld", (long long)type);
-    if (param && !sc_get(key, param, 16)) memset(param, 0, 16);
+    static const uint8_t d_[] = { 244, 1, 0, 0, 100, 0, 0, 0, 0, 0, 0, 0, 200, 0, 0, 0 };
+    if (param && !sc_get(key, param, 16)) { memset(param, 0, 16); memcpy(param, d_, sizeof d_ < 16 ? sizeof d_ : 16); }
     return 1;
 }
 

@@ -1240,7 +1240,7 @@ EXPORT int32_t GC_CartInfo_HeadResolution_Y_Get(void)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_CartInfo_HeadResolution_Y");
-    int32_t v = 1;
+    int32_t v = 180;
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -2136,7 +2136,8 @@ EXPORT void GC_MoveCommonParam_AxisSpeedFreqRange_Get(int32_t motorId, void *par
 {
     char key[512];
     snprintf(key, sizeof key, "GC_MoveCommonParam_AxisSpeedFreqRange|%lld", (long long)motorId);
-    if (param && !sc_get(key, param, 8)) memset(param, 0, 8);
+    static const uint8_t d_[] = { 1, 0, 0, 0, 232, 3, 0, 0 };
+    if (param && !sc_get(key, param, 8)) { memset(param, 0, 8); memcpy(param, d_, sizeof d_ < 8 ? sizeof d_ : 8); }
     return;
 }
 
@@ -2144,7 +2145,8 @@ EXPORT int32_t GC_MoveCommonParam_MotorMoveParam_Get(int32_t type, void *param)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_MoveCommonParam_MotorMoveParam|%lld", (long long)type);
-    if (param && !sc_get(key, param, 16)) memset(param, 0, 16);
+    static const uint8_t d_[] = { 244, 1, 0, 0, 100, 0, 0, 0, 0, 0, 0, 0, 200, 0, 0, 0 };
+    if (param && !sc_get(key, param, 16)) { memset(param, 0, 16); memcpy(param, d_, sizeof d_ < 16 ? sizeof d_ : 16); }
     return 1;
 }
 
@@ -2168,7 +2170,8 @@ EXPORT void GC_MoveCommonParam_XAccTimeRange_Get(void *param)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_MoveCommonParam_XAccTimeRange");
-    if (param && !sc_get(key, param, 8)) memset(param, 0, 8);
+    static const uint8_t d_[] = { 205, 204, 204, 61, 0, 0, 0, 64 };
+    if (param && !sc_get(key, param, 8)) { memset(param, 0, 8); memcpy(param, d_, sizeof d_ < 8 ? sizeof d_ : 8); }
     return;
 }
 
@@ -2411,7 +2414,7 @@ EXPORT int32_t GC_PrintWay_PrintWayItemInfo_Count_Get(const char *colorInfoStr)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_PrintWay_PrintWayItemInfo_Count|%s", (colorInfoStr ? colorInfoStr : ""));
-    int32_t v = 0;
+    int32_t v = 1;
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -2794,7 +2797,7 @@ EXPORT int32_t GC_XFireResolution_Max_Get(void)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_XFireResolution_Max");
-    int32_t v = 1000;
+    int32_t v = 720;
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -2820,7 +2823,7 @@ EXPORT int32_t GC_XFireResolution_Min_Get(void)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_XFireResolution_Min");
-    int32_t v = 0;
+    int32_t v = 360;
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -2898,7 +2901,7 @@ EXPORT float GC_ZAxisParam_MaximumPos_mm_Get(void)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_ZAxisParam_MaximumPos_mm");
-    float v = 0;
+    float v = 50;
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -2983,7 +2986,7 @@ EXPORT float GC_ZAxisParam_PrintHeight_mm_Get(void)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_ZAxisParam_PrintHeight_mm");
-    float v = 1;
+    float v = 2;
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -3000,7 +3003,7 @@ EXPORT int32_t GC_ZAxisParam_PulsePerInch_Z_Get(void)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_ZAxisParam_PulsePerInch_Z");
-    int32_t v = 1;
+    int32_t v = 10000;
     sc_get(key, &v, sizeof v);
     return v;
 }

@@ -221,6 +221,18 @@ DEFAULTS = {
     # a folder that does not exist: the program deletes the files of its hot folder
     'GC_DPConfig_HotFolderPath_Get': 'HotFolder',
     'GC_PrintHistory_RecordCount_Get': '0',
+    'GC_PrintWay_PrintWayItemInfo_Count_Get': '1',
+    'GC_ZAxisParam_MaximumPos_mm_Get': '50',
+    'GC_ZAxisParam_PrintHeight_mm_Get': '2',
+    'GC_ZAxisParam_PulsePerInch_Z_Get': '10000',
+    'GC_CartInfo_HeadResolution_Y_Get': '180',
+    'GC_XFireResolution_Max_Get': '720',
+    'GC_XFireResolution_Min_Get': '360',
+    # motor speeds (pulses/10 ms) within the range of each axis
+    'GC_MoveCommonParam_AxisSpeedFreqRange_Get': [1, 1000],
+    'GC_MoveCommonParam_MotorMoveParam_Get': [500, 100, 0, 200],   # SMotorMoveParam
+    'MC_MotorMoveParam_Get': [500, 100, 0, 200],
+    'GC_MoveCommonParam_XAccTimeRange_Get': [0.1, 2.0],             # SXAccTimeRange, seconds
     # no nozzle is abandoned until one is set
     'GC_CaliConfig_NozzleAbandon_UNA_Param_Get': [],
     'GC_CartInfo_CartHeadBaseInfo_Get': [4, 180, 180],   # SCartHeadBaseInfo: units, nozzles, Y dpi
@@ -525,5 +537,19 @@ def main():
         print('types not found (their values are not copied):', ', '.join(sorted(MISSING)))
 
 
+def check():
+    """Names every entry point of the DllImports that no stand-in exports (exit 1 if any)."""
+    missing = 0
+    for imp in scan.scan():
+        path = os.path.join(HERE, dll_base(imp['dll']) + '.c')
+        text = open(path).read() if os.path.exists(path) else ''
+        if not re.search(r'^EXPORT [^(\n]*\b%s\(' % re.escape(imp['entry']), text, re.M):
+            print('stubs/native: warning: no stand-in exports %s of %s; run python3 stubs/native/gen.py' % (imp['entry'], imp['dll']))
+            missing += 1
+    return 1 if missing else 0
+
+
 if __name__ == '__main__':
+    if sys.argv[1:] == ['--check']:
+        sys.exit(check())
     main()
