@@ -97,7 +97,8 @@ EXPORT uint8_t CmdC_AccDistance_pixel_4Calibration_Set(int32_t distance_pixel)
 {
     char key[512];
     snprintf(key, sizeof key, "CmdC_AccDistance_pixel_4Calibration");
-    sc_set(key, &distance_pixel, sizeof distance_pixel);
+    int32_t v_ = (int32_t)distance_pixel;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -113,8 +114,10 @@ EXPORT float CmdC_AccelerateDistance_Get(void)
 EXPORT uint8_t CmdC_AccelerateDistance_Set(int32_t distance, int32_t accelerate, void *exitContext)
 {
     char key[512];
-    snprintf(key, sizeof key, "CmdC_AccelerateDistance|%lld", (long long)distance);
-    sc_set(key, &accelerate, sizeof accelerate);
+    snprintf(key, sizeof key, "CmdC_AccelerateDistance");
+    float v_ = (float)distance;
+    sc_set(key, &v_, sizeof v_);
+    { char k2[600]; snprintf(k2, sizeof k2, "%s#1", key); sc_set(k2, &accelerate, sizeof accelerate); }
     return 1;
 }
 
@@ -251,7 +254,8 @@ EXPORT uint8_t CmdC_LanguageType_Set(int32_t languageType, uint32_t milliseconds
 {
     char key[512];
     snprintf(key, sizeof key, "CmdC_LanguageType");
-    sc_set(key, &languageType, sizeof languageType);
+    int32_t v_ = (int32_t)languageType;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -267,7 +271,8 @@ EXPORT uint8_t CmdC_MotorSpeed_Z_GotoOrigin_Set(int32_t freq, uint32_t milliseco
 {
     char key[512];
     snprintf(key, sizeof key, "CmdC_MotorSpeed_Z_GotoOrigin");
-    sc_set(key, &freq, sizeof freq);
+    int32_t v_ = (int32_t)freq;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 

@@ -20,7 +20,8 @@ EXPORT uint8_t CmdE_InkTrayProtectPosition_Set(uint32_t position)
 {
     char key[512];
     snprintf(key, sizeof key, "CmdE_InkTrayProtectPosition");
-    sc_set(key, &position, sizeof position);
+    uint32_t v_ = (uint32_t)position;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -37,7 +38,8 @@ EXPORT uint8_t CmdE_PulseWidth_Set(int32_t pulseWidth)
 {
     char key[512];
     snprintf(key, sizeof key, "CmdE_PulseWidth");
-    sc_set(key, &pulseWidth, sizeof pulseWidth);
+    int32_t v_ = (int32_t)pulseWidth;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -53,6 +55,7 @@ EXPORT uint8_t CmdE_XOriginPosition_Set(uint32_t position)
 {
     char key[512];
     snprintf(key, sizeof key, "CmdE_XOriginPosition");
-    sc_set(key, &position, sizeof position);
+    int32_t v_ = (int32_t)position;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }

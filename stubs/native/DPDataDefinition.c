@@ -26,7 +26,8 @@ EXPORT uint8_t DPD_BiDirCali_Left2Right_Set(float value)
 {
     char key[512];
     snprintf(key, sizeof key, "DPD_BiDirCali_Left2Right");
-    sc_set(key, &value, sizeof value);
+    float v_ = (float)value;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -56,6 +57,7 @@ EXPORT uint8_t DPD_StepCorrectDetailNozzle_Set(int32_t nozzle)
 {
     char key[512];
     snprintf(key, sizeof key, "DPD_StepCorrectDetailNozzle");
-    sc_set(key, &nozzle, sizeof nozzle);
+    int32_t v_ = (int32_t)nozzle;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }

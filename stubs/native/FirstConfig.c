@@ -52,7 +52,8 @@ EXPORT uint8_t FC_NetworkCommon_SoftwareMac_Address_Set(int32_t address)
 {
     char key[512];
     snprintf(key, sizeof key, "FC_NetworkCommon_SoftwareMac_Address");
-    sc_set(key, &address, sizeof address);
+    int32_t v_ = (int32_t)address;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -69,7 +70,8 @@ EXPORT uint8_t FC_NetworkCommon_SoftwareMac_Mode_Set(int32_t mode)
 {
     char key[512];
     snprintf(key, sizeof key, "FC_NetworkCommon_SoftwareMac_Mode");
-    sc_set(key, &mode, sizeof mode);
+    int32_t v_ = (int32_t)mode;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -86,7 +88,8 @@ EXPORT uint8_t FC_NoneImportProperty_LanguageType_Set(int32_t type)
 {
     char key[512];
     snprintf(key, sizeof key, "FC_NoneImportProperty_LanguageType");
-    sc_set(key, &type, sizeof type);
+    int32_t v_ = (int32_t)type;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -120,7 +123,8 @@ EXPORT uint8_t FC_OptionBasic_FontSize_Set(float fontSize)
 {
     char key[512];
     snprintf(key, sizeof key, "FC_OptionBasic_FontSize");
-    sc_set(key, &fontSize, sizeof fontSize);
+    float v_ = (float)fontSize;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -137,6 +141,7 @@ EXPORT uint8_t FC_OptionBasic_LengthUnit_Set(int32_t unit)
 {
     char key[512];
     snprintf(key, sizeof key, "FC_OptionBasic_LengthUnit");
-    sc_set(key, &unit, sizeof unit);
+    int32_t v_ = (int32_t)unit;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }

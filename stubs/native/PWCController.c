@@ -76,7 +76,8 @@ EXPORT uint8_t PWCC_HeadProtect_Enable_Set(uint8_t enable)
 {
     char key[512];
     snprintf(key, sizeof key, "PWCC_HeadProtect_Enable");
-    sc_set(key, &enable, sizeof enable);
+    uint8_t v_ = (uint8_t)enable;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 

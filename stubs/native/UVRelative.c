@@ -20,7 +20,8 @@ EXPORT uint8_t UVR_HeadMaxOffset_Set(float offset_mm, uint32_t milliseconds, voi
 {
     char key[512];
     snprintf(key, sizeof key, "UVR_HeadMaxOffset");
-    sc_set(key, &offset_mm, sizeof offset_mm);
+    float v_ = (float)offset_mm;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -36,7 +37,8 @@ EXPORT uint8_t UVR_UvLampMode_Set(int32_t mode, uint32_t milliseconds, void *exi
 {
     char key[512];
     snprintf(key, sizeof key, "UVR_UvLampMode");
-    sc_set(key, &mode, sizeof mode);
+    int32_t v_ = (int32_t)mode;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -52,7 +54,8 @@ EXPORT uint8_t UVR_UvLamp_DelayDistance_Set(float distance_mm, uint32_t millisec
 {
     char key[512];
     snprintf(key, sizeof key, "UVR_UvLamp_DelayDistance");
-    sc_set(key, &distance_mm, sizeof distance_mm);
+    float v_ = (float)distance_mm;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -68,7 +71,8 @@ EXPORT uint8_t UVR_UvLamp_PreheatingDistance_Set(float distance_mm, uint32_t mil
 {
     char key[512];
     snprintf(key, sizeof key, "UVR_UvLamp_PreheatingDistance");
-    sc_set(key, &distance_mm, sizeof distance_mm);
+    float v_ = (float)distance_mm;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -84,7 +88,8 @@ EXPORT uint8_t UVR_UvOffset_LeftLamp_Set(float offset_mm, uint32_t milliseconds,
 {
     char key[512];
     snprintf(key, sizeof key, "UVR_UvOffset_LeftLamp");
-    sc_set(key, &offset_mm, sizeof offset_mm);
+    float v_ = (float)offset_mm;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -100,6 +105,7 @@ EXPORT uint8_t UVR_UvOffset_RightLamp_Set(float offset_mm, uint32_t milliseconds
 {
     char key[512];
     snprintf(key, sizeof key, "UVR_UvOffset_RightLamp");
-    sc_set(key, &offset_mm, sizeof offset_mm);
+    float v_ = (float)offset_mm;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }

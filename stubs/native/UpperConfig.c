@@ -141,7 +141,8 @@ EXPORT uint8_t UC_JobInformation_CustomColorParam_DotSizeMode_Set(void *jobInfor
 {
     char key[512];
     snprintf(key, sizeof key, "UC_JobInformation_CustomColorParam_DotSizeMode|%p|%s|%lld", jobInformation, (colorGroupKey ? colorGroupKey : ""), (long long)originRipColorInfo);
-    sc_set(key, &dotSizeMode, sizeof dotSizeMode);
+    int32_t v_ = (int32_t)dotSizeMode;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -158,7 +159,8 @@ EXPORT uint8_t UC_JobInformation_CustomColorParam_InkMultiples_Set(void *jobInfo
 {
     char key[512];
     snprintf(key, sizeof key, "UC_JobInformation_CustomColorParam_InkMultiples|%p|%s|%lld", jobInformation, (colorGroupKey ? colorGroupKey : ""), (long long)originRipColorInfo);
-    sc_set(key, &inkMultiples, sizeof inkMultiples);
+    int32_t v_ = (int32_t)inkMultiples;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -175,7 +177,8 @@ EXPORT uint8_t UC_JobInformation_CustomColorParam_InkPercent_Set(void *jobInform
 {
     char key[512];
     snprintf(key, sizeof key, "UC_JobInformation_CustomColorParam_InkPercent|%p|%s|%lld", jobInformation, (colorGroupKey ? colorGroupKey : ""), (long long)originRipColorInfo);
-    sc_set(key, &inkMultiples, sizeof inkMultiples);
+    int32_t v_ = (int32_t)inkMultiples;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -192,7 +195,8 @@ EXPORT uint8_t UC_JobInformation_CustomColorParam_Operation_Set(void *jobInforma
 {
     char key[512];
     snprintf(key, sizeof key, "UC_JobInformation_CustomColorParam_Operation|%p|%s|%lld", jobInformation, (colorGroupKey ? colorGroupKey : ""), (long long)originRipColorInfo);
-    sc_set(key, &operation, sizeof operation);
+    int32_t v_ = (int32_t)operation;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -226,7 +230,8 @@ EXPORT uint8_t UC_JobInformation_Efficiency_M2_Per_Minute_Set(void *jobInformati
 {
     char key[512];
     snprintf(key, sizeof key, "UC_JobInformation_Efficiency_M2_Per_Minute|%p", jobInformation);
-    sc_set(key, &efficiency_M2_Per_Minute, sizeof efficiency_M2_Per_Minute);
+    double v_ = (double)efficiency_M2_Per_Minute;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -243,7 +248,8 @@ EXPORT uint8_t UC_JobInformation_InkMultiples_Set(void *jobInformation, int32_t 
 {
     char key[512];
     snprintf(key, sizeof key, "UC_JobInformation_InkMultiples|%p", jobInformation);
-    sc_set(key, &inkMultiples, sizeof inkMultiples);
+    int32_t v_ = (int32_t)inkMultiples;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -260,7 +266,8 @@ EXPORT uint8_t UC_JobInformation_IsMirror_X_Set(void *jobInformation, const char
 {
     char key[512];
     snprintf(key, sizeof key, "UC_JobInformation_IsMirror_X|%p|%s", jobInformation, (colorGroupKey ? colorGroupKey : ""));
-    sc_set(key, &isMirror_X, sizeof isMirror_X);
+    uint8_t v_ = (uint8_t)isMirror_X;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -277,7 +284,8 @@ EXPORT uint8_t UC_JobInformation_IsMirror_Y_Set(void *jobInformation, const char
 {
     char key[512];
     snprintf(key, sizeof key, "UC_JobInformation_IsMirror_Y|%p|%s", jobInformation, (colorGroupKey ? colorGroupKey : ""));
-    sc_set(key, &isMirror_Y, sizeof isMirror_Y);
+    uint8_t v_ = (uint8_t)isMirror_Y;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -294,7 +302,8 @@ EXPORT uint8_t UC_JobInformation_IsPrinted_Set(void *jobInformation, int32_t isP
 {
     char key[512];
     snprintf(key, sizeof key, "UC_JobInformation_IsPrinted|%p", jobInformation);
-    sc_set(key, &isPrinted, sizeof isPrinted);
+    uint8_t v_ = (uint8_t)isPrinted;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -328,7 +337,8 @@ EXPORT uint8_t UC_JobInformation_PrintTimes_Set(void *jobInformation, int32_t pr
 {
     char key[512];
     snprintf(key, sizeof key, "UC_JobInformation_PrintTimes|%p", jobInformation);
-    sc_set(key, &printTimes, sizeof printTimes);
+    int32_t v_ = (int32_t)printTimes;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -345,7 +355,8 @@ EXPORT uint8_t UC_JobInformation_PrintUsedTime_ms_Set(void *jobInformation, int3
 {
     char key[512];
     snprintf(key, sizeof key, "UC_JobInformation_PrintUsedTime_ms|%p", jobInformation);
-    sc_set(key, &printUsedTime_ms, sizeof printUsedTime_ms);
+    int32_t v_ = (int32_t)printUsedTime_ms;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -378,7 +389,8 @@ EXPORT uint8_t UC_JobInformation_ScanMode_X_Set(void *jobInformation, int32_t sc
 {
     char key[512];
     snprintf(key, sizeof key, "UC_JobInformation_ScanMode_X|%p", jobInformation);
-    sc_set(key, &scanMode_X, sizeof scanMode_X);
+    int32_t v_ = (int32_t)scanMode_X;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 

@@ -101,7 +101,8 @@ EXPORT uint8_t RW_DivisionCount_Set(int32_t headIndex, int32_t divisionCount, ui
 {
     char key[512];
     snprintf(key, sizeof key, "RW_DivisionCount|%lld", (long long)headIndex);
-    sc_set(key, &divisionCount, sizeof divisionCount);
+    int32_t v_ = (int32_t)divisionCount;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -117,7 +118,8 @@ EXPORT uint8_t RW_FireOffset_Set(int32_t headIndex, int32_t fireOffset, uint32_t
 {
     char key[512];
     snprintf(key, sizeof key, "RW_FireOffset|%lld", (long long)headIndex);
-    sc_set(key, &fireOffset, sizeof fireOffset);
+    int32_t v_ = (int32_t)fireOffset;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 

@@ -658,7 +658,8 @@ EXPORT int32_t GC_ActualHeadLayout_GroupSpace_mm_Set(int32_t groupIndex, double 
 {
     char key[512];
     snprintf(key, sizeof key, "GC_ActualHeadLayout_GroupSpace_mm|%lld", (long long)groupIndex);
-    sc_set(key, &space_mm, sizeof space_mm);
+    double v_ = (double)space_mm;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -675,7 +676,8 @@ EXPORT int32_t GC_ActualHeadLayout_HeadSpace_mm_Set(int32_t groupIndex, double s
 {
     char key[512];
     snprintf(key, sizeof key, "GC_ActualHeadLayout_HeadSpace_mm|%lld", (long long)groupIndex);
-    sc_set(key, &space_mm, sizeof space_mm);
+    double v_ = (double)space_mm;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -723,7 +725,8 @@ EXPORT int32_t GC_AutoVoltage_UseVoltageCurve_Set(int32_t useVoltageCurve)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_AutoVoltage_UseVoltageCurve");
-    sc_set(key, &useVoltageCurve, sizeof useVoltageCurve);
+    int32_t v_ = (int32_t)useVoltageCurve;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -740,7 +743,8 @@ EXPORT int32_t GC_BasicConfig_AddJobHeight_Head_mm_Set(float headValue_mm)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_BasicConfig_AddJobHeight_Head_mm");
-    sc_set(key, &headValue_mm, sizeof headValue_mm);
+    float v_ = (float)headValue_mm;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -757,7 +761,8 @@ EXPORT int32_t GC_BasicConfig_AddJobHeight_Tail_mm_Set(float tailValue_mm)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_BasicConfig_AddJobHeight_Tail_mm");
-    sc_set(key, &tailValue_mm, sizeof tailValue_mm);
+    float v_ = (float)tailValue_mm;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -790,7 +795,8 @@ EXPORT int32_t GC_BasicConfig_EnableUV_Set(int32_t enableUV)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_BasicConfig_EnableUV");
-    sc_set(key, &enableUV, sizeof enableUV);
+    int32_t v_ = (int32_t)enableUV;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -823,7 +829,8 @@ EXPORT int32_t GC_BasicConfig_PrintSpeedMode_Set(int32_t speed)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_BasicConfig_PrintSpeedMode");
-    sc_set(key, &speed, sizeof speed);
+    int32_t v_ = (int32_t)speed;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -840,7 +847,8 @@ EXPORT int32_t GC_BasicConfig_SimulatePrint_Step_Set(int32_t step)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_BasicConfig_SimulatePrint_Step");
-    sc_set(key, &step, sizeof step);
+    int32_t v_ = (int32_t)step;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -857,7 +865,8 @@ EXPORT int32_t GC_BasicConfig_UseRipFileSetting_Set(int32_t useRipFileSetting)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_BasicConfig_UseRipFileSetting");
-    sc_set(key, &useRipFileSetting, sizeof useRipFileSetting);
+    int32_t v_ = (int32_t)useRipFileSetting;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -874,7 +883,8 @@ EXPORT int32_t GC_BasicConfig_XOffset_mm_4Calibration_Set(float xOffset_mm)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_BasicConfig_XOffset_mm_4Calibration");
-    sc_set(key, &xOffset_mm, sizeof xOffset_mm);
+    float v_ = (float)xOffset_mm;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -891,7 +901,8 @@ EXPORT int32_t GC_BasicConfig_XOffset_mm_Set(float offset)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_BasicConfig_XOffset_mm");
-    sc_set(key, &offset, sizeof offset);
+    float v_ = (float)offset;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -908,7 +919,8 @@ EXPORT int32_t GC_BasicConfig_XOrigin_mm_Set(float origin)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_BasicConfig_XOrigin_mm");
-    sc_set(key, &origin, sizeof origin);
+    float v_ = (float)origin;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -925,7 +937,8 @@ EXPORT int32_t GC_BasicConfig_XScanMode_Set(int32_t xScanMode)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_BasicConfig_XScanMode");
-    sc_set(key, &xScanMode, sizeof xScanMode);
+    int32_t v_ = (int32_t)xScanMode;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -942,7 +955,8 @@ EXPORT int32_t GC_CaliConfig_Bidirection_DotSizeMode_Set(int32_t mode)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_CaliConfig_Bidirection_DotSizeMode");
-    sc_set(key, &mode, sizeof mode);
+    int32_t v_ = (int32_t)mode;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1017,7 +1031,8 @@ EXPORT int32_t GC_CaliConfig_LineLocation_UnitId_Calibration_Set(int32_t unitId)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_CaliConfig_LineLocation_UnitId_Calibration");
-    sc_set(key, &unitId, sizeof unitId);
+    int32_t v_ = (int32_t)unitId;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1025,7 +1040,8 @@ EXPORT int32_t GC_CaliConfig_LineLocation_UnitId_Standard_Set(int32_t unitId)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_CaliConfig_LineLocation_UnitId_Standard");
-    sc_set(key, &unitId, sizeof unitId);
+    int32_t v_ = (int32_t)unitId;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1077,7 +1093,8 @@ EXPORT int32_t GC_CaliConfig_Pattern_DotSizeMode_Set(int32_t mode)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_CaliConfig_Pattern_DotSizeMode");
-    sc_set(key, &mode, sizeof mode);
+    int32_t v_ = (int32_t)mode;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1232,7 +1249,8 @@ EXPORT int32_t GC_CartInfo_ColorCode_Set(int32_t unitId, int32_t code, int32_t s
 {
     char key[512];
     snprintf(key, sizeof key, "GC_CartInfo_ColorCode|%lld|%lld", (long long)unitId, (long long)code);
-    sc_set(key, &save2File, sizeof save2File);
+    int32_t v_ = (int32_t)save2File;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1272,7 +1290,8 @@ EXPORT int32_t GC_ColorDensityParam_ColorDensity_Set(int32_t colorInfo, int32_t 
 {
     char key[512];
     snprintf(key, sizeof key, "GC_ColorDensityParam_ColorDensity|%lld", (long long)colorInfo);
-    sc_set(key, &density, sizeof density);
+    int32_t v_ = (int32_t)density;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1414,7 +1433,8 @@ EXPORT int32_t GC_DPConfig_DeleteFileAfterPrint_Set(int32_t enable)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_DPConfig_DeleteFileAfterPrint");
-    sc_set(key, &enable, sizeof enable);
+    int32_t v_ = (int32_t)enable;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1458,7 +1478,8 @@ EXPORT int32_t GC_DPConfig_MediaTypeOnImportantSetting_Set(int32_t show)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_DPConfig_MediaTypeOnImportantSetting");
-    sc_set(key, &show, sizeof show);
+    int32_t v_ = (int32_t)show;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1489,7 +1510,8 @@ EXPORT int32_t GC_DPConfig_ShowSpecialAxis_Set(int32_t show)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_DPConfig_ShowSpecialAxis");
-    sc_set(key, &show, sizeof show);
+    int32_t v_ = (int32_t)show;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1506,7 +1528,8 @@ EXPORT int32_t GC_DPConfig_ShowUI_BidirCorrection_Set(int32_t show)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_DPConfig_ShowUI_BidirCorrection");
-    sc_set(key, &show, sizeof show);
+    int32_t v_ = (int32_t)show;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1523,7 +1546,8 @@ EXPORT int32_t GC_DPConfig_ShowUI_StepCorrection_Set(int32_t show)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_DPConfig_ShowUI_StepCorrection");
-    sc_set(key, &show, sizeof show);
+    int32_t v_ = (int32_t)show;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1549,7 +1573,8 @@ EXPORT int32_t GC_DPConfig_StepJobLastWhite_Set(int32_t jump)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_DPConfig_StepJobLastWhite");
-    sc_set(key, &jump, sizeof jump);
+    int32_t v_ = (int32_t)jump;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1566,7 +1591,8 @@ EXPORT int32_t GC_DPConfig_XGotoOrigion_WhenEndPrint_Set(int32_t xGotoOrigion_Wh
 {
     char key[512];
     snprintf(key, sizeof key, "GC_DPConfig_XGotoOrigion_WhenEndPrint");
-    sc_set(key, &xGotoOrigion_WhenEndPrint, sizeof xGotoOrigion_WhenEndPrint);
+    int32_t v_ = (int32_t)xGotoOrigion_WhenEndPrint;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1689,7 +1715,8 @@ EXPORT int32_t GC_DeviceDriveParam_PrintingSignal_output_Set(int32_t deviceIndex
 {
     char key[512];
     snprintf(key, sizeof key, "GC_DeviceDriveParam_PrintingSignal_output");
-    sc_set(key, &deviceIndex, sizeof deviceIndex);
+    int32_t v_ = (int32_t)deviceIndex;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1706,7 +1733,8 @@ EXPORT int32_t GC_FeatherMode_Set(int32_t mode)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_FeatherMode");
-    sc_set(key, &mode, sizeof mode);
+    int32_t v_ = (int32_t)mode;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1732,7 +1760,8 @@ EXPORT int32_t GC_FeatherNozzlePercent_Set(int32_t percent)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_FeatherNozzlePercent");
-    sc_set(key, &percent, sizeof percent);
+    int32_t v_ = (int32_t)percent;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1758,7 +1787,8 @@ EXPORT int32_t GC_FeatherNozzleType_Set(int32_t type)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_FeatherNozzleType");
-    sc_set(key, &type, sizeof type);
+    int32_t v_ = (int32_t)type;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1821,7 +1851,8 @@ EXPORT int32_t GC_HeadSubType_SelectedIndex_Set(int32_t index)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_HeadSubType_SelectedIndex");
-    sc_set(key, &index, sizeof index);
+    int32_t v_ = (int32_t)index;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1945,7 +1976,8 @@ EXPORT int32_t GC_LCDConfig_LcdMode_Set(int32_t lcdMode)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_LCDConfig_LcdMode");
-    sc_set(key, &lcdMode, sizeof lcdMode);
+    int32_t v_ = (int32_t)lcdMode;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -1987,7 +2019,8 @@ EXPORT int32_t GC_Mechanical_HACH_BaseHeadIndex_Set(int32_t lineIndex, int32_t b
 {
     char key[512];
     snprintf(key, sizeof key, "GC_Mechanical_HACH_BaseHeadIndex|%lld", (long long)lineIndex);
-    sc_set(key, &baseHeadIndex, sizeof baseHeadIndex);
+    int32_t v_ = (int32_t)baseHeadIndex;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -2086,7 +2119,8 @@ EXPORT int32_t GC_Mechanical_SurfaceParallel_PrintSpeed_Set(int32_t mode)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_Mechanical_SurfaceParallel_PrintSpeed");
-    sc_set(key, &mode, sizeof mode);
+    int32_t v_ = (int32_t)mode;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -2112,7 +2146,8 @@ EXPORT int32_t GC_Mechanical_SurfaceParallel_Resolution_Set(int32_t mode)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_Mechanical_SurfaceParallel_Resolution");
-    sc_set(key, &mode, sizeof mode);
+    int32_t v_ = (int32_t)mode;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -2271,7 +2306,8 @@ EXPORT int32_t GC_PWCControllerParam_RunAutoHeadProtectProcessor_Set(int32_t run
 {
     char key[512];
     snprintf(key, sizeof key, "GC_PWCControllerParam_RunAutoHeadProtectProcessor");
-    sc_set(key, &run, sizeof run);
+    int32_t v_ = (int32_t)run;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -2288,7 +2324,8 @@ EXPORT int32_t GC_PWCControllerParam_ShowUI_HeadProtect_Set(int32_t showUI_HeadP
 {
     char key[512];
     snprintf(key, sizeof key, "GC_PWCControllerParam_ShowUI_HeadProtect");
-    sc_set(key, &showUI_HeadProtect, sizeof showUI_HeadProtect);
+    int32_t v_ = (int32_t)showUI_HeadProtect;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -2653,7 +2690,8 @@ EXPORT int32_t GC_SpeedValue_Selected_Set(int32_t speedMode, int32_t speedValue)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_SpeedValue_Selected|%lld", (long long)speedMode);
-    sc_set(key, &speedValue, sizeof speedValue);
+    int32_t v_ = (int32_t)speedValue;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -2806,7 +2844,8 @@ EXPORT int32_t GC_XFireResolution_Max_Set(int32_t res)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_XFireResolution_Max");
-    sc_set(key, &res, sizeof res);
+    int32_t v_ = (int32_t)res;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -2850,7 +2889,8 @@ EXPORT int32_t GC_XPrinterResolution_Max_Set(int32_t xMaxResolution)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_XPrinterResolution_Max");
-    sc_set(key, &xMaxResolution, sizeof xMaxResolution);
+    int32_t v_ = (int32_t)xMaxResolution;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -2867,7 +2907,8 @@ EXPORT int32_t GC_XPrinterResolution_Min_Set(int32_t xMinResolution)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_XPrinterResolution_Min");
-    sc_set(key, &xMinResolution, sizeof xMinResolution);
+    int32_t v_ = (int32_t)xMinResolution;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -2893,7 +2934,8 @@ EXPORT int32_t GC_ZAxisParam_Exist_HeadUpDown_Set(int32_t exist)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_ZAxisParam_Exist_HeadUpDown");
-    sc_set(key, &exist, sizeof exist);
+    int32_t v_ = (int32_t)exist;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -2910,7 +2952,8 @@ EXPORT int32_t GC_ZAxisParam_MaximumPos_mm_Set(float maxPos_mm)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_ZAxisParam_MaximumPos_mm");
-    sc_set(key, &maxPos_mm, sizeof maxPos_mm);
+    float v_ = (float)maxPos_mm;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -2927,7 +2970,8 @@ EXPORT int32_t GC_ZAxisParam_MeasureHeight_Position_Offset_X_mm_Set(float offset
 {
     char key[512];
     snprintf(key, sizeof key, "GC_ZAxisParam_MeasureHeight_Position_Offset_X_mm");
-    sc_set(key, &offset, sizeof offset);
+    float v_ = (float)offset;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -2944,7 +2988,8 @@ EXPORT int32_t GC_ZAxisParam_MeasureHeight_Position_Offset_Y_mm_Set(float offset
 {
     char key[512];
     snprintf(key, sizeof key, "GC_ZAxisParam_MeasureHeight_Position_Offset_Y_mm");
-    sc_set(key, &offset, sizeof offset);
+    float v_ = (float)offset;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -2961,7 +3006,8 @@ EXPORT int32_t GC_ZAxisParam_MoveZBeforePrint_Set(int32_t moveZBeforePrint)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_ZAxisParam_MoveZBeforePrint");
-    sc_set(key, &moveZBeforePrint, sizeof moveZBeforePrint);
+    int32_t v_ = (int32_t)moveZBeforePrint;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -2978,7 +3024,8 @@ EXPORT int32_t GC_ZAxisParam_OriginPos_pulse_Set(int32_t originPos_pulse)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_ZAxisParam_OriginPos_pulse");
-    sc_set(key, &originPos_pulse, sizeof originPos_pulse);
+    int32_t v_ = (int32_t)originPos_pulse;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -2995,7 +3042,8 @@ EXPORT int32_t GC_ZAxisParam_PrintHeight_mm_Set(float printHeight_mm)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_ZAxisParam_PrintHeight_mm");
-    sc_set(key, &printHeight_mm, sizeof printHeight_mm);
+    float v_ = (float)printHeight_mm;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 
@@ -3012,6 +3060,7 @@ EXPORT int32_t GC_ZAxisParam_PulsePerInch_Z_Set(int32_t pulsePerInch)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_ZAxisParam_PulsePerInch_Z");
-    sc_set(key, &pulsePerInch, sizeof pulsePerInch);
+    int32_t v_ = (int32_t)pulsePerInch;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }

@@ -402,10 +402,8 @@ def gen_fn(fn, byname):
             body.append('    (void)key;')
             body += ret_ok(fn)
     elif is_set:
-        partner = byname.get(re.sub(r'Set$', 'Get', name))
-        nkey = len(split_params(partner)[0]) if partner else max(0, len(ins) - 1)
-        if partner and not split_params(partner)[2] and not split_params(partner)[1] and len(ins) > nkey + 1:
-            nkey = len(ins) - 1
+        partner = byname.get(re.sub(r'Set$', 'Get', name)) or byname.get(re.sub(r'_?Set$', '_Get', name))
+        nkey = len(split_params(partner)[0]) if partner else (len(ins) if arrays else max(0, len(ins) - 1))
         keyps, vals = ins[:nkey], ins[nkey:]
         body += key_code(fn, base, keyps)
         pel = partner.elem if partner else None
@@ -432,7 +430,10 @@ def gen_fn(fn, byname):
             elif v['kind'] == 'ptr':
                 body.append('    sc_set(key, &%s, sizeof %s);' % (v['cname'], v['cname']))
             else:
-                body.append('    sc_set(key, &%s, sizeof %s);' % (v['cname'], v['cname']))
+                # stored as the type its getter answers
+                gt = getter_type(partner) or v['ctype']
+                body.append('    %s v_ = (%s)%s;' % (gt, gt, v['cname']))
+                body.append('    sc_set(key, &v_, sizeof v_);')
             for n, w in enumerate(vals[1:]):
                 if w['kind'] in ('num', 'bool'):
                     body.append('    { char k2[600]; snprintf(k2, sizeof k2, "%%s#%d", key); sc_set(k2, &%s, sizeof %s); }' % (n + 1, w['cname'], w['cname']))
@@ -458,6 +459,17 @@ def gen_fn(fn, byname):
     else:
         body += ret_ok(fn)
     return '%s\n{\n%s\n}\n' % (fn.decl(), '\n'.join(body))
+
+
+def getter_type(getter):
+    """The scalar C type a getter answers (its first ref output, else its return), or None."""
+    if not getter:
+        return None
+    outs = split_params(getter)[1]
+    if outs:
+        o = outs[0]
+        return o['ctype'][:-1].strip() if o['kind'] in ('num', 'bool') else None
+    return getter.ret if getter.retkind in ('num', 'bool') else None
 
 
 def out_fill(o, n, name):
