@@ -33,7 +33,14 @@ namespace Pelvilia.Tests.Native
                 if (!_started)
                 {
                     Init_NativeALL.Initialize();
-                    PrintQueueManager.Instance.StartThread();
+                    try
+                    {
+                        PrintQueueManager.Instance.StartThread();
+                    }
+                    catch (ThreadStateException)
+                    {
+                        // Already started by another test of this run: the queue runs once a process.
+                    }
                     _started = true;
                 }
             }
