@@ -65,6 +65,7 @@ int  sc_print_abort(void);
 int  sc_print_end(void);
 int  sc_print_is_abort(void);
 float sc_print_percent(void);
+int32_t sc_print_used_ms(void);   /* how long the last print took */
 
 /* A state passed through and back to Ready (cleaning, moves). */
 void sc_pass_through(int32_t status, int ms);

@@ -275,11 +275,18 @@ static volatile int32_t status = PS_Offline;
 static int first_ready = 1;
 #define INIT_READY_MS 1000
 
+static pthread_mutex_t s_lock = PTHREAD_MUTEX_INITIALIZER;
+
+/* Changes are posted in the order they are made. */
 EXPORT void sc_status_set(int32_t s)
 {
     unsigned char d[13];                      /* SPrinterStatusData, Pack = 1 */
     int32_t zero = 0;
-    if (status == s) return;
+    pthread_mutex_lock(&s_lock);
+    if (status == s) {
+        pthread_mutex_unlock(&s_lock);
+        return;
+    }
     status = s;
     memset(d, 0, sizeof d);
     memcpy(d, &s, 4);
@@ -288,6 +295,7 @@ EXPORT void sc_status_set(int32_t s)
     memcpy(d + 5, &zero, 4);
     memcpy(d + 9, &zero, 4);
     sc_post(MSG_PrinterStatus, d, sizeof d);
+    pthread_mutex_unlock(&s_lock);
 }
 
 EXPORT int32_t sc_status_get(void) { return status; }
@@ -296,8 +304,10 @@ EXPORT void sc_status_set_detail(const void *detail)
 {
     int32_t s;
     memcpy(&s, detail, 4);
+    pthread_mutex_lock(&s_lock);
     status = s;
     sc_post(MSG_PrinterStatus, detail, 13);
+    pthread_mutex_unlock(&s_lock);
 }
 
 static void sleep_ms(int ms);
@@ -358,12 +368,15 @@ EXPORT void sc_pass_through(int32_t s, int ms)
 static pthread_mutex_t p_lock = PTHREAD_MUTEX_INITIALIZER;
 static volatile int p_running, p_paused, p_abort;
 static volatile float p_percent;
+static volatile int32_t p_used_ms;
 #define PRINT_STEPS 20
 #define PRINT_STEP_MS 50
 
 static void *print_proc(void *arg)
 {
+    struct timespec t0, t1;
     (void)arg;
+    clock_gettime(CLOCK_MONOTONIC, &t0);
     sc_status_set(PS_Printing);
     sc_post(MSG_Print_Start, NULL, 0);
     for (int i = 1; i <= PRINT_STEPS && !p_abort; i++) {
@@ -374,6 +387,8 @@ static void *print_proc(void *arg)
         sc_post(MSG_PrintPercent_Changed, NULL, 0);
     }
     if (p_abort) sc_status_set(PS_Printing_Cancel);
+    clock_gettime(CLOCK_MONOTONIC, &t1);
+    p_used_ms = (int32_t)((t1.tv_sec - t0.tv_sec) * 1000 + (t1.tv_nsec - t0.tv_nsec) / 1000000);
     sc_post(MSG_Print_End, NULL, 0);
     pthread_mutex_lock(&p_lock);
     p_running = 0;
@@ -423,6 +438,7 @@ EXPORT int sc_print_abort(void)
 EXPORT int sc_print_end(void) { return 1; }
 EXPORT int sc_print_is_abort(void) { return p_abort; }
 EXPORT float sc_print_percent(void) { return p_percent; }
+EXPORT int32_t sc_print_used_ms(void) { return p_used_ms; }
 
 /* ---- motor positions (EMotorIdType: X 1, Y 2, Z 3, M4 4, M5 5, M6 6), in pulses ---- */
 
