@@ -12,8 +12,7 @@
 static int exists_w(const uint16_t *path)
 {
     char a[1024];
-    sc_w2a(path, a, sizeof a);
-    return a[0] && access(a, F_OK) == 0;
+    return sc_file_exists(sc_w2a(path, a, sizeof a));
 }
 
 EXPORT uint8_t DPI_Print_Begin(int32_t printType, void *detailParam)

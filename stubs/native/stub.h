@@ -32,6 +32,7 @@ int  sc_fill_key(const char *key, int elemSize, const void *def, int defCount, v
 /* RIP files: an existing file is a job 254 x 127 mm at 720 dpi, 2 bits, 4 colours (Y M C K). */
 enum { RIP_WIDTH = 7200, RIP_HEIGHT = 3600, RIP_BITS = 2, RIP_DPI = 720, RIP_COLORS = 4, RIP_PASS = 4 };
 int  sc_file_exists(const char *path);
+const char *sc_path(const uint16_t *w, char *out, int size);   /* backslashes to slashes */
 int  sc_rip_job_info(const char *path, void *info, int size);   /* SRipJobInfo; 0 when no file */
 
 /* Text helpers: UTF-16 to UTF-8 for keys, and ASCII to UTF-16. */

@@ -118,9 +118,22 @@ EXPORT int sc_fill_key(const char *key, int elemSize, const void *def, int defCo
 
 /* ---- RIP files: the stand-ins read no image data; an existing file is a job of these figures ---- */
 
+/* A Windows path as the program may give it: backslashes become slashes. */
+EXPORT const char *sc_path(const uint16_t *w, char *out, int size)
+{
+    sc_w2a(w, out, size);
+    for (char *p = out; *p; p++) if (*p == '\\') *p = '/';
+    return out;
+}
+
 EXPORT int sc_file_exists(const char *path)
 {
-    return path && path[0] && access(path, F_OK) == 0;
+    char p[1024];
+    int i;
+    if (!path || !path[0]) return 0;
+    for (i = 0; path[i] && i < (int)sizeof p - 1; i++) p[i] = path[i] == '\\' ? '/' : path[i];
+    p[i] = 0;
+    return access(p, F_OK) == 0;
 }
 
 EXPORT int sc_rip_job_info(const char *path, void *info, int size)
