@@ -15,14 +15,16 @@ namespace Pelvilia.Tests.UICommon
     internal sealed class UiPump : IDisposable
     {
         private readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer();
-        private readonly DialogResult _answer;
+
+        /// <summary> The answer given to each message box. </summary>
+        public DialogResult Answer { get; set; }
 
         /// <summary> The texts of the message boxes shown while this pump was alive, in order. </summary>
         public List<string> MessageBoxTexts { get; } = new List<string>();
 
         public UiPump(DialogResult answer = DialogResult.OK)
         {
-            _answer = answer;
+            Answer = answer;
             _timer.Interval = 50;
             _timer.Tick += (s, e) => CloseMessageBoxes();
             _timer.Start();
@@ -34,7 +36,7 @@ namespace Pelvilia.Tests.UICommon
             {
                 FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                 MessageBoxTexts.Add(text != null ? (string)text.GetValue(box) : box.Text);
-                box.DialogResult = _answer;
+                box.DialogResult = Answer;
                 box.Close();
             }
         }
