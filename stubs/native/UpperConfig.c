@@ -319,8 +319,9 @@ EXPORT int32_t UC_JobInformation_PassNum_Get(void *jobInformation)
 EXPORT uint8_t UC_JobInformation_PassNum_Set(void *jobInformation, int32_t passNum, uint8_t serialize)
 {
     char key[512];
-    snprintf(key, sizeof key, "UC_JobInformation_PassNum");
-    sc_set(key, jobInformation, (int)passNum * 4);
+    snprintf(key, sizeof key, "UC_JobInformation_PassNum|%p", jobInformation);
+    int32_t v_ = (int32_t)passNum;
+    sc_set(key, &v_, sizeof v_);
     return 1;
 }
 

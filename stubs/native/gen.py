@@ -239,7 +239,6 @@ DEFAULTS = {
     'GC_CaliConfig_Step_ColorNozzleCount': '180',
     'GC_CaliConfig_Step_BaseStepHeadNozzleCount_Current': '180',
     'GC_CaliConfig_Step_BaseStepHeadNozzleCount_Max': '180',
-    'GC_CaliInfo_Step_PulsePerInch': '10000',
     'GC_VelreVia_MaxTime_us': '100',
     'GC_VelreVia_MaxVoltage_v': '40',
     'GC_VelreVia_MinVoltage_v': '0',
@@ -325,7 +324,7 @@ def split_params(fn):
             i += 2
             continue
         if p['kind'] == 'ptr' and not p['mod'] and nxt and nxt['kind'] == 'num' and not nxt['mod'] \
-                and re.search(r'count|len|size|num', nxt['name'], re.I):
+                and re.search(r'(count|len|length|size)$', nxt['name'], re.I):
             arrays.append((p, nxt))
             i += 2
             continue
