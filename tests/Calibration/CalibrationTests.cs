@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Pelvilia.Pcs.DataType;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Tools;
+using Pelvilia.Pcs.DataType.Tools.Value_VS_Name;
 using Pelvilia.Pcs.UI.Calibration;
 using Pelvilia.Pcs.UI.Calibration.Horizontal;
 using Pelvilia.Tests.UICommon;
@@ -62,6 +63,61 @@ namespace Pelvilia.Tests.Calibration
             public void Dispose()
             {
                 MsgProcessor.Instance.Event_Message -= _callback;
+            }
+        }
+
+        [Fact]
+        public void AHorizontalValueIsAddedToTheStoredValueOfItsOwnUnitOnly()
+        {
+            using (var pump = new UiPump())
+            using (var form = new CalibrationForm())
+            {
+                form.Show();
+                var horizontal = OpenPanel<CalibrationControl_Horizontal>(form, c => c.ButtonHorizontal);
+                var panel = horizontal.UniDirControl_Left2Right;
+                List<NumericUpDown> boxes = panel.ValueControlList.Where(b => b.Enabled).ToList();
+                Assert.True(boxes.Count >= 2, "units: " + boxes.Count);
+
+                SCaliParam_Horizontal param = new SCaliParam_Horizontal();
+                GlobalConfigDLL.CaliConfig_Horizon_Param_Get(ref param);
+                var key = new SHorizonCaliInfo_Key { xResolution = param.xResolution, speed = GlobalConfigDLL.SpeedValue_Selected_Get(param.speedMode), waveformMode = param.waveformMode };
+                Func<int, SHorizonCaliInfo_Unit> read = unitId =>
+                {
+                    var unit = new SHorizonCaliInfo_Unit { unitId = unitId };
+                    GlobalConfigDLL.CaliInfo_Horizon_UnitInfo_Get_ByUnitId(ref key, ref unit);
+                    return unit;
+                };
+                int[] unitIds = boxes.Select(b => ((HorizonData_Unit)b.Tag).UnitId).ToArray();
+                SHorizonCaliInfo_Unit[] before = unitIds.Select(read).ToArray();
+
+                // Only the first unit gets a value; the others are left at 0.
+                boxes[0].Value = 7;
+                panel.CalibrationApplyPrintButtonControl.Button_Apply.PerformClick();
+
+                SHorizonCaliInfo_Unit[] after = unitIds.Select(read).ToArray();
+                Assert.Equal(before[0].left2Right + 7, after[0].left2Right);
+                Assert.Equal(before[0].right2Left, after[0].right2Left);
+                for (int i = 1; i < unitIds.Length; i++)
+                {
+                    Assert.Equal(before[i].left2Right, after[i].left2Right);
+                }
+                // The labels show the stored values again and the boxes start from 0.
+                Assert.True(UiPump.WaitFor(() => boxes.All(b => b.Value == 0)));
+                Control label = panel.LabelControlList[panel.ValueControlList.IndexOf(boxes[0])];
+                Assert.Contains(" " + after[0].left2Right + " +", label.Text);
+
+                // Another speed in the setting panel above is another set of values: the labels
+                // show what is stored under it, not the value just applied.
+                EPrintSpeedMode other = param.speedMode == EPrintSpeedMode.High ? EPrintSpeedMode.Low : EPrintSpeedMode.High;
+                Assert.True(GlobalConfigDLL.SpeedValue_Selected_Set(other, key.speed + 100));
+                ComboBox speed = horizontal.HorizontalSettingControl.Speed_Control;
+                speed.SelectedItem = speed.Items.Cast<Value_vs_DisplayName>().Single(i => (EPrintSpeedMode)i.Value == other);
+                GlobalConfigDLL.CaliConfig_Horizon_Param_Get(ref param);
+                Assert.Equal(other, param.speedMode);
+                key.speed = key.speed + 100;
+                Assert.True(UiPump.WaitFor(() => label.Text.Contains(" " + read(unitIds[0]).left2Right + " +")), label.Text);
+                Assert.NotEqual(after[0].left2Right, read(unitIds[0]).left2Right);
+                Assert.Empty(pump.MessageBoxTexts);
             }
         }
 
