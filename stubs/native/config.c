@@ -1163,8 +1163,8 @@ EXPORT int32_t GC_CaliConfig_Step_CaliPassNum_SupportList_Get(void *buffer, int3
 {
     char key[512];
     snprintf(key, sizeof key, "GC_CaliConfig_Step_CaliPassNum_SupportList");
-    static const int32_t def0[] = { 1 };
-    if (!sc_fill_key(key, 4, def0, 1, buffer, num)) return 0;
+    static const int32_t def0[] = { 1, 2, 4 };
+    if (!sc_fill_key(key, 4, def0, 3, buffer, num)) return 0;
     return 1;
 }
 
@@ -1354,8 +1354,8 @@ EXPORT int32_t GC_ColorGroup_CustomColorRipInfo_Get(const char *colorGroupKey, v
 {
     char key[512];
     snprintf(key, sizeof key, "GC_ColorGroup_CustomColorRipInfo|%s", (colorGroupKey ? colorGroupKey : ""));
-    static const int32_t def0[] = { 1 };
-    if (!sc_fill_key(key, 4, def0, 1, buffer, capability)) return 0;
+    static const int32_t def0[] = { 1, 2, 3, 4 };
+    if (!sc_fill_key(key, 4, def0, 4, buffer, capability)) return 0;
     return 1;
 }
 
@@ -1616,7 +1616,7 @@ EXPORT int32_t GC_DPOption_ColorCount_SupportList_Get(void *buffer, int32_t*num)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_DPOption_ColorCount_SupportList");
-    static const int32_t def0[] = { 1 };
+    static const int32_t def0[] = { 4 };
     if (!sc_fill_key(key, 4, def0, 1, buffer, num)) return 0;
     return 1;
 }
@@ -1785,8 +1785,8 @@ EXPORT int32_t GC_FeatherNozzlePercent_SupportList_Get(void *buffer, int32_t*cou
 {
     char key[512];
     snprintf(key, sizeof key, "GC_FeatherNozzlePercent_SupportList");
-    static const int32_t def0[] = { 1 };
-    if (!sc_fill_key(key, 4, def0, 1, buffer, count)) return 0;
+    static const int32_t def0[] = { 0, 25, 50 };
+    if (!sc_fill_key(key, 4, def0, 3, buffer, count)) return 0;
     return 1;
 }
 
@@ -1958,8 +1958,8 @@ EXPORT int32_t GC_JobBit_SupportList_Get(void *buffer, int32_t*nPrinterCount)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_JobBit_SupportList");
-    static const int32_t def0[] = { 1 };
-    if (!sc_fill_key(key, 4, def0, 1, buffer, nPrinterCount)) return 0;
+    static const int32_t def0[] = { 1, 2 };
+    if (!sc_fill_key(key, 4, def0, 2, buffer, nPrinterCount)) return 0;
     return 1;
 }
 
@@ -2001,8 +2001,8 @@ EXPORT int32_t GC_Mechanical_ColorAlignment_ColorIndexList_Get(void *buffer, int
 {
     char key[512];
     snprintf(key, sizeof key, "GC_Mechanical_ColorAlignment_ColorIndexList");
-    static const int32_t def0[] = { 1 };
-    if (!sc_fill_key(key, 4, def0, 1, buffer, num)) return 0;
+    static const int32_t def0[] = { 0, 1, 2, 3 };
+    if (!sc_fill_key(key, 4, def0, 4, buffer, num)) return 0;
     return 1;
 }
 
@@ -2144,8 +2144,8 @@ EXPORT int32_t GC_Mechanical_SurfaceParallel_ResolutionList_Get(void *buffer, in
 {
     char key[512];
     snprintf(key, sizeof key, "GC_Mechanical_SurfaceParallel_ResolutionList");
-    static const int32_t def0[] = { 1 };
-    if (!sc_fill_key(key, 4, def0, 1, buffer, num)) return 0;
+    static const int32_t def0[] = { 360, 720 };
+    if (!sc_fill_key(key, 4, def0, 2, buffer, num)) return 0;
     return 1;
 }
 
@@ -2552,8 +2552,8 @@ EXPORT int32_t GC_PurgeInk_ColorCodeList_Get(void *buffer, int32_t*count)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_PurgeInk_ColorCodeList");
-    static const int32_t def0[] = { 1 };
-    if (!sc_fill_key(key, 4, def0, 1, buffer, count)) return 0;
+    static const int32_t def0[] = { 1, 2, 3, 4 };
+    if (!sc_fill_key(key, 4, def0, 4, buffer, count)) return 0;
     return 1;
 }
 
@@ -2733,8 +2733,8 @@ EXPORT int32_t GC_SpitModeInfo_ColorCodeList_Get(void *buffer, int32_t*count)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_SpitModeInfo_ColorCodeList");
-    static const int32_t def0[] = { 1 };
-    if (!sc_fill_key(key, 4, def0, 1, buffer, count)) return 0;
+    static const int32_t def0[] = { 1, 2, 3, 4 };
+    if (!sc_fill_key(key, 4, def0, 4, buffer, count)) return 0;
     return 1;
 }
 
@@ -2790,8 +2790,8 @@ EXPORT int32_t GC_SupportPassNumList_Get(int32_t xJobResolution, int32_t yJobRes
 {
     char key[512];
     snprintf(key, sizeof key, "GC_SupportPassNumList|%lld|%lld", (long long)xJobResolution, (long long)yJobResolution);
-    static const int32_t def0[] = { 1 };
-    if (!sc_fill_key(key, 4, def0, 1, buffer, count)) return 0;
+    static const int32_t def0[] = { 1, 2, 4 };
+    if (!sc_fill_key(key, 4, def0, 3, buffer, count)) return 0;
     return 1;
 }
 
@@ -2804,7 +2804,7 @@ EXPORT int32_t GC_VelreVia_HeadIndexList_Get(void *buffer, int32_t*count)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_VelreVia_HeadIndexList");
-    static const int32_t def0[] = { 1 };
+    static const int32_t def0[] = { 0 };
     if (!sc_fill_key(key, 4, def0, 1, buffer, count)) return 0;
     return 1;
 }
@@ -2842,8 +2842,8 @@ EXPORT int32_t GC_VelreVia_UnitIndexList_Get(int32_t headIndex, void *buffer, in
 {
     char key[512];
     snprintf(key, sizeof key, "GC_VelreVia_UnitIndexList|%lld", (long long)headIndex);
-    static const int32_t def0[] = { 1 };
-    if (!sc_fill_key(key, 4, def0, 1, buffer, count)) return 0;
+    static const int32_t def0[] = { 0, 1, 2, 3 };
+    if (!sc_fill_key(key, 4, def0, 4, buffer, count)) return 0;
     return 1;
 }
 
@@ -2869,7 +2869,7 @@ EXPORT int32_t GC_XFireResolution_Max_SupportList_Get(void *buffer, int32_t*num)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_XFireResolution_Max_SupportList");
-    static const int32_t def0[] = { 1 };
+    static const int32_t def0[] = { 720 };
     if (!sc_fill_key(key, 4, def0, 1, buffer, num)) return 0;
     return 1;
 }
@@ -2887,8 +2887,8 @@ EXPORT int32_t GC_XJobResolution_SupportList_Get(void *buffer, int32_t*num)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_XJobResolution_SupportList");
-    static const int32_t def0[] = { 1 };
-    if (!sc_fill_key(key, 4, def0, 1, buffer, num)) return 0;
+    static const int32_t def0[] = { 360, 720 };
+    if (!sc_fill_key(key, 4, def0, 2, buffer, num)) return 0;
     return 1;
 }
 
@@ -2932,8 +2932,8 @@ EXPORT int32_t GC_YJobResolution_SupportList_Get(void *buffer, int32_t*num)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_YJobResolution_SupportList");
-    static const int32_t def0[] = { 1 };
-    if (!sc_fill_key(key, 4, def0, 1, buffer, num)) return 0;
+    static const int32_t def0[] = { 360, 720 };
+    if (!sc_fill_key(key, 4, def0, 2, buffer, num)) return 0;
     return 1;
 }
 

@@ -244,6 +244,23 @@ DEFAULTS = {
     'GC_VelreVia_MinVoltage_v': '0',
     'GC_Pattern_MaxHeadCountOfColor': '1',
     'GC_SpeedValue_Selected_Job': '1',
+    # support lists: the RIP job of stub.h (720 dpi, 2 bits, 4 passes, 4 colours) is among them
+    'GC_XJobResolution_SupportList_Get': [360, 720],
+    'GC_YJobResolution_SupportList_Get': [360, 720],
+    'GC_XFireResolution_Max_SupportList_Get': [720],
+    'GC_Mechanical_SurfaceParallel_ResolutionList_Get': [360, 720],
+    'GC_SupportPassNumList_Get': [1, 2, 4],
+    'GC_CaliConfig_Step_CaliPassNum_SupportList_Get': [1, 2, 4],
+    'GC_JobBit_SupportList_Get': [1, 2],
+    'GC_DPOption_ColorCount_SupportList_Get': [4],
+    'GC_FeatherNozzlePercent_SupportList_Get': [0, 25, 50],
+    # the head layout of config.c: one head (index 0) of four units, colours Y M C K
+    'GC_VelreVia_HeadIndexList_Get': [0],
+    'GC_VelreVia_UnitIndexList_Get': [0, 1, 2, 3],
+    'GC_Mechanical_ColorAlignment_ColorIndexList_Get': [0, 1, 2, 3],
+    'GC_PurgeInk_ColorCodeList_Get': [1, 2, 3, 4],
+    'GC_SpitModeInfo_ColorCodeList_Get': [1, 2, 3, 4],
+    'GC_ColorGroup_CustomColorRipInfo_Get': [1, 2, 3, 4],
     # every EPWCOperationType but None
     'GC_PWCConfigTool_AvailableOperationList_Get': list(range(1, 18)),
     'GC_GeneralConfigTool_AvailableOperationList_Get': list(range(1, 18)),
