@@ -67,6 +67,45 @@ namespace Pelvilia.Tests.Calibration
         }
 
         [Fact]
+        public void AStepCorrectionAppliedIsWhatTheConfigReadsBackAndPrintsTheStepPattern()
+        {
+            using (var pump = new UiPump())
+            using (var watch = new PrintWatch())
+            using (var form = new CalibrationForm())
+            {
+                form.Show();
+                var step = OpenPanel<CalibrationControl_Step>(form, c => c.ButtonStep).CalibrationControl_Step_Normal;
+                Assert.False(step.UseNozzleFeatherMode.Checked);
+
+                // The stored step record of the selected pass count: 100 nozzles and 5 tenths, 10050 pulses.
+                int key = DataProcessCommonDLL.StepHeadNozzle_Get(GlobalConfigDLL.CaliConfig_Step_ColorNozzleCount(), (int)step.PassNum_ComboBox.SelectedItem, 0);
+                var record = new SSingleStepParam { headNozzle = key, pulse = 10050 * key / 100, correctDetailNozzle = 5 * key / 100 };
+                Assert.True(GlobalConfigDLL.CaliInfo_Step_StepParam_Set(ref record));
+
+                // The user measures 1.5 nozzles more and applies it: the record keeps its nozzle
+                // count and takes the pulses of the corrected step, the tenths folded in.
+                step.CorrectStep_Control.Value = 1.5m;
+                step.CalibrationApplyPrintButtonControl.Button_Apply.PerformClick();
+                var stored = new SSingleStepParam();
+                Assert.True(GlobalConfigDLL.CaliInfo_Step_StepParam_Get(key, ref stored));
+                double expected = record.pulse / (record.headNozzle + record.correctDetailNozzle / 10.0 + 1.5) * record.headNozzle;
+                Assert.Equal(key, stored.headNozzle);
+                Assert.Equal(0, stored.correctDetailNozzle);
+                Assert.InRange(stored.pulse, (int)expected - 1, (int)expected + 1);
+                Assert.Equal(0m, step.CorrectStep_Control.Value);
+                Assert.Equal((int)(stored.pulse / ((double)stored.headNozzle / GlobalConfigDLL.CartInfo_HeadResolution_Y_Get())), (int)step.PulsePerInch_Control.Value);
+
+                // Print sends the step of the selected pass count and prints the pattern.
+                step.CalibrationApplyPrintButtonControl.Button_Print.PerformClick();
+                var normal = new SStepConfig_Normal();
+                Assert.True(GlobalConfigDLL.CaliConfig_Step_Normal_Get(ref normal));
+                Assert.Equal(key, normal.headNozzleOfStep);
+                Assert.True(UiPump.WaitFor(() => watch.Ended > 0 && PrintQueueManager.Instance.PrintQueueThreadStatus == CustomThreadStatus.Stop, 20000));
+                Assert.Empty(pump.MessageBoxTexts);
+            }
+        }
+
+        [Fact]
         public void AHorizontalValueIsAddedToTheStoredValueOfItsOwnUnitOnly()
         {
             using (var pump = new UiPump())
