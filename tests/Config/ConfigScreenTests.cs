@@ -1,10 +1,13 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using Pelvilia.Pcs.DataType.Config.PWC;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.Tools.Value_VS_Name;
+using Pelvilia.Pcs.UI.Common.Tools;
 using Pelvilia.Pcs.UI.Config;
 using Pelvilia.Pcs.UI.Config.Global;
+using Pelvilia.Pcs.UI.Config.PWC.Tools;
 using Xunit;
 
 namespace Pelvilia.Tests.Config
@@ -14,6 +17,112 @@ namespace Pelvilia.Tests.Config
     /// </summary>
     public class ConfigScreenTests
     {
+        /// <summary>
+        /// Answers the next modal dialog of type T (a form shown with ShowDialog, or a message
+        /// box) from the dialog's own message loop, as the user would.
+        /// </summary>
+        private static void Answer<T>(Action<T> answer) where T : Form
+        {
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal);
+                if (dialog != null)
+                {
+                    Application.Idle -= idle;
+                    answer(dialog);
+                }
+            };
+            Application.Idle += idle;
+        }
+
+        private static void AnswerMessageBox(DialogResult result)
+        {
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                if (box != null)
+                {
+                    Application.Idle -= idle;
+                    box.DialogResult = result;
+                }
+            };
+            Application.Idle += idle;
+        }
+
+        /// <summary> The wait times of the steps the config holds for the variant, in order. </summary>
+        private static uint[] WaitSteps(EPWCConfigCleanType cleanType, int variant)
+        {
+            int count = GlobalConfigDLL.PWCConfigTool_OperationParam_Count(cleanType, variant);
+            return Enumerable.Range(0, count).Select(i =>
+            {
+                PWCSubOperationParam param = null;
+                Assert.True(GlobalConfigDLL.PWCConfigTool_OperationParam_Get(cleanType, variant, i, ref param));
+                Assert.Equal(EPWCOperationType.Wait, param.Type);
+                return param.CommonParam_Get<SPWCWaitParam>().duration_ms;
+            }).ToArray();
+        }
+
+        /// <summary> Add, as the user does it: the type dialog, then the step dialog. </summary>
+        private static void AddWaitStep(PWCConfigToolControl tool, uint duration_ms)
+        {
+            Answer<SelectPWCOperationTypeForm>(select =>
+            {
+                var combo = select.SelectPWCOperationTypeControl.OperationType_ComboBox;
+                combo.SelectedItem = combo.Items.Cast<Value_vs_DisplayName>().Single(i => (EPWCOperationType)i.Value == EPWCOperationType.Wait);
+                select.Button_OK.PerformClick();
+                Answer<PwcOperationForm>(step =>
+                {
+                    step.PwcOperationControl_Wait.Duration_ms = duration_ms;
+                    step.Button_OK.PerformClick();
+                });
+            });
+            tool.OperationButton_Add.PerformClick();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void AStepAddedMovedAndRemovedInTheCleanToolIsWhatTheConfigHolds()
+        {
+            using (var form = new PWCConfigToolForm())
+            {
+                form.Show();
+                Application.DoEvents();
+                var tool = form.Controls.OfType<PWCConfigToolControl>().Single();
+                var cleanType = (EPWCConfigCleanType)((Value_vs_DisplayName)tool.PwcConfigCleanType_Control.SelectedItem).Value;
+
+                // A variant of the clean type to hold the steps.
+                string name = "Test" + Guid.NewGuid().ToString("N").Substring(0, 6);
+                Assert.False(GlobalConfigDLL.PWCConfigTool_CleanParam_Exist(cleanType, name));
+                Answer<Form_AddMemo>(memo =>
+                {
+                    memo.AddMemoControl.Memo_Control.Text = name;
+                    memo.DialogResult = DialogResult.OK;
+                });
+                tool.ButtonAdd_SubClean.PerformClick();
+                Application.DoEvents();
+                int variant = tool.PwcConfigCleanType_Sub_ListView.SelectedIndices[0];
+                Assert.Equal(name, GlobalConfigDLL.PWCConfigTool_NameKey_Get(cleanType, variant));
+
+                AddWaitStep(tool, 100);
+                AddWaitStep(tool, 200);
+                Assert.Equal(new uint[] { 100, 200 }, WaitSteps(cleanType, variant));
+
+                // The new step is selected; moving it up puts it first.
+                tool.OperationButton_MoveUp.PerformClick();
+                Application.DoEvents();
+                Assert.Equal(new uint[] { 200, 100 }, WaitSteps(cleanType, variant));
+
+                // The moved step stays selected; removing it after the question leaves the other.
+                AnswerMessageBox(DialogResult.OK);
+                tool.OperationButton_Delete.PerformClick();
+                Application.DoEvents();
+                Assert.Equal(new uint[] { 100 }, WaitSteps(cleanType, variant));
+                Assert.Single(tool.CleanOperation_ListView.Items);
+            }
+        }
+
         [Fact]
         public void AJumpWhiteSettingChangedInTheAdvancedSettingsIsWhatTheConfigReadsBack()
         {
@@ -42,7 +151,7 @@ namespace Pelvilia.Tests.Config
         }
 
         [Fact]
-        public void TheNetworkFormOffersOnlyTheNineMacAddressesAndStoresTheOneChosen()
+        public void TheNetworkFormOffersOnlyTheNineMacAddressesAndStoresTheOneChosenOnTheBoardToo()
         {
             using (var form = new NetworkConfigForm())
             {
@@ -60,6 +169,10 @@ namespace Pelvilia.Tests.Config
                 EMacAddress chosen = FirstConfigDLL.NetworkCommon_SoftwareMac_Address_Get() == EMacAddress.Mac_3 ? EMacAddress.Mac_4 : EMacAddress.Mac_3;
                 mac.SoftwareMacAddress_Control.SelectedItem = chosen;
                 Assert.Equal(chosen, FirstConfigDLL.NetworkCommon_SoftwareMac_Address_Get());
+                // In the fixed mode the board follows the software address.
+                EMacAddress board = EMacAddress.None;
+                Assert.True(Command_CommonDLL.BoardMac_Read(ref board, 1000, IntPtr.Zero));
+                Assert.Equal(chosen, board);
             }
         }
     }
