@@ -1925,8 +1925,8 @@ EXPORT int32_t GC_InkSensor_SubTank_InkTankParamList_Get(void *buffer, int32_t*c
 {
     char key[512];
     snprintf(key, sizeof key, "GC_InkSensor_SubTank_InkTankParamList");
-    static const uint8_t def0[16];
-    if (!sc_fill_key(key, 16, def0, 1, buffer, count)) return 0;
+    static const uint8_t def0[] = { 1, 0, 0, 0, 0, 0, 0, 0, 20, 0, 0, 0, 60, 0, 0, 0, 2, 0, 0, 0, 1, 0, 0, 0, 20, 0, 0, 0, 60, 0, 0, 0, 3, 0, 0, 0, 2, 0, 0, 0, 20, 0, 0, 0, 60, 0, 0, 0, 4, 0, 0, 0, 3, 0, 0, 0, 20, 0, 0, 0, 60, 0, 0, 0 };
+    if (!sc_fill_key(key, 16, def0, 4, buffer, count)) return 0;
     return 1;
 }
 

@@ -261,6 +261,8 @@ DEFAULTS = {
     'GC_PurgeInk_ColorCodeList_Get': [1, 2, 3, 4],
     'GC_SpitModeInfo_ColorCodeList_Get': [1, 2, 3, 4],
     'GC_ColorGroup_CustomColorRipInfo_Get': [1, 2, 3, 4],
+    # SInkTankParam of each colour's sub tank: colorCode, sensorIndex, width and height (pixels)
+    'GC_InkSensor_SubTank_InkTankParamList_Get': [[1, 0, 20, 60], [2, 1, 20, 60], [3, 2, 20, 60], [4, 3, 20, 60]],
     # every EPWCOperationType but None
     'GC_PWCConfigTool_AvailableOperationList_Get': list(range(1, 18)),
     'GC_GeneralConfigTool_AvailableOperationList_Get': list(range(1, 18)),
@@ -391,6 +393,11 @@ def gen_fn(fn, byname):
                     txt = dflt if isinstance(dflt, str) else ''
                     body.append('    static const %s def%d[] = { %s };' % (el[0], n, ', '.join(str(ord(c)) for c in txt) or '0'))
                     body.append('    if (!sc_fill_key(%s, %d, def%d, %d, %s, %s)) return 0;' % (k, el[1], n, len(txt), buf['cname'], ln['cname']))
+                elif el[2] == 'struct' and isinstance(dflt, list):
+                    # struct elements given by their leading 4-byte fields, the rest zero
+                    data = b''.join((b''.join(struct.pack('<f' if isinstance(v, float) else '<i', v) for v in e) + bytes(el[1]))[:el[1]] for e in dflt)
+                    body.append('    static const uint8_t def%d[] = { %s };' % (n, ', '.join(str(b) for b in data) or '0'))
+                    body.append('    if (!sc_fill_key(%s, %d, def%d, %d, %s, %s)) return 0;' % (k, el[1], n, len(dflt), buf['cname'], ln['cname']))
                 elif el[2] == 'struct':
                     body.append('    static const uint8_t def%d[%d];' % (n, el[1]))
                     body.append('    if (!sc_fill_key(%s, %d, def%d, %d, %s, %s)) return 0;' % (k, el[1], n, 1 if dflt != 0 else 0, buf['cname'], ln['cname']))
