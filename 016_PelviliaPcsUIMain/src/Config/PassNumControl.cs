@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using log4net;
 using Pelvilia.Common.Tools;
 using Pelvilia.Common.UI.CustomComboBox.ComboBox_ItemHeight;
 using Pelvilia.Common.UI.Layout;
@@ -12,13 +13,26 @@ namespace Pelvilia.Pcs.UI.Config.Other
 {
     /// <summary>
     /// Pass number of the selected job, chosen from the pass numbers the configuration supports for
-    /// the job's X and Y resolution. Empty and disabled while no job is selected.
+    /// the job's X and Y resolution. Empty and disabled while no job is selected or none is offered.
     /// </summary>
     public class PassNumControl : UserControl
     {
         Label _passNum_Label = null;
         ComboBoxEx _passNum_Control = null;
         PrintJobElement _selectedJobElement = null;
+        private ILog _log;
+        private ILog log
+        {
+            get
+            {
+                if (_log == null)
+                {
+                    string logName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.ToString();
+                    _log = LogManager.GetLogger(logName);
+                }
+                return _log;
+            }
+        }
         private System.ComponentModel.IContainer components = null;
 
         public PassNumControl()
@@ -84,15 +98,33 @@ namespace Pelvilia.Pcs.UI.Config.Other
                 PassNum_Control.Items.Clear();
                 if (_selectedJobElement != null)
                 {
-                    foreach (int passNum in GlobalConfigDLL.SupportPassNumList_Get(_selectedJobElement.XResolution, _selectedJobElement.YResolution))
+                    foreach (int passNum in SupportPassNumList_Get(_selectedJobElement))
                     {
                         PassNum_Control.Items.Add(passNum);
                     }
                     PassNum_Control.SelectedItem = _selectedJobElement.PassNum;
                 }
-                PassNum_Control.Enabled = (_selectedJobElement != null);
+                PassNum_Control.Enabled = (PassNum_Control.Items.Count > 0);
                 PassNum_Control.SelectedIndexChanged += _passNum_Control_SelectedIndexChanged;
             }
+        }
+
+        /// <summary>
+        /// A job of a resolution the printer does not support has no pass numbers to offer: the
+        /// reason is logged and the list stays empty, as it does when the configuration gives none.
+        /// </summary>
+        private int[] SupportPassNumList_Get(PrintJobElement job)
+        {
+            int[] passNumList = null;
+            try
+            {
+                passNumList = GlobalConfigDLL.SupportPassNumList_Get(job.XResolution, job.YResolution);
+            }
+            catch (CustomApplicationException ex)
+            {
+                log.Info(ex.Message);
+            }
+            return passNumList ?? new int[0];
         }
 
         public Label PassNum_Label
