@@ -123,6 +123,22 @@ namespace Pelvilia.Tests.Config
             }
         }
 
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void TheCleanToolTurnsHeadProtectionOffWhileOpenAndBackOnlyIfItWasOn(bool protectedBefore)
+        {
+            Assert.True(PWCControllerDLL.HeadProtect_Enable_Set(protectedBefore));
+            using (var form = new PWCConfigToolForm())
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.False(PWCControllerDLL.HeadProtect_Enable_Get());
+                form.Close();
+            }
+            Assert.Equal(protectedBefore, PWCControllerDLL.HeadProtect_Enable_Get());
+        }
+
         [Fact]
         public void AJumpWhiteSettingChangedInTheAdvancedSettingsIsWhatTheConfigReadsBack()
         {
