@@ -97,7 +97,8 @@ namespace Pelvilia.Pcs.UI.VelreVia
 						b = VelreViaDLL.WriteWave_Start(this.WaveData_List.ToArray(), this.HeadIndex_List.ToArray());
 					break;
 			}
-			this.IsRunning = b;
+			// A write the board has already finished leaves nothing to abort.
+			this.IsRunning = b && VelreViaDLL.WriteWave_IsRunning();
 			if (!b)
 			{
 				this.log.Error("VelreViaDLL.WriteWave_Start(...)");
