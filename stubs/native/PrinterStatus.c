@@ -1,7 +1,7 @@
 /*
  * Stand-in for PrinterStatus.dll, which keeps the printer's status as the boards report it (the
- * boards are a device). Initializing at initialisation, then Ready; Printing while a job prints;
- * each change is posted as a PrinterStatus message (see stubcore.c).
+ * boards are a device). Initializing at initialisation, then Ready 2.5 s later; Printing while a
+ * job prints; each change is posted as a PrinterStatus message (see stubcore.c).
  */
 #include "stub.h"
 #include <stdio.h>

@@ -286,7 +286,7 @@ EXPORT void sc_post_progress(int32_t id, int32_t progressId, int32_t percent)
 
 static volatile int32_t status = PS_Offline;
 static int first_ready = 1;
-#define INIT_READY_MS 1000
+#define INIT_READY_MS 2500   /* after the splash, as the main window listens by then */
 
 static pthread_mutex_t s_lock = PTHREAD_MUTEX_INITIALIZER;
 
