@@ -220,7 +220,6 @@ def elem_of(fn):
 DEFAULTS = {
     # a folder that does not exist: the program deletes the files of its hot folder
     'GC_DPConfig_HotFolderPath_Get': 'HotFolder',
-    'GC_PrintHistory_RecordCount_Get': '0',
     'GC_PrintWay_PrintWayItemInfo_Count_Get': '1',
     'GC_ZAxisParam_MaximumPos_mm_Get': '50',
     'GC_ZAxisParam_PrintHeight_mm_Get': '2',
@@ -275,8 +274,6 @@ DEFAULTS = {
     'FC_OptionBasic_LengthUnit_Get': '2',
     'GC_XPrinterResolution_Max_Get': '720',
     'GC_XPrinterResolution_Min_Get': '360',
-    'GC_YPrinterResolution_Max_Get': '720',
-    'GC_YPrinterResolution_Min_Get': '360',
 }
 
 
@@ -285,8 +282,6 @@ def default_scalar(name, ctype):
     low = base.lower()
     if name in DEFAULTS:
         return DEFAULTS[name]
-    if ctype.startswith('uint8_t') and 'bool' in ctype:
-        return '0'
     if re.search(r'index|offset|position|pos_|_pos|origin|error|delay|percent|progress|used|area|time_?ms', low):
         return '0'
     if re.search(r'max|upper', low):
@@ -564,8 +559,10 @@ def main():
     write_dllmap(sorted(set(i['dll'] for i in imports)))
     with open(os.path.join(HERE, 'structs.h'), 'w') as f:
         f.write('/* Marshalled sizes (Pack = 1) of the C# structs the DllImports pass; written by gen.py. */\n')
-        for name in sorted(STRUCTS):
-            n = struct_size(name)
+        reported = set(MISSING)
+        sizes = [(name, struct_size(name)) for name in sorted(STRUCTS)]
+        MISSING.intersection_update(reported)   # only the types the DllImports pass
+        for name, n in sizes:
             if n:
                 f.write('#define SIZEOF_%s %d\n' % (name, n))
     if MISSING:
