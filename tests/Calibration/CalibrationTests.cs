@@ -178,5 +178,49 @@ namespace Pelvilia.Tests.Calibration
                 Assert.Empty(pump.MessageBoxTexts);
             }
         }
+
+        [Fact]
+        public void AbandonedNozzlesAreKeptForTheUnitChosenAndSelectAllTakesOrGivesBackEveryNozzle()
+        {
+            using (var pump = new UiPump())
+            using (var form = new CalibrationForm())
+            {
+                form.Show();
+                var abandon = OpenPanel<CalibrationControl_NozzleAbandon>(form, c => c.Button_NozzleAbandon);
+                // The setting tab, as the user opens it.
+                abandon.CustomTabControl.SelectedIndex = 1;
+                Application.DoEvents();
+                var setting = abandon.SettingControl_NozzleAbandon;
+                var nozzles = setting.SettingControl_NozzleAbandon_UnitId;
+                Assert.False(nozzles.Enabled);
+                Assert.True(setting.UnitId_Control.Items.Count >= 2);
+                int first = (int)((Value_vs_DisplayName)setting.UnitId_Control.Items[0]).Value;
+                int second = (int)((Value_vs_DisplayName)setting.UnitId_Control.Items[1]).Value;
+                Assert.True(GlobalConfigDLL.CaliConfig_NozzleAbandon_UNA_Param_Set(first, new[] { 0 }, false));
+                Assert.True(GlobalConfigDLL.CaliConfig_NozzleAbandon_UNA_Param_Set(second, new int[0], false));
+
+                // The second unit: its boxes show its own list, a tick adds that nozzle to it only.
+                setting.UnitId_Control.SelectedIndex = 1;
+                Assert.True(UiPump.WaitFor(() => nozzles.Enabled));
+                Assert.DoesNotContain(nozzles.CheckBoxList, b => b.Checked);
+                nozzles.CheckBoxList[2].Checked = true;
+                Assert.Equal(new[] { 2 }, GlobalConfigDLL.CaliConfig_NozzleAbandon_UNA_Param_Get(second));
+                Assert.Equal(new[] { 0 }, GlobalConfigDLL.CaliConfig_NozzleAbandon_UNA_Param_Get(first));
+
+                // Select all abandons every nozzle of the unit, unticking it gives them all back.
+                int[] all = Enumerable.Range(0, nozzles.CheckBoxList.Count).ToArray();
+                nozzles.SelectAll_CheckBox.Checked = true;
+                Assert.Equal(all, GlobalConfigDLL.CaliConfig_NozzleAbandon_UNA_Param_Get(second).OrderBy(i => i));
+                Assert.True(nozzles.CheckBoxList.All(b => b.Checked));
+                nozzles.SelectAll_CheckBox.Checked = false;
+                Assert.Empty(GlobalConfigDLL.CaliConfig_NozzleAbandon_UNA_Param_Get(second) ?? new int[0]);
+
+                // Back to the first unit: its own list shows again.
+                setting.UnitId_Control.SelectedIndex = 0;
+                Assert.True(UiPump.WaitFor(() => nozzles.CheckBoxList[0].Checked && !nozzles.CheckBoxList[2].Checked));
+                Assert.Equal(new[] { 0 }, GlobalConfigDLL.CaliConfig_NozzleAbandon_UNA_Param_Get(first));
+                Assert.Empty(pump.MessageBoxTexts);
+            }
+        }
     }
 }
