@@ -63,8 +63,8 @@ def load_types():
                     fields = []
                     for st in body.split(';'):
                         st = st.strip()
-                        attrs = ' '.join(re.findall(r'\[(?:[^\[\]]|\[\])*\]', st))
-                        rest = re.sub(r'\[(?:[^\[\]]|\[\])*\]', ' ', st)
+                        attrs = ' '.join(re.findall(r'\[(?:[^\[\]]|\[\])+\]', st))
+                        rest = re.sub(r'\[(?:[^\[\]]|\[\])+\]', ' ', st)
                         if '(' in rest or '=' in rest and 'const' in rest:
                             continue
                         fm = re.match(r'\s*(?:(?:public|private|internal|readonly|fixed)\s+)*([\w\.]+(?:\[\])?)\s+(\w+)\s*(?:\[\s*(\d+)\s*\])?\s*$', rest)

@@ -6,7 +6,7 @@ import os, re, sys
 ROOT = os.path.abspath(os.path.join(os.path.dirname(__file__), '..', '..'))
 
 ATTR_RE = re.compile(r'\[\s*DllImport\s*\((?P<args>[^\]]*)\)\s*\]')
-HEAD_RE = re.compile(r'(?P<attrs>(\s*\[(?:[^\[\]]|\[\])*\])*)\s*(?P<mods>(?:(?:public|private|internal|protected|static|extern|unsafe|new)\s+)+)'
+HEAD_RE = re.compile(r'(?P<attrs>(\s*\[(?:[^\[\]]|\[\])+\])*)\s*(?P<mods>(?:(?:public|private|internal|protected|static|extern|unsafe|new)\s+)+)'
                      r'(?P<ret>[\w\.\[\]<>]+)\s+(?P<name>\w+)\s*\(', re.S)
 
 
@@ -52,8 +52,8 @@ def split_params(s):
 
 
 def parse_param(p):
-    attrs = ' '.join(re.findall(r'\[(?:[^\[\]]|\[\])*\]', p))
-    rest = re.sub(r'^\s*(\[(?:[^\[\]]|\[\])*\]\s*)*', ' ', p).split()
+    attrs = ' '.join(re.findall(r'\[(?:[^\[\]]|\[\])+\]', p))
+    rest = re.sub(r'^\s*(\[(?:[^\[\]]|\[\])+\]\s*)*', ' ', p).split()
     mod = ''
     if rest and rest[0] in ('ref', 'out', 'in', 'params'):
         mod = rest.pop(0)

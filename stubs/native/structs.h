@@ -31,7 +31,7 @@
 #define SIZEOF_SCopyRegionConfig 33
 #define SIZEOF_SCustomData_Float32 4
 #define SIZEOF_SDeviceDriveParam 4
-#define SIZEOF_SFirmwareFileHeader 2
+#define SIZEOF_SFirmwareFileHeader 64
 #define SIZEOF_SFirmwareVersion 6
 #define SIZEOF_SGeneralProgress 8
 #define SIZEOF_SHACH_Image 20
@@ -77,7 +77,7 @@
 #define SIZEOF_SPwdFixedData 16
 #define SIZEOF_SPwdFixedDataALL 20
 #define SIZEOF_SRegionConfig 17
-#define SIZEOF_SRipFileHeadInfo_AT_1 56
+#define SIZEOF_SRipFileHeadInfo_AT_1 84
 #define SIZEOF_SRipJobInfo 44
 #define SIZEOF_SSensorConfigParam 16
 #define SIZEOF_SSingleStepParam 12
