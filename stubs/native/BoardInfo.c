@@ -15,10 +15,12 @@ EXPORT uint8_t BI_UnInitialize(void) { return 1; }
 
 /* ---- electronic key: none present ---- */
 
+/* The key information reads as all zeros: no user, no board id, no hours available or used. */
 EXPORT uint8_t BI_PasswordInfo_Get(void *passwordInfo)
 {
-    if (passwordInfo) memset(passwordInfo, 0, SIZEOF_SPasswordInfoALL);
-    return 0;
+    if (!passwordInfo) return 0;
+    memset(passwordInfo, 0, SIZEOF_SPasswordInfoALL);
+    return 1;
 }
 
 EXPORT uint8_t BI_PasswordInfo_IsValid(void) { return 0; }
