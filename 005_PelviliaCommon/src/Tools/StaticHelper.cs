@@ -696,7 +696,11 @@ namespace Pelvilia.Common.Tools
 		{			
 			// Sets the generic preferred size first; ComboBox and TabControl then get their own
 			// sizing.
-			control.Size = control.GetPreferredSize( Size.Empty);
+			Size size = control.GetPreferredSize( Size.Empty);
+			// Mono measures a NumericUpDown without its text (about 20 by 4 pixels): it keeps its own size then.
+			if ( control is NumericUpDown && size.Width < 40)
+			{ size = control.Size;}
+			control.Size = size;
 			
 			if ( control is ComboBox)
 			{ AdjustSize( control as ComboBox);}
