@@ -1476,7 +1476,7 @@ EXPORT int32_t GC_DPConfig_IsOnePass_Get(void)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_DPConfig_IsOnePass");
-    int32_t v = 0;
+    int32_t v = 1;
     sc_get(key, &v, sizeof v);
     return v;
 }

@@ -221,6 +221,8 @@ DEFAULTS = {
     # a folder that does not exist: the program deletes the files of its hot folder
     'GC_DPConfig_HotFolderPath_Get': 'HotFolder',
     'GC_PrintWay_PrintWayItemInfo_Count_Get': '1',
+    # the one-pass panel of the assist tools is offered
+    'GC_DPConfig_IsOnePass_Get': '1',
     'GC_ZAxisParam_MaximumPos_mm_Get': '50',
     'GC_ZAxisParam_PrintHeight_mm_Get': '2',
     'GC_ZAxisParam_PulsePerInch_Z_Get': '10000',

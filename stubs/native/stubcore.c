@@ -402,11 +402,12 @@ static void *print_proc(void *arg)
     if (p_abort) sc_status_set(PS_Printing_Cancel);
     clock_gettime(CLOCK_MONOTONIC, &t1);
     p_used_ms = (int32_t)((t1.tv_sec - t0.tv_sec) * 1000 + (t1.tv_nsec - t0.tv_nsec) / 1000000);
-    sc_post(MSG_Print_End, NULL, 0);
+    /* over before Print_End is posted: the program may begin its next print on it */
     pthread_mutex_lock(&p_lock);
     p_running = 0;
     pthread_mutex_unlock(&p_lock);
     sc_status_set(PS_Ready);
+    sc_post(MSG_Print_End, NULL, 0);
     return NULL;
 }
 
