@@ -382,7 +382,7 @@ static pthread_mutex_t p_lock = PTHREAD_MUTEX_INITIALIZER;
 static volatile int p_running, p_paused, p_abort;
 static volatile float p_percent;
 static volatile int32_t p_used_ms;
-#define PRINT_STEPS 20
+#define PRINT_STEPS 40
 #define PRINT_STEP_MS 50
 
 static void *print_proc(void *arg)
