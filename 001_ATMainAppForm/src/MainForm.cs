@@ -718,7 +718,8 @@ namespace AT.MainAppForm
             if (File.Exists(imgFilePath))
             {
                 imgFilePath = Path.Combine(Application.StartupPath, @"AssemblyData\Image\" + imageName + @".ico");
-                return new Icon(imgFilePath);
+                // The image loader wants the platform's separators: under Mono it fails on backslashes.
+                return new Icon(imgFilePath.Replace('\\', Path.DirectorySeparatorChar));
             }
 
             //----------
@@ -744,7 +745,8 @@ namespace AT.MainAppForm
             if (imgFilePath != null)
             {
                 // The image is copied into a new Bitmap before the icon handle is taken from it.
-                Bitmap bitmap = new Bitmap(Image.FromFile(imgFilePath));
+                // The image loader wants the platform's separators: under Mono it fails on backslashes.
+                Bitmap bitmap = new Bitmap(Image.FromFile(imgFilePath.Replace('\\', Path.DirectorySeparatorChar)));
                 return Icon.FromHandle(bitmap.GetHicon());
             }
 
@@ -1084,7 +1086,8 @@ namespace AT.MainAppForm
         {
             try
             {
-                return Image.FromFile(Path.Combine(Application.StartupPath, relativePath));
+                // The image loader wants the platform's separators: under Mono it fails on backslashes.
+                return Image.FromFile(Path.Combine(Application.StartupPath, relativePath).Replace('\\', Path.DirectorySeparatorChar));
             }
             catch (Exception e)
             {

@@ -232,7 +232,8 @@ namespace Pelvilia.Pcs.UI.DoublePrint
             if (this.CustomImage_FullPath == null || File.Exists(this.CustomImage_FullPath) == false)
                 return;
 
-            using (Image customImage = Image.FromFile(this.CustomImage_FullPath))
+            // The image loader wants the platform's separators: under Mono it fails on backslashes.
+            using (Image customImage = Image.FromFile(this.CustomImage_FullPath.Replace('\\', Path.DirectorySeparatorChar)))
             {
                 // 指定:source rect in image
                 Rectangle srcRect = this.GetImage_SrcRect(customImage);

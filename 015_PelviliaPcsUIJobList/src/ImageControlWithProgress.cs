@@ -82,7 +82,8 @@ namespace Pelvilia.Pcs.UI.JobList
             string target = Path.Combine(Application.StartupPath, @"AssemblyData\Image\Preview_Background.png");
             if (File.Exists(target) )
             {
-                using ( Image image = Image.FromFile(target))
+                // The image loader wants the platform's separators: under Mono it fails on backslashes.
+                using ( Image image = Image.FromFile(target.Replace('\\', Path.DirectorySeparatorChar)))
                 {
                     // Stretched over the whole client area; the image's aspect ratio is not kept.
                     g.DrawImage(image, this.ClientRectangle, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel);

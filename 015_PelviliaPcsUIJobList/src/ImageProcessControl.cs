@@ -165,7 +165,8 @@ namespace Pelvilia.Pcs.UI.JobList
                 GetUpDownRect(this.ClientRectangle, this.Percent, out upRect, out downRect);
             }
             //先绘制原文件图片
-            using ( Image customImage = Image.FromFile(CustomImage_FullPath))
+            // The image loader wants the platform's separators: under Mono it fails on backslashes.
+            using ( Image customImage = Image.FromFile(CustomImage_FullPath.Replace('\\', Path.DirectorySeparatorChar)))
             {
                 Rectangle srcRect = this.GetImage_SrcRect(customImage);
                 // The region crop is stretched over the whole client area. The parent sizes this

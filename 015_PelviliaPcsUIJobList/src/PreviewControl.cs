@@ -193,7 +193,8 @@ namespace Pelvilia.Pcs.UI.JobList
             if ( PreviewElement.PreviewFullPath != null            
                 && File.Exists(PreviewElement.PreviewFullPath))
             {
-                using ( Image img = Image.FromFile(PreviewElement.PreviewFullPath))
+                // The image loader wants the platform's separators: under Mono it fails on backslashes.
+                using ( Image img = Image.FromFile(PreviewElement.PreviewFullPath.Replace('\\', Path.DirectorySeparatorChar)))
                 {
                     Rectangle srcRect = new Rectangle(new Point(0, 0), img.Size);
                     float srcWidthFactor = 0;

@@ -63,7 +63,8 @@ namespace Pelvilia.Common.Tools
 		{
 			// The path is resolved against the executable's folder, not the current directory;
 			// Image.FromFile keeps the file locked while the image exists.
-			return Image.FromFile( Path.Combine( Application.StartupPath, relativePath));
+			// The image loader wants the platform's separators: under Mono it fails on backslashes.
+			return Image.FromFile( Path.Combine( Application.StartupPath, relativePath).Replace('\\', Path.DirectorySeparatorChar));
 		}
 
 		/// <summary>
@@ -199,7 +200,9 @@ namespace Pelvilia.Common.Tools
 		public static Size String_CalculateSize( this Control control, string text, Font font)
 		{
 			Size size = Size.Empty;
-			using ( Graphics g = control.CreateGraphics() )
+			// Before the control has its handle it is measured on the screen: CreateGraphics would create the
+			// handle too early (a tab page measured before its TabControl has a parent then shows blank under Mono).
+			using ( Graphics g = control.IsHandleCreated ? control.CreateGraphics() : Graphics.FromHwnd( IntPtr.Zero) )
 			{
 				// The flag is ORed into GenericTypographic, which then carries
 				// MeasureTrailingSpaces in every later use; trailing spaces count toward the

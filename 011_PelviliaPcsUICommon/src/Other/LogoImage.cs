@@ -51,7 +51,8 @@ namespace Pelvilia.Pcs.UI.Common.Other
             
             // The image is loaded on each paint and disposed right after, so the file is not kept
             // open between paints.
-            using (Image image = Image.FromFile(LogoImage_Path))
+            // The image loader wants the platform's separators: under Mono it fails on backslashes.
+            using (Image image = Image.FromFile(LogoImage_Path.Replace('\\', Path.DirectorySeparatorChar)))
             {
                 // Centres the image within the client area; the whole source image is drawn in
                 // pixel units.
@@ -67,7 +68,7 @@ namespace Pelvilia.Pcs.UI.Common.Other
         {
             get
             {
-                return Path.Combine(Application.StartupPath, @"AssemblyData\Image\logo.png");
+                return Path.Combine(Application.StartupPath, @"AssemblyData\Image\Logo.png");
             }
         }
     }

@@ -322,7 +322,8 @@ namespace Pelvilia.Pcs.UI.Config.Job
             }
             // The image is disposed only after the modal dialog has closed, because the dialog
             // gets this image for as long as it is open.
-            using (var image = System.Drawing.Image.FromFile(SelectedJobElement.PreviewFullPath))
+            // The image loader wants the platform's separators: under Mono it fails on backslashes.
+            using (var image = System.Drawing.Image.FromFile(SelectedJobElement.PreviewFullPath.Replace('\\', System.IO.Path.DirectorySeparatorChar)))
             {
 
                 // The job's physical size in mm goes with the image, so the dialog can map its

@@ -43,7 +43,8 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
             {
                 if (_logoImage == null)
                 {
-                    _logoImage = Image.FromFile(LogoImageFileFullPath);
+                    // The image loader wants the platform's separators: under Mono it fails on backslashes.
+                    _logoImage = Image.FromFile(LogoImageFileFullPath.Replace('\\', System.IO.Path.DirectorySeparatorChar));
                 }
                 return _logoImage;
             }

@@ -103,7 +103,8 @@ namespace Pelvilia.Common.UI.CustomButton
             }
             // The file is read again on every paint, so changes to the file show up on the next
             // repaint.
-            using (Image img = Image.FromFile(this.CustomToolbarButtonParam.ImageFileFullPath))
+            // The image loader wants the platform's separators: under Mono it fails on backslashes.
+            using (Image img = Image.FromFile(this.CustomToolbarButtonParam.ImageFileFullPath.Replace('\\', Path.DirectorySeparatorChar)))
             {
                 // A disabled button shows the normal image unless DisableImageWhenDisableButton is
                 // set.
@@ -195,7 +196,8 @@ namespace Pelvilia.Common.UI.CustomButton
             Size size_Image = Size.Empty;
             if (IsDisplay_Image())
             {
-                using (Image img = Image.FromFile(this.CustomToolbarButtonParam.ImageFileFullPath))
+                // The image loader wants the platform's separators: under Mono it fails on backslashes.
+                using (Image img = Image.FromFile(this.CustomToolbarButtonParam.ImageFileFullPath.Replace('\\', Path.DirectorySeparatorChar)))
                 {
                     // The box passed in is ImageHeight tall and has no practical width limit.
                     size_Image = StaticHelper.ImageDestRect_CenterDraw(img.Size, new Rectangle(0, 0, Int32.MaxValue, this.CustomToolbarButtonParam.ImageHeight)).Size;
