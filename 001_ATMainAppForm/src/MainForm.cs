@@ -884,6 +884,21 @@ namespace AT.MainAppForm
         }
 
         /// <summary>
+        /// Ctrl+arrow is handed to OnKeyDown here: Mono's container controls take an arrow for a
+        /// focus move whatever the modifiers, so it would never reach KeyDown.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            Keys keyCode = keyData & Keys.KeyCode;
+            if ((keyData & Keys.Control) == Keys.Control && (keyCode == Keys.Left || keyCode == Keys.Right || keyCode == Keys.Up || keyCode == Keys.Down))
+            {
+                this.OnKeyDown(new KeyEventArgs(keyData));
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        /// <summary>
         /// Movement starts only with Ctrl held. Key auto-repeat calls the Start method again on
         /// each repeated KeyDown.
         /// </summary>

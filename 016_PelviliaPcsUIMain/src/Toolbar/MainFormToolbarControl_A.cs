@@ -156,8 +156,11 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
             new GridData(MacIdControl, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top, true, false) { Layout = layout };
             new GridData(ToolbarCollection.Instance.Button_Menu, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top, true, false) { Layout = layout };
 
-            // Reads the preferred size only after every cell is added, so any cell added later is
-            // not counted in the size.
+            // One row, as the filler that pushes the machine ID and menu button right needs; the
+            // grid is laid out again for that column count. The preferred size is read only after
+            // every cell is added, so any cell added later is not counted in the size.
+            layout.ColumnCount = layout.DataCount;
+            layout.Layout(true);
             Size = layout.PreferredContainerSize;
         }
 

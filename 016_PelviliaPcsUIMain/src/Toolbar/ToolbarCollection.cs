@@ -518,6 +518,13 @@ namespace Pelvilia.Pcs.UI.Main.Toolbar
         /// </summary>
         public void MoveDown_Z_Start(bool updatePrinterStatus)
         {
+            // As for the up move: without a head up/down axis Move_Z_Stop does nothing, so a move
+            // started here would never be stopped.
+            if(false == GlobalConfigDLL.ZAxisParam_Exist_HeadUpDown_Get())
+            {
+                return;
+            }
+
             if(false == this.Button_MoveDown_Z.Enabled)
             {
                 return;
