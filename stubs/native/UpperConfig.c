@@ -116,7 +116,8 @@ EXPORT uint8_t UC_JobInformation_CopyConfig_Get(void *jobInformation, void *para
 {
     char key[512];
     snprintf(key, sizeof key, "UC_JobInformation_CopyConfig|%p", jobInformation);
-    if (param && !sc_get(key, param, 16)) memset(param, 0, 16);
+    static const uint8_t d_[] = { 1, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
+    if (param && !sc_get(key, param, 16)) { memset(param, 0, 16); memcpy(param, d_, sizeof d_ < 16 ? sizeof d_ : 16); }
     return 1;
 }
 

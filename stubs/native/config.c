@@ -1040,7 +1040,8 @@ EXPORT int32_t GC_CaliConfig_Horizon_Param_Get(void *param)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_CaliConfig_Horizon_Param");
-    if (param && !sc_get(key, param, 24)) memset(param, 0, 24);
+    static const uint8_t d_[] = { 1, 0, 0, 0, 0, 0, 0, 0, 3, 0, 0, 0, 208, 2, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0 };
+    if (param && !sc_get(key, param, 24)) { memset(param, 0, 24); memcpy(param, d_, sizeof d_ < 24 ? sizeof d_ : 24); }
     return 1;
 }
 
@@ -1535,7 +1536,7 @@ EXPORT int32_t GC_DPConfig_ShowUI_BidirCorrection_Get(void)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_DPConfig_ShowUI_BidirCorrection");
-    int32_t v = 0;
+    int32_t v = 1;
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -1553,7 +1554,7 @@ EXPORT int32_t GC_DPConfig_ShowUI_StepCorrection_Get(void)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_DPConfig_ShowUI_StepCorrection");
-    int32_t v = 0;
+    int32_t v = 1;
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -2153,7 +2154,7 @@ EXPORT int32_t GC_Mechanical_SurfaceParallel_Resolution_Get(void)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_Mechanical_SurfaceParallel_Resolution");
-    int32_t v = 1;
+    int32_t v = 720;
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -2517,8 +2518,8 @@ EXPORT int32_t GC_PrinterProperty_PrinterSubType_Current_Get(void *buffer, int32
 {
     char key[512];
     snprintf(key, sizeof key, "GC_PrinterProperty_PrinterSubType_Current");
-    static const uint8_t def0[] = { 0 };
-    if (!sc_fill_key(key, 1, def0, 0, buffer, len)) return 0;
+    static const uint8_t def0[] = { 83, 116, 97, 110, 100, 97, 114, 100 };
+    if (!sc_fill_key(key, 1, def0, 8, buffer, len)) return 0;
     return 1;
 }
 
@@ -2543,8 +2544,8 @@ EXPORT int32_t GC_PrinterProperty_PrinterSubType_Support_Get(int32_t index, void
 {
     char key[512];
     snprintf(key, sizeof key, "GC_PrinterProperty_PrinterSubType_Support|%lld", (long long)index);
-    static const uint8_t def0[] = { 0 };
-    if (!sc_fill_key(key, 1, def0, 0, buffer, len)) return 0;
+    static const uint8_t def0[] = { 83, 116, 97, 110, 100, 97, 114, 100 };
+    if (!sc_fill_key(key, 1, def0, 8, buffer, len)) return 0;
     return 1;
 }
 

@@ -221,6 +221,9 @@ DEFAULTS = {
     # a folder that does not exist: the program deletes the files of its hot folder
     'GC_DPConfig_HotFolderPath_Get': 'HotFolder',
     'GC_PrintWay_PrintWayItemInfo_Count_Get': '1',
+    # the step and bidirection corrections are offered in the important settings of the main window
+    'GC_DPConfig_ShowUI_StepCorrection_Get': '1',
+    'GC_DPConfig_ShowUI_BidirCorrection_Get': '1',
     # the one-pass panel of the assist tools is offered
     'GC_DPConfig_IsOnePass_Get': '1',
     'GC_ZAxisParam_MaximumPos_mm_Get': '50',
@@ -250,6 +253,7 @@ DEFAULTS = {
     'GC_YJobResolution_SupportList_Get': [360, 720],
     'GC_XFireResolution_Max_SupportList_Get': [720],
     'GC_Mechanical_SurfaceParallel_ResolutionList_Get': [360, 720],
+    'GC_Mechanical_SurfaceParallel_Resolution_Get': '720',
     'GC_SupportPassNumList_Get': [1, 2, 4],
     'GC_CaliConfig_Step_CaliPassNum_SupportList_Get': [1, 2, 4],
     'GC_JobBit_SupportList_Get': [1, 2],
@@ -269,8 +273,15 @@ DEFAULTS = {
     'GC_GeneralConfigTool_AvailableOperationList_Get': list(range(1, 18)),
     # SStepConfig_Prepare: stepPulse (1000 at least), line width and height, title font size (mm)
     'GC_CaliConfig_Step_Prepare_Get': [10000, 0.5, 5.0, 3.0],
+    # SCaliParam_Horizontal: left to right, base colour 0, high speed, 720 dpi, waveform 1, bidirection colour 0
+    'GC_CaliConfig_Horizon_Param_Get': [1, 0, 3, 720, 1, 0],
+    # SCopyConfig of a job: one copy each way, no space between copies
+    'UC_JobInformation_CopyConfig_Get': [1, 1, 0.0, 0.0],
     # SAutoMediaPositionParam: a media 100 inches wide at the 720 dpi of XPrinterResolution_Max
     'GC_SensorConfig_AutoMediaPositionParam_Get': [0, 72000, 0],
+    # the printer's sub type, the folder of its settings under AssemblyData\Variable\<head board type>
+    'GC_PrinterProperty_PrinterSubType_Current_Get': 'Standard',
+    'GC_PrinterProperty_PrinterSubType_Support_Get': 'Standard',
     'FC_OptionBasic_FontName_Get': 'Microsoft Sans Serif',
     'FC_OptionBasic_FontSize_Get': '9',
     'FC_OptionBasic_LengthUnit_Get': '2',
