@@ -1,0 +1,268 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Pelvilia.Common.Tools;
+using Pelvilia.Pcs.DataType.ConfigFile;
+using Pelvilia.Pcs.DataType.DLLWrap;
+using Pelvilia.Pcs.DataType.JobElement;
+using Pelvilia.Pcs.DataType.Option.Language;
+using Pelvilia.Pcs.DataType.Param;
+using Pelvilia.Pcs.DataType.Tools;
+using Pelvilia.Pcs.UI.JobList;
+using Pelvilia.Pcs.UI.Main.Toolbar;
+using Pelvilia.Tests.UICommon;
+using Xunit;
+
+namespace Pelvilia.Tests.Main
+{
+    /// <summary>
+    /// The main program started as its Program starts it, once for these tests, over the native
+    /// stand-ins; the tests run in the order written, the last one ends the program.
+    /// </summary>
+    public sealed class MainProgramRun : IDisposable
+    {
+        internal readonly ProgramRun Run;
+        internal readonly string Dir = Path.Combine(Path.GetTempPath(), "mainprogram_" + Guid.NewGuid().ToString("N"));
+        internal UiPump Pump;
+
+        public MainProgramRun()
+        {
+            Directory.CreateDirectory(Dir);
+            Run = new ProgramRun("AT.MainAppForm.exe");
+            if (Run.Window != null)
+            {
+                Run.Call(() => Pump = new UiPump());
+            }
+        }
+
+        public void Dispose()
+        {
+            if (!Run.HasExited)
+            {
+                Run.Call(() => JobElementListManager.Instance.RemoveAllJobElement());
+            }
+            Run.Dispose();
+            Directory.Delete(Dir, true);
+        }
+    }
+
+    [TestCaseOrderer("Pelvilia.Tests.Main.DeclarationOrderer", "Pelvilia.Tests")]
+    public class MainProgramTests : IClassFixture<MainProgramRun>
+    {
+        /// <summary> The stand-in's own export, which only tests call: a message as the board posts it. </summary>
+        [DllImport("libstub_CommonMessage.so", EntryPoint = "CM_PostMessage", CallingConvention = CallingConvention.Cdecl)]
+        private static extern byte CM_PostMessage(int messageId, IntPtr messageBuffer, int messageBufferLen);
+
+        private readonly MainProgramRun _program;
+        private readonly ProgramRun _run;
+
+        public MainProgramTests(MainProgramRun program)
+        {
+            _program = program;
+            _run = program.Run;
+            Assert.Null(_run.Error);
+            Assert.NotNull(_run.Window);
+        }
+
+        private ToolbarCollection Toolbar
+        {
+            get { return ToolbarCollection.Instance; }
+        }
+
+        private List<string> JobNames()
+        {
+            return _run.Call(() => UiPump.Find<JobListControl>(_run.Window).JobListView.Items.Cast<ListViewItem>().Select(i => i.Text).ToList());
+        }
+
+        /// <summary> The jobs of the job list's rows; called on the window's thread. </summary>
+        private List<PrintJobElement> Jobs()
+        {
+            return UiPump.Find<JobListControl>(_run.Window).JobListView.Items.Cast<ListViewItem>().Select(i => (PrintJobElement)i.Tag).ToList();
+        }
+
+        private List<string> MessageBoxTexts()
+        {
+            return _run.Call(() => _program.Pump.MessageBoxTexts.ToList());
+        }
+
+        /// <summary> A left click as Windows sends it, on the window's thread; the click returns at once. </summary>
+        private void Click(Control control)
+        {
+            Assert.True(_run.WaitFor(() => control.Enabled), "not enabled");
+            _run.Post(() =>
+            {
+                IntPtr point = (IntPtr)((control.Height / 2 << 16) | (control.Width / 2));
+                Message down = Message.Create(control.Handle, 0x0201, (IntPtr)1, point);
+                control.WindowTarget.OnMessage(ref down);
+                Message up = Message.Create(control.Handle, 0x0202, IntPtr.Zero, point);
+                control.WindowTarget.OnMessage(ref up);
+            });
+        }
+
+        /// <summary> Answers the open-file dialog the program shows with the files, as a user types them. </summary>
+        private void ChooseFiles(params string[] files)
+        {
+            Form dialog = _run.WaitForForm(f => f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm");
+            Assert.NotNull(dialog);
+            _run.Call(() =>
+            {
+                List<Control> all = AllControls(dialog).ToList();
+                all.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text =
+                    files.Length == 1 ? files[0] : string.Join(" ", files.Select(f => "\"" + f + "\""));
+                all.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+            });
+        }
+
+        private static IEnumerable<Control> AllControls(Control root)
+        {
+            foreach (Control child in root.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in AllControls(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+
+        private string NewJobFile(string name)
+        {
+            string path = Path.Combine(_program.Dir, name);
+            File.WriteAllBytes(path, new byte[64]);
+            return path;
+        }
+
+        /// <summary> Adds the files through the toolbar's Add Job button and its file dialog. </summary>
+        private List<PrintJobElement> AddJobs(params string[] files)
+        {
+            Click(Toolbar.Button_AddJob);
+            ChooseFiles(files);
+            Assert.True(_run.WaitFor(() => files.All(f => Jobs().Any(j => j.FileFullPath == f))), "jobs not added");
+            return _run.Call(() => files.Select(f => Jobs().Last(j => j.FileFullPath == f)).ToList());
+        }
+
+        /// <summary> Selects the job's row in the job list, as a click on it does. </summary>
+        private void Select(PrintJobElement job)
+        {
+            _run.Call(() =>
+            {
+                ListView view = UiPump.Find<JobListControl>(_run.Window).JobListView;
+                view.SelectedItems.Clear();
+                view.Items.Cast<ListViewItem>().Single(i => i.Tag == job).Selected = true;
+            });
+            Assert.True(_run.WaitFor(() => Toolbar.SelectedPreviewElement_Single == job), "not selected");
+        }
+
+        [Fact]
+        public void TheStartReachesTheMainWindowWithItsJobListAndToolbar()
+        {
+            Assert.IsType<AT.MainAppForm.MainForm>(_run.Window);
+            Assert.Same(_run.Window, MainFormParam.MainForm);
+            Assert.True(_run.Call(() => _run.Window.Visible));
+            Assert.True(_run.WaitFor(() => _run.Window.Text.StartsWith(GlobalConfigDLL.PrinterName_Get() + "_X")), "title");
+            Assert.NotNull(_run.Call(() => UiPump.Find<JobListControl>(_run.Window)));
+            Assert.True(_run.Call(() => Toolbar.Button_AddJob.FindForm() == _run.Window && Toolbar.Button_AddJob.Visible));
+            Assert.True(_run.WaitFor(() => Toolbar.PrinterStatusType == EPrinterStatus.Ready), "printer not ready");
+        }
+
+        [Fact]
+        public void TwoJobsAddedThroughTheToolbarShowAndTheOneRemovedGoes()
+        {
+            string first = NewJobFile("first.prn");
+            string second = NewJobFile("second.prt");
+            int nativeCount = UpperConfigDLL.JobInformation_Count_Get();
+
+            List<PrintJobElement> jobs = AddJobs(first, second);
+
+            Assert.Equal(new[] { "first.prn", "second.prt" }, JobNames().Skip(JobNames().Count - 2));
+            Assert.Equal(nativeCount + 2, UpperConfigDLL.JobInformation_Count_Get());
+
+            Select(jobs[0]);
+            Click(Toolbar.Button_RemoveJob);
+
+            Assert.True(_run.WaitFor(() => !Jobs().Contains(jobs[0])), "not removed");
+            Assert.DoesNotContain("first.prn", JobNames());
+            Assert.Contains("second.prt", JobNames());
+            Assert.Equal(nativeCount + 1, UpperConfigDLL.JobInformation_Count_Get());
+        }
+
+        [Fact]
+        public void APrintStartedFromTheToolbarEndsWithTheJobDone()
+        {
+            PrintJobElement job = AddJobs(NewJobFile("printed.prn")).Single();
+            int recordCount = GlobalConfigDLL.PrintHistory_RecordCount_Get();
+            Select(job);
+
+            Click(Toolbar.Button_PrintJob);
+
+            Assert.True(_run.WaitFor(() => job.IsPrinted, 30000), "not printed");
+            Assert.True(_run.WaitFor(() => GlobalConfigDLL.PrintHistory_RecordCount_Get() == recordCount + 1));
+            Assert.Equal(job.FileFullPath, GlobalConfigDLL.PrintHistory_Property_JobFullPath_Get(recordCount));
+            Assert.False(GlobalConfigDLL.PrintHistory_Property_Cancelled_Get(recordCount));
+            Assert.True(_run.WaitFor(() => Toolbar.PrinterStatusType == EPrinterStatus.Ready), "printer not ready again");
+            Assert.Empty(MessageBoxTexts());
+        }
+
+        [Fact]
+        public void SettingsOfAnotherHeadBoardTypeAreRefusedByTheOptionMenuImport()
+        {
+            string settingDir = Path.Combine(Application.StartupPath, @"AssemblyData\Variable\") + StaticHelper_Pcs.HeadBoardTypeStr_Get() + "\\" + GlobalConfigDLL.PrinterSubType_Current_Get();
+            string zAxisFile = Path.Combine(settingDir, "ZAxisParam.xml");
+            string package = Path.Combine(_program.Dir, "other_board.Dat");
+            Directory.CreateDirectory(settingDir);
+            string before = File.Exists(zAxisFile) ? File.ReadAllText(zAxisFile) : null;
+            try
+            {
+                File.WriteAllText(zAxisFile, "<z>exported</z>");
+                new SettingImportExport().SettingExport(package, false);
+                File.WriteAllText(zAxisFile, "<z>here</z>");
+                // The head board type is the second Int32 of the package's version block.
+                using (FileStream fs = new FileStream(package, FileMode.Open, FileAccess.Write))
+                {
+                    fs.Position = 4;
+                    new BinaryWriter(fs).Write((int)Command_CommonDLL.HeadBoardType_Get() + 1);
+                }
+                int shown = MessageBoxTexts().Count;
+
+                ToolStripMenuItem import = _run.Call(() => UiPump.Find<MenuStrip>(_run.Window).Items.OfType<ToolStripMenuItem>()
+                    .Single(m => m.Text == FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Option)).DropDownItems.OfType<ToolStripMenuItem>().First());
+                _run.Post(() => import.PerformClick());
+                ChooseFiles(package);
+
+                Assert.True(_run.WaitFor(() => _program.Pump.MessageBoxTexts.Count > shown), "no message");
+                Assert.StartsWith("HeadBoardType mismatch", MessageBoxTexts()[shown]);
+                Assert.Equal("<z>here</z>", File.ReadAllText(zAxisFile));
+                System.Threading.Thread.Sleep(500);
+                Assert.Equal(shown + 1, MessageBoxTexts().Count);
+            }
+            finally
+            {
+                if (before == null) File.Delete(zAxisFile); else File.WriteAllText(zAxisFile, before);
+            }
+        }
+
+        [Fact]
+        public void TheTimeUsedUpMessageCancelsTheJobsAndClosesTheWindow()
+        {
+            PrintJobElement job = AddJobs(NewJobFile("expired.prn")).Single();
+            int recordCount = GlobalConfigDLL.PrintHistory_RecordCount_Get();
+            Select(job);
+            Click(Toolbar.Button_PrintJob);
+            Assert.True(_run.WaitFor(() => PrinterStatusDLL.PrinterStatus_IsPrinting(), 20000), "not printing");
+            int shown = MessageBoxTexts().Count;
+            UiPump pump = _program.Pump;
+
+            CM_PostMessage((int)EMessageIdType.AvailableTimeUsedUp, IntPtr.Zero, 0);
+
+            Assert.True(_run.WaitExit(30000), "window not closed");
+            Assert.Null(_run.Error);
+            Assert.Equal(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId._21), pump.MessageBoxTexts[shown]);
+            Assert.True(UiPump.WaitFor(() => GlobalConfigDLL.PrintHistory_RecordCount_Get() == recordCount + 1, 5000));
+            Assert.True(GlobalConfigDLL.PrintHistory_Property_Cancelled_Get(recordCount));
+            Assert.True(_run.Window.IsDisposed);
+        }
+    }
+}
