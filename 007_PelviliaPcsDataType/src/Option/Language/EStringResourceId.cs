@@ -1572,7 +1572,7 @@ namespace Pelvilia.Pcs.DataType.Option.Language
         _82 = 82,
         _91 = 91,
         // New ids go at the end, numbered on from the entries above, which keep their numbers.
-        AbsorbInk = X_Origin_Is_Too_Small + 23,
+        AbsorbInk = X_Origin_Is_Too_Small + 1,
         ActualDistance,
         AdjustRegion,
         Alert_RightParamValue,
