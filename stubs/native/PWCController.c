@@ -1,7 +1,8 @@
 /*
  * Stand-in for PWCController.dll, which runs the printer's cleaning station (spit, wipe, purge)
  * and the head protection (a device). A cleaning passes through the Clean status and back to
- * Ready; protecting the heads sets HeadProtect until unprotected.
+ * Ready; protecting the heads passes through HeadProtect too (the head protect panel offers
+ * unprotect only when Ready).
  */
 #include "stub.h"
 #include "structs.h"
@@ -30,7 +31,7 @@ EXPORT uint8_t PWCC_CleanProcessor_Abort(void)
 
 EXPORT uint8_t PWCC_HeadProtect_HeadProtect(void)
 {
-    sc_status_set(PS_HeadProtect);
+    sc_pass_through(PS_HeadProtect, CLEAN_MS);
     return 1;
 }
 

@@ -35,6 +35,11 @@ EXPORT uint8_t RW_WriteWave_Start(void *waveDataBuffer, int32_t waveDataCount, v
     return 1;
 }
 
+EXPORT uint8_t RW_WriteWave_IsRunning(void)
+{
+    return 0;
+}
+
 EXPORT uint8_t RW_ReadWave_OneUnit(int32_t headIndex, int32_t unitIndex, void *waveDataBuffer, int32_t *waveDataCount, uint32_t millisecondTimeout, void *exitContext)
 {
     char k[64];
@@ -188,11 +193,6 @@ EXPORT uint8_t RW_FireOffset_Set(int32_t headIndex, int32_t fireOffset, uint32_t
 }
 
 EXPORT uint8_t RW_WriteWave_Abort(void)
-{
-    return 1;
-}
-
-EXPORT uint8_t RW_WriteWave_IsRunning(void)
 {
     return 1;
 }

@@ -2310,7 +2310,8 @@ EXPORT int32_t GC_PWCControllerParam_HeadProtectParam_Get(void *param)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_PWCControllerParam_HeadProtectParam");
-    if (param && !sc_get(key, param, 6)) memset(param, 0, 6);
+    static const uint8_t d_[] = { 0, 0, 0, 0, 1, 0, 0, 0 };
+    if (param && !sc_get(key, param, 6)) { memset(param, 0, 6); memcpy(param, d_, sizeof d_ < 6 ? sizeof d_ : 6); }
     return 1;
 }
 

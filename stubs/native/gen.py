@@ -226,6 +226,8 @@ DEFAULTS = {
     'GC_DPConfig_ShowUI_BidirCorrection_Get': '1',
     # the one-pass panel of the assist tools is offered
     'GC_DPConfig_IsOnePass_Get': '1',
+    # SHeadProtectParam: xPrecision_pixel, a head moisturising device (the head protect menu is offered)
+    'GC_PWCControllerParam_HeadProtectParam_Get': [0, 1],
     'GC_ZAxisParam_MaximumPos_mm_Get': '50',
     'GC_ZAxisParam_PrintHeight_mm_Get': '2',
     'GC_ZAxisParam_PulsePerInch_Z_Get': '10000',
