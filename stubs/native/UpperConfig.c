@@ -382,7 +382,7 @@ EXPORT int32_t UC_JobInformation_ScanMode_X_Get(void *jobInformation)
 {
     char key[512];
     snprintf(key, sizeof key, "UC_JobInformation_ScanMode_X|%p", jobInformation);
-    int32_t v = 1;
+    int32_t v = 5;
     sc_get(key, &v, sizeof v);
     return v;
 }

@@ -15,6 +15,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <time.h>
+#include <unistd.h>
 
 static void history_set(const char *name, int index, const void *value, int size)
 {
@@ -52,6 +53,47 @@ EXPORT int32_t GC_PrintHistory_Record_Add(const char *jobFullPath, int32_t passN
     return 1;
 }
 
+/* ---- job previews ---- */
+
+/* The RIP side makes a preview image of each job. The stand-in reads no image data: every job file
+ * that exists has one blank placeholder, a plain grey picture of the jobs' size (stub.h, 1 pixel a
+ * mm), written once as pelvilia_job_preview_placeholder.bmp in the temp folder. */
+static const char *preview_placeholder(void)
+{
+    static char path[1024];
+    static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
+    pthread_mutex_lock(&lock);
+    if (!path[0]) {
+        const char *dir = getenv("TMPDIR");
+        int w = RIP_WIDTH * 254 / (RIP_DPI * 10), h = RIP_HEIGHT * 254 / (RIP_DPI * 10), row = (w * 3 + 3) & ~3;
+        uint32_t head[13] = { 54 + row * h, 0, 54, 40, w, h, 1 | 24 << 16, 0, row * h, 1000, 1000, 0, 0 };
+        uint8_t *pixels = malloc(row);
+        char tmp[1100];
+        FILE *f;
+        snprintf(path, sizeof path, "%s/pelvilia_job_preview_placeholder.bmp", dir && dir[0] ? dir : "/tmp");
+        snprintf(tmp, sizeof tmp, "%s.%d", path, (int)getpid());
+        /* another program may be reading it: a new file takes the name only when whole */
+        if (!sc_file_exists(path) && (f = fopen(tmp, "wb"))) {
+            memset(pixels, 0xC0, row);
+            fwrite("BM", 1, 2, f);
+            fwrite(head, 4, 13, f);
+            for (int y = 0; y < h; y++) fwrite(pixels, 1, row, f);
+            fclose(f);
+            rename(tmp, path);
+        }
+        free(pixels);
+    }
+    pthread_mutex_unlock(&lock);
+    return path;
+}
+
+EXPORT int32_t GC_PreviewFilePath_Get(const char *ripFilePath, void *buffer, int32_t *lenOfRealFullPath)
+{
+    uint16_t w[1024];
+    if (!sc_file_exists(ripFilePath)) return sc_fill(w, 0, 2, buffer, lenOfRealFullPath);
+    return sc_fill(w, sc_a2w(preview_placeholder(), w, 1024), 2, buffer, lenOfRealFullPath);
+}
+
 /* ---- lists of names, each name with its operations (cleaning parameters) ---- */
 
 #define MAXITEM 256
@@ -60,6 +102,7 @@ typedef struct { char name[256]; int nops; op ops[MAXITEM]; } item;
 typedef struct list { struct list *next; char key[600]; int n; item *items[MAXITEM]; } list;
 static list *lists;
 static pthread_mutex_t lists_lock = PTHREAD_MUTEX_INITIALIZER;
+static int list_add(list *l, const char *name);
 
 static list *list_get(const char *scope, long long sub)
 {
@@ -71,6 +114,9 @@ static list *list_get(const char *scope, long long sub)
     snprintf(l->key, sizeof l->key, "%s", key);
     l->next = lists;
     lists = l;
+    /* the printer comes with one manual cleaning routine (EPWCConfigCleanType.Manual), so the clean
+     * menu of the main window has one to run */
+    if (!(scope && scope[0]) && sub == 1) list_add(l, "Manual");
     return l;
 }
 
@@ -876,7 +922,8 @@ EXPORT int32_t GC_BasicConfig_OriginParam_Y_Get(void *param)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_BasicConfig_OriginParam_Y");
-    if (param && !sc_get(key, param, 21)) memset(param, 0, 21);
+    static const uint8_t d_[] = { 1, 0, 0, 0 };
+    if (param && !sc_get(key, param, 21)) { memset(param, 0, 21); memcpy(param, d_, sizeof d_ < 21 ? sizeof d_ : 21); }
     return 1;
 }
 
@@ -1000,7 +1047,7 @@ EXPORT int32_t GC_BasicConfig_XScanMode_Get(void)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_BasicConfig_XScanMode");
-    int32_t v = 1;
+    int32_t v = 5;
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -2345,7 +2392,7 @@ EXPORT int32_t GC_PWCControllerParam_ShowUI_HeadProtect_Get(void)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_PWCControllerParam_ShowUI_HeadProtect");
-    int32_t v = 0;
+    int32_t v = 1;
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -2361,15 +2408,6 @@ EXPORT int32_t GC_PWCControllerParam_ShowUI_HeadProtect_Set(int32_t showUI_HeadP
 
 EXPORT int32_t GC_Pattern_MaxHeadCountOfColor(void)
 {
-    return 1;
-}
-
-EXPORT int32_t GC_PreviewFilePath_Get(const char *ripFilePath, void *buffer, int32_t*lenOfRealFullPath)
-{
-    char key[512];
-    snprintf(key, sizeof key, "GC_PreviewFilePath|%s", (ripFilePath ? ripFilePath : ""));
-    static const uint16_t def0[] = { 0 };
-    if (!sc_fill_key(key, 2, def0, 0, buffer, lenOfRealFullPath)) return 0;
     return 1;
 }
 
@@ -2607,7 +2645,7 @@ EXPORT int32_t GC_SensorConfig_AutoMediaPositionParam_Get(void *param)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_SensorConfig_AutoMediaPositionParam");
-    static const uint8_t d_[] = { 0, 0, 0, 0, 64, 25, 1, 0, 0, 0, 0, 0 };
+    static const uint8_t d_[] = { 1, 0, 0, 0, 64, 25, 1, 0, 0, 0, 0, 0 };
     if (param && !sc_get(key, param, 12)) { memset(param, 0, 12); memcpy(param, d_, sizeof d_ < 12 ? sizeof d_ : 12); }
     return 1;
 }
@@ -2955,7 +2993,7 @@ EXPORT int32_t GC_ZAxisParam_Exist_HeadUpDown_Get(void)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_ZAxisParam_Exist_HeadUpDown");
-    int32_t v = 0;
+    int32_t v = 1;
     sc_get(key, &v, sizeof v);
     return v;
 }

@@ -228,6 +228,14 @@ DEFAULTS = {
     'GC_DPConfig_IsOnePass_Get': '1',
     # SHeadProtectParam: xPrecision_pixel, a head moisturising device (the head protect menu is offered)
     'GC_PWCControllerParam_HeadProtectParam_Get': [0, 1],
+    # the toolbar offers the head protect button, the Y origin buttons (SOriginParam_Y: exist) and the
+    # Z up, down and origin buttons
+    'GC_PWCControllerParam_ShowUI_HeadProtect_Get': '1',
+    'GC_BasicConfig_OriginParam_Y_Get': [1],
+    'GC_ZAxisParam_Exist_HeadUpDown_Get': '1',
+    # the scan mode of the print direction list of the important settings: NormalMode (EScanMode_X)
+    'GC_BasicConfig_XScanMode_Get': '5',
+    'UC_JobInformation_ScanMode_X_Get': '5',
     'GC_ZAxisParam_MaximumPos_mm_Get': '50',
     'GC_ZAxisParam_PrintHeight_mm_Get': '2',
     'GC_ZAxisParam_PulsePerInch_Z_Get': '10000',
@@ -279,8 +287,9 @@ DEFAULTS = {
     'GC_CaliConfig_Horizon_Param_Get': [1, 0, 3, 720, 1, 0],
     # SCopyConfig of a job: one copy each way, no space between copies
     'UC_JobInformation_CopyConfig_Get': [1, 1, 0.0, 0.0],
-    # SAutoMediaPositionParam: a media 100 inches wide at the 720 dpi of XPrinterResolution_Max
-    'GC_SensorConfig_AutoMediaPositionParam_Get': [0, 72000, 0],
+    # SAutoMediaPositionParam: a media sensor (ESensorTriggerType.High: the toolbar offers the auto media
+    # position button), a media 100 inches wide at the 720 dpi of XPrinterResolution_Max
+    'GC_SensorConfig_AutoMediaPositionParam_Get': [1, 72000, 0],
     # the printer's sub type, the folder of its settings under AssemblyData\Variable\<head board type>
     'GC_PrinterProperty_PrinterSubType_Current_Get': 'Standard',
     'GC_PrinterProperty_PrinterSubType_Support_Get': 'Standard',
