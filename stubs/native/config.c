@@ -2231,7 +2231,8 @@ EXPORT int32_t GC_MoveCommonParam_AxisEnableParam_Get(void *param)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_MoveCommonParam_AxisEnableParam");
-    if (param && !sc_get(key, param, 4)) memset(param, 0, 4);
+    static const uint8_t d_[] = { 1, 1, 1, 1 };
+    if (param && !sc_get(key, param, 4)) { memset(param, 0, 4); memcpy(param, d_, sizeof d_ < 4 ? sizeof d_ : 4); }
     return 1;
 }
 

@@ -228,6 +228,9 @@ DEFAULTS = {
     'GC_DPConfig_IsOnePass_Get': '1',
     # SHeadProtectParam: xPrecision_pixel, a head moisturising device (the head protect menu is offered)
     'GC_PWCControllerParam_HeadProtectParam_Get': [0, 1],
+    # SAxisEnableParam: the four bools x, y, z and m5 in one 4-byte field, every axis there (the motor
+    # direction and origin settings of the assist tools list them)
+    'GC_MoveCommonParam_AxisEnableParam_Get': [0x01010101],
     # the toolbar offers the head protect button, the Y origin buttons (SOriginParam_Y: exist) and the
     # Z up, down and origin buttons
     'GC_PWCControllerParam_ShowUI_HeadProtect_Get': '1',
