@@ -703,6 +703,9 @@ namespace Pelvilia.Common.Tools
 			// Mono measures a NumericUpDown without its text (about 20 by 4 pixels): it keeps its own size then.
 			if ( control is NumericUpDown && size.Width < 40)
 			{ size = control.Size;}
+			// Mono gives a button, check box or radio button its default size whatever its text: it is widened to the text.
+			if ( control is ButtonBase)
+			{ size.Width = Math.Max( size.Width, TextRenderer.MeasureText( control.Text, control.Font).Width + 24);}
 			control.Size = size;
 			
 			if ( control is ComboBox)
