@@ -120,6 +120,7 @@ namespace Pelvilia.Tests.Config
                 Application.DoEvents();
                 Assert.Equal(new uint[] { 100 }, WaitSteps(cleanType, variant));
                 Assert.Single(tool.CleanOperation_ListView.Items);
+                Assert.Equal("duration_ms=100", tool.CleanOperation_ListView.Items[0].SubItems[1].Text);
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.InteropServices;
 
 namespace Pelvilia.Pcs.DataType.DLLWrap
@@ -24,6 +25,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// </summary>
         [MarshalAs(UnmanagedType.I4)]
         public Int32 m_cycle_us;
+
+        public override string ToString() { return SPWCOperationParam_Text.Fields(this); }
     }
 
     /// <summary>
@@ -42,6 +45,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// </summary>
         [MarshalAs(UnmanagedType.U4)]
         public UInt32 indexCombineValue;
+
+        public override string ToString() { return SPWCOperationParam_Text.Fields(this); }
     }
 
     /// <summary>
@@ -56,6 +61,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// </summary>
         [MarshalAs(UnmanagedType.U4)]
         public UInt32 inkTrayHeight_pulse;
+
+        public override string ToString() { return SPWCOperationParam_Text.Fields(this); }
     }
 
     /// <summary>
@@ -84,6 +91,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// </summary>
         [MarshalAs(UnmanagedType.I4)]
         public Int32 inkTrayHeight_pulse;
+
+        public override string ToString() { return SPWCOperationParam_Text.Fields(this); }
     }
 
     /// <summary>
@@ -97,6 +106,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// </summary>
         [MarshalAs(UnmanagedType.U4)]
         public UInt32 duration_ms;
+
+        public override string ToString() { return SPWCOperationParam_Text.Fields(this); }
     }
 
     /// <summary>
@@ -111,6 +122,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// </summary>
         [MarshalAs(UnmanagedType.U4)]
         public UInt32 spitModeIndexCombineValue;
+
+        public override string ToString() { return SPWCOperationParam_Text.Fields(this); }
     }
 
     /// <summary>
@@ -140,6 +153,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// </summary>
         [MarshalAs(UnmanagedType.I4)]
         public Int32 spitPosition_pixel;
+
+        public override string ToString() { return SPWCOperationParam_Text.Fields(this); }
     }
 
     /// <summary>
@@ -153,6 +168,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// </summary>
         [MarshalAs(UnmanagedType.U4)]
         public UInt32 indexCombineValue;
+
+        public override string ToString() { return SPWCOperationParam_Text.Fields(this); }
     }
 
     /// <summary>
@@ -166,6 +183,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// </summary>
         [MarshalAs(UnmanagedType.I4)]
         public Int32 distance_pixel;
+
+        public override string ToString() { return SPWCOperationParam_Text.Fields(this); }
     }
 
     /// <summary>
@@ -179,6 +198,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// </summary>
         [MarshalAs(UnmanagedType.I4)]
         public Int32 distance_pulse;
+
+        public override string ToString() { return SPWCOperationParam_Text.Fields(this); }
     }
 
     /// <summary>
@@ -192,6 +213,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// </summary>
         [MarshalAs(UnmanagedType.I4)]
         public Int32 distance_pulse;
+
+        public override string ToString() { return SPWCOperationParam_Text.Fields(this); }
     }
 
     /// <summary>
@@ -205,6 +228,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// </summary>
         [MarshalAs(UnmanagedType.I4)]
         public Int32 distance_pulse;
+
+        public override string ToString() { return SPWCOperationParam_Text.Fields(this); }
     }
 
     /// <summary>
@@ -223,6 +248,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// </summary>
         [MarshalAs(UnmanagedType.I4)]
         public EDirectionGeneralType direction;
+
+        public override string ToString() { return SPWCOperationParam_Text.Fields(this); }
     }
 
     /// <summary>
@@ -236,5 +263,19 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         /// </summary>
         [MarshalAs(UnmanagedType.U4)]
         public UInt32 indexCombineValue;
+
+        public override string ToString() { return SPWCOperationParam_Text.Fields(this); }
+    }
+
+    /// <summary>
+    /// The parameter text that the step lists of the clean and general operation tools show
+    /// beside the operation type: each field as name=value.
+    /// </summary>
+    static class SPWCOperationParam_Text
+    {
+        internal static string Fields(object param)
+        {
+            return string.Join(", ", param.GetType().GetFields().Select(f => f.Name + "=" + f.GetValue(param)));
+        }
     }
 }
