@@ -1,7 +1,8 @@
 /*
  * Stand-in for Command_Common.dll, the commands common to the printer's boards: board type,
  * firmware version, EEPROM, motor positions, sensors (the boards are a device). Positions are
- * those the motion stand-ins keep; the EEPROM keeps what was written in this run.
+ * those the motion stand-ins keep; the EEPROM and the config data keep what was written (kept in
+ * a file, as the board keeps them when a program ends: stubcore.c).
  */
 #include "stub.h"
 #include "structs.h"
@@ -92,27 +93,11 @@ EXPORT uint8_t CmdC_BoardMac_Read(int32_t *mac, uint32_t milliseconds, void *exi
     return 1;
 }
 
-/* The board's config data: what was written is what is read back to a file; none before. The
- * board keeps it when a program ends: it is also kept in pelvilia_board_config.dat in the temp
- * folder (one board for the machine), so the main program reads back what the assist tools wrote. */
-static const char *board_config_file(char *out, int size)
-{
-    const char *dir = getenv("TMPDIR");
-    snprintf(out, size, "%s/pelvilia_board_config.dat", dir && dir[0] ? dir : "/tmp");
-    return out;
-}
-
+/* The board's config data: what was written is what is read back to a file; none before. */
 EXPORT uint8_t CmdC_ConfigData_Write(void *data, int32_t dataLen, uint32_t milliseconds, void *exitContext)
 {
-    char file[1024];
-    FILE *f;
     if (dataLen < 0 || (dataLen > 0 && !data)) return 0;
     sc_set("CmdC_ConfigData", data, dataLen);
-    if (board_config_file(file, sizeof file) && (f = fopen(file, "wb")))
-    {
-        fwrite(data, 1, dataLen, f);
-        fclose(f);
-    }
     return 1;
 }
 
@@ -120,18 +105,6 @@ EXPORT uint8_t CmdC_ConfigData_Read_2_File(const uint16_t *fileFullPath, uint32_
 {
     char path[1024];
     int n = sc_len("CmdC_ConfigData");
-    if (n < 0 && board_config_file(path, sizeof path))
-    {
-        FILE *f = fopen(path, "rb");
-        if (f)
-        {
-            static unsigned char kept[1 << 20];
-            int len = (int)fread(kept, 1, sizeof kept, f);
-            fclose(f);
-            sc_set("CmdC_ConfigData", kept, len);
-            n = len;
-        }
-    }
     if (n < 0) return 0;
     unsigned char *data = malloc(n ? n : 1);
     sc_get("CmdC_ConfigData", data, n);

@@ -4,7 +4,7 @@
 # Pelvilia.dll.config (the dllmap) maps each DLL name of the DllImports to its .so.
 # Pelvilia.csproj runs this before each build (with --no-copy) and copies the .so files and the
 # .config to its output, from where they reach the tests' and the programs' outputs.
-# Run by hand, it also copies them beside Pelvilia.dll in the output folders that exist.
+# Run by hand, it also copies them beside Pelvilia.dll in the output folder, if it exists.
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
 root=$(cd "$here/../.." && pwd)
@@ -38,8 +38,6 @@ fi
 
 [ "$1" = "--no-copy" ] && exit 0
 
-for dir in "$root/bin/Debug" "$root/tests/bin/Debug" "$root/001_ATMainAppForm/bin/Debug" "$root/002_ATPcsAssistTools/bin/Debug"; do
-  if [ -d "$dir" ]; then
-    cp "$out"/*.so "$here/Pelvilia.dll.config" "$dir/"
-  fi
-done
+if [ -d "$root/bin/Debug" ]; then
+  cp "$out"/*.so "$here/Pelvilia.dll.config" "$root/bin/Debug/"
+fi

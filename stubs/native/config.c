@@ -4,7 +4,8 @@
  * that let each screen open (gen.py: DEFAULTS). The print history gains one record per
  * PrintHistory_Record_Add, read back by the PrintHistory_Property getters. The lists the config
  * tools edit (cleaning parameters and their operations, config type names, the colour groups of a
- * print way) keep what was added, removed and moved. The head layout is one group of one head
+ * print way) keep what was added, removed and moved, kept as a value each (stubcore.c keeps the
+ * values in files). The sub types are the folders of the head board type's config folder. The head layout is one group of one head
  * (one head board) with four units, ids 1 to 4, whose colours are Y, M, C and K (EColorCode 1-4)
  * until set otherwise.
  */
@@ -14,6 +15,7 @@
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <dirent.h>
 #include <time.h>
 #include <unistd.h>
 
@@ -99,24 +101,26 @@ EXPORT int32_t GC_PreviewFilePath_Get(const char *ripFilePath, void *buffer, int
 #define MAXITEM 256
 typedef struct { int32_t type; int len; uint8_t *data; } op;
 typedef struct { char name[256]; int nops; op ops[MAXITEM]; } item;
-typedef struct list { struct list *next; char key[600]; int n; item *items[MAXITEM]; } list;
+typedef struct list { struct list *next; char key[600]; int n; item *items[MAXITEM]; int generation; } list;
 static list *lists;
 static pthread_mutex_t lists_lock = PTHREAD_MUTEX_INITIALIZER;
 static int list_add(list *l, const char *name);
+static void list_load(list *l);
 
 static list *list_get(const char *scope, long long sub)
 {
     char key[600];
     list *l;
     snprintf(key, sizeof key, "%s|%lld", scope ? scope : "", sub);
-    for (l = lists; l; l = l->next) if (strcmp(l->key, key) == 0) return l;
-    l = calloc(1, sizeof *l);
-    snprintf(l->key, sizeof l->key, "%s", key);
-    l->next = lists;
-    lists = l;
-    /* the printer comes with one manual cleaning routine (EPWCConfigCleanType.Manual), so the clean
-     * menu of the main window has one to run */
-    if (!(scope && scope[0]) && sub == 1) list_add(l, "Manual");
+    for (l = lists; l && strcmp(l->key, key) != 0; l = l->next) ;
+    if (!l) {
+        l = calloc(1, sizeof *l);
+        snprintf(l->key, sizeof l->key, "%s", key);
+        l->generation = -1;
+        l->next = lists;
+        lists = l;
+    }
+    if (l->generation != sc_generation()) list_load(l);
     return l;
 }
 
@@ -139,6 +143,67 @@ static void item_free(item *it)
 {
     for (int i = 0; i < it->nops; i++) free(it->ops[i].data);
     free(it);
+}
+
+/* The value a list is kept as: each name with its NUL, its operation count, then each operation's
+ * type, length and data. The printer's own cleaning parameters are kept with the PWC config tool. */
+static const char *list_value_key(list *l, char *out, int size)
+{
+    snprintf(out, size, l->key[0] == '|' ? "GC_PWCConfigTool_CleanParam%s" : "GC_List|%s", l->key);
+    return out;
+}
+
+static int list_save(list *l, int r)
+{
+    char key[700];
+    int size = 0;
+    uint8_t *data = NULL;
+    for (int i = 0; i < l->n && r; i++) {
+        item *it = l->items[i];
+        int n = (int)strlen(it->name) + 1;
+        data = realloc(data, size + n + 4);
+        memcpy(data + size, it->name, n);
+        memcpy(data + size + n, &it->nops, 4);
+        size += n + 4;
+        for (int o = 0; o < it->nops; o++) {
+            data = realloc(data, size + 8 + it->ops[o].len);
+            memcpy(data + size, &it->ops[o].type, 4);
+            memcpy(data + size + 4, &it->ops[o].len, 4);
+            memcpy(data + size + 8, it->ops[o].data, it->ops[o].len);
+            size += 8 + it->ops[o].len;
+        }
+    }
+    if (r) sc_set(list_value_key(l, key, sizeof key), data, size);
+    free(data);
+    return r;
+}
+
+static int list_remove(list *l, int index);
+static int op_put(op *o, int32_t type, const void *data, int len);
+
+/* The kept list, else the printer's own: one manual cleaning routine (EPWCConfigCleanType.Manual),
+ * so the clean menu of the main window has one to run. */
+static void list_load(list *l)
+{
+    char key[700];
+    int size = sc_len(list_value_key(l, key, sizeof key)), p = 0;
+    uint8_t *data = malloc(size > 0 ? size : 1);
+    l->generation = sc_generation();
+    while (l->n) list_remove(l, 0);
+    if (size < 0 && strcmp(l->key, "|1") == 0) list_add(l, "Manual");
+    sc_get(key, data, size);
+    while (p < size && list_add(l, (char *)data + p)) {
+        item *it = l->items[l->n - 1];
+        int32_t nops, type, len;
+        p += (int)strlen((char *)data + p) + 1;
+        memcpy(&nops, data + p, 4);
+        for (p += 4; it->nops < nops; p += 8 + len) {
+            memcpy(&type, data + p, 4);
+            memcpy(&len, data + p + 4, 4);
+            op_put(&it->ops[it->nops++], type, data + p + 8, len);
+        }
+    }
+    free(data);
 }
 
 static int list_remove(list *l, int index)
@@ -189,10 +254,10 @@ static int op_put(op *o, int32_t type, const void *data, int len)
 
 #define LOCKED(expr) do { pthread_mutex_lock(&lists_lock); int r_ = (expr); pthread_mutex_unlock(&lists_lock); return r_; } while (0)
 
-static int cp_add(const char *scope, int32_t t, const char *name) { LOCKED(list_add(list_get(scope, t), name)); }
+static int cp_add(const char *scope, int32_t t, const char *name) { list *l; LOCKED((l = list_get(scope, t), list_save(l, list_add(l, name)))); }
 static int cp_count(const char *scope, int32_t t) { LOCKED(list_get(scope, t)->n); }
 static int cp_exist(const char *scope, int32_t t, const char *name) { LOCKED(list_find(list_get(scope, t), name) >= 0); }
-static int cp_remove(const char *scope, int32_t t, int32_t index) { LOCKED(list_remove(list_get(scope, t), index)); }
+static int cp_remove(const char *scope, int32_t t, int32_t index) { list *l; LOCKED((l = list_get(scope, t), list_save(l, list_remove(l, index)))); }
 static int cp_index(const char *scope, int32_t t, const char *name) { LOCKED(list_find(list_get(scope, t), name)); }
 static int cp_name(const char *scope, int32_t t, int32_t index, void *buffer, int32_t *len) { LOCKED(name_fill(list_get(scope, t), index, buffer, len)); }
 
@@ -201,7 +266,7 @@ static int cp_move(const char *scope, int32_t t, const char *name, int step)
     list *l;
     pthread_mutex_lock(&lists_lock);
     l = list_get(scope, t);
-    int r = swap(l->items, sizeof *l->items, l->n, list_find(l, name), step);
+    int r = list_save(l, swap(l->items, sizeof *l->items, l->n, list_find(l, name), step));
     pthread_mutex_unlock(&lists_lock);
     return r;
 }
@@ -212,6 +277,7 @@ static int cp_rename(const char *scope, int32_t t, const char *name, const char 
     list *l = list_get(scope, t);
     int i = list_find(l, name), r = i >= 0 && list_find(l, newName) < 0;
     if (r) snprintf(l->items[i]->name, sizeof l->items[i]->name, "%s", newName ? newName : "");
+    list_save(l, r);
     pthread_mutex_unlock(&lists_lock);
     return r;
 }
@@ -227,6 +293,7 @@ static int cp_copy(const char *scope, int32_t tSrc, int32_t index, int32_t tDst)
         item *it = dst->items[dst->n - 1];
         for (int i = 0; i < src->nops; i++) op_put(&it->ops[it->nops++], src->ops[i].type, src->ops[i].data, src->ops[i].len);
     }
+    list_save(dst, r);
     pthread_mutex_unlock(&lists_lock);
     return r;
 }
@@ -246,6 +313,7 @@ static int op_add(const char *scope, int32_t t, int32_t ci, int32_t type, const 
     item *it = item_at(scope, t, ci);
     int r = it && it->nops < MAXITEM;
     if (r) op_put(&it->ops[it->nops++], type, data, len);
+    list_save(list_get(scope, t), r);
     pthread_mutex_unlock(&lists_lock);
     return r;
 }
@@ -256,6 +324,7 @@ static int op_set(const char *scope, int32_t t, int32_t ci, int32_t oi, int32_t 
     item *it = item_at(scope, t, ci);
     int r = it && oi >= 0 && oi < it->nops;
     if (r) op_put(&it->ops[oi], type, data, len);
+    list_save(list_get(scope, t), r);
     pthread_mutex_unlock(&lists_lock);
     return r;
 }
@@ -270,6 +339,7 @@ static int op_remove(const char *scope, int32_t t, int32_t ci, int32_t oi)
         memmove(it->ops + oi, it->ops + oi + 1, (it->nops - oi - 1) * sizeof *it->ops);
         it->nops--;
     }
+    list_save(list_get(scope, t), r);
     pthread_mutex_unlock(&lists_lock);
     return r;
 }
@@ -278,7 +348,7 @@ static int op_move(const char *scope, int32_t t, int32_t ci, int32_t oi, int ste
 {
     pthread_mutex_lock(&lists_lock);
     item *it = item_at(scope, t, ci);
-    int r = it && swap(it->ops, sizeof *it->ops, it->nops, oi, step);
+    int r = list_save(list_get(scope, t), it && swap(it->ops, sizeof *it->ops, it->nops, oi, step));
     pthread_mutex_unlock(&lists_lock);
     return r;
 }
@@ -346,10 +416,10 @@ EXPORT int32_t GC_GeneralConfigTool_OperationParam_MoveUp(const char *fileFullPa
 
 #define CONFIG_TYPES "ConfigType_Support", 0
 EXPORT int32_t GC_ConfigType_Support_Count_Get(void) { LOCKED(list_get(CONFIG_TYPES)->n); }
-EXPORT int32_t GC_ConfigType_Support_Name_Add(const char *name) { LOCKED(list_add(list_get(CONFIG_TYPES), name)); }
+EXPORT int32_t GC_ConfigType_Support_Name_Add(const char *name) { list *l; LOCKED((l = list_get(CONFIG_TYPES), list_save(l, list_add(l, name)))); }
 EXPORT int32_t GC_ConfigType_Support_Name_Exist(const char *name) { LOCKED(list_find(list_get(CONFIG_TYPES), name) >= 0); }
 EXPORT int32_t GC_ConfigType_Support_Name_Get(int32_t index, void *buffer, int32_t *stringLength) { LOCKED(name_fill(list_get(CONFIG_TYPES), index, buffer, stringLength)); }
-EXPORT int32_t GC_ConfigType_Support_Name_Remove(const char *name) { LOCKED(list_remove(list_get(CONFIG_TYPES), list_find(list_get(CONFIG_TYPES), name))); }
+EXPORT int32_t GC_ConfigType_Support_Name_Remove(const char *name) { list *l; LOCKED((l = list_get(CONFIG_TYPES), list_save(l, list_remove(l, list_find(l, name))))); }
 EXPORT int32_t GC_ConfigType_Support_Name_MoveDown(const char *name) { return cp_move("ConfigType_Support", 0, name, 1); }
 EXPORT int32_t GC_ConfigType_Support_Name_MoveUp(const char *name) { return cp_move("ConfigType_Support", 0, name, -1); }
 
@@ -363,17 +433,17 @@ static list *groups(const char *colorInfoStr, const char *printWayKey)
 }
 
 EXPORT int32_t GC_PrintWay_ColorGroupCount_Get(const char *colorInfoStr, const char *printWayKey) { LOCKED(groups(colorInfoStr, printWayKey)->n); }
-EXPORT int32_t GC_PrintWay_ColorGroupKey_Add(const char *colorInfoStr, const char *printWayKey, const char *colorGroupKey) { LOCKED(list_add(groups(colorInfoStr, printWayKey), colorGroupKey)); }
-EXPORT int32_t GC_PrintWay_ColorGroupKey_Remove(const char *colorInfoStr, const char *printWayKey, int32_t colorGroupIndex) { LOCKED(list_remove(groups(colorInfoStr, printWayKey), colorGroupIndex)); }
+EXPORT int32_t GC_PrintWay_ColorGroupKey_Add(const char *colorInfoStr, const char *printWayKey, const char *colorGroupKey) { list *l; LOCKED((l = groups(colorInfoStr, printWayKey), list_save(l, list_add(l, colorGroupKey)))); }
+EXPORT int32_t GC_PrintWay_ColorGroupKey_Remove(const char *colorInfoStr, const char *printWayKey, int32_t colorGroupIndex) { list *l; LOCKED((l = groups(colorInfoStr, printWayKey), list_save(l, list_remove(l, colorGroupIndex)))); }
 EXPORT int32_t GC_PrintWay_ColorGroupKey_MoveUp(const char *colorInfoStr, const char *printWayKey, int32_t colorGroupIndex)
 {
     list *l;
-    LOCKED((l = groups(colorInfoStr, printWayKey), swap(l->items, sizeof *l->items, l->n, colorGroupIndex, -1)));
+    LOCKED((l = groups(colorInfoStr, printWayKey), list_save(l, swap(l->items, sizeof *l->items, l->n, colorGroupIndex, -1))));
 }
 EXPORT int32_t GC_PrintWay_ColorGroupKey_MoveDown(const char *colorInfoStr, const char *printWayKey, int32_t colorGroupIndex)
 {
     list *l;
-    LOCKED((l = groups(colorInfoStr, printWayKey), swap(l->items, sizeof *l->items, l->n, colorGroupIndex, 1)));
+    LOCKED((l = groups(colorInfoStr, printWayKey), list_save(l, swap(l->items, sizeof *l->items, l->n, colorGroupIndex, 1))));
 }
 EXPORT int32_t GC_PrintWay_ColorGroupKey_Get(const char *colorInfoStr, const char *printWayKey, int32_t colorGroupIndex, void *buffer, int32_t *capability)
 {
@@ -2583,22 +2653,39 @@ EXPORT int32_t GC_PrinterProperty_PrinterSubType_Current_Set(const char *eleBuff
     return 1;
 }
 
+/* The sub types are the folders of AssemblyData/Variable/<head board type>/, by name; Standard when
+ * there is none. */
+static int sub_type_dir(const struct dirent *d)
+{
+    return d->d_type == DT_DIR && d->d_name[0] != '.';
+}
+
+static int sub_types(struct dirent ***names)
+{
+    char dir[1100];
+    uint16_t type = 1;   /* CmdC_HeadBoardType_Get's default */
+    sc_get("CmdC_HeadBoardType", &type, sizeof type);
+    snprintf(dir, sizeof dir, "%s/%04X", sc_variable_dir(), type);
+    return scandir(dir, names, sub_type_dir, alphasort);
+}
+
 EXPORT int32_t GC_PrinterProperty_PrinterSubType_SupportCount_Get(void)
 {
-    char key[512];
-    snprintf(key, sizeof key, "GC_PrinterProperty_PrinterSubType_SupportCount");
-    int32_t v = 1;
-    sc_get(key, &v, sizeof v);
-    return v;
+    struct dirent **names;
+    int n = sub_types(&names);
+    for (int i = 0; i < n; i++) free(names[i]);
+    if (n >= 0) free(names);
+    return n > 0 ? n : 1;
 }
 
 EXPORT int32_t GC_PrinterProperty_PrinterSubType_Support_Get(int32_t index, void *buffer, int32_t*len)
 {
-    char key[512];
-    snprintf(key, sizeof key, "GC_PrinterProperty_PrinterSubType_Support|%lld", (long long)index);
-    static const uint8_t def0[] = { 83, 116, 97, 110, 100, 97, 114, 100 };
-    if (!sc_fill_key(key, 1, def0, 8, buffer, len)) return 0;
-    return 1;
+    struct dirent **names;
+    int n = sub_types(&names), r = index >= 0 && index < (n > 0 ? n : 1);
+    if (r) r = sc_fill(n > 0 ? names[index]->d_name : "Standard", (int)strlen(n > 0 ? names[index]->d_name : "Standard"), 1, buffer, len);
+    for (int i = 0; i < n; i++) free(names[i]);
+    if (n >= 0) free(names);
+    return r;
 }
 
 EXPORT int32_t GC_PurgeInk_ColorCodeList_Get(void *buffer, int32_t*count)

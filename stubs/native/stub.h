@@ -1,7 +1,8 @@
 /*
  * Stand-in for the printer's native DLLs (shared part): what the stand-ins of the single DLLs
  * (config.c, DataProcessInterface.c, ...) share, served by libstubcore.so (stubcore.c).
- * The real DLLs drive the printer's boards; these keep their values in memory for one run.
+ * The real DLLs drive the printer's boards; these keep their values as the printer does: the
+ * configuration in files beside the programs (stubcore.c), what belongs to a run in memory.
  */
 #ifndef STUB_H
 #define STUB_H
@@ -18,11 +19,13 @@ enum { PS_Offline = 0, PS_Initializing = 1, PS_NoneHeadBoard = 2, PS_Ready = 3, 
        PS_Moving_X = 6, PS_Moving_Y = 7, PS_Moving_Z = 8, PS_Printing = 9, PS_Printing_Pause = 10,
        PS_Printing_Cancel = 11, PS_Clean = 15, PS_UpdateFirmware = 16, PS_HeadProtect = 17 };
 
-/* Values stored in this run, by key ("Name|arg|arg"). */
+/* Values stored, by key ("Name|arg|arg"); kept in files but for those of a run (stubcore.c). */
 int  sc_get(const char *key, void *out, int size);   /* 1 and the value when stored, else 0 */
 int  sc_len(const char *key);                        /* stored size in bytes, -1 when none */
 void sc_set(const char *key, const void *in, int size);
 void sc_del(const char *key);
+const char *sc_variable_dir(void);   /* the programs' AssemblyData/Variable */
+int  sc_generation(void);            /* counts the readings of the files */
 
 /* Size-then-fill: count elements first with a null buffer, then fill. */
 int  sc_fill(const void *data, int count, int elemSize, void *buffer, int *len);

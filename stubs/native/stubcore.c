@@ -1,23 +1,28 @@
 /*
- * Stand-in for the printer's native DLLs (shared part, libstubcore.so): the values stored in
- * this run, the message thread that calls the kept callbacks as the board's messages would, the
+ * Stand-in for the printer's native DLLs (shared part, libstubcore.so): the values stored, kept
+ * in files as the printer keeps its configuration, the message thread that calls the kept callbacks as the board's messages would, the
  * printer status, and the print thread that runs one print (Print_Start, progress, Print_End).
  * Each DLL's stand-in (config.c, CommonMessage.c, ...) links to it, so they share one state.
  */
+#define _GNU_SOURCE
 #include "stub.h"
+#include <dlfcn.h>
 #include <pthread.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <strings.h>
+#include <sys/stat.h>
 #include <time.h>
 #include <unistd.h>
 
-/* ---- values stored in this run ---- */
+/* ---- values stored ---- */
 
 typedef struct entry { struct entry *next; char *key; void *data; int size; } entry;
 #define NBUCKET 1024
 static entry *buckets[NBUCKET];
 static pthread_mutex_t store_lock = PTHREAD_MUTEX_INITIALIZER;
+static void kept_changed(const char *key);
 
 static unsigned hash(const char *s)
 {
@@ -74,6 +79,7 @@ EXPORT void sc_set(const char *key, const void *in, int size)
     if (size && in) memcpy(e->data, in, size);
     else if (size) memset(e->data, 0, size);
     e->size = size;
+    kept_changed(key);
     pthread_mutex_unlock(&store_lock);
 }
 
@@ -88,6 +94,7 @@ EXPORT void sc_del(const char *key)
             free(e->key);
             free(e->data);
             free(e);
+            kept_changed(key);
             break;
         }
     }
@@ -115,6 +122,197 @@ EXPORT int sc_fill_key(const char *key, int elemSize, const void *def, int defCo
     free(data);
     return ret;
 }
+
+/* ---- values kept in files ---- */
+
+/* The printer keeps its configuration in files beside the programs, read at the start (and again
+ * at each initialisation, as a program's start does) and written at each change: config.dll's in
+ * the current config folder AssemblyData/Variable/<head board type>/<sub type>/, in the files the
+ * settings package carries; the current sub type by head board type; the driver preferences
+ * (FirstConfig), the print history and what the boards keep (EEPROM, config data, ...) in one file
+ * each. The config folder is the one of the start: another sub type is read at the next start. What
+ * belongs to a run stays out: job information (by its address) and thread states; motor positions,
+ * the printer status and prints are no stored values. Layout: <Value Key="..." Data="hex" />. */
+
+enum { K_NONE, K_VARIABLE, K_BOARDTYPE, K_CONFIG };
+static const struct { const char *prefix; int where; const char *file; } kept[] = {
+    { "UC_", K_NONE, NULL }, { "TSM_", K_NONE, NULL },
+    { "FC_", K_VARIABLE, "FirstConfig.xml" },
+    { "GC_PrintHistory_", K_VARIABLE, "PrintHistory.xml" },
+    { "GC_PrinterProperty_PrinterSubType_Current", K_BOARDTYPE, "PrinterSubType.xml" },
+    { "GC_CaliInfo_Step", K_CONFIG, "CaliInfo_Step.xml" },
+    { "GC_CaliInfo_Horizon", K_CONFIG, "CaliInfo_Horizon.xml" },
+    { "GC_CartInfo", K_CONFIG, "CartUnitInfo.xml" },
+    { "GC_ActualHeadLayout", K_CONFIG, "CartUnitInfo.xml" },
+    { "GC_InkChannelConfig", K_CONFIG, "CartUnitInfo.xml" },
+    { "GC_Feather", K_CONFIG, "FeatherOption.xml" },
+    { "GC_HeadSubType", K_CONFIG, "HeadSubTypeVsSpeed.xml" },
+    { "GC_InkStripe", K_CONFIG, "InkStripeConfig.xml" },
+    { "GC_MoveCommonParam", K_CONFIG, "MoveCommonParam.xml" },
+    { "GC_PWCConfigTool", K_CONFIG, "PWCConfigTool.xml" },
+    { "GC_PWCAutoClean", K_CONFIG, "PWCAutoClean.xml" },
+    { "GC_XJobResolution", K_CONFIG, "ResolutionOption.xml" },
+    { "GC_YJobResolution", K_CONFIG, "ResolutionOption.xml" },
+    { "GC_XPrinterResolution", K_CONFIG, "ResolutionOption.xml" },
+    { "GC_XFireResolution", K_CONFIG, "ResolutionOption.xml" },
+    { "GC_ZAxisParam", K_CONFIG, "ZAxisParam.xml" },
+    { "GC_", K_CONFIG, "GlobalBasicConfig.xml" },
+    { "DP", K_CONFIG, "GlobalBasicConfig.xml" },
+    { "", K_VARIABLE, "Board.xml" },
+};
+#define KEPT (int)(sizeof kept / sizeof *kept)
+static char variable_dir[1024], board_type[16], sub_type[256];
+static int loading, generation;
+
+/* The program's folder, as Application.StartupPath gives it: that of the .exe that Mono runs, else
+ * this library's. */
+EXPORT const char *sc_variable_dir(void)
+{
+    if (!variable_dir[0]) {
+        char cmd[8192], cwd[512], *a, *slash;
+        FILE *f = fopen("/proc/self/cmdline", "rb");
+        size_t n = f ? fread(cmd, 1, sizeof cmd - 1, f) : 0;
+        Dl_info info;
+        if (f) fclose(f);
+        cmd[n] = 0;
+        for (a = cmd + strlen(cmd) + 1; a < cmd + n; a += strlen(a) + 1) {
+            size_t len = strlen(a);
+            if (len > 4 && strcasecmp(a + len - 4, ".exe") == 0) {
+                if (a[0] == '/') snprintf(variable_dir, sizeof variable_dir, "%s", a);
+                else snprintf(variable_dir, sizeof variable_dir, "%s/%s", getcwd(cwd, sizeof cwd) ? cwd : ".", a);
+                break;
+            }
+        }
+        if (!variable_dir[0] && dladdr((void *)sc_variable_dir, &info)) snprintf(variable_dir, sizeof variable_dir, "%s", info.dli_fname);
+        if ((slash = strrchr(variable_dir, '/'))) *slash = 0;
+        strncat(variable_dir, "/AssemblyData/Variable", sizeof variable_dir - strlen(variable_dir) - 1);
+    }
+    return variable_dir;
+}
+
+EXPORT int sc_generation(void) { return generation; }
+
+/* The file of a kept key, else NULL. */
+static const char *kept_file(const char *key, char *out, int size)
+{
+    int i = 0;
+    while (strncmp(key, kept[i].prefix, strlen(kept[i].prefix)) != 0) i++;
+    if (kept[i].where == K_NONE) return NULL;
+    snprintf(out, size, "%s/%s%s%s%s%s", sc_variable_dir(), kept[i].where >= K_BOARDTYPE ? board_type : "",
+             kept[i].where >= K_BOARDTYPE ? "/" : "", kept[i].where == K_CONFIG ? sub_type : "",
+             kept[i].where == K_CONFIG ? "/" : "", kept[i].file);
+    return out;
+}
+
+static void make_dirs(const char *file)
+{
+    char dir[1200];
+    snprintf(dir, sizeof dir, "%s", file);
+    for (char *p = dir + 1; *p; p++)
+        if (*p == '/') { *p = 0; mkdir(dir, 0777); *p = '/'; }
+}
+
+/* Writes every value of the key's file anew (store lock held): a new file takes the name only when
+ * whole, as another program may read it. */
+static void kept_changed(const char *key)
+{
+    char file[1200], other[1200], tmp[1300];
+    FILE *f;
+    if (loading || !kept_file(key, file, sizeof file)) return;
+    make_dirs(file);
+    snprintf(tmp, sizeof tmp, "%s.%d", file, (int)getpid());
+    if (!(f = fopen(tmp, "w"))) return;
+    fputs("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<Values>\n", f);
+    for (int b = 0; b < NBUCKET; b++)
+        for (entry *e = buckets[b]; e; e = e->next) {
+            if (!kept_file(e->key, other, sizeof other) || strcmp(file, other) != 0) continue;
+            fputs("  <Value Key=\"", f);
+            for (const char *c = e->key; *c; c++)
+                if (*c == '&') fputs("&amp;", f); else if (*c == '<') fputs("&lt;", f); else if (*c == '"') fputs("&quot;", f); else fputc(*c, f);
+            fputs("\" Data=\"", f);
+            for (int i = 0; i < e->size; i++) fprintf(f, "%02x", ((unsigned char *)e->data)[i]);
+            fputs("\" />\n", f);
+        }
+    fputs("</Values>\n", f);
+    fclose(f);
+    rename(tmp, file);
+}
+
+/* The text of attribute name="..." from p, unescaped into out; the end of the value, or NULL. */
+static char *attribute(char *p, const char *name, char *out, size_t size)
+{
+    char *v = strstr(p, name), *end;
+    size_t o = 0;
+    if (!v || !(end = strchr(v += strlen(name), '"'))) return NULL;
+    for (; v < end && o + 1 < size; o++) {
+        static const char *const ent[] = { "&amp;", "&lt;", "&quot;" }, chr[] = "&<\"";
+        int i = 0;
+        while (i < 3 && strncmp(v, ent[i], strlen(ent[i])) != 0) i++;
+        out[o] = i < 3 ? chr[i] : *v;
+        v += i < 3 ? strlen(ent[i]) : 1;
+    }
+    out[o] = 0;
+    return end + 1;
+}
+
+static void kept_read(const char *dir, const char *name)
+{
+    char file[1200], key[1024];
+    snprintf(file, sizeof file, "%s/%s%s", sc_variable_dir(), dir, name);
+    FILE *f = fopen(file, "rb");
+    if (!f) return;
+    fseek(f, 0, SEEK_END);
+    long n = ftell(f);
+    char *text = malloc(n + 1), *p = text, *data;
+    rewind(f);
+    text[fread(text, 1, n, f)] = 0;
+    fclose(f);
+    data = malloc(n + 1);
+    while ((p = strstr(p, "<Value ")) && (p = attribute(p, "Key=\"", key, sizeof key)) && (p = attribute(p, "Data=\"", data, n + 1))) {
+        int size = (int)strlen(data) / 2;
+        unsigned char *bytes = malloc(size + 1);
+        for (int i = 0; i < size; i++) sscanf(data + 2 * i, "%2hhx", &bytes[i]);
+        sc_set(key, bytes, size);
+        free(bytes);
+    }
+    free(data);
+    free(text);
+}
+
+/* Reads the kept values anew: those of the files replace all kept before. */
+static void kept_load(void)
+{
+    char file[1200], dir[300];
+    uint16_t type = 1;   /* CmdC_HeadBoardType_Get's default */
+    int i;
+    pthread_mutex_lock(&store_lock);
+    loading = 1;
+    for (int b = 0; b < NBUCKET; b++)
+        for (entry **p = &buckets[b]; *p;) {
+            entry *e = *p;
+            if (!kept_file(e->key, file, sizeof file)) { p = &e->next; continue; }
+            *p = e->next;
+            free(e->key);
+            free(e->data);
+            free(e);
+        }
+    pthread_mutex_unlock(&store_lock);
+    for (i = 0; i < KEPT; i++) if (kept[i].where == K_VARIABLE) kept_read("", kept[i].file);
+    sc_get("CmdC_HeadBoardType", &type, sizeof type);
+    snprintf(board_type, sizeof board_type, "%04X", type);
+    snprintf(dir, sizeof dir, "%s/", board_type);
+    kept_read(dir, "PrinterSubType.xml");
+    memset(sub_type, 0, sizeof sub_type);
+    if (!sc_get("GC_PrinterProperty_PrinterSubType_Current", sub_type, sizeof sub_type - 1)) strcpy(sub_type, "Standard");
+    snprintf(dir, sizeof dir, "%s/%s/", board_type, sub_type);
+    for (i = 1; i < KEPT; i++) if (kept[i].where == K_CONFIG && strcmp(kept[i].file, kept[i - 1].file) != 0) kept_read(dir, kept[i].file);
+    pthread_mutex_lock(&store_lock);
+    loading = 0;
+    generation++;
+    pthread_mutex_unlock(&store_lock);
+}
+
+__attribute__((constructor)) static void kept_start(void) { kept_load(); }
 
 /* ---- RIP files: the stand-ins read no image data; an existing file is a job of these figures ---- */
 
@@ -338,6 +536,7 @@ EXPORT void sc_initialize(void)
 {
     static pthread_mutex_t l = PTHREAD_MUTEX_INITIALIZER;
     pthread_t t;
+    kept_load();
     pthread_mutex_lock(&l);
     if (status == PS_Offline) {
         sc_status_set(PS_Initializing);

@@ -5,7 +5,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Pelvilia.Pcs.DataType;
 using Pelvilia.Pcs.DataType.DLLWrap;
+using Pelvilia.Pcs.DataType.Option.Language;
 using Pelvilia.Pcs.DataType.Tools;
+using Pelvilia.Pcs.InitializeNative;
 using Pelvilia.Pcs.UI.Common;
 using Pelvilia.Pcs.UI.Common.Tools;
 using Pelvilia.Pcs.UI.Config.PWC.Tools;
@@ -97,6 +99,35 @@ namespace Pelvilia.Tests.AssistTools
             {
                 Command_CommonDLL.SpitParam_Set(ref before);
                 SpitParamSetting_Serialize.Instance.SpitTimes = savedTimes;
+            }
+        }
+
+        [Fact]
+        public void ASettingExportedToTheBoardComesBackAfterTheImportFromTheBoardAndTheRestart()
+        {
+            float saved = GlobalConfigDLL.BasicConfig_AddJobHeight_Head_mm_Get();
+            UiPump pump = _run.Call(() => new UiPump());
+            ToolStripItemCollection option = _run.Call(() => UiPump.Find<MenuStrip>(_run.Window).Items.OfType<ToolStripMenuItem>()
+                .Single(m => m.Text == FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Option)).DropDownItems);
+            try
+            {
+                GlobalConfigDLL.BasicConfig_AddJobHeight_Head_mm_Set(12.5f);
+                _run.Post(() => option[4].PerformClick());   // export to the board
+                Assert.True(_run.WaitFor(() => pump.MessageBoxTexts.Count == 1, 20000), "not exported");
+                GlobalConfigDLL.BasicConfig_AddJobHeight_Head_mm_Set(3f);
+
+                _run.Post(() => option[3].PerformClick());   // import from the board
+                Assert.True(_run.WaitFor(() => pump.MessageBoxTexts.Count == 2, 20000), "not imported");
+                Assert.Equal(3f, GlobalConfigDLL.BasicConfig_AddJobHeight_Head_mm_Get());
+                // The restart it asks for reads the settings anew.
+                Init_NativeALL.Initialize();
+
+                Assert.Equal(12.5f, GlobalConfigDLL.BasicConfig_AddJobHeight_Head_mm_Get());
+            }
+            finally
+            {
+                _run.Call(() => pump.Dispose());
+                GlobalConfigDLL.BasicConfig_AddJobHeight_Head_mm_Set(saved);
             }
         }
     }

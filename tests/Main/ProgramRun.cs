@@ -9,6 +9,8 @@ using Pelvilia.Pcs.DataType.Tools;
 using Xunit.Abstractions;
 using Xunit.Sdk;
 
+[assembly: Xunit.TestFramework("Pelvilia.Tests.Main.CleanConfigurationFramework", "Pelvilia.Tests")]
+
 namespace Pelvilia.Tests.Main
 {
     /// <summary>
@@ -165,6 +167,23 @@ namespace Pelvilia.Tests.Main
         public System.Collections.Generic.IEnumerable<TTestCase> OrderTestCases<TTestCase>(System.Collections.Generic.IEnumerable<TTestCase> testCases) where TTestCase : ITestCase
         {
             return testCases.OrderBy(t => t.TestMethod.Method.ToRuntimeMethod().MetadataToken);
+        }
+    }
+
+    /// <summary>
+    /// Each run starts from a clean configuration: before the first test, the settings that the
+    /// programs and the printer stand-ins wrote in an earlier run under the AssemblyData of the
+    /// program folder (Application.StartupPath, the test host's) are removed.
+    /// </summary>
+    public class CleanConfigurationFramework : XunitTestFramework
+    {
+        public CleanConfigurationFramework(IMessageSink messageSink) : base(messageSink)
+        {
+            string dir = Path.Combine(Application.StartupPath, "AssemblyData");
+            if (Application.StartupPath != AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) && Directory.Exists(dir))
+            {
+                Directory.Delete(dir, true);
+            }
         }
     }
 }
