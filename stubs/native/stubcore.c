@@ -129,14 +129,14 @@ EXPORT int sc_fill_key(const char *key, int elemSize, const void *def, int defCo
  * at each initialisation, as a program's start does) and written at each change: config.dll's in
  * the current config folder AssemblyData/Variable/<head board type>/<sub type>/, in the files the
  * settings package carries; the current sub type by head board type; the driver preferences
- * (FirstConfig), the print history and what the boards keep (EEPROM, config data, ...) in one file
- * each. The config folder is the one of the start: another sub type is read at the next start. What
- * belongs to a run stays out: job information (by its address) and thread states; motor positions,
- * the printer status and prints are no stored values. Layout: <Value Key="..." Data="hex" />. */
+ * (FirstConfig), the print history and what the boards keep (EEPROM, config data, waveforms, ...)
+ * in one file each. The config folder is the one of the start: another sub type is read at the next
+ * start. What belongs to a run stays out: job information (by its address), thread states; motor
+ * positions, the printer status and prints are no stored values. Layout: <Value Key="..." Data="hex" />. */
 
 enum { K_NONE, K_VARIABLE, K_BOARDTYPE, K_CONFIG };
 static const struct { const char *prefix; int where; const char *file; } kept[] = {
-    { "UC_", K_NONE, NULL }, { "TSM_", K_NONE, NULL },
+    { "UC_", K_NONE, NULL }, { "DPD_PrintParam", K_NONE, NULL }, { "TSM_", K_NONE, NULL },
     { "FC_", K_VARIABLE, "FirstConfig.xml" },
     { "GC_PrintHistory_", K_VARIABLE, "PrintHistory.xml" },
     { "GC_PrinterProperty_PrinterSubType_Current", K_BOARDTYPE, "PrinterSubType.xml" },
@@ -149,6 +149,7 @@ static const struct { const char *prefix; int where; const char *file; } kept[] 
     { "GC_HeadSubType", K_CONFIG, "HeadSubTypeVsSpeed.xml" },
     { "GC_InkStripe", K_CONFIG, "InkStripeConfig.xml" },
     { "GC_MoveCommonParam", K_CONFIG, "MoveCommonParam.xml" },
+    { "MC_", K_CONFIG, "MoveCommonParam.xml" },
     { "GC_PWCConfigTool", K_CONFIG, "PWCConfigTool.xml" },
     { "GC_PWCAutoClean", K_CONFIG, "PWCAutoClean.xml" },
     { "GC_XJobResolution", K_CONFIG, "ResolutionOption.xml" },
@@ -158,6 +159,8 @@ static const struct { const char *prefix; int where; const char *file; } kept[] 
     { "GC_ZAxisParam", K_CONFIG, "ZAxisParam.xml" },
     { "GC_", K_CONFIG, "GlobalBasicConfig.xml" },
     { "DP", K_CONFIG, "GlobalBasicConfig.xml" },
+    { "UVR_", K_CONFIG, "GlobalBasicConfig.xml" },
+    { "PWCC_", K_CONFIG, "GlobalBasicConfig.xml" },
     { "", K_VARIABLE, "Board.xml" },
 };
 #define KEPT (int)(sizeof kept / sizeof *kept)
