@@ -1,7 +1,7 @@
 /*
  * Stand-in for RipParserCommon.dll, which reads RIP files (headers, and the image band by band on
- * its own thread). The stand-in reads no image data: an existing file answers stub.h's RIP job
- * figures, and a parse of an existing file is done at once.
+ * its own thread). A job file answers the fields it starts with (stub.h), and a parse of a job file
+ * is done at once.
  */
 #include "stub.h"
 #include "structs.h"
@@ -11,13 +11,13 @@
 EXPORT uint8_t RPC_JobInfo_Get_ByPath(const uint16_t *fileFullPath, void *jobInfo, uint32_t millisecondTimeout, void *exitContext)
 {
     char path[1024];
-    return (uint8_t)sc_rip_job_info(sc_w2a(fileFullPath, path, sizeof path), jobInfo, SIZEOF_SRipJobInfo);
+    return (uint8_t)sc_rip_job_info(sc_w2a(fileFullPath, path, sizeof path), jobInfo);
 }
 
 EXPORT uint8_t RPC_ParserRipFile_Start(const uint16_t *fileFullPath, int32_t ripColorIndex, int32_t oneBandHeight)
 {
     char path[1024];
-    return (uint8_t)sc_file_exists(sc_w2a(fileFullPath, path, sizeof path));
+    return (uint8_t)sc_rip_job_info(sc_w2a(fileFullPath, path, sizeof path), NULL);
 }
 
 EXPORT uint8_t RPC_ParserRipFile_IsRunning(void)

@@ -55,43 +55,44 @@ EXPORT int32_t GC_PrintHistory_Record_Add(const char *jobFullPath, int32_t passN
 
 /* ---- job previews ---- */
 
-/* The RIP side makes a preview image of each job. The stand-in reads no image data: every job file
- * that exists has one blank placeholder, a plain grey picture of the jobs' size (stub.h, 1 pixel a
- * mm), written once as pelvilia_job_preview_placeholder.bmp in the temp folder. */
-static const char *preview_placeholder(void)
+/* The RIP side makes a preview image of each job. The stand-in draws none: a job has a blank
+ * placeholder, a plain grey picture of the job's size (1 pixel a mm, rounded up), written once for
+ * each size as pelvilia_job_preview_<width>x<height>.bmp in the temp folder. */
+static const char *preview_placeholder(const sc_rip_info *job, char *path, int size)
 {
-    static char path[1024];
     static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
+    const char *dir = getenv("TMPDIR");
+    int w = (int)((job->width * 254LL + job->xResolution * 10LL - 1) / (job->xResolution * 10LL));
+    int h = (int)((job->height * 254LL + job->yResolution * 10LL - 1) / (job->yResolution * 10LL));
+    int row = (w * 3 + 3) & ~3;
+    uint32_t head[13] = { 54 + row * h, 0, 54, 40, w, h, 1 | 24 << 16, 0, row * h, 1000, 1000, 0, 0 };
+    uint8_t *pixels = malloc(row);
+    char tmp[1100];
+    FILE *f;
+    snprintf(path, size, "%s/pelvilia_job_preview_%dx%d.bmp", dir && dir[0] ? dir : "/tmp", w, h);
+    snprintf(tmp, sizeof tmp, "%s.%d", path, (int)getpid());
     pthread_mutex_lock(&lock);
-    if (!path[0]) {
-        const char *dir = getenv("TMPDIR");
-        int w = RIP_WIDTH * 254 / (RIP_DPI * 10), h = RIP_HEIGHT * 254 / (RIP_DPI * 10), row = (w * 3 + 3) & ~3;
-        uint32_t head[13] = { 54 + row * h, 0, 54, 40, w, h, 1 | 24 << 16, 0, row * h, 1000, 1000, 0, 0 };
-        uint8_t *pixels = malloc(row);
-        char tmp[1100];
-        FILE *f;
-        snprintf(path, sizeof path, "%s/pelvilia_job_preview_placeholder.bmp", dir && dir[0] ? dir : "/tmp");
-        snprintf(tmp, sizeof tmp, "%s.%d", path, (int)getpid());
-        /* another program may be reading it: a new file takes the name only when whole */
-        if (!sc_file_exists(path) && (f = fopen(tmp, "wb"))) {
-            memset(pixels, 0xC0, row);
-            fwrite("BM", 1, 2, f);
-            fwrite(head, 4, 13, f);
-            for (int y = 0; y < h; y++) fwrite(pixels, 1, row, f);
-            fclose(f);
-            rename(tmp, path);
-        }
-        free(pixels);
+    /* another program may be reading it: a new file takes the name only when whole */
+    if (!sc_file_exists(path) && (f = fopen(tmp, "wb"))) {
+        memset(pixels, 0xC0, row);
+        fwrite("BM", 1, 2, f);
+        fwrite(head, 4, 13, f);
+        for (int y = 0; y < h; y++) fwrite(pixels, 1, row, f);
+        fclose(f);
+        rename(tmp, path);
     }
     pthread_mutex_unlock(&lock);
+    free(pixels);
     return path;
 }
 
 EXPORT int32_t GC_PreviewFilePath_Get(const char *ripFilePath, void *buffer, int32_t *lenOfRealFullPath)
 {
     uint16_t w[1024];
-    if (!sc_file_exists(ripFilePath)) return sc_fill(w, 0, 2, buffer, lenOfRealFullPath);
-    return sc_fill(w, sc_a2w(preview_placeholder(), w, 1024), 2, buffer, lenOfRealFullPath);
+    char path[1024];
+    sc_rip_info job;
+    if (!sc_rip_job_info(ripFilePath, &job)) return sc_fill(w, 0, 2, buffer, lenOfRealFullPath);
+    return sc_fill(w, sc_a2w(preview_placeholder(&job, path, sizeof path), w, 1024), 2, buffer, lenOfRealFullPath);
 }
 
 /* ---- lists of names, each name with its operations (cleaning parameters) ---- */

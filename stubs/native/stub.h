@@ -29,11 +29,15 @@ int  sc_fill(const void *data, int count, int elemSize, void *buffer, int *len);
 /* Size-then-fill from a stored value, else from the default given. */
 int  sc_fill_key(const char *key, int elemSize, const void *def, int defCount, void *buffer, int *len);
 
-/* RIP files: an existing file is a job 254 x 127 mm at 720 dpi, 2 bits, 4 colours (Y M C K). */
-enum { RIP_WIDTH = 7200, RIP_HEIGHT = 3600, RIP_BITS = 2, RIP_DPI = 720, RIP_COLORS = 4, RIP_PASS = 4 };
+/* RIP files: a job file starts with its SRipJobInfo fields, in order; its image data follows: height
+ * lines, each of colorCount x bytesPerLine bytes (the colours one after another). */
+typedef struct { int32_t width, height, bitsPerPixel, xResolution, yResolution, colorCount, bytesPerLine,
+                 passNum, waveformMode, scanMode_x, headerInfoSize; } sc_rip_info;
 int  sc_file_exists(const char *path);
 const char *sc_path(const uint16_t *w, char *out, int size);   /* backslashes to slashes */
-int  sc_rip_job_info(const char *path, void *info, int size);   /* SRipJobInfo; 0 when no file */
+/* 1 and the job's fields (info may be null) when the file is a job; 0 when it is too short for its
+ * image data or has a non-positive width, height, resolution or colour count */
+int  sc_rip_job_info(const char *path, sc_rip_info *info);
 
 /* Text helpers: UTF-16 to UTF-8 for keys, and ASCII to UTF-16. */
 const char *sc_w2a(const uint16_t *w, char *out, int size);

@@ -116,7 +116,7 @@ EXPORT int sc_fill_key(const char *key, int elemSize, const void *def, int defCo
     return ret;
 }
 
-/* ---- RIP files: the stand-ins read no image data; an existing file is a job of these figures ---- */
+/* ---- RIP files: a job file starts with its SRipJobInfo fields, its image data follows ---- */
 
 /* A Windows path as the program may give it: backslashes become slashes. */
 EXPORT const char *sc_path(const uint16_t *w, char *out, int size)
@@ -126,25 +126,37 @@ EXPORT const char *sc_path(const uint16_t *w, char *out, int size)
     return out;
 }
 
+static const char *slashes(const char *path, char *out, int size)
+{
+    int i;
+    for (i = 0; path[i] && i < size - 1; i++) out[i] = path[i] == '\\' ? '/' : path[i];
+    out[i] = 0;
+    return out;
+}
+
 EXPORT int sc_file_exists(const char *path)
 {
     char p[1024];
-    int i;
     if (!path || !path[0]) return 0;
-    for (i = 0; path[i] && i < (int)sizeof p - 1; i++) p[i] = path[i] == '\\' ? '/' : path[i];
-    p[i] = 0;
-    return access(p, F_OK) == 0;
+    return access(slashes(path, p, sizeof p), F_OK) == 0;
 }
 
-EXPORT int sc_rip_job_info(const char *path, void *info, int size)
+EXPORT int sc_rip_job_info(const char *path, sc_rip_info *info)
 {
-    /* SRipJobInfo: width, height, bitsPerPixel, x and y resolution, colorCount, bytesPerLine,
-     * passNum, waveformMode, scanMode_x, headerInfoSize */
-    int32_t d[11] = { RIP_WIDTH, RIP_HEIGHT, RIP_BITS, RIP_DPI, RIP_DPI, RIP_COLORS,
-                      RIP_WIDTH * RIP_BITS / 8, RIP_PASS, 1, 1, 44 };
-    if (!sc_file_exists(path) || !info) return 0;
-    memset(info, 0, size);
-    memcpy(info, d, size < (int)sizeof d ? size : (int)sizeof d);
+    char p[1024];
+    sc_rip_info d;
+    FILE *f;
+    long long length = 0;
+    int ok = 0;
+    if (!path || !(f = fopen(slashes(path, p, sizeof p), "rb"))) return 0;
+    if (fread(&d, sizeof d, 1, f) == 1 && fseek(f, 0, SEEK_END) == 0) {
+        ok = 1;
+        length = ftell(f);
+    }
+    fclose(f);
+    if (!ok || d.width <= 0 || d.height <= 0 || d.xResolution <= 0 || d.yResolution <= 0 || d.colorCount <= 0
+        || length < (long long)sizeof d + (long long)d.height * d.colorCount * d.bytesPerLine) return 0;
+    if (info) *info = d;
     return 1;
 }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.JobElement;
+using Pelvilia.Tests.UICommon;
 using Xunit;
 
 namespace Pelvilia.Tests.DataType
@@ -32,7 +33,7 @@ namespace Pelvilia.Tests.DataType
         private PrintJobElement NewJob(string name)
         {
             string path = Path.Combine(_dir, name);
-            File.WriteAllBytes(path, new byte[16]);
+            JobFile.Write(path, 720, 360, 0, 0, 0, 0);
             return new PrintJobElement(UpperConfigDLL.JobInformation_Add(path, false));
         }
 

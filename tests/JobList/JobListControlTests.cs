@@ -6,6 +6,7 @@ using Pelvilia.Pcs.DataType;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.JobElement;
 using Pelvilia.Pcs.UI.JobList;
+using Pelvilia.Tests.UICommon;
 using Xunit;
 
 namespace Pelvilia.Tests.JobList
@@ -37,7 +38,7 @@ namespace Pelvilia.Tests.JobList
         private PrintJobElement NewJob(string name)
         {
             string path = Path.Combine(_dir, name);
-            File.WriteAllBytes(path, new byte[16]);
+            JobFile.Write(path, 720, 360, 0, 0, 0, 0);
             return new PrintJobElement(UpperConfigDLL.JobInformation_Add(path, false));
         }
 

@@ -9,6 +9,7 @@ using Pelvilia.Pcs.DataType.ConfigFile;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.JobElement;
 using Pelvilia.Pcs.DataType.Option.Language;
+using Pelvilia.Pcs.DataType.Option.Preference;
 using Pelvilia.Pcs.DataType.Param;
 using Pelvilia.Pcs.DataType.Tools;
 using Pelvilia.Pcs.UI.JobList;
@@ -128,11 +129,9 @@ namespace Pelvilia.Tests.Main
             }
         }
 
-        private string NewJobFile(string name)
+        private string NewJobFile(string name, int width = 720, int height = 360)
         {
-            string path = Path.Combine(_program.Dir, name);
-            File.WriteAllBytes(path, new byte[64]);
-            return path;
+            return JobFile.Write(Path.Combine(_program.Dir, name), width, height, 0, 0, 0, 0);
         }
 
         /// <summary> Adds the files through the toolbar's Add Job button and its file dialog. </summary>
@@ -169,16 +168,27 @@ namespace Pelvilia.Tests.Main
         }
 
         [Fact]
-        public void TwoJobsAddedThroughTheToolbarShowAndTheOneRemovedGoes()
+        public void TwoJobsAddedThroughTheToolbarShowTheirSizesAFileThatIsNoJobIsSkippedAndTheOneRemovedGoes()
         {
-            string first = NewJobFile("first.prn");
-            string second = NewJobFile("second.prt");
+            string first = NewJobFile("first.prn", 720, 360);
+            string second = NewJobFile("second.prt", 1440, 1800);
+            string noJob = Path.Combine(_program.Dir, "nojob.prn");
+            File.WriteAllBytes(noJob, new byte[64]);
             int nativeCount = UpperConfigDLL.JobInformation_Count_Get();
 
-            List<PrintJobElement> jobs = AddJobs(first, second);
+            Click(Toolbar.Button_AddJob);
+            ChooseFiles(first, noJob, second);
+            Assert.True(_run.WaitFor(() => Jobs().Count(j => j.FileFullPath == first || j.FileFullPath == second) == 2), "jobs not added");
+            List<PrintJobElement> jobs = _run.Call(() => Jobs().Skip(Jobs().Count - 2).ToList());
 
             Assert.Equal(new[] { "first.prn", "second.prt" }, JobNames().Skip(JobNames().Count - 2));
+            Assert.DoesNotContain("nojob.prn", JobNames());
             Assert.Equal(nativeCount + 2, UpperConfigDLL.JobInformation_Count_Get());
+            // 720 x 360 and 1440 x 1800 pixels at 720 dpi, in the list's length unit.
+            Func<float, float, string> size = (w, h) => LengthUnitHelper.Millimeter_2_CurrentUnitValue(w).ToString("0.00") + " x " + LengthUnitHelper.Millimeter_2_CurrentUnitValue(h).ToString("0.00");
+            Assert.Equal(new[] { size(25.4f, 12.7f), size(50.8f, 63.5f) }, _run.Call(() => UiPump.Find<JobListControl>(_run.Window).JobListView.Items
+                .Cast<ListViewItem>().Where(i => jobs.Contains((PrintJobElement)i.Tag)).Select(i => i.SubItems[1].Text).ToList()));
+            Assert.Empty(MessageBoxTexts());
 
             Select(jobs[0]);
             Click(Toolbar.Button_RemoveJob);

@@ -7,6 +7,7 @@ using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.JobElement;
 using Pelvilia.Pcs.DataType.Tools;
 using Pelvilia.Pcs.InitializeNative;
+using Pelvilia.Tests.UICommon;
 using Xunit;
 
 namespace Pelvilia.Tests.Native
@@ -104,7 +105,7 @@ namespace Pelvilia.Tests.Native
         private PrintJobElement NewJob(string name)
         {
             string path = Path.Combine(_dir, name);
-            File.WriteAllBytes(path, new byte[64]);
+            JobFile.Write(path, 720, 360, 0, 0, 0, 0);
             IntPtr job = UpperConfigDLL.JobInformation_Add(path, false);
             _jobs.Add(job);
             return new PrintJobElement(job);

@@ -147,12 +147,15 @@ namespace Pelvilia.Tests.UICommon
         }
 
         [Fact]
-        public void TheInkQuantityFormShowsTheInkTheCountOfTheFileGives()
+        public void TheInkQuantityFormShowsTheInkOfTheDropsOfTheJob()
         {
             var inkSize = new SInkSize { small_pl = 3, middle_pl = 6, big_pl = 12 };
             Assert.True(GlobalConfigDLL.ColorDensityParam_InkSize_Set(ref inkSize));
+            // 400 x 100 pixels of 2 bits, 100 bytes a line: the first colour's bytes hold each
+            // level once (0xE4: 3, 2, 1, 0), the second's a big drop first (0xC0), the third none.
+            string job = JobFile.Write(Path.Combine(_dir, "job.prt"), 400, 100, 0xE4, 0xC0, 0x00);
             using (var pump = new UiPump())
-            using (var form = new Form_InkQuantityStatistic(NewFile("job.prt")))
+            using (var form = new Form_InkQuantityStatistic(job))
             {
                 form.Show();
                 InkQuantityStatisticControl count = form.InkQuantityMainControl.InkQuantityStatisticControl;
@@ -161,10 +164,9 @@ namespace Pelvilia.Tests.UICommon
                 count.Button_Start.PerformClick();
                 Assert.True(UiPump.WaitFor(() => count.Progress_Control.Value == 100 && count.Button_Start.Enabled && !count.Button_Abort.Enabled));
 
-                // Drops times their size in picolitres, shown in millilitres.
-                SCalculateInkQuantity drops = RipFileInkQuantityDLL.CalculateInkQuantity_Get();
-                Assert.Equal(2, drops.bitsPerPixel);
-                decimal pl = drops.bit2_big * 12m + drops.bit2_middle * 6m + drops.bit2_small * 3m;
+                // 20000 big, 10000 middle and 10000 small drops times their size in picolitres,
+                // shown in millilitres.
+                decimal pl = 20000 * 12m + 10000 * 6m + 10000 * 3m;
                 Assert.True(UiPump.WaitFor(() => count.InkQuantity_Control.Value == pl / 1000000000m), count.InkQuantity_Control.Value.ToString());
                 Assert.Empty(pump.MessageBoxTexts);
             }

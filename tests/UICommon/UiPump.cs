@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -76,6 +77,34 @@ namespace Pelvilia.Tests.UICommon
         {
             _timer.Stop();
             _timer.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Writes a RIP job file as the README lays it out: the SRipJobInfo fields (Int32, in order),
+    /// then the image data, height lines of colorCount x bytesPerLine bytes. 720 dpi, 2 bits a
+    /// pixel, one colour for each byte given, whose lines are all that byte.
+    /// </summary>
+    internal static class JobFile
+    {
+        public static string Write(string path, int width, int height, params byte[] colorBytes)
+        {
+            int bytesPerLine = (width * 2 + 7) / 8;
+            using (var writer = new BinaryWriter(File.Create(path)))
+            {
+                foreach (int field in new[] { width, height, 2, 720, 720, colorBytes.Length, bytesPerLine, 4, 1, 1, 44 })
+                {
+                    writer.Write(field);
+                }
+                for (int line = 0; line < height; line++)
+                {
+                    foreach (byte colorByte in colorBytes)
+                    {
+                        writer.Write(Enumerable.Repeat(colorByte, bytesPerLine).ToArray());
+                    }
+                }
+            }
+            return path;
         }
     }
 }
