@@ -184,7 +184,7 @@ EXPORT int32_t UC_JobInformation_CustomColorParam_InkPercent_Get(void *jobInform
 {
     char key[512];
     snprintf(key, sizeof key, "UC_JobInformation_CustomColorParam_InkPercent|%p|%s|%lld", jobInformation, (colorGroupKey ? colorGroupKey : ""), (long long)originRipColorInfo);
-    int32_t v = 0;
+    int32_t v = 100;
     sc_get(key, &v, sizeof v);
     return v;
 }
