@@ -1335,9 +1335,8 @@ EXPORT int32_t GC_CartInfo_CartHeadBaseInfo_Get(void *info)
 EXPORT int32_t GC_CartInfo_ColorCode_Set(int32_t unitId, int32_t code, int32_t save2File)
 {
     char key[512];
-    snprintf(key, sizeof key, "GC_CartInfo_ColorCode|%lld|%lld", (long long)unitId, (long long)code);
-    int32_t v_ = (int32_t)save2File;
-    sc_set(key, &v_, sizeof v_);
+    snprintf(key, sizeof key, "GC_CartInfo_ColorCode|%lld", (long long)unitId);
+    sc_set(key, &code, sizeof code);
     return 1;
 }
 
@@ -1956,11 +1955,12 @@ EXPORT int32_t GC_InkChannelConfig_ConfigName_Get(int32_t configIndex, void *buf
     return 1;
 }
 
+/* The ink channels are the head layout's units (ids 1-4), one to a channel, as the ink tanks show them. */
 EXPORT int32_t GC_InkChannelConfig_HeadCount_Get(int32_t configIndex)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_InkChannelConfig_HeadCount|%lld", (long long)configIndex);
-    int32_t v = 1;
+    int32_t v = UNITS;
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -1969,7 +1969,8 @@ EXPORT int32_t GC_InkChannelConfig_InkChannelInfo_Get(int32_t configIndex, int32
 {
     char key[512];
     snprintf(key, sizeof key, "GC_InkChannelConfig_InkChannelInfo|%lld|%lld|%lld", (long long)configIndex, (long long)headIndex, (long long)unitIndex);
-    if (value && !sc_get(key, value, 12)) memset(value, 0, 12);
+    int32_t d[3] = { headIndex, unitIndex, unit_ok(headIndex + 1) && unitIndex == 0 ? headIndex + 1 : 0 };   /* SInkChannelInfo */
+    if (value && !sc_get(key, value, 12)) memcpy(value, d, 12);
     return 1;
 }
 

@@ -3,11 +3,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Pelvilia.Common.Tools;
 using Pelvilia.Pcs.DataType;
 using Pelvilia.Pcs.DataType.DLLWrap;
+using Pelvilia.Pcs.DataType.Option.Language;
 using Pelvilia.Pcs.DataType.Tools;
 using Pelvilia.Pcs.UI.Common;
 using Pelvilia.Pcs.UI.Common.Tools;
+using Pelvilia.Pcs.UI.Config.Global;
 using Pelvilia.Pcs.UI.Config.PWC.Tools;
 using Pelvilia.Pcs.UI.Main.Tools;
 using Pelvilia.Tests.Main;
@@ -97,6 +100,47 @@ namespace Pelvilia.Tests.AssistTools
             {
                 Command_CommonDLL.SpitParam_Set(ref before);
                 SpitParamSetting_Serialize.Instance.SpitTimes = savedTimes;
+            }
+        }
+
+        [Fact]
+        public void AColourSetInTheInkChannelsIsReadBackWhenTheyOpenAgain()
+        {
+            EColorCode first = GlobalConfigDLL.CartInfo_ColorCode_ByUnitId(1), second = GlobalConfigDLL.CartInfo_ColorCode_ByUnitId(2);
+            UiPump pump = _run.Call(() => new UiPump());
+            Func<InkChannelConfigControl> open = () =>
+            {
+                _run.Post(() => Tools.Button_InkChannelConfig.PerformClick());
+                Form dialog = _run.WaitForForm(f => f is OneSubControlForm && UiPump.Find<InkChannelConfigControl>(f) != null);
+                Assert.NotNull(dialog);
+                return _run.Call(() => UiPump.Find<InkChannelConfigControl>(dialog));
+            };
+            Func<InkChannelConfigControl, List<object>> colours = panel =>
+                _run.Call(() => panel.LineControl_List.Single().InkNameList_Control.Select(c => c.SelectedItem).ToList());
+            try
+            {
+                InkChannelConfigControl channels = open();
+                Assert.Equal(new object[] { first, second }, colours(channels).Take(2));
+
+                // The first two channels swap their colours.
+                _run.Call(() =>
+                {
+                    channels.LineControl_List[0].InkNameList_Control[0].SelectedItem = second;
+                    channels.LineControl_List[0].InkNameList_Control[1].SelectedItem = first;
+                });
+                _run.Post(() => channels.Button_Set.PerformClick());
+                Assert.True(_run.WaitFor(() => pump.MessageBoxTexts.Count == 1), "no message");
+                Assert.Equal(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.SuccessToSetPara), pump.MessageBoxTexts[0]);
+                _run.Call(() => channels.FindForm().Close());
+
+                Assert.Equal(new object[] { second, first }, colours(open()).Take(2));
+                _run.Call(() => Application.OpenForms.OfType<OneSubControlForm>().Single().Close());
+            }
+            finally
+            {
+                GlobalConfigDLL.CartInfo_ColorCode_Set(1, first, false);
+                GlobalConfigDLL.CartInfo_ColorCode_Set(2, second, false);
+                _run.Call(() => pump.Dispose());
             }
         }
     }
