@@ -2612,11 +2612,28 @@ EXPORT int32_t GC_PurgeInk_ColorCodeList_Get(void *buffer, int32_t*count)
     return 1;
 }
 
+/* Colours and the indexes of their devices (purge, spit mode) map one to one: an index is its
+ * colour's place in the colour list. */
+static int32_t list_code(int32_t (*list)(void *, int32_t *), int32_t index)
+{
+    int32_t codes[64], n = 64;
+    list(codes, &n);
+    return index >= 0 && index < n && index < 64 ? codes[index] : 0;
+}
+
+static int32_t list_index(int32_t (*list)(void *, int32_t *), int32_t code)
+{
+    int32_t codes[64], n = 64;
+    list(codes, &n);
+    for (int32_t i = 0; i < n && i < 64; i++) if (codes[i] == code) return i;
+    return -1;
+}
+
 EXPORT int32_t GC_PurgeInk_ColorCode_Get(int32_t controlDeviceIndex)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_PurgeInk_ColorCode|%lld", (long long)controlDeviceIndex);
-    int32_t v = 1;
+    int32_t v = list_code(GC_PurgeInk_ColorCodeList_Get, controlDeviceIndex);
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -2625,7 +2642,7 @@ EXPORT int32_t GC_PurgeInk_ControlDeviceIndex_Get(int32_t colorCode)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_PurgeInk_ControlDeviceIndex|%lld", (long long)colorCode);
-    int32_t v = 0;
+    int32_t v = list_index(GC_PurgeInk_ColorCodeList_Get, colorCode);
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -2797,7 +2814,7 @@ EXPORT int32_t GC_SpitModeInfo_ColorCode_Get(int32_t spitModeIndex)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_SpitModeInfo_ColorCode|%lld", (long long)spitModeIndex);
-    int32_t v = 1;
+    int32_t v = list_code(GC_SpitModeInfo_ColorCodeList_Get, spitModeIndex);
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -2815,7 +2832,7 @@ EXPORT int32_t GC_SpitModeInfo_SpitModeIndex_Get(int32_t colorCode)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_SpitModeInfo_SpitModeIndex|%lld", (long long)colorCode);
-    int32_t v = 0;
+    int32_t v = list_index(GC_SpitModeInfo_ColorCodeList_Get, colorCode);
     sc_get(key, &v, sizeof v);
     return v;
 }
