@@ -1,7 +1,8 @@
 /*
  * Stand-in for MoveRelative_X.dll, which drives the printer's carriage (X motor, a device). Moves
  * change the stored X position and pass through Moving_X when asked to update the printer status;
- * go-to-origin and set-as-origin set it to 0; finding the end point moves it to the limit.
+ * go-to-origin and set-as-origin set it to 0; finding the end point moves it to the limit; the
+ * search for the media (AutoSetOrigin_X) takes it to 0 and posts where it stood as the media edge.
  */
 #include "stub.h"
 #include "structs.h"
@@ -12,15 +13,23 @@
 /* one step of the panel's left and right keys, and the end point when none was stored: pulses */
 #define X_STEP 720
 #define X_LIMIT 72000
+/* X positions in pixels at 720 dpi (one pulse a pixel), as Command_Common.c reads them */
+#define X_DPI 720
 
 EXPORT uint8_t MRX_Motor2Origin_X(int32_t type, uint8_t runInBackgroundThread, void *exitContext, uint32_t milliseconds, uint8_t updatePrinterStatus)
 {
     return (uint8_t)sc_move_origin(X, updatePrinterStatus);
 }
 
+/* At the end of the search, MediaStartPos: the media edge in pixels at XPrinterResolution_Max. */
 EXPORT uint8_t MRX_AutoSetOrigin_X(uint8_t runInBackgroundThread, void *exitContext, uint32_t milliseconds, uint8_t updatePrinterStatus)
 {
-    return (uint8_t)sc_move_origin(X, updatePrinterStatus);
+    int32_t resolution = 720;
+    sc_get("GC_XPrinterResolution_Max", &resolution, sizeof resolution);
+    int32_t edge = (int32_t)((int64_t)sc_position_get(X) * resolution / X_DPI);
+    if (!sc_move_origin(X, updatePrinterStatus)) return 0;
+    sc_post(MSG_MediaStartPos, &edge, sizeof edge);
+    return 1;
 }
 
 EXPORT uint8_t MRX_FindEndPoint_X(int32_t type, uint8_t runInBackgroundThread, void *exitContext, uint8_t updatePrinterStatus)

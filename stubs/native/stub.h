@@ -12,8 +12,9 @@
 #define EXPORT __attribute__((visibility("default")))
 
 /* Message ids (EMessageIdType) and printer states (EPrinterStatus) the stand-ins post. */
-enum { MSG_PrinterStatus = 1, MSG_AvailableTimeUsedUp = 4, MSG_Printing_Pause = 6, MSG_Printing_Cancel = 7,
-       MSG_PrintPercent_Changed = 10, MSG_Print_Start = 11, MSG_Print_End = 12, MSG_GeneralProgress = 22 };
+enum { MSG_PrinterStatus = 1, MSG_AvailableTimeUsedUp = 4, MSG_MediaStartPos = 5, MSG_Printing_Pause = 6,
+       MSG_Printing_Cancel = 7, MSG_PrintPercent_Changed = 10, MSG_Print_Start = 11, MSG_Print_End = 12,
+       MSG_GeneralProgress = 22 };
 enum { PS_Offline = 0, PS_Initializing = 1, PS_NoneHeadBoard = 2, PS_Ready = 3, PS_Error = 4, PS_Moving = 5,
        PS_Moving_X = 6, PS_Moving_Y = 7, PS_Moving_Z = 8, PS_Printing = 9, PS_Printing_Pause = 10,
        PS_Printing_Cancel = 11, PS_Clean = 15, PS_UpdateFirmware = 16, PS_HeadProtect = 17 };
