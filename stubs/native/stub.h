@@ -77,7 +77,8 @@ int32_t sc_print_used_ms(void);   /* how long the last print took */
 void sc_pass_through(int32_t status, int ms);
 
 /* Motor positions (EMotorIdType), in pulses. Moves pass through a Moving state when asked to
- * update the printer status; go-to-origin sets 0. direction: 1 positive, -1 negative. */
+ * update the printer status, and stop at home (0), as the axes do; go-to-origin sets 0.
+ * direction: 1 positive, -1 negative. */
 int32_t sc_motor_of(int32_t motorParamType);   /* EMotorParamType to EMotorIdType */
 void sc_position_set(int32_t motor, int32_t value);
 int32_t sc_position_get(int32_t motor);

@@ -510,6 +510,7 @@ EXPORT int sc_move_by(int32_t motor, int32_t delta, int updateStatus)
     if (!motor_ok(motor)) return 0;
     pthread_mutex_lock(&m_lock);
     position[motor] += delta;
+    if (position[motor] < 0) position[motor] = 0;
     pthread_mutex_unlock(&m_lock);
     if (updateStatus) sc_pass_through(moving_status(motor), 200);
     return 1;
@@ -544,6 +545,7 @@ EXPORT int sc_move_stop(int32_t motor)
     if (move_dir[motor]) {
         long ms = (now.tv_sec - move_since[motor].tv_sec) * 1000 + (now.tv_nsec - move_since[motor].tv_nsec) / 1000000;
         position[motor] += move_dir[motor] * (int32_t)(ms * MOVE_PULSES_PER_MS);
+        if (position[motor] < 0) position[motor] = 0;
         move_dir[motor] = 0;
     }
     pthread_mutex_unlock(&m_lock);
