@@ -57,43 +57,44 @@ EXPORT int32_t GC_PrintHistory_Record_Add(const char *jobFullPath, int32_t passN
 
 /* ---- job previews ---- */
 
-/* The RIP side makes a preview image of each job. The stand-in reads no image data: every job file
- * that exists has one blank placeholder, a plain grey picture of the jobs' size (stub.h, 1 pixel a
- * mm), written once as pelvilia_job_preview_placeholder.bmp in the temp folder. */
-static const char *preview_placeholder(void)
+/* The RIP side makes a preview image of each job. The stand-in draws none: a job has a blank
+ * placeholder, a plain grey picture of the job's size (1 pixel a mm, rounded up), written once for
+ * each size as pelvilia_job_preview_<width>x<height>.bmp in the temp folder. */
+static const char *preview_placeholder(const sc_rip_info *job, char *path, int size)
 {
-    static char path[1024];
     static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
+    const char *dir = getenv("TMPDIR");
+    int w = (int)((job->width * 254LL + job->xResolution * 10LL - 1) / (job->xResolution * 10LL));
+    int h = (int)((job->height * 254LL + job->yResolution * 10LL - 1) / (job->yResolution * 10LL));
+    int row = (w * 3 + 3) & ~3;
+    uint32_t head[13] = { 54 + row * h, 0, 54, 40, w, h, 1 | 24 << 16, 0, row * h, 1000, 1000, 0, 0 };
+    uint8_t *pixels = malloc(row);
+    char tmp[1100];
+    FILE *f;
+    snprintf(path, size, "%s/pelvilia_job_preview_%dx%d.bmp", dir && dir[0] ? dir : "/tmp", w, h);
+    snprintf(tmp, sizeof tmp, "%s.%d", path, (int)getpid());
     pthread_mutex_lock(&lock);
-    if (!path[0]) {
-        const char *dir = getenv("TMPDIR");
-        int w = RIP_WIDTH * 254 / (RIP_DPI * 10), h = RIP_HEIGHT * 254 / (RIP_DPI * 10), row = (w * 3 + 3) & ~3;
-        uint32_t head[13] = { 54 + row * h, 0, 54, 40, w, h, 1 | 24 << 16, 0, row * h, 1000, 1000, 0, 0 };
-        uint8_t *pixels = malloc(row);
-        char tmp[1100];
-        FILE *f;
-        snprintf(path, sizeof path, "%s/pelvilia_job_preview_placeholder.bmp", dir && dir[0] ? dir : "/tmp");
-        snprintf(tmp, sizeof tmp, "%s.%d", path, (int)getpid());
-        /* another program may be reading it: a new file takes the name only when whole */
-        if (!sc_file_exists(path) && (f = fopen(tmp, "wb"))) {
-            memset(pixels, 0xC0, row);
-            fwrite("BM", 1, 2, f);
-            fwrite(head, 4, 13, f);
-            for (int y = 0; y < h; y++) fwrite(pixels, 1, row, f);
-            fclose(f);
-            rename(tmp, path);
-        }
-        free(pixels);
+    /* another program may be reading it: a new file takes the name only when whole */
+    if (!sc_file_exists(path) && (f = fopen(tmp, "wb"))) {
+        memset(pixels, 0xC0, row);
+        fwrite("BM", 1, 2, f);
+        fwrite(head, 4, 13, f);
+        for (int y = 0; y < h; y++) fwrite(pixels, 1, row, f);
+        fclose(f);
+        rename(tmp, path);
     }
     pthread_mutex_unlock(&lock);
+    free(pixels);
     return path;
 }
 
 EXPORT int32_t GC_PreviewFilePath_Get(const char *ripFilePath, void *buffer, int32_t *lenOfRealFullPath)
 {
     uint16_t w[1024];
-    if (!sc_file_exists(ripFilePath)) return sc_fill(w, 0, 2, buffer, lenOfRealFullPath);
-    return sc_fill(w, sc_a2w(preview_placeholder(), w, 1024), 2, buffer, lenOfRealFullPath);
+    char path[1024];
+    sc_rip_info job;
+    if (!sc_rip_job_info(ripFilePath, &job)) return sc_fill(w, 0, 2, buffer, lenOfRealFullPath);
+    return sc_fill(w, sc_a2w(preview_placeholder(&job, path, sizeof path), w, 1024), 2, buffer, lenOfRealFullPath);
 }
 
 /* ---- lists of names, each name with its operations (cleaning parameters) ---- */
@@ -1404,9 +1405,8 @@ EXPORT int32_t GC_CartInfo_CartHeadBaseInfo_Get(void *info)
 EXPORT int32_t GC_CartInfo_ColorCode_Set(int32_t unitId, int32_t code, int32_t save2File)
 {
     char key[512];
-    snprintf(key, sizeof key, "GC_CartInfo_ColorCode|%lld|%lld", (long long)unitId, (long long)code);
-    int32_t v_ = (int32_t)save2File;
-    sc_set(key, &v_, sizeof v_);
+    snprintf(key, sizeof key, "GC_CartInfo_ColorCode|%lld", (long long)unitId);
+    sc_set(key, &code, sizeof code);
     return 1;
 }
 
@@ -2025,11 +2025,12 @@ EXPORT int32_t GC_InkChannelConfig_ConfigName_Get(int32_t configIndex, void *buf
     return 1;
 }
 
+/* The ink channels are the head layout's units (ids 1-4), one to a channel, as the ink tanks show them. */
 EXPORT int32_t GC_InkChannelConfig_HeadCount_Get(int32_t configIndex)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_InkChannelConfig_HeadCount|%lld", (long long)configIndex);
-    int32_t v = 1;
+    int32_t v = UNITS;
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -2038,7 +2039,8 @@ EXPORT int32_t GC_InkChannelConfig_InkChannelInfo_Get(int32_t configIndex, int32
 {
     char key[512];
     snprintf(key, sizeof key, "GC_InkChannelConfig_InkChannelInfo|%lld|%lld|%lld", (long long)configIndex, (long long)headIndex, (long long)unitIndex);
-    if (value && !sc_get(key, value, 12)) memset(value, 0, 12);
+    int32_t d[3] = { headIndex, unitIndex, unit_ok(headIndex + 1) && unitIndex == 0 ? headIndex + 1 : 0 };   /* SInkChannelInfo */
+    if (value && !sc_get(key, value, 12)) memcpy(value, d, 12);
     return 1;
 }
 
@@ -2697,11 +2699,28 @@ EXPORT int32_t GC_PurgeInk_ColorCodeList_Get(void *buffer, int32_t*count)
     return 1;
 }
 
+/* Colours and the indexes of their devices (purge, spit mode) map one to one: an index is its
+ * colour's place in the colour list. */
+static int32_t list_code(int32_t (*list)(void *, int32_t *), int32_t index)
+{
+    int32_t codes[64], n = 64;
+    list(codes, &n);
+    return index >= 0 && index < n && index < 64 ? codes[index] : 0;
+}
+
+static int32_t list_index(int32_t (*list)(void *, int32_t *), int32_t code)
+{
+    int32_t codes[64], n = 64;
+    list(codes, &n);
+    for (int32_t i = 0; i < n && i < 64; i++) if (codes[i] == code) return i;
+    return -1;
+}
+
 EXPORT int32_t GC_PurgeInk_ColorCode_Get(int32_t controlDeviceIndex)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_PurgeInk_ColorCode|%lld", (long long)controlDeviceIndex);
-    int32_t v = 1;
+    int32_t v = list_code(GC_PurgeInk_ColorCodeList_Get, controlDeviceIndex);
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -2710,7 +2729,7 @@ EXPORT int32_t GC_PurgeInk_ControlDeviceIndex_Get(int32_t colorCode)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_PurgeInk_ControlDeviceIndex|%lld", (long long)colorCode);
-    int32_t v = 0;
+    int32_t v = list_index(GC_PurgeInk_ColorCodeList_Get, colorCode);
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -2882,7 +2901,7 @@ EXPORT int32_t GC_SpitModeInfo_ColorCode_Get(int32_t spitModeIndex)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_SpitModeInfo_ColorCode|%lld", (long long)spitModeIndex);
-    int32_t v = 1;
+    int32_t v = list_code(GC_SpitModeInfo_ColorCodeList_Get, spitModeIndex);
     sc_get(key, &v, sizeof v);
     return v;
 }
@@ -2900,7 +2919,7 @@ EXPORT int32_t GC_SpitModeInfo_SpitModeIndex_Get(int32_t colorCode)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_SpitModeInfo_SpitModeIndex|%lld", (long long)colorCode);
-    int32_t v = 0;
+    int32_t v = list_index(GC_SpitModeInfo_ColorCodeList_Get, colorCode);
     sc_get(key, &v, sizeof v);
     return v;
 }

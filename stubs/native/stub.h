@@ -13,8 +13,9 @@
 #define EXPORT __attribute__((visibility("default")))
 
 /* Message ids (EMessageIdType) and printer states (EPrinterStatus) the stand-ins post. */
-enum { MSG_PrinterStatus = 1, MSG_AvailableTimeUsedUp = 4, MSG_Printing_Pause = 6, MSG_Printing_Cancel = 7,
-       MSG_PrintPercent_Changed = 10, MSG_Print_Start = 11, MSG_Print_End = 12, MSG_GeneralProgress = 22 };
+enum { MSG_PrinterStatus = 1, MSG_AvailableTimeUsedUp = 4, MSG_MediaStartPos = 5, MSG_Printing_Pause = 6,
+       MSG_Printing_Cancel = 7, MSG_PrintPercent_Changed = 10, MSG_Print_Start = 11, MSG_Print_End = 12,
+       MSG_GeneralProgress = 22 };
 enum { PS_Offline = 0, PS_Initializing = 1, PS_NoneHeadBoard = 2, PS_Ready = 3, PS_Error = 4, PS_Moving = 5,
        PS_Moving_X = 6, PS_Moving_Y = 7, PS_Moving_Z = 8, PS_Printing = 9, PS_Printing_Pause = 10,
        PS_Printing_Cancel = 11, PS_Clean = 15, PS_UpdateFirmware = 16, PS_HeadProtect = 17 };
@@ -32,11 +33,15 @@ int  sc_fill(const void *data, int count, int elemSize, void *buffer, int *len);
 /* Size-then-fill from a stored value, else from the default given. */
 int  sc_fill_key(const char *key, int elemSize, const void *def, int defCount, void *buffer, int *len);
 
-/* RIP files: an existing file is a job 254 x 127 mm at 720 dpi, 2 bits, 4 colours (Y M C K). */
-enum { RIP_WIDTH = 7200, RIP_HEIGHT = 3600, RIP_BITS = 2, RIP_DPI = 720, RIP_COLORS = 4, RIP_PASS = 4 };
+/* RIP files: a job file starts with its SRipJobInfo fields, in order; its image data follows: height
+ * lines, each of colorCount x bytesPerLine bytes (the colours one after another). */
+typedef struct { int32_t width, height, bitsPerPixel, xResolution, yResolution, colorCount, bytesPerLine,
+                 passNum, waveformMode, scanMode_x, headerInfoSize; } sc_rip_info;
 int  sc_file_exists(const char *path);
 const char *sc_path(const uint16_t *w, char *out, int size);   /* backslashes to slashes */
-int  sc_rip_job_info(const char *path, void *info, int size);   /* SRipJobInfo; 0 when no file */
+/* 1 and the job's fields (info may be null) when the file is a job; 0 when it is too short for its
+ * image data or has a non-positive width, height, resolution or colour count */
+int  sc_rip_job_info(const char *path, sc_rip_info *info);
 
 /* Text helpers: UTF-16 to UTF-8 for keys, and ASCII to UTF-16. */
 const char *sc_w2a(const uint16_t *w, char *out, int size);
@@ -75,7 +80,8 @@ int32_t sc_print_used_ms(void);   /* how long the last print took */
 void sc_pass_through(int32_t status, int ms);
 
 /* Motor positions (EMotorIdType), in pulses. Moves pass through a Moving state when asked to
- * update the printer status; go-to-origin sets 0. direction: 1 positive, -1 negative. */
+ * update the printer status, and stop at home (0), as the axes do; go-to-origin sets 0.
+ * direction: 1 positive, -1 negative. */
 int32_t sc_motor_of(int32_t motorParamType);   /* EMotorParamType to EMotorIdType */
 void sc_position_set(int32_t motor, int32_t value);
 int32_t sc_position_get(int32_t motor);
