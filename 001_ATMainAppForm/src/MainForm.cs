@@ -71,6 +71,7 @@ namespace AT.MainAppForm
             Disposed += new EventHandler(MainForm_Disposed);
             //----------
             StartPosition = FormStartPosition.CenterScreen;
+            Size = Screen.PrimaryScreen.WorkingArea.Size;
             WindowState = FormWindowState.Maximized;
             Font = GlobalOption.Instance.Font;
             //----------
