@@ -303,6 +303,15 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
                     ControlList[i].Text = (row.RowContent[1] as string);
                 }
             }
+
+            // The layout keeps each label at the size it had when it was added. A text that has
+            // outgrown its label makes the layout again, which sizes every label to its text.
+            if (ControlList.Exists(label => label.GetPreferredSize(System.Drawing.Size.Empty).Width > label.Width))
+            {
+                Controls[0].Dispose();
+                ControlList.Clear();
+                Initialize_Layout();
+            }
         }
 
         private List<RowContentProperty> GetContentList()
