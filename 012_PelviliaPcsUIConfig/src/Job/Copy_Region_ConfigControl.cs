@@ -227,6 +227,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
             // The whole value is assigned back through the setter, which also works if CopyConfig
             // returns a copy.
             SelectedJobElement.CopyConfig = copyConfig;
+            JobElementListManager.Instance.RefreshSelectedJobElement();
         }
 
         /// <summary>

@@ -210,6 +210,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
             if(null != this.SelectedJobElement)
             {
                 this.SelectedJobElement.PrintTimes = (int)this.PrintTimes_Control.Value;
+                JobElementListManager.Instance.RefreshSelectedJobElement();
             }
         }
 

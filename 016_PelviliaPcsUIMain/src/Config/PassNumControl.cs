@@ -161,6 +161,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
             if (_selectedJobElement != null && PassNum_Control.SelectedItem is int)
             {
                 _selectedJobElement.PassNum = (int)PassNum_Control.SelectedItem;
+                JobElementListManager.Instance.RefreshSelectedJobElement();
             }
         }
 
