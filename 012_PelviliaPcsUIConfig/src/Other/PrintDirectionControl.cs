@@ -56,8 +56,8 @@ namespace Pelvilia.Pcs.UI.Config.Other
         {
             Font = GlobalOption.Instance.Font;
             base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            // Subscriptions to the shared MsgProcessor start on Load and end on Disposed, so the
-            // singleton keeps no handler for a disposed control.
+            // Subscriptions to the shared MsgProcessor and JobElementListManager start on Load and
+            // end on Disposed, so the singletons keep no handler for a disposed control.
             this.Load += PrintDirectionControl_Load;
             this.Disposed += PrintDirectionControl_Disposed;
             Initialize_Layout();
@@ -65,6 +65,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
         void PrintDirectionControl_Disposed(object sender, EventArgs e)
         {
             MsgProcessor.Instance.Event_Message -= Instance_Event_Message;
+            JobElementListManager.Instance.Event_SelectedJobElementChanged -= JobListControl_SelectedPreviewElementChanged;
         }
         void PrintDirectionControl_Load(object sender, EventArgs e)
         {
@@ -72,6 +73,8 @@ namespace Pelvilia.Pcs.UI.Config.Other
             // Asks for the current status once, because the combo starts disabled and no status
             // message may arrive for a while.
             Update_ScanModeControlEnable_UIThread(PrinterStatusDLL.PrinterStatus_Get());
+            JobElementListManager.Instance.Event_SelectedJobElementChanged += JobListControl_SelectedPreviewElementChanged;
+            AllSelectedPreviewElement = JobElementListManager.Instance.GetAllSelectedJobElementList();
         }
         void JobListControl_SelectedPreviewElementChanged(object sender, SelectedJobElementChangedArgs e)
         {
