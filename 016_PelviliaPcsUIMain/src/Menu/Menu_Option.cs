@@ -222,17 +222,17 @@ namespace Pelvilia.Pcs.UI.Main.Menu
             }
         }
         /// <summary>
-        /// The worker thread is started before the modal progress form is shown, so the UI thread
-        /// blocks in ShowDialog while the board read runs. The progress form is expected to close
-        /// itself; this handler never signals it.
+        /// The worker thread is started once the modal progress form is shown, so the UI thread
+        /// blocks in ShowDialog while the board read runs. The worker closes the progress form when
+        /// it ends, on success or failure, through its DialogResult, which also ends the dialog
+        /// while the worker's message box is open over it (Close does not under Mono).
         /// </summary>
         private void _menuItem_SettingImport_FromBoard_Click(object sender, EventArgs e)
         {
-            System.Threading.Thread thread = new System.Threading.Thread(SettingImport_FromBoard);
-            thread.Start();
-
             using (GeneralProgressForm progressForm = new GeneralProgressForm(false, true))
             {
+                System.Threading.Thread thread = new System.Threading.Thread(() => { SettingImport_FromBoard(); StaticHelper.BeginInvoke_Custom(progressForm, new MethodInvoker(() => progressForm.DialogResult = DialogResult.OK)); });
+                progressForm.Shown += delegate { thread.Start(); };
                 progressForm.ShowDialog(MainFormParam.MainForm);
             }
         }
@@ -298,17 +298,17 @@ namespace Pelvilia.Pcs.UI.Main.Menu
         }
         /// <summary>
         /// The try only covers starting the thread and showing the progress form; exceptions inside
-        /// SettingExport_ToBoard occur on the worker thread and are not caught here.
+        /// SettingExport_ToBoard occur on the worker thread and are not caught here. The worker,
+        /// started once the form is shown, closes it when the write ends, on success or failure.
         /// </summary>
         private void _menuItem_SettingExport_ToBoard_Click(object sender, EventArgs e)
         {
             try
             {
-                System.Threading.Thread thread = new System.Threading.Thread(SettingExport_ToBoard);
-                thread.Start();
-
                 using (GeneralProgressForm progressForm = new GeneralProgressForm(false, true))
                 {
+                    System.Threading.Thread thread = new System.Threading.Thread(() => { SettingExport_ToBoard(); StaticHelper.BeginInvoke_Custom(progressForm, new MethodInvoker(() => progressForm.DialogResult = DialogResult.OK)); });
+                    progressForm.Shown += delegate { thread.Start(); };
                     progressForm.ShowDialog(MainFormParam.MainForm);
                 }
             }
