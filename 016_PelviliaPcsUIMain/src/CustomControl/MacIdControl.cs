@@ -125,7 +125,10 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
             if (PrinterStatusType == EPrinterStatus.Ready)
             {
                 byte[] macId = NetworkCommonDLL.BoardMac_Address_Get();
-                Content_Label.Text = macId.ToString();
+                Content_Label.Text = BitConverter.ToString(macId);
+                // The layouts keep this control at the size of its first text; the address is
+                // longer, so the control is kept at least as large as the address needs.
+                this.MinimumSize = Content_Label.GetPreferredSize(Size.Empty);
                 return;
             }
             if (PrinterStatusType == EPrinterStatus.Printing)
