@@ -250,7 +250,9 @@ namespace Pelvilia.Pcs.UI.Common.FWUpdate
             new GridData(Progress_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, true,false,2,1){Layout = layout};
 
             new GridData(Status_Label, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, false,false,1,1){Layout = layout};
-            new GridData(Status_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Center, true,false,2,1){Layout = layout};
+            // The status is empty when it is laid out; filling its row's height, the text it is
+            // given later (Success at the end of an update) has room to be drawn.
+            new GridData(Status_Control, GridLayoutHAlignment.Fill, GridLayoutVAlignment.Fill, true,false,2,1){Layout = layout};
 
             new GridData(CreateButtonControl(), GridLayoutHAlignment.Right, GridLayoutVAlignment.Center, false,false,3,1){Layout = layout};
 
