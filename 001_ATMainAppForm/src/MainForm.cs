@@ -71,9 +71,11 @@ namespace AT.MainAppForm
             Disposed += new EventHandler(MainForm_Disposed);
             //----------
             StartPosition = FormStartPosition.CenterScreen;
-            Size = Screen.PrimaryScreen.WorkingArea.Size;
             WindowState = FormWindowState.Maximized;
             Font = GlobalOption.Instance.Font;
+            // The full size is set before the form is shown, so the controls load at it even where
+            // the maximising comes later or not at all; after the font, whose change scales the form.
+            Size = Screen.PrimaryScreen.WorkingArea.Size;
             //----------
             KeyPreview = true;
             PrintQueueManager.Instance.Event_ShowMsg += this.Instance_Event_ShowMsg;
