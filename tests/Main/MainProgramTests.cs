@@ -11,8 +11,12 @@ using Pelvilia.Pcs.DataType.JobElement;
 using Pelvilia.Pcs.DataType.Option.Language;
 using Pelvilia.Pcs.DataType.Param;
 using Pelvilia.Pcs.DataType.Tools;
+using Pelvilia.Pcs.UI.Common.Tools;
+using Pelvilia.Pcs.UI.Config.Job;
+using Pelvilia.Pcs.UI.Config.Other;
 using Pelvilia.Pcs.UI.JobList;
 using Pelvilia.Pcs.UI.Main.Toolbar;
+using Pelvilia.Pcs.UI.Main.Tools;
 using Pelvilia.Tests.UICommon;
 using Xunit;
 
@@ -81,6 +85,12 @@ namespace Pelvilia.Tests.Main
         private List<PrintJobElement> Jobs()
         {
             return UiPump.Find<JobListControl>(_run.Window).JobListView.Items.Cast<ListViewItem>().Select(i => (PrintJobElement)i.Tag).ToList();
+        }
+
+        /// <summary> The text of the job's row in the given column of the job list. </summary>
+        private string RowText(PrintJobElement job, int column)
+        {
+            return _run.Call(() => UiPump.Find<JobListControl>(_run.Window).JobListView.Items.Cast<ListViewItem>().Single(i => i.Tag == job).SubItems[column].Text);
         }
 
         private List<string> MessageBoxTexts()
@@ -169,7 +179,7 @@ namespace Pelvilia.Tests.Main
         }
 
         [Fact]
-        public void TwoJobsAddedThroughTheToolbarShowAndTheOneRemovedGoes()
+        public void TwoJobsAddedThroughTheToolbarShowTheOneRemovedGoesAndTheOtherShowsItsChanges()
         {
             string first = NewJobFile("first.prn");
             string second = NewJobFile("second.prt");
@@ -187,6 +197,28 @@ namespace Pelvilia.Tests.Main
             Assert.DoesNotContain("first.prn", JobNames());
             Assert.Contains("second.prt", JobNames());
             Assert.Equal(nativeCount + 1, UpperConfigDLL.JobInformation_Count_Get());
+
+            // The copies changed in the job's properties show in its row once they close, and so
+            // does a pass number chosen in the settings strip.
+            Select(jobs[1]);
+            _run.Post(() => JobListControlManager.Instance.ContextMenuManager.Menu_Property.PerformClick());
+            JobPropertyForm properties = (JobPropertyForm)_run.WaitForForm(f => f is JobPropertyForm);
+            Assert.NotNull(properties);
+            NumericUpDown xCopies = _run.Call(() => UiPump.Find<NumericUpDown>(UiPump.Find<CopyConfigControl>(properties)));
+            Assert.True(_run.WaitFor(() => xCopies.Enabled), "properties not enabled");
+            _run.Call(() => xCopies.Value = 3);
+            Click(properties.Button_Close);
+            Assert.True(_run.WaitFor(() => !properties.Visible), "properties not closed");
+            Assert.Equal(3, jobs[1].CopyConfig.xCopyCount);
+            Assert.True(_run.WaitFor(() => RowText(jobs[1], 5) == "3"), "copies not in the row");
+
+            ComboBox passNum = _run.Call(() => UiPump.Find<ComboBox>(UiPump.Find<PassNumControl>(_run.Window)));
+            Assert.True(_run.WaitFor(() => passNum.Enabled && passNum.Items.Count > 1), "no pass numbers");
+            int chosen = _run.Call(() => (int)passNum.Items[passNum.Items.Count - 1]);
+            Assert.NotEqual(chosen, jobs[1].PassNum);
+            _run.Call(() => passNum.SelectedItem = chosen);
+            Assert.Equal(chosen, jobs[1].PassNum);
+            Assert.True(_run.WaitFor(() => RowText(jobs[1], 3) == chosen.ToString()), "pass number not in the row");
         }
 
         [Fact]
@@ -207,7 +239,7 @@ namespace Pelvilia.Tests.Main
         }
 
         [Fact]
-        public void SettingsOfAnotherHeadBoardTypeAreRefusedByTheOptionMenuImport()
+        public void SettingsOfAnotherHeadBoardTypeAreRefusedByTheOptionMenuImportAndTheBoardsAreTaken()
         {
             string settingDir = Path.Combine(Application.StartupPath, @"AssemblyData\Variable\") + StaticHelper_Pcs.HeadBoardTypeStr_Get() + "\\" + GlobalConfigDLL.PrinterSubType_Current_Get();
             string zAxisFile = Path.Combine(settingDir, "ZAxisParam.xml");
@@ -218,6 +250,7 @@ namespace Pelvilia.Tests.Main
             {
                 File.WriteAllText(zAxisFile, "<z>exported</z>");
                 new SettingImportExport().SettingExport(package, false);
+                Assert.True(Command_CommonDLL.ConfigData_Write(File.ReadAllBytes(package), 10000, IntPtr.Zero));
                 File.WriteAllText(zAxisFile, "<z>here</z>");
                 // The head board type is the second Int32 of the package's version block.
                 using (FileStream fs = new FileStream(package, FileMode.Open, FileAccess.Write))
@@ -227,8 +260,9 @@ namespace Pelvilia.Tests.Main
                 }
                 int shown = MessageBoxTexts().Count;
 
-                ToolStripMenuItem import = _run.Call(() => UiPump.Find<MenuStrip>(_run.Window).Items.OfType<ToolStripMenuItem>()
-                    .Single(m => m.Text == FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Option)).DropDownItems.OfType<ToolStripMenuItem>().First());
+                List<ToolStripMenuItem> option = _run.Call(() => UiPump.Find<MenuStrip>(_run.Window).Items.OfType<ToolStripMenuItem>()
+                    .Single(m => m.Text == FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Option)).DropDownItems.OfType<ToolStripMenuItem>().ToList());
+                ToolStripMenuItem import = option[0];
                 _run.Post(() => import.PerformClick());
                 ChooseFiles(package);
 
@@ -237,6 +271,18 @@ namespace Pelvilia.Tests.Main
                 Assert.Equal("<z>here</z>", File.ReadAllText(zAxisFile));
                 System.Threading.Thread.Sleep(500);
                 Assert.Equal(shown + 1, MessageBoxTexts().Count);
+
+                // The settings of this type, which the board holds, are taken by the import from the
+                // board into the Temp folder the program ships; its progress window is closed when
+                // the import is over.
+                Directory.CreateDirectory(Path.Combine(Application.StartupPath, @"AssemblyData\Temp"));
+                ToolStripMenuItem fromBoard = option[2];
+                _run.Post(() => fromBoard.PerformClick());
+                Assert.True(_run.WaitFor(() => _program.Pump.MessageBoxTexts.Count > shown + 1), "no restart message");
+                Assert.Equal(LanguageResource.StringConnect(new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Please),
+                    FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Restart), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Application) }), MessageBoxTexts()[shown + 1]);
+                Assert.Equal("<z>exported</z>", File.ReadAllText(zAxisFile));
+                Assert.True(_run.WaitFor(() => !Application.OpenForms.OfType<GeneralProgressForm>().Any()), "progress window not closed");
             }
             finally
             {
