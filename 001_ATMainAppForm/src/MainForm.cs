@@ -73,6 +73,9 @@ namespace AT.MainAppForm
             StartPosition = FormStartPosition.CenterScreen;
             WindowState = FormWindowState.Maximized;
             Font = GlobalOption.Instance.Font;
+            // The full size is set before the form is shown, so the controls load at it even where
+            // the maximising comes later or not at all; after the font, whose change scales the form.
+            Size = Screen.PrimaryScreen.WorkingArea.Size;
             //----------
             KeyPreview = true;
             PrintQueueManager.Instance.Event_ShowMsg += this.Instance_Event_ShowMsg;
