@@ -31,11 +31,6 @@ CFLAGS="-O1 -fPIC -shared -Wall -Wno-unused-variable -Wno-unused-parameter -Wno-
   done
 ) 9>"$out/.build.lock"
 
-# every DllImport of the sources has its stand-in (a warning names any that has none)
-if command -v python3 >/dev/null 2>&1; then
-  python3 "$here/gen.py" --check || true
-fi
-
 [ "$1" = "--no-copy" ] && exit 0
 
 if [ -d "$root/bin/Debug" ]; then

@@ -1,4 +1,4 @@
-/* Marshalled sizes (Pack = 1) of the C# structs the DllImports pass; written by gen.py. */
+/* Marshalled sizes (Pack = 1) of the C# structs the DllImports pass. */
 #define SIZEOF_Integer_Wrap 4
 #define SIZEOF_Position 16
 #define SIZEOF_Range 64

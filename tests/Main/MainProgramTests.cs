@@ -57,7 +57,8 @@ namespace Pelvilia.Tests.Main
     [TestCaseOrderer("Pelvilia.Tests.Main.DeclarationOrderer", "Pelvilia.Tests")]
     public class MainProgramTests : IClassFixture<MainProgramRun>
     {
-        /// <summary> The stand-in's own export, which only tests call: a message as the board posts it. </summary>
+        /// <summary> CommonMessage's CM_PostMessage (the program posts through it too: BidirectionCorrectionControl,
+        /// StepCorrectionControl, HeadIndexControl): a message as the board posts it. </summary>
         [DllImport("libstub_CommonMessage.so", EntryPoint = "CM_PostMessage", CallingConvention = CallingConvention.Cdecl)]
         private static extern byte CM_PostMessage(int messageId, IntPtr messageBuffer, int messageBufferLen);
 
