@@ -222,16 +222,23 @@ namespace Pelvilia.Pcs.UI.Main.Menu
             }
         }
         /// <summary>
-        /// The worker thread is started once the modal progress form is shown, so the UI thread
-        /// blocks in ShowDialog while the board read runs. The worker closes the progress form when
-        /// it ends, on success or failure, through its DialogResult, which also ends the dialog
-        /// while the worker's message box is open over it (Close does not under Mono).
+        /// The UI thread blocks in the progress form's ShowDialog while the board read runs.
         /// </summary>
         private void _menuItem_SettingImport_FromBoard_Click(object sender, EventArgs e)
         {
+            ShowProgress_WhileWorking(SettingImport_FromBoard);
+        }
+        /// <summary>
+        /// Shows the modal progress form while the work runs on a worker thread, started once the
+        /// form is shown. The worker closes the form when the work ends, on success or failure,
+        /// through its DialogResult, which also ends the dialog while the worker's message box is
+        /// open over it (Close does not under Mono).
+        /// </summary>
+        private void ShowProgress_WhileWorking(System.Threading.ThreadStart work)
+        {
             using (GeneralProgressForm progressForm = new GeneralProgressForm(false, true))
             {
-                System.Threading.Thread thread = new System.Threading.Thread(() => { SettingImport_FromBoard(); StaticHelper.BeginInvoke_Custom(progressForm, new MethodInvoker(() => progressForm.DialogResult = DialogResult.OK)); });
+                System.Threading.Thread thread = new System.Threading.Thread(() => { work(); StaticHelper.BeginInvoke_Custom(progressForm, new MethodInvoker(() => progressForm.DialogResult = DialogResult.OK)); });
                 progressForm.Shown += delegate { thread.Start(); };
                 progressForm.ShowDialog(MainFormParam.MainForm);
             }
@@ -298,19 +305,13 @@ namespace Pelvilia.Pcs.UI.Main.Menu
         }
         /// <summary>
         /// The try only covers starting the thread and showing the progress form; exceptions inside
-        /// SettingExport_ToBoard occur on the worker thread and are not caught here. The worker,
-        /// started once the form is shown, closes it when the write ends, on success or failure.
+        /// SettingExport_ToBoard occur on the worker thread and are not caught here.
         /// </summary>
         private void _menuItem_SettingExport_ToBoard_Click(object sender, EventArgs e)
         {
             try
             {
-                using (GeneralProgressForm progressForm = new GeneralProgressForm(false, true))
-                {
-                    System.Threading.Thread thread = new System.Threading.Thread(() => { SettingExport_ToBoard(); StaticHelper.BeginInvoke_Custom(progressForm, new MethodInvoker(() => progressForm.DialogResult = DialogResult.OK)); });
-                    progressForm.Shown += delegate { thread.Start(); };
-                    progressForm.ShowDialog(MainFormParam.MainForm);
-                }
+                ShowProgress_WhileWorking(SettingExport_ToBoard);
             }
             catch (Exception ex)
             {
