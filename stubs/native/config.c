@@ -2663,9 +2663,7 @@ static int sub_type_dir(const struct dirent *d)
 static int sub_types(struct dirent ***names)
 {
     char dir[1100];
-    uint16_t type = 1;   /* CmdC_HeadBoardType_Get's default */
-    sc_get("CmdC_HeadBoardType", &type, sizeof type);
-    snprintf(dir, sizeof dir, "%s/%04X", sc_variable_dir(), type);
+    snprintf(dir, sizeof dir, "%s/%s", sc_variable_dir(), sc_board_type());
     return scandir(dir, names, sub_type_dir, alphasort);
 }
 

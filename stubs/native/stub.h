@@ -27,6 +27,7 @@ void sc_set(const char *key, const void *in, int size);
 void sc_del(const char *key);
 const char *sc_variable_dir(void);   /* the programs' AssemblyData/Variable */
 int  sc_generation(void);            /* counts the readings of the files */
+const char *sc_board_type(void);     /* the head board type's folder name (CmdC_HeadBoardType, %04X) */
 
 /* Size-then-fill: count elements first with a null buffer, then fill. */
 int  sc_fill(const void *data, int count, int elemSize, void *buffer, int *len);

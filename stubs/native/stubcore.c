@@ -31,6 +31,13 @@ static unsigned hash(const char *s)
     return h % NBUCKET;
 }
 
+static void entry_free(entry *e)
+{
+    free(e->key);
+    free(e->data);
+    free(e);
+}
+
 static entry *find(const char *key)
 {
     entry *e;
@@ -91,9 +98,7 @@ EXPORT void sc_del(const char *key)
         if (strcmp((*p)->key, key) == 0) {
             entry *e = *p;
             *p = e->next;
-            free(e->key);
-            free(e->data);
-            free(e);
+            entry_free(e);
             kept_changed(key);
             break;
         }
@@ -194,6 +199,7 @@ EXPORT const char *sc_variable_dir(void)
 }
 
 EXPORT int sc_generation(void) { return generation; }
+EXPORT const char *sc_board_type(void) { return board_type; }
 
 /* The file of a kept key, else NULL. */
 static const char *kept_file(const char *key, char *out, int size)
@@ -295,9 +301,7 @@ static void kept_load(void)
             entry *e = *p;
             if (!kept_file(e->key, file, sizeof file)) { p = &e->next; continue; }
             *p = e->next;
-            free(e->key);
-            free(e->data);
-            free(e);
+            entry_free(e);
         }
     pthread_mutex_unlock(&store_lock);
     for (i = 0; i < KEPT; i++) if (kept[i].where == K_VARIABLE) kept_read("", kept[i].file);
