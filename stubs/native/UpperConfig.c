@@ -1,7 +1,8 @@
 /*
  * Stand-in for UpperConfig.dll, the printer driver's job list: each job added from a file gets a
  * handle, whose getters answer from that file (its path, and the job's figures the file starts with;
- * a file that is no job is not added) and whose setters keep their values for this run.
+ * a file that is no job is not added) and whose setters keep their values. The list, with each job's
+ * values, is kept when serialized (UC_JobList, in JobList.xml) and read back at each start.
  */
 #include "stub.h"
 #include "structs.h"
@@ -23,11 +24,70 @@ static int job_index(void *handle)
     return -1;
 }
 
-EXPORT uint8_t UC_Initialize(void) { return 1; }
+/* The kept list: each job's path with its NUL, then each of its values (the key without the job's
+ * handle, its NUL, the size and the data), then a NUL. */
+typedef struct { uint8_t *data; int size; const char *handle; } saving;
+
+static void put(saving *s, const void *d, int n)
+{
+    s->data = realloc(s->data, s->size + n);
+    memcpy(s->data + s->size, d, n);
+    s->size += n;
+}
+
+static void save_value(void *arg, const char *key, const void *data, int size)
+{
+    saving *s = arg;
+    const char *h = strstr(key, s->handle), *rest = h + strlen(s->handle);
+    if (*rest && *rest != '|') return;
+    put(s, key, (int)(h - key));
+    put(s, rest, (int)strlen(rest) + 1);
+    put(s, &size, 4);
+    put(s, data, size);
+}
+
+EXPORT void *UC_JobInformation_Add(const char *jobFileFullPath, uint8_t serialize);
+EXPORT uint8_t UC_JobInformationList_Serialize(void);
+static int generation = -1;
+
+/* The kept list replaces this run's: each job whose file still reads as a job comes back with its
+ * values, under its new handle. */
+EXPORT uint8_t UC_Initialize(void)
+{
+    int size = sc_len("UC_JobList"), p = 0;
+    uint8_t *data = malloc(size > 0 ? size : 1);
+    char key[1100];
+    generation = sc_generation();
+    sc_get("UC_JobList", data, size);
+    pthread_mutex_lock(&lock);
+    njob = 0;
+    pthread_mutex_unlock(&lock);
+    while (p < size) {
+        void *j = UC_JobInformation_Add((char *)data + p, 0);
+        p += (int)strlen((char *)data + p) + 1;
+        while (data[p]) {
+            const char *name = (char *)data + p, *bar = strchr(name, '|');
+            int len = bar ? (int)(bar - name) : (int)strlen(name), n;
+            p += (int)strlen(name) + 1;
+            memcpy(&n, data + p, 4);
+            snprintf(key, sizeof key, "%.*s|%p%s", len, name, j, name + len);
+            if (j) sc_set(key, data + p + 4, n);
+            p += 4 + n;
+        }
+        p++;
+    }
+    free(data);
+    return 1;
+}
+
+/* At the first call after the files are read again (a start), the kept list. */
+static void current(void) { if (generation != sc_generation()) UC_Initialize(); }
+
 EXPORT uint8_t UC_UnInitialize(void) { return 1; }
 
 EXPORT void *UC_JobInformation_Add(const char *jobFileFullPath, uint8_t serialize)
 {
+    current();
     job *j = calloc(1, sizeof *j);
     if (!sc_rip_job_info(jobFileFullPath, &j->info)) {
         free(j);
@@ -38,11 +98,13 @@ EXPORT void *UC_JobInformation_Add(const char *jobFileFullPath, uint8_t serializ
     if (njob < MAXJOB) jobs[njob++] = j;
     else { free(j); j = NULL; }
     pthread_mutex_unlock(&lock);
+    if (j && serialize) UC_JobInformationList_Serialize();
     return j;
 }
 
 EXPORT uint8_t UC_JobInformation_Remove(void *jobInformation, uint8_t serialize)
 {
+    current();
     pthread_mutex_lock(&lock);
     int i = job_index(jobInformation);
     if (i >= 0) {
@@ -50,17 +112,20 @@ EXPORT uint8_t UC_JobInformation_Remove(void *jobInformation, uint8_t serialize)
         njob--;
     }
     pthread_mutex_unlock(&lock);
+    if (i >= 0 && serialize) UC_JobInformationList_Serialize();
     return i >= 0;   /* the handle stays readable: the program may still hold it */
 }
 
 EXPORT int32_t UC_JobInformation_Count_Get(void)
 {
+    current();
     return njob;
 }
 
 EXPORT void *UC_JobInformation_Get(int32_t index)
 {
     void *j = NULL;
+    current();
     pthread_mutex_lock(&lock);
     if (index >= 0 && index < njob) j = jobs[index];
     pthread_mutex_unlock(&lock);
@@ -103,6 +168,20 @@ EXPORT int32_t UC_JobInformation_BitsPerPixel_Get(void *jobInformation) { return
 
 EXPORT uint8_t UC_JobInformationList_Serialize(void)
 {
+    saving s = { NULL, 0, NULL };
+    char handle[32];
+    current();
+    pthread_mutex_lock(&lock);
+    for (int i = 0; i < njob; i++) {
+        snprintf(handle, sizeof handle, "|%p", (void *)jobs[i]);
+        s.handle = handle;
+        put(&s, jobs[i]->path, (int)strlen(jobs[i]->path) + 1);
+        sc_each(handle, save_value, &s);
+        put(&s, "", 1);
+    }
+    pthread_mutex_unlock(&lock);
+    sc_set("UC_JobList", s.data, s.size);
+    free(s.data);
     return 1;
 }
 
@@ -335,6 +414,7 @@ EXPORT uint8_t UC_JobInformation_PassNum_Set(void *jobInformation, int32_t passN
     snprintf(key, sizeof key, "UC_JobInformation_PassNum|%p", jobInformation);
     int32_t v_ = (int32_t)passNum;
     sc_set(key, &v_, sizeof v_);
+    if (serialize) UC_JobInformationList_Serialize();
     return 1;
 }
 

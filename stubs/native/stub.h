@@ -25,6 +25,8 @@ int  sc_get(const char *key, void *out, int size);   /* 1 and the value when sto
 int  sc_len(const char *key);                        /* stored size in bytes, -1 when none */
 void sc_set(const char *key, const void *in, int size);
 void sc_del(const char *key);
+/* calls fn with each value whose key holds part; fn must not use the store */
+void sc_each(const char *part, void (*fn)(void *arg, const char *key, const void *data, int size), void *arg);
 const char *sc_variable_dir(void);   /* the programs' AssemblyData/Variable */
 int  sc_generation(void);            /* counts the readings of the files */
 const char *sc_board_type(void);     /* the head board type's folder name (CmdC_HeadBoardType, %04X) */

@@ -106,6 +106,16 @@ EXPORT void sc_del(const char *key)
     pthread_mutex_unlock(&store_lock);
 }
 
+/* Calls fn with each value whose key holds part (the store is locked: fn must not use it). */
+EXPORT void sc_each(const char *part, void (*fn)(void *arg, const char *key, const void *data, int size), void *arg)
+{
+    pthread_mutex_lock(&store_lock);
+    for (int b = 0; b < NBUCKET; b++)
+        for (entry *e = buckets[b]; e; e = e->next)
+            if (strstr(e->key, part)) fn(arg, e->key, e->data, e->size);
+    pthread_mutex_unlock(&store_lock);
+}
+
 EXPORT int sc_fill(const void *data, int count, int elemSize, void *buffer, int *len)
 {
     if (!len) return 0;
@@ -134,14 +144,15 @@ EXPORT int sc_fill_key(const char *key, int elemSize, const void *def, int defCo
  * at each initialisation, as a program's start does) and written at each change: config.dll's in
  * the current config folder AssemblyData/Variable/<head board type>/<sub type>/, in the files the
  * settings package carries; the current sub type by head board type; the driver preferences
- * (FirstConfig), the print history and what the boards keep (EEPROM, config data, waveforms, ...)
- * in one file each. The config folder is the one of the start: another sub type is read at the next
- * start. What belongs to a run stays out: job information (by its address), thread states; motor
- * positions, the printer status and prints are no stored values. Layout: <Value Key="..." Data="hex" />. */
+ * (FirstConfig), the print history, the job list (UpperConfig.c) and what the boards keep (EEPROM,
+ * config data, waveforms, ...) in one file each. The config folder is the one of the start: another
+ * sub type is read at the next start. What belongs to a run stays out: job information (by its
+ * address: the job list keeps it by place), thread states; motor positions, the printer status and
+ * prints are no stored values. Layout: <Value Key="..." Data="hex" />. */
 
 enum { K_NONE, K_VARIABLE, K_BOARDTYPE, K_CONFIG };
 static const struct { const char *prefix; int where; const char *file; } kept[] = {
-    { "UC_", K_NONE, NULL }, { "DPD_PrintParam", K_NONE, NULL }, { "TSM_", K_NONE, NULL },
+    { "UC_JobList", K_VARIABLE, "JobList.xml" }, { "UC_", K_NONE, NULL }, { "DPD_PrintParam", K_NONE, NULL }, { "TSM_", K_NONE, NULL },
     { "FC_", K_VARIABLE, "FirstConfig.xml" },
     { "GC_PrintHistory_", K_VARIABLE, "PrintHistory.xml" },
     { "GC_PrinterProperty_PrinterSubType_Current", K_BOARDTYPE, "PrinterSubType.xml" },

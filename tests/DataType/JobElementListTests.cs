@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Pelvilia.Pcs.DataType.DLLWrap;
 using Pelvilia.Pcs.DataType.JobElement;
+using Pelvilia.Pcs.InitializeNative;
 using Pelvilia.Tests.UICommon;
 using Xunit;
 
@@ -110,6 +111,35 @@ namespace Pelvilia.Tests.DataType
             Assert.True(added.Count >= 2);
             Assert.Equal("a.prt", added[added.Count - 2].Title);
             Assert.Equal("b.prt", added[added.Count - 1].Title);
+        }
+
+        [Fact]
+        public void TheSavedJobListComesBackAtTheNextStartWithoutTheJobsWhoseFileIsGone()
+        {
+            PrintJobElement a = NewJob("a.prt"), b = NewJob("b.prt"), gone = NewJob("gone.prt");
+            _manager.AddJobElement(a);
+            _manager.AddJobElement(b);
+            _manager.AddJobElement(gone);
+            b.PassNum = 3;   // saves the list
+            File.Delete(Path.Combine(_dir, "gone.prt"));
+
+            Init_NativeALL.Initialize();   // as a start does
+            _manager.RemoveAllJobElement();
+            var added = new List<PrintJobElement>();
+            EventHandler<PrintJobElementArgs> onAdd = (s, e) => added.Add(e.PrintJobElement);
+            _manager.Event_AddElement += onAdd;
+            try
+            {
+                _manager.LoadAllElement_FromConfigFile();
+            }
+            finally
+            {
+                _manager.Event_AddElement -= onAdd;
+            }
+
+            Assert.Equal(new[] { "a.prt", "b.prt" }, new[] { added[added.Count - 2].Title, added[added.Count - 1].Title });
+            Assert.Equal(1, added[added.Count - 2].PassNum);
+            Assert.Equal(3, added[added.Count - 1].PassNum);
         }
     }
 }
