@@ -1829,21 +1829,27 @@ EXPORT int32_t GC_DeviceDriveParam_DisplayAsCheckBox_Get(void)
     return v;
 }
 
+/* A drive device's name is its index's number (ASCII). */
 EXPORT int32_t GC_DeviceDriveParam_DriveIndex_2_DisplayName(int32_t driveIndex, void *buffer, int32_t*displayNameLen)
 {
-    char key[512];
+    char key[512], def0[16];
     snprintf(key, sizeof key, "GC_DeviceDriveParam_DriveIndex_2_DisplayName|%lld", (long long)driveIndex);
-    static const uint8_t def0[] = { 0 };
-    if (!sc_fill_key(key, 1, def0, 0, buffer, displayNameLen)) return 0;
+    int n = snprintf(def0, sizeof def0, "%d", driveIndex);
+    if (!sc_fill_key(key, 1, def0, n, buffer, displayNameLen)) return 0;
     return 1;
 }
 
+EXPORT int32_t GC_PurgeInk_ColorCodeList_Get(void *buffer, int32_t*count);
+
+/* The drive devices are those the purge colours default to: one a colour, its place in the list. */
 EXPORT int32_t GC_DeviceDriveParam_DriveParamIndexList_Get(void *buffer, int32_t*count)
 {
     char key[512];
     snprintf(key, sizeof key, "GC_DeviceDriveParam_DriveParamIndexList");
-    static const int32_t def0[] = { 1 };
-    if (!sc_fill_key(key, 4, def0, 1, buffer, count)) return 0;
+    int32_t def0[64], n = 0;
+    GC_PurgeInk_ColorCodeList_Get(NULL, &n);
+    for (int32_t i = 0; i < n && i < 64; i++) def0[i] = i;
+    if (!sc_fill_key(key, 4, def0, n < 64 ? n : 64, buffer, count)) return 0;
     return 1;
 }
 
@@ -2696,7 +2702,7 @@ EXPORT int32_t GC_PurgeInk_ColorCodeList_Get(void *buffer, int32_t*count)
 }
 
 /* Colours and the indexes of their devices (purge, spit mode) map one to one: an index is its
- * colour's place in the colour list. */
+ * colour's place in the colour list, until GC_PurgeInk_PurgeInfo_Update sets a purge colour's. */
 static int32_t list_code(int32_t (*list)(void *, int32_t *), int32_t index)
 {
     int32_t codes[64], n = 64;
@@ -2741,6 +2747,11 @@ EXPORT int32_t GC_PurgeInk_DisplayName_Get(int32_t colorCode, void *buffer, int3
 
 EXPORT int32_t GC_PurgeInk_PurgeInfo_Update(int32_t colorCode, int32_t controlDeviceIndex)
 {
+    char key[512];
+    snprintf(key, sizeof key, "GC_PurgeInk_ControlDeviceIndex|%lld", (long long)colorCode);
+    sc_set(key, &controlDeviceIndex, sizeof controlDeviceIndex);
+    snprintf(key, sizeof key, "GC_PurgeInk_ColorCode|%lld", (long long)controlDeviceIndex);
+    sc_set(key, &colorCode, sizeof colorCode);
     return 1;
 }
 

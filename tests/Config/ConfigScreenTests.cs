@@ -168,6 +168,22 @@ namespace Pelvilia.Tests.Config
         }
 
         [Fact]
+        public void ADeviceChosenForAPurgeColourIsTheOneANewSelectorForThatColourShows()
+        {
+            EColorCode colour = GlobalConfigDLL.PurgeInk_ColorCodeList_Get()[0];
+            using (var single = new PurgeInkConfigControl_Single(colour))
+            {
+                var selector = single.ControlDeviceIndex_Control;
+                var chosen = selector.Items.Cast<Value_vs_DisplayName>().Last(i => !i.Equals(selector.SelectedItem));
+                selector.SelectedItem = chosen;
+                using (var reopened = new PurgeInkConfigControl_Single(colour))
+                {
+                    Assert.Equal(chosen, reopened.ControlDeviceIndex_Control.SelectedItem);
+                }
+            }
+        }
+
+        [Fact]
         public void TheNetworkFormOffersOnlyTheNineMacAddressesAndStoresTheOneChosenOnTheBoardToo()
         {
             using (var form = new NetworkConfigForm())
