@@ -703,9 +703,10 @@ namespace Pelvilia.Common.Tools
 			// Mono measures a NumericUpDown without its text (about 20 by 4 pixels): it keeps its own size then.
 			if ( control is NumericUpDown && size.Width < 40)
 			{ size = control.Size;}
-			// Mono gives a button, check box or radio button its default size whatever its text: it is widened to the text.
+			// Mono gives a button, check box or radio button its default size whatever its text, and draws no text in a
+			// button lower than its text plus a margin: it is sized to the text.
 			if ( control is ButtonBase)
-			{ size.Width = Math.Max( size.Width, TextRenderer.MeasureText( control.Text, control.Font).Width + 24);}
+			{ Size text = TextRenderer.MeasureText( control.Text, control.Font); size = new Size( Math.Max( size.Width, text.Width + 24), Math.Max( size.Height, text.Height + 8));}
 			control.Size = size;
 			
 			if ( control is ComboBox)
