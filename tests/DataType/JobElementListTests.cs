@@ -90,11 +90,11 @@ namespace Pelvilia.Tests.DataType
             }
         }
 
-        [Fact]
-        public void LoadingFromTheConfigFileAddsTheStoredJobsInTheirOrder()
+        /// <summary>
+        /// The jobs that loading from the config file adds, in the order of their add events.
+        /// </summary>
+        private List<PrintJobElement> LoadAll()
         {
-            NewJob("a.prt");
-            NewJob("b.prt");
             var added = new List<PrintJobElement>();
             EventHandler<PrintJobElementArgs> onAdd = (s, e) => added.Add(e.PrintJobElement);
             _manager.Event_AddElement += onAdd;
@@ -106,6 +106,15 @@ namespace Pelvilia.Tests.DataType
             {
                 _manager.Event_AddElement -= onAdd;
             }
+            return added;
+        }
+
+        [Fact]
+        public void LoadingFromTheConfigFileAddsTheStoredJobsInTheirOrder()
+        {
+            NewJob("a.prt");
+            NewJob("b.prt");
+            List<PrintJobElement> added = LoadAll();
 
             Assert.Equal(UpperConfigDLL.JobInformation_Count_Get(), _manager.GetAllJobElementCount());
             Assert.True(added.Count >= 2);
@@ -125,17 +134,7 @@ namespace Pelvilia.Tests.DataType
 
             Init_NativeALL.Initialize();   // as a start does
             _manager.RemoveAllJobElement();
-            var added = new List<PrintJobElement>();
-            EventHandler<PrintJobElementArgs> onAdd = (s, e) => added.Add(e.PrintJobElement);
-            _manager.Event_AddElement += onAdd;
-            try
-            {
-                _manager.LoadAllElement_FromConfigFile();
-            }
-            finally
-            {
-                _manager.Event_AddElement -= onAdd;
-            }
+            List<PrintJobElement> added = LoadAll();
 
             Assert.Equal(new[] { "a.prt", "b.prt" }, new[] { added[added.Count - 2].Title, added[added.Count - 1].Title });
             Assert.Equal(1, added[added.Count - 2].PassNum);
