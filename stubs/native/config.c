@@ -2701,8 +2701,8 @@ EXPORT int32_t GC_PurgeInk_ColorCodeList_Get(void *buffer, int32_t*count)
     return 1;
 }
 
-/* Colours and the indexes of their devices (purge, spit mode) map one to one: an index is its
- * colour's place in the colour list, until GC_PurgeInk_PurgeInfo_Update sets a purge colour's. */
+/* A colour's device index (purge, spit mode) defaults to its place in the colour list, and an index to
+ * the colour at that place; GC_PurgeInk_PurgeInfo_Update sets a purge colour's device. */
 static int32_t list_code(int32_t (*list)(void *, int32_t *), int32_t index)
 {
     int32_t codes[64], n = 64;
@@ -2718,13 +2718,16 @@ static int32_t list_index(int32_t (*list)(void *, int32_t *), int32_t code)
     return -1;
 }
 
+EXPORT int32_t GC_PurgeInk_ControlDeviceIndex_Get(int32_t colorCode);
+
+/* A device answers for the first purge colour that uses it now, or by default where none does. */
 EXPORT int32_t GC_PurgeInk_ColorCode_Get(int32_t controlDeviceIndex)
 {
-    char key[512];
-    snprintf(key, sizeof key, "GC_PurgeInk_ColorCode|%lld", (long long)controlDeviceIndex);
-    int32_t v = list_code(GC_PurgeInk_ColorCodeList_Get, controlDeviceIndex);
-    sc_get(key, &v, sizeof v);
-    return v;
+    int32_t codes[64], n = 64;
+    GC_PurgeInk_ColorCodeList_Get(codes, &n);
+    for (int32_t i = 0; i < n && i < 64; i++)
+        if (GC_PurgeInk_ControlDeviceIndex_Get(codes[i]) == controlDeviceIndex) return codes[i];
+    return list_code(GC_PurgeInk_ColorCodeList_Get, controlDeviceIndex);
 }
 
 EXPORT int32_t GC_PurgeInk_ControlDeviceIndex_Get(int32_t colorCode)
@@ -2750,8 +2753,6 @@ EXPORT int32_t GC_PurgeInk_PurgeInfo_Update(int32_t colorCode, int32_t controlDe
     char key[512];
     snprintf(key, sizeof key, "GC_PurgeInk_ControlDeviceIndex|%lld", (long long)colorCode);
     sc_set(key, &controlDeviceIndex, sizeof controlDeviceIndex);
-    snprintf(key, sizeof key, "GC_PurgeInk_ColorCode|%lld", (long long)controlDeviceIndex);
-    sc_set(key, &colorCode, sizeof colorCode);
     return 1;
 }
 

@@ -170,16 +170,23 @@ namespace Pelvilia.Tests.Config
         [Fact]
         public void ADeviceChosenForAPurgeColourIsTheOneANewSelectorForThatColourShows()
         {
-            EColorCode colour = GlobalConfigDLL.PurgeInk_ColorCodeList_Get()[0];
+            EColorCode[] colours = GlobalConfigDLL.PurgeInk_ColorCodeList_Get();
+            EColorCode colour = colours[0];
             using (var single = new PurgeInkConfigControl_Single(colour))
             {
                 var selector = single.ControlDeviceIndex_Control;
-                var chosen = selector.Items.Cast<Value_vs_DisplayName>().Last(i => !i.Equals(selector.SelectedItem));
+                var original = selector.SelectedItem;
+                var chosen = selector.Items.Cast<Value_vs_DisplayName>().Last(i => !i.Equals(original));
+                int device = (int)chosen.Value;
+                EColorCode other = colours.First(c => c != colour && GlobalConfigDLL.PurgeInk_ControlDeviceIndex_Get(c) == device);
                 selector.SelectedItem = chosen;
                 using (var reopened = new PurgeInkConfigControl_Single(colour))
                 {
                     Assert.Equal(chosen, reopened.ControlDeviceIndex_Control.SelectedItem);
                 }
+                // Moved back, the colour leaves the other colour's device answering for that colour again.
+                selector.SelectedItem = original;
+                Assert.Equal(other, GlobalConfigDLL.PurgeInk_ColorCode_Get(device));
             }
         }
 
