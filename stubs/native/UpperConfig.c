@@ -26,24 +26,17 @@ static int job_index(void *handle)
 
 /* The kept list: each job's path with its NUL, then each of its values (the key without the job's
  * handle, its NUL, the size and the data), then a NUL. */
-typedef struct { uint8_t *data; int size; const char *handle; } saving;
-
-static void put(saving *s, const void *d, int n)
-{
-    s->data = realloc(s->data, s->size + n);
-    memcpy(s->data + s->size, d, n);
-    s->size += n;
-}
+typedef struct { sc_bytes b; const char *handle; } saving;
 
 static void save_value(void *arg, const char *key, const void *data, int size)
 {
     saving *s = arg;
     const char *h = strstr(key, s->handle), *rest = h + strlen(s->handle);
     if (*rest && *rest != '|') return;
-    put(s, key, (int)(h - key));
-    put(s, rest, (int)strlen(rest) + 1);
-    put(s, &size, 4);
-    put(s, data, size);
+    sc_put(&s->b, key, (int)(h - key));
+    sc_put(&s->b, rest, (int)strlen(rest) + 1);
+    sc_put(&s->b, &size, 4);
+    sc_put(&s->b, data, size);
 }
 
 EXPORT void *UC_JobInformation_Add(const char *jobFileFullPath, uint8_t serialize);
@@ -168,20 +161,20 @@ EXPORT int32_t UC_JobInformation_BitsPerPixel_Get(void *jobInformation) { return
 
 EXPORT uint8_t UC_JobInformationList_Serialize(void)
 {
-    saving s = { NULL, 0, NULL };
+    saving s = { { NULL, 0 }, NULL };
     char handle[32];
     current();
     pthread_mutex_lock(&lock);
     for (int i = 0; i < njob; i++) {
         snprintf(handle, sizeof handle, "|%p", (void *)jobs[i]);
         s.handle = handle;
-        put(&s, jobs[i]->path, (int)strlen(jobs[i]->path) + 1);
+        sc_put(&s.b, jobs[i]->path, (int)strlen(jobs[i]->path) + 1);
         sc_each(handle, save_value, &s);
-        put(&s, "", 1);
+        sc_put(&s.b, "", 1);
     }
     pthread_mutex_unlock(&lock);
-    sc_set("UC_JobList", s.data, s.size);
-    free(s.data);
+    sc_set("UC_JobList", s.b.data, s.b.size);
+    free(s.b.data);
     return 1;
 }
 

@@ -157,25 +157,19 @@ static const char *list_value_key(list *l, char *out, int size)
 static int list_save(list *l, int r)
 {
     char key[700];
-    int size = 0;
-    uint8_t *data = NULL;
+    sc_bytes b = { NULL, 0 };
     for (int i = 0; i < l->n && r; i++) {
         item *it = l->items[i];
-        int n = (int)strlen(it->name) + 1;
-        data = realloc(data, size + n + 4);
-        memcpy(data + size, it->name, n);
-        memcpy(data + size + n, &it->nops, 4);
-        size += n + 4;
+        sc_put(&b, it->name, (int)strlen(it->name) + 1);
+        sc_put(&b, &it->nops, 4);
         for (int o = 0; o < it->nops; o++) {
-            data = realloc(data, size + 8 + it->ops[o].len);
-            memcpy(data + size, &it->ops[o].type, 4);
-            memcpy(data + size + 4, &it->ops[o].len, 4);
-            memcpy(data + size + 8, it->ops[o].data, it->ops[o].len);
-            size += 8 + it->ops[o].len;
+            sc_put(&b, &it->ops[o].type, 4);
+            sc_put(&b, &it->ops[o].len, 4);
+            sc_put(&b, it->ops[o].data, it->ops[o].len);
         }
     }
-    if (r) sc_set(list_value_key(l, key, sizeof key), data, size);
-    free(data);
+    if (r) sc_set(list_value_key(l, key, sizeof key), b.data, b.size);
+    free(b.data);
     return r;
 }
 
@@ -2666,30 +2660,30 @@ static int sub_type_dir(const struct dirent *d)
     return d->d_type == DT_DIR && d->d_name[0] != '.';
 }
 
-static int sub_types(struct dirent ***names)
+/* Their count, and in name the name of the one at index. */
+static int sub_types(int32_t index, char *name, int size)
 {
     char dir[1100];
-    snprintf(dir, sizeof dir, "%s/%s", sc_variable_dir(), sc_board_type());
-    return scandir(dir, names, sub_type_dir, alphasort);
-}
-
-EXPORT int32_t GC_PrinterProperty_PrinterSubType_SupportCount_Get(void)
-{
     struct dirent **names;
-    int n = sub_types(&names);
+    snprintf(dir, sizeof dir, "%s/%s", sc_variable_dir(), sc_board_type());
+    int n = scandir(dir, &names, sub_type_dir, alphasort);
+    snprintf(name, size, "%s", index >= 0 && index < n ? names[index]->d_name : "Standard");
     for (int i = 0; i < n; i++) free(names[i]);
     if (n >= 0) free(names);
     return n > 0 ? n : 1;
 }
 
+EXPORT int32_t GC_PrinterProperty_PrinterSubType_SupportCount_Get(void)
+{
+    char name[256];
+    return sub_types(0, name, sizeof name);
+}
+
 EXPORT int32_t GC_PrinterProperty_PrinterSubType_Support_Get(int32_t index, void *buffer, int32_t*len)
 {
-    struct dirent **names;
-    int n = sub_types(&names), r = index >= 0 && index < (n > 0 ? n : 1);
-    if (r) r = sc_fill(n > 0 ? names[index]->d_name : "Standard", (int)strlen(n > 0 ? names[index]->d_name : "Standard"), 1, buffer, len);
-    for (int i = 0; i < n; i++) free(names[i]);
-    if (n >= 0) free(names);
-    return r;
+    char name[256];
+    int n = sub_types(index, name, sizeof name);
+    return index >= 0 && index < n && sc_fill(name, (int)strlen(name), 1, buffer, len);
 }
 
 EXPORT int32_t GC_PurgeInk_ColorCodeList_Get(void *buffer, int32_t*count)

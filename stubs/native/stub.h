@@ -30,6 +30,9 @@ void sc_each(const char *part, void (*fn)(void *arg, const char *key, const void
 const char *sc_variable_dir(void);   /* the programs' AssemblyData/Variable */
 int  sc_generation(void);            /* counts the readings of the files */
 const char *sc_board_type(void);     /* the head board type's folder name (CmdC_HeadBoardType, %04X) */
+/* A byte string that sc_put grows by n bytes at its end (start from { NULL, 0 }; the caller frees data). */
+typedef struct { uint8_t *data; int size; } sc_bytes;
+void sc_put(sc_bytes *b, const void *data, int n);
 
 /* Size-then-fill: count elements first with a null buffer, then fill. */
 int  sc_fill(const void *data, int count, int elemSize, void *buffer, int *len);

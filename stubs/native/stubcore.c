@@ -116,6 +116,13 @@ EXPORT void sc_each(const char *part, void (*fn)(void *arg, const char *key, con
     pthread_mutex_unlock(&store_lock);
 }
 
+EXPORT void sc_put(sc_bytes *b, const void *data, int n)
+{
+    b->data = realloc(b->data, b->size + n);
+    memcpy(b->data + b->size, data, n);
+    b->size += n;
+}
+
 EXPORT int sc_fill(const void *data, int count, int elemSize, void *buffer, int *len)
 {
     if (!len) return 0;
