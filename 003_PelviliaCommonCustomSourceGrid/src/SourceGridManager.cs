@@ -337,12 +337,12 @@ namespace Pelvilia.Common.CustomSourceGrid
             if (Event_CellValueChanged != null)
                 Event_CellValueChanged(this, e);
 
-            // Grid coordinates are turned into list indexes by removing the header offsets; the
+            // The edited row's Tag gives its list entry and the column offset is removed; the
             // stored value is replaced in place by remove then insert.
-            int targetRowIndex = e.RowIndex - GridControl.FixedRows;
+            RowContentProperty targetRowContent = GridControl.Rows[e.RowIndex].Tag as RowContentProperty;
             int targetColumnIndex = e.ColIndex - GridControl.FixedColumns;
-            RowContentPropertyList[targetRowIndex].RowContent.RemoveAt(targetColumnIndex);
-            RowContentPropertyList[targetRowIndex].RowContent.Insert(targetColumnIndex, e.NewValue);
+            targetRowContent.RowContent.RemoveAt(targetColumnIndex);
+            targetRowContent.RowContent.Insert(targetColumnIndex, e.NewValue);
         }
 
         List<RowContentProperty> m_rowContentPropertyList;
