@@ -18,6 +18,7 @@ namespace Pelvilia.Common.CustomXmlSerialize.TypeProcessor
 
             if (xmlNode.ChildNodes == null || xmlNode.ChildNodes.Count <= 0)
             {
+                obj = Array.CreateInstance(objType.GetElementType(), 0);
                 return true;
             }
 
