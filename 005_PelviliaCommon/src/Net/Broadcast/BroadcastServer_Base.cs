@@ -199,7 +199,7 @@ namespace Pelvilia.Common.Net.Broadcast
             {
                 if (_udpClient == null)
                 {
-                    _udpClient = new UdpClient();
+                    _udpClient = new UdpClient { EnableBroadcast = true };
                 }
                 return _udpClient;
             }
