@@ -143,12 +143,13 @@ namespace Pelvilia.Common.Net.FileTransfer
             return base.Prepare();
         }
         /// <summary>
-        /// Closes the socket whether the transfer succeeded or not. The file stream is not closed
-        /// here.
+        /// Closes the socket whether the transfer succeeded or not. The file stream, if opened, is
+        /// closed here too.
         /// </summary>
         protected override void Finally()
         {
             this.SendFile_Client.Close();
+            if (_fileStream != null) { _fileStream.Close(); _fileStream = null; }
             base.Finally();
         }
         #endregion
