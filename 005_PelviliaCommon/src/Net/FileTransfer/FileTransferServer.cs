@@ -134,8 +134,10 @@ namespace Pelvilia.Common.Net.FileTransfer
 
                 ManualEvent_TcpClientConnected.Set();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                log.Error(e);
+                ManualEvent_TcpClientConnected.Set();
             }
         }
 
