@@ -93,7 +93,8 @@ namespace Pelvilia.Common.Tools
 		{
 			// Blocks the calling thread for up to millisecondTimeout while waiting for the handle;
 			// it must not run on the UI thread that would create that handle.
-			WaitHandleCreated( control, millisecondTimeout );
+			if ( control != null)
+			{ WaitHandleCreated( control, millisecondTimeout );}
 
 			if ( ( control == null) || !control.IsHandleCreated || ( method == null) || control.IsDisposed )
 			{
