@@ -32,13 +32,16 @@ namespace Pelvilia.Common.Tools
         #endregion
         #region 公共函数
         /// <summary>
-        /// Logs but does not refuse when already running; the thread is then started again, and
-        /// Thread.Start on a live thread throws.
+        /// Logs and returns false when already running, leaving the live thread and its stop state
+        /// untouched.
         /// </summary>
         public virtual bool Start()
         {
             if (IsRunning)
+            {
                 log.Error("already running.");
+                return false;
+            }
             // The stop event and flags are reset before the thread starts, so a worker restarted
             // after Stop does not see the old stop request.
             Event_Stop.Reset();
