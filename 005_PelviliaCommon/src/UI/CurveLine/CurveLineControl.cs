@@ -36,6 +36,8 @@ namespace Pelvilia.Common.UI.CurveLine
         private List<float> _valueList;
         // 刻度线长度
         private const int c_ScaleLength = 5;
+        // Set once a paint error has been shown, cleared after the next successful paint.
+        private bool _paintErrorShown;
 
         /// <summary> 
         /// Required designer variable.
@@ -93,16 +95,21 @@ namespace Pelvilia.Common.UI.CurveLine
 
         private void CurveLineControl_Paint(object sender, PaintEventArgs e)
         {
-            // Any drawing error is logged and shown in a message box instead of escaping the paint
-            // event.
+            // Any drawing error is logged instead of escaping the paint event, and shown in a
+            // message box once until a paint succeeds again.
             try
             {    
                 CustomPaint(e.Graphics);
+                _paintErrorShown = false;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                MessageBox.Show(this, ex.ToString());
+                if (!_paintErrorShown)
+                {
+                    _paintErrorShown = true;
+                    MessageBox.Show(this, ex.ToString());
+                }
             }
         }
 
@@ -485,7 +492,7 @@ namespace Pelvilia.Common.UI.CurveLine
             // Height of the lowest y scale above region.Bottom. A value's y is that scale raised
             // by its offset.
             int verticalOrigin = region.Bottom - yScaleList[0];
-            int horizontalOrigin = region.Left + xScaleList[0];
+            int horizontalOrigin = xScaleList[0];
 
             Pen circlePen = new Pen(Parameter.CircleColor);
             Brush circleBrush = new SolidBrush(Parameter.CircleColor);
