@@ -65,10 +65,10 @@ namespace Pelvilia.Common.UI.CustomButton
             //设置渲染一致.立即更新.
             this.SetStyle( System.Windows.Forms.ControlStyles.UserPaint | System.Windows.Forms.ControlStyles.AllPaintingInWmPaint | System.Windows.Forms.ControlStyles.OptimizedDoubleBuffer, true);
 
-            // The region is computed once, from BmpNormal and from TransparentColor as it is at
+            // The region is computed here, from BmpNormal and from TransparentColor as it is at
             // that moment. The colour is still Color.Empty then, because it can only be set after
-            // construction. Setting TransparentColor or BmpNormal later does not rebuild the
-            // region.
+            // construction. Setting TransparentColor later rebuilds the region; setting BmpNormal
+            // later does not.
             this.Initialize_Region();
         }
 
@@ -97,10 +97,11 @@ namespace Pelvilia.Common.UI.CustomButton
             }
             set
             {
-                // Only stores the colour; the region is not recomputed.
+                // Stores the colour and recomputes the region.
                 if( _transparentColor !=  value)
                 {
                     _transparentColor = value;
+                    this.Initialize_Region();
                 }
             }
         }
