@@ -114,7 +114,11 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_1
 
         public void Deserialize(XmlNode rootNode)
         {
-            CustomXmlSerializeProcessor.Deserialize(rootNode, typeof(CustomTabControl_Serialize_H1));
+            CustomTabControl_Serialize_H1 loaded = CustomXmlSerializeProcessor.Deserialize(rootNode, typeof(CustomTabControl_Serialize_H1)) as CustomTabControl_Serialize_H1;
+            if (loaded != null)
+            {
+                this.TabControlParameter = loaded.TabControlParameter;
+            }
             this.Save();
         }
 
