@@ -240,6 +240,12 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_2
         tabPage
       );
       ApplyLayout();
+      if (ActivatedTabPage == tabPage)
+      {
+        ActivateTabPage(
+          TabPages.LastOrDefault()
+        );
+      }
     }
 
     public
