@@ -107,9 +107,13 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_2
 
         public void Deserialize(XmlNode rootNode)
         {
-            // The object returned by deserializing is discarded, so this instance keeps its own
-            // values; the save that follows writes those values back to the file.
-            CustomXmlSerializeProcessor.Deserialize(rootNode, typeof(CustomTabControl_Serialize_H2));
+            // The settings read from the node replace this instance's values; the save that
+            // follows writes them to the file.
+            CustomTabControl_Serialize_H2 loaded = CustomXmlSerializeProcessor.Deserialize(rootNode, typeof(CustomTabControl_Serialize_H2)) as CustomTabControl_Serialize_H2;
+            if (loaded != null)
+            {
+                _tabControlParameter = loaded.TabControlParameter;
+            }
             this.Save(); //保存
         }
 
