@@ -172,6 +172,8 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_2
           Button();
       button.Text =
         "button_3";
+      tabPage.SubControl =
+        button;
       // Each add activates the page just added, so the form opens on "TabPage_3".
       customTabControl.AddTabPage(
         tabPage
