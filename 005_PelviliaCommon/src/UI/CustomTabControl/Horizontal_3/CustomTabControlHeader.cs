@@ -103,7 +103,7 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_3
         }
 
         /// <summary>
-        /// ActivatedTabPage and the removed tab's Selected flag are left as they are.
+        /// Removing the active tab activates the last remaining tab, or none when no tab is left.
         /// </summary>
         public void RemoveTabPage(CustomTabPage tabPage)
         {
@@ -112,6 +112,11 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_3
             tabPage.Click -= new EventHandler(tabPage_Click);
             this.TabPages.Remove(tabPage);
             ApplyLayout();
+            if (this.ActivatedTabPage == tabPage)
+            {
+                tabPage.Selected = false;
+                ActivateTabPage(this.TabPages.Count > 0 ? this.TabPages[this.TabPages.Count - 1] : null);
+            }
         }
 
         public bool IsContainTabPage(CustomTabPage tabPage)
