@@ -114,7 +114,11 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_3
 
         public void Deserialize(XmlNode rootNode)
         {
-            CustomXmlSerializeProcessor.Deserialize(rootNode, typeof(CustomTabControl_Serialize_H3));
+            CustomTabControl_Serialize_H3 loaded = CustomXmlSerializeProcessor.Deserialize(rootNode, typeof(CustomTabControl_Serialize_H3)) as CustomTabControl_Serialize_H3;
+            if (loaded != null)
+            {
+                _tabControlParameter = loaded._tabControlParameter;
+            }
             Save();
         }
         #endregion 反序列化结束------------------
