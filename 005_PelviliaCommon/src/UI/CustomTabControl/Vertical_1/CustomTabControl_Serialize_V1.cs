@@ -159,9 +159,12 @@ namespace Pelvilia.Common.UI.CustomTabControl.Vertical_1
         /// <param name="rootNode"></param>
         public void Deserialize(XmlNode rootNode)
         {
-            // The result of deserializing is discarded, so this instance's values are not replaced
-            // by the node's contents; the save below then writes the current values.
-            CustomXmlSerializeProcessor.Deserialize(rootNode, typeof(CustomTabControl_Serialize_V1));
+            // The node's contents replace this instance's values; the save below then writes them.
+            CustomTabControl_Serialize_V1 result = CustomXmlSerializeProcessor.Deserialize(rootNode, typeof(CustomTabControl_Serialize_V1)) as CustomTabControl_Serialize_V1;
+            if (result != null)
+            {
+                this.TabControlParameter = result.TabControlParameter;
+            }
 
             this.Save();
         }
