@@ -89,12 +89,15 @@ namespace Pelvilia.Pcs.DataType.Calibration
         }
 
         /// <summary>
-        /// The deserialized object is discarded, so this call only saves the current instance's
-        /// values unchanged.
+        /// The deserialized values are copied into this instance, which is then saved.
         /// </summary>
         public void Deserialize(XmlNode rootNode)
         {
-            CustomXmlSerializeProcessor.Deserialize(rootNode, typeof(CalibrationGlobalConfig_Serialize));
+            CalibrationGlobalConfig_Serialize loaded = CustomXmlSerializeProcessor.Deserialize(rootNode, typeof(CalibrationGlobalConfig_Serialize)) as CalibrationGlobalConfig_Serialize;
+            if (loaded != null)
+            {
+                this._baseColorName_Horizontal = loaded._baseColorName_Horizontal;
+            }
             this.Save();
         }
 
