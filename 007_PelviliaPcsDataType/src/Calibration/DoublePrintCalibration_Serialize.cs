@@ -82,12 +82,15 @@ namespace Pelvilia.Pcs.DataType.Calibration
         }
 
         /// <summary>
-        /// As in the calibration config, the deserialized result is dropped and the current values
-        /// are saved again.
+        /// The deserialized values are copied into this object and then saved.
         /// </summary>
         public void Deserialize(XmlNode rootNode)
         {
-            CustomXmlSerializeProcessor.Deserialize(rootNode, typeof(DoublePrintCalibration_Serialize));
+            DoublePrintCalibration_Serialize loaded = CustomXmlSerializeProcessor.Deserialize(rootNode, typeof(DoublePrintCalibration_Serialize)) as DoublePrintCalibration_Serialize;
+            if (loaded != null)
+            {
+                this._patternWidth = loaded._patternWidth;
+            }
             this.Save();
         }
 
