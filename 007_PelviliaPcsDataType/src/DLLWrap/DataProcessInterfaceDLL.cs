@@ -171,13 +171,15 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             EColorCode[] ecolorCodeList = new EColorCode[len];
+            GCHandle gch = GCHandle.Alloc(ecolorCodeList, GCHandleType.Pinned);
             // The two-call pattern again: len holds the element count of EColorCode entries, not a
             // byte count.
-            if (!DPI_RipColorInfoList_Get(ripFileFullPath, Marshal.UnsafeAddrOfPinnedArrayElement(ecolorCodeList, 0), ref len))
+            if (!DPI_RipColorInfoList_Get(ripFileFullPath, gch.AddrOfPinnedObject(), ref len))
             {// Get the color array...
                 ecolorCodeList = null;
             }
 
+            gch.Free();
             return ecolorCodeList;
         }
 
