@@ -48,12 +48,20 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             // call, since the array is a char array.
             char[] buff = new char[capability];
             string strColorInfo = string.Empty;
-            if (GC_PrintWay_PrintWayTypeInfo_ColorInfoString_Get(index, Marshal.UnsafeAddrOfPinnedArrayElement(buff, 0), ref capability))
+            GCHandle hBuff = GCHandle.Alloc(buff, GCHandleType.Pinned);
+            try
             {
-                // string.Join concatenates every element of the buffer, so the result is always
-                // exactly capability chars long, including any terminator chars the native side
-                // wrote.
-                strColorInfo = string.Join<Char>(string.Empty, buff);
+                if (GC_PrintWay_PrintWayTypeInfo_ColorInfoString_Get(index, hBuff.AddrOfPinnedObject(), ref capability))
+                {
+                    // string.Join concatenates every element of the buffer, so the result is always
+                    // exactly capability chars long, including any terminator chars the native side
+                    // wrote.
+                    strColorInfo = string.Join<Char>(string.Empty, buff);
+                }
+            }
+            finally
+            {
+                hBuff.Free();
             }
 
             return strColorInfo;
@@ -89,7 +97,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             char[] buff = new char[capability];
             string printWayKey = string.Empty;
-            if (GC_PrintWay_PrintWayKey_Get(colorInfoStr, index, Marshal.UnsafeAddrOfPinnedArrayElement(buff, 0), ref capability))
+            var buffHandle = GCHandle.Alloc(buff, GCHandleType.Pinned);
+            bool rlt = GC_PrintWay_PrintWayKey_Get(colorInfoStr, index, buffHandle.AddrOfPinnedObject(), ref capability);
+            buffHandle.Free();
+            if (rlt)
             {
                 printWayKey = string.Join<Char>(string.Empty, buff);
             }
@@ -127,7 +138,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             char[] buff = new char[capability];
             string colorGroupKey = string.Empty;
-            if (GC_PrintWay_ColorGroupKey_Get(colorInfoStr, printWayKey, colorGroupIndex, Marshal.UnsafeAddrOfPinnedArrayElement(buff, 0), ref capability))
+            var buffHandle = GCHandle.Alloc(buff, GCHandleType.Pinned);
+            bool rlt = GC_PrintWay_ColorGroupKey_Get(colorInfoStr, printWayKey, colorGroupIndex, buffHandle.AddrOfPinnedObject(), ref capability);
+            buffHandle.Free();
+            if (rlt)
             {
                 colorGroupKey = string.Join<Char>(string.Empty, buff);
             }
@@ -221,7 +235,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             byte[] buff = new byte[capability];
             string colorGroupKey = string.Empty;
-            if (GC_ColorGroup_Key_Get(colorGroupIndex, Marshal.UnsafeAddrOfPinnedArrayElement(buff, 0), ref capability))
+            var buffHandle = GCHandle.Alloc(buff, GCHandleType.Pinned);
+            bool rlt = GC_ColorGroup_Key_Get(colorGroupIndex, buffHandle.AddrOfPinnedObject(), ref capability);
+            buffHandle.Free();
+            if (rlt)
             {
                 // Encoding.ASCII.GetString converts the whole array, so the returned string length
                 // always equals capability, including any trailing zero bytes.
@@ -254,7 +271,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             // The array is sized by the element count the native side reported, and the second
             // call fills it in place with color codes.
             EColorCode[] buff = new EColorCode[capability];
-            if (!GC_ColorGroup_CustomColorRipInfo_Get(colorGroupKey, Marshal.UnsafeAddrOfPinnedArrayElement(buff, 0), ref capability))
+            var buffHandle = GCHandle.Alloc(buff, GCHandleType.Pinned);
+            bool rlt = GC_ColorGroup_CustomColorRipInfo_Get(colorGroupKey, buffHandle.AddrOfPinnedObject(), ref capability);
+            buffHandle.Free();
+            if (!rlt)
             {
                 // A failed fill discards the partly filled array, so callers see either a full
                 // list or null, never a partial one.
@@ -286,7 +306,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             byte[] buff = new byte[capability];
             string colorStr = string.Empty;
-            if (GC_ColorGroup_ColorInfoString_Get(colorGroupKey, Marshal.UnsafeAddrOfPinnedArrayElement(buff, 0), ref capability))
+            var buffHandle = GCHandle.Alloc(buff, GCHandleType.Pinned);
+            bool rlt = GC_ColorGroup_ColorInfoString_Get(colorGroupKey, buffHandle.AddrOfPinnedObject(), ref capability);
+            buffHandle.Free();
+            if (rlt)
             {
                 colorStr = Encoding.ASCII.GetString(buff);
             }
@@ -311,7 +334,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             byte[] buff = new byte[capability];
             string colorStr = string.Empty;
-            if (GC_ColorGroup_DisplayName_Get(colorGroupKey, Marshal.UnsafeAddrOfPinnedArrayElement(buff, 0), ref capability))
+            var buffHandle = GCHandle.Alloc(buff, GCHandleType.Pinned);
+            bool rlt = GC_ColorGroup_DisplayName_Get(colorGroupKey, buffHandle.AddrOfPinnedObject(), ref capability);
+            buffHandle.Free();
+            if (rlt)
             {
                 colorStr = Encoding.ASCII.GetString(buff);
             }
@@ -503,10 +529,18 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             // The native side fills this array in place with count entries, and the second call's
             // failure is logged separately from the size query.
             SHeadLayoutInfo[] param = new SHeadLayoutInfo[len];
-            if (!GC_HeadLayoutInfo_LineInfo_Get(lineIndex, Marshal.UnsafeAddrOfPinnedArrayElement(param, 0), ref len))
+            GCHandle hParam = GCHandle.Alloc(param, GCHandleType.Pinned);
+            try
             {
-                log.Error("GC_HeadLayoutInfo_LineInfo_Get 3");
-                return null;
+                if (!GC_HeadLayoutInfo_LineInfo_Get(lineIndex, hParam.AddrOfPinnedObject(), ref len))
+                {
+                    log.Error("GC_HeadLayoutInfo_LineInfo_Get 3");
+                    return null;
+                }
+            }
+            finally
+            {
+                hParam.Free();
             }
 
             // The array is copied into a new list, so changes to the list do not reach the native
@@ -546,7 +580,9 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             byte[] param = new byte[len];
-            GC_HeadLayoutInfo_ColorName_Get(lineIndex, headIndex, Marshal.UnsafeAddrOfPinnedArrayElement(param, 0), ref len);
+            var paramHandle = GCHandle.Alloc(param, GCHandleType.Pinned);
+            GC_HeadLayoutInfo_ColorName_Get(lineIndex, headIndex, paramHandle.AddrOfPinnedObject(), ref len);
+            paramHandle.Free();
             // The name is decoded as ASCII, with every byte of the buffer kept.
             strColorName = Encoding.ASCII.GetString(param);
 
@@ -574,7 +610,9 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             EColorCode[] param = new EColorCode[len];
-            GC_HeadLayoutInfo_ColorCodeList_ByLineIndex(lineIndex, Marshal.UnsafeAddrOfPinnedArrayElement(param, 0), ref len);
+            var paramHandle = GCHandle.Alloc(param, GCHandleType.Pinned);
+            GC_HeadLayoutInfo_ColorCodeList_ByLineIndex(lineIndex, paramHandle.AddrOfPinnedObject(), ref len);
+            paramHandle.Free();
 
 
             return param;
@@ -610,7 +648,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             int[] param = new int[len];
-            if (!GC_Pattern_UnitIdList_Get(colorIndex, Marshal.UnsafeAddrOfPinnedArrayElement(param, 0), ref len))
+            var paramHandle = GCHandle.Alloc(param, GCHandleType.Pinned);
+            bool rlt = GC_Pattern_UnitIdList_Get(colorIndex, paramHandle.AddrOfPinnedObject(), ref len);
+            paramHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_Pattern_UnitIdList_Get 5");
                 return null;
@@ -639,7 +680,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             byte[] param = new byte[len];
-            if (!GC_Pattern_UnitId2UnitName(unitId, Marshal.UnsafeAddrOfPinnedArrayElement(param, 0), ref len))
+            var paramHandle = GCHandle.Alloc(param, GCHandleType.Pinned);
+            bool rlt = GC_Pattern_UnitId2UnitName(unitId, paramHandle.AddrOfPinnedObject(), ref len);
+            paramHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_Pattern_UnitId2UnitName 2");
                 return string.Empty;
@@ -692,7 +736,9 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             byte[] param = new byte[len];
-            GC_Pattern_ColorName_Get(colorIndex, Marshal.UnsafeAddrOfPinnedArrayElement(param, 0), ref len);
+            var paramHandle = GCHandle.Alloc(param, GCHandleType.Pinned);
+            GC_Pattern_ColorName_Get(colorIndex, paramHandle.AddrOfPinnedObject(), ref len);
+            paramHandle.Free();
             strColorName = Encoding.ASCII.GetString(param);
 
 
@@ -720,7 +766,9 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             EColorCode[] param = new EColorCode[len];
-            GC_Pattern_RipColorInfoList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(param, 0), ref len);
+            var paramHandle = GCHandle.Alloc(param, GCHandleType.Pinned);
+            GC_Pattern_RipColorInfoList_Get(paramHandle.AddrOfPinnedObject(), ref len);
+            paramHandle.Free();
 
 
             return param;
@@ -1211,7 +1259,9 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             byte[] param = new byte[len];
-            GC_PrinterProperty_PrinterSubType_Current_Get(Marshal.UnsafeAddrOfPinnedArrayElement(param, 0), ref len);
+            var paramHandle = GCHandle.Alloc(param, GCHandleType.Pinned);
+            GC_PrinterProperty_PrinterSubType_Current_Get(paramHandle.AddrOfPinnedObject(), ref len);
+            paramHandle.Free();
             printerSubType = Encoding.ASCII.GetString(param);
 
 
@@ -1256,7 +1306,9 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             byte[] param = new byte[len];
-            GC_PrinterProperty_PrinterSubType_Support_Get(index, Marshal.UnsafeAddrOfPinnedArrayElement(param, 0), ref len);
+            var paramHandle = GCHandle.Alloc(param, GCHandleType.Pinned);
+            GC_PrinterProperty_PrinterSubType_Support_Get(index, paramHandle.AddrOfPinnedObject(), ref len);
+            paramHandle.Free();
             strSubType = Encoding.ASCII.GetString(param);
 
 
@@ -1315,7 +1367,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
                 return false;
             }
 
-            return GC_AutoVoltage_HeadBaseVoltage_Set(headId, Marshal.UnsafeAddrOfPinnedArrayElement(voltageParam, 0), voltageParam.Length);
+            var voltageParamHandle = GCHandle.Alloc(voltageParam, GCHandleType.Pinned);
+            bool rlt = GC_AutoVoltage_HeadBaseVoltage_Set(headId, voltageParamHandle.AddrOfPinnedObject(), voltageParam.Length);
+            voltageParamHandle.Free();
+            return rlt;
         }
 
 
@@ -1341,7 +1396,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             SVoltage_VS_Offset[] voltageParam = new SVoltage_VS_Offset[count];
-            if (!GC_AutoVoltage_HeadBaseVoltage_Get(headId, Marshal.UnsafeAddrOfPinnedArrayElement(voltageParam, 0), ref count))
+            var voltageParamHandle = GCHandle.Alloc(voltageParam, GCHandleType.Pinned);
+            bool rlt = GC_AutoVoltage_HeadBaseVoltage_Get(headId, voltageParamHandle.AddrOfPinnedObject(), ref count);
+            voltageParamHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_AutoVoltage_HeadBaseVoltage_Get(...) failure.");
                 return null;
@@ -1385,7 +1443,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             EPWCOperationType[] operationTypes = new EPWCOperationType[len];
-            if (!GC_PWCConfigTool_AvailableOperationList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(operationTypes, 0), ref len))
+            var operationTypesHandle = GCHandle.Alloc(operationTypes, GCHandleType.Pinned);
+            bool rlt = GC_PWCConfigTool_AvailableOperationList_Get(operationTypesHandle.AddrOfPinnedObject(), ref len);
+            operationTypesHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_PWCConfigTool_AvailableOperationList_Get(...) failure.");
                 return null;
@@ -1416,7 +1477,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             EPWCOperationType[] operationTypes = new EPWCOperationType[len];
-            if (!GC_GeneralConfigTool_AvailableOperationList_Get(fileFullPath, Marshal.UnsafeAddrOfPinnedArrayElement(operationTypes, 0), ref len))
+            var operationTypesHandle = GCHandle.Alloc(operationTypes, GCHandleType.Pinned);
+            bool rlt = GC_GeneralConfigTool_AvailableOperationList_Get(fileFullPath, operationTypesHandle.AddrOfPinnedObject(), ref len);
+            operationTypesHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_GeneralConfigTool_AvailableOperationList_Get(...) failure.");
                 return null;
@@ -1459,7 +1523,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             char[] buff = new char[len];
-            if (!GC_PWCConfigTool_NameKey_Get(cleanType, subItemIndex, Marshal.UnsafeAddrOfPinnedArrayElement(buff, 0), ref len))
+            var buffHandle = GCHandle.Alloc(buff, GCHandleType.Pinned);
+            bool rlt = GC_PWCConfigTool_NameKey_Get(cleanType, subItemIndex, buffHandle.AddrOfPinnedObject(), ref len);
+            buffHandle.Free();
+            if (!rlt)
             {
                 return picKey;
             }
