@@ -27,9 +27,17 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
             // The buffer is sized in chars, not bytes, from the length the first call reported.
             char[] buffer = new char[lenOfName];
-            if (!GC_GeneralConfigTool_NameKey_Get(fileFullPath, cleanType, subItemIndex, Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref lenOfName))
+            GCHandle bufferHandle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+            try
             {
-                return name_key;
+                if (!GC_GeneralConfigTool_NameKey_Get(fileFullPath, cleanType, subItemIndex, Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref lenOfName))
+                {
+                    return name_key;
+                }
+            }
+            finally
+            {
+                bufferHandle.Free();
             }
 
             // Every char in the buffer is appended, whatever the native side wrote. For example, a
@@ -214,7 +222,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
                 // The second call writes into ParamBuffer, which was sized from the length the
                 // first call reported. The length is passed by ref again, so the native side can
                 // change it, but the managed array keeps its first size.
-                if (!GC_GeneralConfigTool_OperationParam_Get(fileFullPath, cleanType, cleanParamIndex, operationIndex, ref type, Marshal.UnsafeAddrOfPinnedArrayElement(param.ParamBuffer, 0), ref paramBufferLen))
+                var paramBufferHandle = GCHandle.Alloc(param.ParamBuffer, GCHandleType.Pinned);
+                bool rlt = GC_GeneralConfigTool_OperationParam_Get(fileFullPath, cleanType, cleanParamIndex, operationIndex, ref type, paramBufferHandle.AddrOfPinnedObject(), ref paramBufferLen);
+                paramBufferHandle.Free();
+                if (!rlt)
                 {
                     log.Error("GC_GeneralConfigTool_OperationParam_Get(...)");
                     return false;
@@ -234,7 +245,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
             // The length passed is the full managed array length. The native side receives
             // param.Type alongside the bytes, so the two must agree.
-            return GC_PWCConfigTool_OperationParam_Set(cleanType, cleanParamIndex, operationIndex, param.Type, Marshal.UnsafeAddrOfPinnedArrayElement(param.ParamBuffer, 0), param.ParamBuffer.Length);
+            var paramBufferHandle = GCHandle.Alloc(param.ParamBuffer, GCHandleType.Pinned);
+            bool rlt = GC_PWCConfigTool_OperationParam_Set(cleanType, cleanParamIndex, operationIndex, param.Type, paramBufferHandle.AddrOfPinnedObject(), param.ParamBuffer.Length);
+            paramBufferHandle.Free();
+            return rlt;
         }
 
         public static bool GeneralConfigTool_OperationParam_Set(string fileFullPath, EPWCConfigCleanType cleanType, int cleanParamIndex, int operationIndex, PWCSubOperationParam param)
@@ -243,28 +257,38 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             // ParamBuffer is null.
             IntPtr paramBuf = IntPtr.Zero;
             int paramBufLen = 0;
+            GCHandle paramBufferHandle = new GCHandle();
             if (param.ParamBuffer != null)
             {
                 paramBufLen = param.ParamBuffer.Length;
+                paramBufferHandle = GCHandle.Alloc(param.ParamBuffer, GCHandleType.Pinned);
                 paramBuf = Marshal.UnsafeAddrOfPinnedArrayElement(param.ParamBuffer, 0);
             }
-            return GC_GeneralConfigTool_OperationParam_Set(fileFullPath, cleanType, cleanParamIndex, operationIndex, param.Type, paramBuf, paramBufLen);
+            bool rlt = GC_GeneralConfigTool_OperationParam_Set(fileFullPath, cleanType, cleanParamIndex, operationIndex, param.Type, paramBuf, paramBufLen);
+            if (paramBufferHandle.IsAllocated) paramBufferHandle.Free();
+            return rlt;
         }
 
         public static bool PWCConfigTool_OperationParam_Add(EPWCConfigCleanType cleanType, int cleanParamIndex, PWCSubOperationParam param)
         {
+            GCHandle paramBufferHandle = param.ParamBuffer != null ? GCHandle.Alloc(param.ParamBuffer, GCHandleType.Pinned) : new GCHandle();
             // Pointer and length are derived together from the same null check. A null ParamBuffer
             // always pairs IntPtr.Zero with length 0.
             IntPtr paramBuffer = param.ParamBuffer != null ? Marshal.UnsafeAddrOfPinnedArrayElement(param.ParamBuffer, 0) : IntPtr.Zero;
             int paramBufferLen = param.ParamBuffer != null ? param.ParamBuffer.Length : 0;
-            return GC_PWCConfigTool_OperationParam_Add(cleanType, cleanParamIndex, param.Type, paramBuffer, paramBufferLen);
+            bool rlt = GC_PWCConfigTool_OperationParam_Add(cleanType, cleanParamIndex, param.Type, paramBuffer, paramBufferLen);
+            if (paramBufferHandle.IsAllocated) paramBufferHandle.Free();
+            return rlt;
         }
 
         public static bool GeneralConfigTool_OperationParam_Add(string fileFullPath, EPWCConfigCleanType cleanType, int cleanParamIndex, PWCSubOperationParam param)
         {
+            GCHandle paramBufferHandle = param.ParamBuffer != null ? GCHandle.Alloc(param.ParamBuffer, GCHandleType.Pinned) : new GCHandle();
             IntPtr paramBuffer = param.ParamBuffer != null ? Marshal.UnsafeAddrOfPinnedArrayElement(param.ParamBuffer, 0) : IntPtr.Zero;
             int paramBufferLen = param.ParamBuffer != null ? param.ParamBuffer.Length : 0;
-            return GC_GeneralConfigTool_OperationParam_Add(fileFullPath, cleanType, cleanParamIndex, param.Type, paramBuffer, paramBufferLen);
+            bool rlt = GC_GeneralConfigTool_OperationParam_Add(fileFullPath, cleanType, cleanParamIndex, param.Type, paramBuffer, paramBufferLen);
+            if (paramBufferHandle.IsAllocated) paramBufferHandle.Free();
+            return rlt;
         }
 
         public static bool PWCConfigTool_OperationParam_MoveUp(EPWCConfigCleanType cleanType, int cleanParamIndex, int operationIndex)
@@ -310,7 +334,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             // The array is sized from the first call's count. The second call may update count,
             // but the returned array keeps the first size.
             int[] buffer = new int[count];
-            if (!GC_VelreVia_HeadIndexList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref count))
+            var bufferHandle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+            bool rlt = GC_VelreVia_HeadIndexList_Get(bufferHandle.AddrOfPinnedObject(), ref count);
+            bufferHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_VelreVia_HeadIndexList_Get(...) failure.");
                 return null;
@@ -338,7 +365,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             int[] buffer = new int[count];
-            if (!GC_VelreVia_UnitIndexList_Get(headIndex, Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref count))
+            var bufferHandle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+            bool rlt = GC_VelreVia_UnitIndexList_Get(headIndex, bufferHandle.AddrOfPinnedObject(), ref count);
+            bufferHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_VelreVia_UnitIndexList_Get(...) failure.");
                 return null;
@@ -459,7 +489,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             int[] buffer = new int[sensorCount];
-            if (!GC_SensorConfig_SensorIndex_Get(Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref sensorCount))
+            var bufferHandle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+            bool rlt = GC_SensorConfig_SensorIndex_Get(bufferHandle.AddrOfPinnedObject(), ref sensorCount);
+            bufferHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_SensorConfig_SensorIndex_Get(...) failure.");
                 return null;
@@ -488,7 +521,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             SSensorConfigParam[] persistentParamBuffer = new SSensorConfigParam[sensorCount];
-            if (!GC_SensorConfig_SensorConfigParam_Get(Marshal.UnsafeAddrOfPinnedArrayElement(persistentParamBuffer, 0), ref sensorCount))
+            var persistentParamBufferHandle = GCHandle.Alloc(persistentParamBuffer, GCHandleType.Pinned);
+            bool rlt = GC_SensorConfig_SensorConfigParam_Get(persistentParamBufferHandle.AddrOfPinnedObject(), ref sensorCount);
+            persistentParamBufferHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_SensorConfig_SensorConfigParam_Get(...) failure.");
                 return null;
@@ -627,7 +663,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             EColorCode[] retColorCodeList = new EColorCode[count];
-            if (!GC_PurgeInk_ColorCodeList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(retColorCodeList, 0), ref count))
+            var retColorCodeListHandle = GCHandle.Alloc(retColorCodeList, GCHandleType.Pinned);
+            bool rlt = GC_PurgeInk_ColorCodeList_Get(retColorCodeListHandle.AddrOfPinnedObject(), ref count);
+            retColorCodeListHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_PurgeInk_ColorCodeList_Get(...) failure.");
                 return null;
@@ -673,7 +712,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             byte[] displayNameBuffer = new byte[displayNameLen];
             string displayName = string.Empty;
-            if (GC_PurgeInk_DisplayName_Get(colorCode, Marshal.UnsafeAddrOfPinnedArrayElement(displayNameBuffer, 0), ref displayNameLen))
+            var displayNameBufferHandle = GCHandle.Alloc(displayNameBuffer, GCHandleType.Pinned);
+            bool rlt = GC_PurgeInk_DisplayName_Get(colorCode, displayNameBufferHandle.AddrOfPinnedObject(), ref displayNameLen);
+            displayNameBufferHandle.Free();
+            if (rlt)
             {
                 // The whole buffer is decoded as ASCII, so the string length equals the reported
                 // byte count. For example, 8 bytes give an 8-char string. Non-ASCII bytes decode
@@ -712,7 +754,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             byte[] displayNameBuffer = new byte[displayNameLen];
             string displayName = string.Empty;
-            if (GC_DeviceDriveParam_GroupName_Get(Marshal.UnsafeAddrOfPinnedArrayElement(displayNameBuffer, 0), ref displayNameLen))
+            var displayNameBufferHandle = GCHandle.Alloc(displayNameBuffer, GCHandleType.Pinned);
+            bool rlt = GC_DeviceDriveParam_GroupName_Get(displayNameBufferHandle.AddrOfPinnedObject(), ref displayNameLen);
+            displayNameBufferHandle.Free();
+            if (rlt)
             {
                 displayName = System.Text.Encoding.ASCII.GetString(displayNameBuffer);
             }
@@ -743,7 +788,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
                 return null;
             }
             int[] retBuffer = new int[count];
-            if (!GC_DeviceDriveParam_DriveParamIndexList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(retBuffer, 0), ref count))
+            var retBufferHandle = GCHandle.Alloc(retBuffer, GCHandleType.Pinned);
+            bool rlt = GC_DeviceDriveParam_DriveParamIndexList_Get(retBufferHandle.AddrOfPinnedObject(), ref count);
+            retBufferHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_DeviceDriveParam_DriveParamIndexList_Get 2");
                 return null;
@@ -770,7 +818,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             byte[] displayNameBuffer = new byte[displayNameLen];
             string displayName = string.Empty;
-            if (GC_DeviceDriveParam_DriveIndex_2_DisplayName(driveIndex, Marshal.UnsafeAddrOfPinnedArrayElement(displayNameBuffer, 0), ref displayNameLen))
+            var displayNameBufferHandle = GCHandle.Alloc(displayNameBuffer, GCHandleType.Pinned);
+            bool rlt = GC_DeviceDriveParam_DriveIndex_2_DisplayName(driveIndex, displayNameBufferHandle.AddrOfPinnedObject(), ref displayNameLen);
+            displayNameBufferHandle.Free();
+            if (rlt)
             {
                 displayName = System.Text.Encoding.ASCII.GetString(displayNameBuffer);
             }
@@ -813,7 +864,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             char[] bufferPath = new char[lenOfRealFullPath];
             string previewRealFullPath = string.Empty;
-            if (GC_PreviewFilePath_Get(ripFilePath, Marshal.UnsafeAddrOfPinnedArrayElement(bufferPath, 0), ref lenOfRealFullPath))
+            var bufferPathHandle = GCHandle.Alloc(bufferPath, GCHandleType.Pinned);
+            bool rlt = GC_PreviewFilePath_Get(ripFilePath, bufferPathHandle.AddrOfPinnedObject(), ref lenOfRealFullPath);
+            bufferPathHandle.Free();
+            if (rlt)
             {
                 // string.Join over the char array concatenates every element. All
                 // lenOfRealFullPath chars end up in the path.
@@ -869,7 +923,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             SInkTankParam[] retParamBuffer = new SInkTankParam[count];
-            if (!GC_InkSensor_SubTank_InkTankParamList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(retParamBuffer, 0), ref count))
+            var retParamBufferHandle = GCHandle.Alloc(retParamBuffer, GCHandleType.Pinned);
+            bool rlt = GC_InkSensor_SubTank_InkTankParamList_Get(retParamBufferHandle.AddrOfPinnedObject(), ref count);
+            retParamBufferHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_InkSensor_SubTank_InkTankParamList_Get(...)");
             }
@@ -885,12 +942,16 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         {
             IntPtr buf = IntPtr.Zero;
             int len = 0;
+            GCHandle paramBufferHandle = new GCHandle();
             if (paramBuffer != null && paramBuffer.Length > 0)
             {
+                paramBufferHandle = GCHandle.Alloc(paramBuffer, GCHandleType.Pinned);
                 buf = Marshal.UnsafeAddrOfPinnedArrayElement(paramBuffer, 0);
                 len = paramBuffer.Length;
             }
-            return GC_InkSensor_SubTank_InkTankParamList_Set(buf, len);
+            bool rlt = GC_InkSensor_SubTank_InkTankParamList_Set(buf, len);
+            if (paramBufferHandle.IsAllocated) paramBufferHandle.Free();
+            return rlt;
         }
 
         #endregion 墨捆传感器
@@ -916,7 +977,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             EColorCode[] retColorCodeList = new EColorCode[count];
-            if (!GC_SpitModeInfo_ColorCodeList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(retColorCodeList, 0), ref count))
+            var retColorCodeListHandle = GCHandle.Alloc(retColorCodeList, GCHandleType.Pinned);
+            bool rlt = GC_SpitModeInfo_ColorCodeList_Get(retColorCodeListHandle.AddrOfPinnedObject(), ref count);
+            retColorCodeListHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_SpitModeInfo_ColorCodeList_Get(...) failure.");
                 return null;
@@ -962,7 +1026,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             byte[] displayNameBuffer = new byte[displayNameLen];
             string displayName = string.Empty;
-            if (GC_SpitModeInfo_DisplayName_Get(colorCode, Marshal.UnsafeAddrOfPinnedArrayElement(displayNameBuffer, 0), ref displayNameLen))
+            var displayNameBufferHandle = GCHandle.Alloc(displayNameBuffer, GCHandleType.Pinned);
+            bool rlt = GC_SpitModeInfo_DisplayName_Get(colorCode, displayNameBufferHandle.AddrOfPinnedObject(), ref displayNameLen);
+            displayNameBufferHandle.Free();
+            if (rlt)
             {
                 displayName = System.Text.Encoding.ASCII.GetString(displayNameBuffer);
             }
@@ -1008,7 +1075,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             int[] retBuffer = new int[count];
-            if (!GC_CaliConfig_NozzleAbandon_UNA_Index2AbandonNozzleIndex(index, Marshal.UnsafeAddrOfPinnedArrayElement(retBuffer, 0), ref count))
+            var retBufferHandle = GCHandle.Alloc(retBuffer, GCHandleType.Pinned);
+            bool rlt = GC_CaliConfig_NozzleAbandon_UNA_Index2AbandonNozzleIndex(index, retBufferHandle.AddrOfPinnedObject(), ref count);
+            retBufferHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_CaliConfig_NozzleAbandon_UNA_Index2AbandonNozzleIndex(...) failure: 2");
             }
@@ -1039,7 +1109,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             int[] retBuffer = new int[count];
-            if (!GC_CaliConfig_NozzleAbandon_UNA_Param_Get(unitId, Marshal.UnsafeAddrOfPinnedArrayElement(retBuffer, 0), ref count))
+            var retBufferHandle = GCHandle.Alloc(retBuffer, GCHandleType.Pinned);
+            bool rlt = GC_CaliConfig_NozzleAbandon_UNA_Param_Get(unitId, retBufferHandle.AddrOfPinnedObject(), ref count);
+            retBufferHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_CaliConfig_NozzleAbandon_UNA_Index2AbandonNozzleIndex(...) failure: 2");
             }
