@@ -18,8 +18,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             // side receives "no exclusions" rather than a dangling address.
             int length = 0;
             IntPtr ptrNozzleAbandonList = IntPtr.Zero;
+            GCHandle pinned = new GCHandle();
             if (abandonIndex != null && abandonIndex.Length > 0)
             {
+                pinned = GCHandle.Alloc(abandonIndex, GCHandleType.Pinned);
                 // UnsafeAddrOfPinnedArrayElement does not pin the array itself; the address is
                 // only valid while the array stays where it is in memory for the duration of the
                 // native call.
@@ -29,7 +31,14 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             // The serialize flag is forwarded unchanged; whether the list is written to the XML
             // file immediately depends on it.
-            return GC_CaliConfig_NozzleAbandon_UNA_Param_Set(unitId, ptrNozzleAbandonList, length, serialize);
+            try
+            {
+                return GC_CaliConfig_NozzleAbandon_UNA_Param_Set(unitId, ptrNozzleAbandonList, length, serialize);
+            }
+            finally
+            {
+                if (pinned.IsAllocated) { pinned.Free(); }
+            }
         }
 
         /// <summary>
@@ -86,12 +95,19 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             Byte[] bufferUtf8 = new Byte[bufferLength];
             string value = string.Empty;
-            if (GC_DPConfig_HotFolderPath_Get(Marshal.UnsafeAddrOfPinnedArrayElement(bufferUtf8, 0), ref bufferLength))
+            GCHandle pinned = GCHandle.Alloc(bufferUtf8, GCHandleType.Pinned);
+            try
             {
-                // The bytes are decoded as ASCII even though the buffer is named for UTF-8, so any
-                // byte above 127 becomes '?'. Any trailing terminator byte in the buffer is kept
-                // in the string.
-                value = Encoding.ASCII.GetString(bufferUtf8);
+                if (GC_DPConfig_HotFolderPath_Get(Marshal.UnsafeAddrOfPinnedArrayElement(bufferUtf8, 0), ref bufferLength))
+                {
+                    // The bytes are decoded as the ANSI string HotFolderPath_Set passes. Any trailing
+                    // terminator byte in the buffer is kept in the string.
+                    value = Marshal.PtrToStringAnsi(pinned.AddrOfPinnedObject(), bufferUtf8.Length);
+                }
+            }
+            finally
+            {
+                pinned.Free();
             }
 
             // The stored value is relative to the executable folder; for a stored "Job" the result
@@ -205,11 +221,19 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             // the byte buffer used for the hot folder path.
             char[] buffer = new char[bufferLength];
             string value = string.Empty;
-            if (GC_DPConfig_OemCompanyName_Get(Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref bufferLength))
+            GCHandle pinned = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+            try
             {
-                // All bufferLength characters are joined, so any terminating null char reported in
-                // the length stays at the end of the returned string.
-                value = String.Join(String.Empty, buffer);
+                if (GC_DPConfig_OemCompanyName_Get(Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref bufferLength))
+                {
+                    // All bufferLength characters are joined, so any terminating null char reported in
+                    // the length stays at the end of the returned string.
+                    value = String.Join(String.Empty, buffer);
+                }
+            }
+            finally
+            {
+                pinned.Free();
             }
 
             return value;
@@ -306,9 +330,17 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             string value = string.Empty;
             // Between the two calls the index must still refer to the same entry, since the length
             // came from the first call.
-            if (GC_ConfigType_Support_Name_Get(index, Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref stringLength))
+            GCHandle pinned = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+            try
             {
-                value = String.Join(String.Empty, buffer);
+                if (GC_ConfigType_Support_Name_Get(index, Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref stringLength))
+                {
+                    value = String.Join(String.Empty, buffer);
+                }
+            }
+            finally
+            {
+                pinned.Free();
             }
 
             return value;
@@ -376,9 +408,17 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             char[] buffer = new char[stringLength];
             string value = string.Empty;
-            if (GC_ConfigType_Current_Name_Get(Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref stringLength))
+            GCHandle pinned = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+            try
             {
-                value = String.Join(String.Empty, buffer);
+                if (GC_ConfigType_Current_Name_Get(Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref stringLength))
+                {
+                    value = String.Join(String.Empty, buffer);
+                }
+            }
+            finally
+            {
+                pinned.Free();
             }
 
             return value;
@@ -556,9 +596,17 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             // path.
             char[] buffer = new char[stringLength];
             string value = string.Empty;
-            if (GC_PrintHistory_Property_JobFullPath_Get(recordIndex, Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref stringLength))
+            GCHandle pinned = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+            try
             {
-                value = String.Join(String.Empty, buffer);
+                if (GC_PrintHistory_Property_JobFullPath_Get(recordIndex, Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref stringLength))
+                {
+                    value = String.Join(String.Empty, buffer);
+                }
+            }
+            finally
+            {
+                pinned.Free();
             }
 
             return value;
@@ -621,9 +669,17 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             char[] buffer = new char[stringLength];
             string value = string.Empty;
-            if (GC_InkChannelConfig_ConfigName_Get(configIndex, Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref stringLength))
+            GCHandle pinned = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+            try
             {
-                value = String.Join(String.Empty, buffer);
+                if (GC_InkChannelConfig_ConfigName_Get(configIndex, Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref stringLength))
+                {
+                    value = String.Join(String.Empty, buffer);
+                }
+            }
+            finally
+            {
+                pinned.Free();
             }
 
             return value;
