@@ -165,7 +165,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             // byte it writes stays in the decoded string.
             byte[] array = new byte[count];
             string result = string.Empty;
-            if (GC_PrinterName_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref count))
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            bool rlt = GC_PrinterName_Get(arrayHandle.AddrOfPinnedObject(), ref count);
+            arrayHandle.Free();
+            if (rlt)
             {
                 // If the second call fails the name stays empty, even though a length was
                 // reported.
@@ -192,7 +195,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
             int[] array = new int[nPrinterCount];
 
-            if (!GC_JobBit_SupportList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref nPrinterCount))
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            bool rlt = GC_JobBit_SupportList_Get(arrayHandle.AddrOfPinnedObject(), ref nPrinterCount);
+            arrayHandle.Free();
+            if (!rlt)
             {
                 return null;
             }
@@ -228,7 +234,9 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             array = new int[num];
 
-            GC_DPOption_ColorCount_SupportList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref num);
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            GC_DPOption_ColorCount_SupportList_Get(arrayHandle.AddrOfPinnedObject(), ref num);
+            arrayHandle.Free();
             return array;
         }
 
@@ -255,7 +263,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             // have the size the library writes per entry.
             array = new EAxisPosition[num];
 
-            if (!GC_DPOption_YAxisPosition_SupportList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref num))
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            bool rlt = GC_DPOption_YAxisPosition_SupportList_Get(arrayHandle.AddrOfPinnedObject(), ref num);
+            arrayHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_DPOption_YAxisPosition_SupportList_Get");
                 return null;
@@ -284,7 +295,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             array = new EWaveformMode[num];
 
-            if (!GC_DPOption_WaveFormList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref num))
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            bool rlt = GC_DPOption_WaveFormList_Get(arrayHandle.AddrOfPinnedObject(), ref num);
+            arrayHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_DPOption_WaveFormList_Get");
                 return null;
@@ -313,7 +327,9 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             array = new EWaveformMode[num];
 
-            GC_DPOption_UIWaveFormList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref num);
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            GC_DPOption_UIWaveFormList_Get(arrayHandle.AddrOfPinnedObject(), ref num);
+            arrayHandle.Free();
             return array;
         }
 
@@ -397,7 +413,9 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             byte[] array = new byte[count];
-            bool flag = GC_HeadSubType_Name_Get(index, Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref count);
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            bool flag = GC_HeadSubType_Name_Get(index, arrayHandle.AddrOfPinnedObject(), ref count);
+            arrayHandle.Free();
             // The name is decoded even when the fill call failed; callers should check the
             // returned flag before trusting it.
             name = Encoding.ASCII.GetString(array);
@@ -469,7 +487,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             int[] array = new int[count];
 
-            if (!GC_FeatherMode_SupportList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref count))
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            bool rlt = GC_FeatherMode_SupportList_Get(arrayHandle.AddrOfPinnedObject(), ref count);
+            arrayHandle.Free();
+            if (!rlt)
             {
                 return null;
             }
@@ -518,7 +539,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             int[] array = new int[count];
 
-            if (!GC_FeatherNozzleType_SupportList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref count))
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            bool rlt = GC_FeatherNozzleType_SupportList_Get(arrayHandle.AddrOfPinnedObject(), ref count);
+            arrayHandle.Free();
+            if (!rlt)
             {
                 return null;
             }
@@ -566,7 +590,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             int[] array = new int[count];
 
-            if (!GC_FeatherNozzlePercent_SupportList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref count))
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            bool rlt = GC_FeatherNozzlePercent_SupportList_Get(arrayHandle.AddrOfPinnedObject(), ref count);
+            arrayHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_FeatherNozzlePercent_SupportList_Get failure 2");
                 return null;
@@ -619,7 +646,9 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             array = new int[num];
 
-            GC_XFireResolution_Max_SupportList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref num);
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            GC_XFireResolution_Max_SupportList_Get(arrayHandle.AddrOfPinnedObject(), ref num);
+            arrayHandle.Free();
             return array;
         }
 
@@ -676,7 +705,9 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             array = new int[num];
 
-            GC_XJobResolution_SupportList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref num);
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            GC_XJobResolution_SupportList_Get(arrayHandle.AddrOfPinnedObject(), ref num);
+            arrayHandle.Free();
             return array;
         }
 
@@ -699,7 +730,9 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             array = new int[num];
 
-            GC_YJobResolution_SupportList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref num);
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            GC_YJobResolution_SupportList_Get(arrayHandle.AddrOfPinnedObject(), ref num);
+            arrayHandle.Free();
             return array;
         }
 
@@ -743,7 +776,9 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             array = new int[num];
-            GC_Mechanical_ColorAlignment_ColorIndexList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref num);
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            GC_Mechanical_ColorAlignment_ColorIndexList_Get(arrayHandle.AddrOfPinnedObject(), ref num);
+            arrayHandle.Free();
             return array;
         }
 
@@ -801,7 +836,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             array = new EPrintSpeedMode[num];
-            if (!GC_Mechanical_SurfaceParallel_PrintSpeedList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref num))
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            bool rlt = GC_Mechanical_SurfaceParallel_PrintSpeedList_Get(arrayHandle.AddrOfPinnedObject(), ref num);
+            arrayHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_Mechanical_SurfaceParallel_PrintSpeedList_Get(..)");
             }
@@ -841,7 +879,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             array = new int[num];
-            if (!GC_Mechanical_SurfaceParallel_ResolutionList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref num))
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            bool rlt = GC_Mechanical_SurfaceParallel_ResolutionList_Get(arrayHandle.AddrOfPinnedObject(), ref num);
+            arrayHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_Mechanical_SurfaceParallel_ResolutionList_Get(..)");
             }
@@ -1012,7 +1053,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             array = new EDotSizeMode[num];
 
-            if (!GC_CaliConfig_Pattern_DotSizeMode_SupportList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref num))
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            bool rlt = GC_CaliConfig_Pattern_DotSizeMode_SupportList_Get(arrayHandle.AddrOfPinnedObject(), ref num);
+            arrayHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_CaliConfig_Pattern_DotSizeMode_SupportList_Get(...)");
             }
@@ -1108,7 +1152,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             array = new int[num];
-            if (!GC_CaliConfig_Step_CaliPassNum_SupportList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref num))
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            bool rlt = GC_CaliConfig_Step_CaliPassNum_SupportList_Get(arrayHandle.AddrOfPinnedObject(), ref num);
+            arrayHandle.Free();
+            if (!rlt)
             {
                 throw new CustomApplicationException("GC_CaliConfig_Step_CaliPassNum_SupportList_Get(...)");
             }
@@ -1196,7 +1243,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             // The element count passed is the array length, so the library reads exactly that many
             // ids.
-            return GC_CaliConfig_Horizon_SelectedUnitIdList_Set(Marshal.UnsafeAddrOfPinnedArrayElement(unitIdArray, 0), unitIdArray.Length);
+            var unitIdHandle = GCHandle.Alloc(unitIdArray, GCHandleType.Pinned);
+            bool rlt = GC_CaliConfig_Horizon_SelectedUnitIdList_Set(unitIdHandle.AddrOfPinnedObject(), unitIdArray.Length);
+            unitIdHandle.Free();
+            return rlt;
         }
 
         /// <summary>
@@ -1242,7 +1292,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             array = new EDotSizeMode[num];
 
-            if (!GC_CaliConfig_Bidirection_DotSizeMode_SupportList_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref num))
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            bool rlt = GC_CaliConfig_Bidirection_DotSizeMode_SupportList_Get(arrayHandle.AddrOfPinnedObject(), ref num);
+            arrayHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_CaliConfig_Bidirection_DotSizeMode_SupportList_Get(...)");
             }
@@ -1387,7 +1440,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             array = new int[num];
-            if (!GC_CartInfo_AllUnitId_Get(Marshal.UnsafeAddrOfPinnedArrayElement(array, 0), ref num))
+            var arrayHandle = GCHandle.Alloc(array, GCHandleType.Pinned);
+            bool rlt = GC_CartInfo_AllUnitId_Get(arrayHandle.AddrOfPinnedObject(), ref num);
+            arrayHandle.Free();
+            if (!rlt)
             {
                 log.Error("GC_CartInfo_AllUnitId_Get(...)");
             }
