@@ -45,11 +45,19 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             {
                 return false;
             }
-            // UnsafeAddrOfPinnedArrayElement does not pin the array, so the address is valid only
-            // while the array stays unmoved during the call.
-            return PelviliaCommom_FileSplitContent(fileFullPath,
-                Marshal.UnsafeAddrOfPinnedArrayElement(vecSubFileSize, 0), vecSubFileSize.Length,
-                subFilePrefixName_FullPath);
+            // UnsafeAddrOfPinnedArrayElement does not pin the array, so the array is pinned here
+            // to keep it unmoved during the call.
+            GCHandle handle = GCHandle.Alloc(vecSubFileSize, GCHandleType.Pinned);
+            try
+            {
+                return PelviliaCommom_FileSplitContent(fileFullPath,
+                    Marshal.UnsafeAddrOfPinnedArrayElement(vecSubFileSize, 0), vecSubFileSize.Length,
+                    subFilePrefixName_FullPath);
+            }
+            finally
+            {
+                handle.Free();
+            }
         }
     }
 }
