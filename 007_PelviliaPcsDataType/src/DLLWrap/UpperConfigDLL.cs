@@ -359,16 +359,24 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             // Second call of the two-call pattern: the first call, with a null buffer, only
             // reports the element count; this call fills a buffer of that size. The char array is
-            // not pinned by this code, so the address is only valid while the garbage collector
-            // does not move the array during the call.
+            // pinned for the duration of the call, so the garbage collector cannot move it while
+            // native code writes to it.
             char[] c = new char[eleBufferCount];
             String str = String.Empty;
-            if (UC_JobInformation_FileFullPath_Get(jobInformation, Marshal.UnsafeAddrOfPinnedArrayElement(c, 0), ref eleBufferCount))
+            GCHandle h = GCHandle.Alloc(c, GCHandleType.Pinned);
+            try
             {
-                // String.Join over a char array copies every element, including any trailing
-                // terminator the native side counts in eleBufferCount, so the result may end with
-                // a '\0' character that callers comparing paths must allow for.
-                str = String.Join(string.Empty, c);
+                if (UC_JobInformation_FileFullPath_Get(jobInformation, Marshal.UnsafeAddrOfPinnedArrayElement(c, 0), ref eleBufferCount))
+                {
+                    // String.Join over a char array copies every element, including any trailing
+                    // terminator the native side counts in eleBufferCount, so the result may end with
+                    // a '\0' character that callers comparing paths must allow for.
+                    str = String.Join(string.Empty, c);
+                }
+            }
+            finally
+            {
+                h.Free();
             }
 
             return str;
@@ -542,9 +550,17 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
             String str = String.Empty;
             char[] c = new char[eleBufferCount];
-            if (UC_JobInformation_SelectPrintWayName_Get(jobInformation, Marshal.UnsafeAddrOfPinnedArrayElement(c, 0), ref eleBufferCount))
+            GCHandle h = GCHandle.Alloc(c, GCHandleType.Pinned);
+            try
             {
-                str = String.Join(string.Empty, c);
+                if (UC_JobInformation_SelectPrintWayName_Get(jobInformation, Marshal.UnsafeAddrOfPinnedArrayElement(c, 0), ref eleBufferCount))
+                {
+                    str = String.Join(string.Empty, c);
+                }
+            }
+            finally
+            {
+                h.Free();
             }
             return str;
         }
@@ -562,9 +578,17 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
             char[] c = new char[eleBufferCount];
             String str = String.Empty;
-            if (UC_JobInformation_SelectPrintWayKey_Get(jobInformation, Marshal.UnsafeAddrOfPinnedArrayElement(c, 0), ref eleBufferCount))
+            GCHandle h = GCHandle.Alloc(c, GCHandleType.Pinned);
+            try
             {
-                str = String.Join(string.Empty, c);
+                if (UC_JobInformation_SelectPrintWayKey_Get(jobInformation, Marshal.UnsafeAddrOfPinnedArrayElement(c, 0), ref eleBufferCount))
+                {
+                    str = String.Join(string.Empty, c);
+                }
+            }
+            finally
+            {
+                h.Free();
             }
             return str;
         }
@@ -592,14 +616,22 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
                 return list;
             }
             char[] c = new char[eleBufferCount];
-            if (UC_JobInformation_SupportPrintWayKeyList_Get(jobInformation, Marshal.UnsafeAddrOfPinnedArrayElement(c, 0), ref eleBufferCount))
+            GCHandle h = GCHandle.Alloc(c, GCHandleType.Pinned);
+            try
             {
-                String str = String.Join(string.Empty, c);
-                // The separator is read on every call; if it changes at runtime, the split follows
-                // it.
-                String separator = DataProcessInterfaceDLL.PrintWayKeySeparatorString_Get();
-                String[] strings = str.Split(new string[] { separator }, StringSplitOptions.RemoveEmptyEntries);
-                list.AddRange(strings);
+                if (UC_JobInformation_SupportPrintWayKeyList_Get(jobInformation, Marshal.UnsafeAddrOfPinnedArrayElement(c, 0), ref eleBufferCount))
+                {
+                    String str = String.Join(string.Empty, c);
+                    // The separator is read on every call; if it changes at runtime, the split follows
+                    // it.
+                    String separator = DataProcessInterfaceDLL.PrintWayKeySeparatorString_Get();
+                    String[] strings = str.Split(new string[] { separator }, StringSplitOptions.RemoveEmptyEntries);
+                    list.AddRange(strings);
+                }
+            }
+            finally
+            {
+                h.Free();
             }
             return list;
         }
@@ -627,9 +659,17 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             char[] c = new char[eleBufferCount];
             String str = String.Empty;
-            if (UC_JobInformation_SupportPrintWayKey_Get(jobInformation, index, Marshal.UnsafeAddrOfPinnedArrayElement(c, 0), ref eleBufferCount))
+            GCHandle h = GCHandle.Alloc(c, GCHandleType.Pinned);
+            try
             {
-                str = String.Join(string.Empty, c);
+                if (UC_JobInformation_SupportPrintWayKey_Get(jobInformation, index, Marshal.UnsafeAddrOfPinnedArrayElement(c, 0), ref eleBufferCount))
+                {
+                    str = String.Join(string.Empty, c);
+                }
+            }
+            finally
+            {
+                h.Free();
             }
 
             return str;
@@ -650,9 +690,17 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             char[] c = new char[eleBufferCount];
             String str = String.Empty;
-            if (UC_JobInformation_SupportPrintWayName_Get(jobInformation, index, Marshal.UnsafeAddrOfPinnedArrayElement(c, 0), ref eleBufferCount))
+            GCHandle h = GCHandle.Alloc(c, GCHandleType.Pinned);
+            try
             {
-                str = String.Join(string.Empty, c);
+                if (UC_JobInformation_SupportPrintWayName_Get(jobInformation, index, Marshal.UnsafeAddrOfPinnedArrayElement(c, 0), ref eleBufferCount))
+                {
+                    str = String.Join(string.Empty, c);
+                }
+            }
+            finally
+            {
+                h.Free();
             }
 
             return str;
@@ -687,9 +735,17 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 
             char[] c = new char[eleBufferCount];
             String str = String.Empty;
-            if (UC_JobInformation_ColorGroupKey_Get(jobInformation, index, Marshal.UnsafeAddrOfPinnedArrayElement(c, 0), ref eleBufferCount))
+            GCHandle h = GCHandle.Alloc(c, GCHandleType.Pinned);
+            try
             {
-                str = String.Join(string.Empty, c);
+                if (UC_JobInformation_ColorGroupKey_Get(jobInformation, index, Marshal.UnsafeAddrOfPinnedArrayElement(c, 0), ref eleBufferCount))
+                {
+                    str = String.Join(string.Empty, c);
+                }
+            }
+            finally
+            {
+                h.Free();
             }
 
             return str;
@@ -752,10 +808,18 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             // The count from the first call sizes the array; if the native data changes between
             // the two calls, the second call gets a buffer sized from the old count.
             EColorCode[] values = new EColorCode[eleBufferCount];
-            if (!UC_JobInformation_CustomColorParam_RipColorInfo_Get(jobInformation, colorGroupKey, originRipColorInfo, Marshal.UnsafeAddrOfPinnedArrayElement(values, 0), ref eleBufferCount))
+            GCHandle h = GCHandle.Alloc(values, GCHandleType.Pinned);
+            try
             {
-                log.Error("UC_JobInformation_CustomColorParam_RipColorInfo_Get");
-                return null;
+                if (!UC_JobInformation_CustomColorParam_RipColorInfo_Get(jobInformation, colorGroupKey, originRipColorInfo, Marshal.UnsafeAddrOfPinnedArrayElement(values, 0), ref eleBufferCount))
+                {
+                    log.Error("UC_JobInformation_CustomColorParam_RipColorInfo_Get");
+                    return null;
+                }
+            }
+            finally
+            {
+                h.Free();
             }
 
             return values;
@@ -768,12 +832,24 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
         {
             IntPtr destPtr = IntPtr.Zero;
             int eleBufferCount = 0;
+            GCHandle h = new GCHandle();
             if (ripColorInfo_Array != null && ripColorInfo_Array.Length != 0)
             {
+                h = GCHandle.Alloc(ripColorInfo_Array, GCHandleType.Pinned);
                 destPtr = Marshal.UnsafeAddrOfPinnedArrayElement(ripColorInfo_Array, 0);
                 eleBufferCount = ripColorInfo_Array.Length;
             }
-            return UC_JobInformation_CustomColorParam_RipColorInfo_Set(jobInformation, colorGroupKey, originRipColorInfo, destPtr, eleBufferCount);
+            try
+            {
+                return UC_JobInformation_CustomColorParam_RipColorInfo_Set(jobInformation, colorGroupKey, originRipColorInfo, destPtr, eleBufferCount);
+            }
+            finally
+            {
+                if (h.IsAllocated)
+                {
+                    h.Free();
+                }
+            }
         }
 
         public static int JobInformation_CustomColorParam_InkMultiples_Get(IntPtr jobInformation, String colorGroupKey, EColorCode originRipColorInfo)
