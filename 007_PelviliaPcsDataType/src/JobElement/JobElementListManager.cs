@@ -165,6 +165,11 @@ namespace Pelvilia.Pcs.DataType.JobElement
             // event
             Invoke_Event_RemoveElement(element);
 
+            if (SelectedJobElement == element)
+            {
+                SelectedJobElement = null;
+            }
+
             Pelvilia.Pcs.DataType.DLLWrap.UpperConfigDLL.JobInformation_Remove(element.JobInformation_Ptr, true);
         }
         private bool IsJobListContain(string jobFileFullPath)
