@@ -43,6 +43,7 @@ namespace Pelvilia.Pcs.DataType.Other.HotFolder
         {
             MEvent_IsStop.Set();
             Monitor.Join();
+            Monitor = null;
         }
 
         private void ThreadProc()
@@ -170,6 +171,10 @@ namespace Pelvilia.Pcs.DataType.Other.HotFolder
         private int PrinterStatusChanged(ref SPrinterStatusData detailInfo)
         {
             PrinterStatusType = detailInfo.printerStatus;
+            if (detailInfo.printerStatus == EPrinterStatus.Printing)
+            {
+                IsPrinting = true;
+            }
             return 0;
         }
 
