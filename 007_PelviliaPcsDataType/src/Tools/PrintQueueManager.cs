@@ -435,6 +435,10 @@ namespace Pelvilia.Pcs.DataType.Tools
             JobPatternElementBase ele = null;
             lock (JobPatternElementBaseList)
             {
+                if (JobPatternElementBaseList.Count <= 0)
+                {
+                    return null;
+                }
                 //取出
                 ele = JobPatternElementBaseList[0];
                 //删除
@@ -719,10 +723,13 @@ namespace Pelvilia.Pcs.DataType.Tools
                 }
 
                 //计数：已经打印一份
-                Element_CurPrinting.PrintTimes_Completed++;
+                if (!IsJobCanceled)
+                {
+                    Element_CurPrinting.PrintTimes_Completed++;
+                }
 
                 //该作业元素是否所有份都完成了，或者是热文件夹作业
-                if (Element_CurPrinting.IsPrintTimes_Completed() || Element_CurPrinting.JobSource_IsHotFolder())
+                if (IsJobCanceled || Element_CurPrinting.IsPrintTimes_Completed() || Element_CurPrinting.JobSource_IsHotFolder())
                 {
                     //删除作业文件
                     Delete_JobFile();
@@ -744,6 +751,7 @@ namespace Pelvilia.Pcs.DataType.Tools
                     {
                         break;
                     }
+                    Element_CurPrinting.PrintTimes_Completed = 0;
                 }
             }
             PWCControllerDLL.HeadProtect_Start();
@@ -812,11 +820,12 @@ namespace Pelvilia.Pcs.DataType.Tools
         private void CancelAll_QueueWaitElement()
         {
             //恢复作业状态为初态
-            while (JobPatternElementBaseListCount > 0)
+            JobPatternElementBase element;
+            while ((element = PopPrintElement()) != null)
             {
                 // Waiting elements leave the queue and go back to Idle. Hot-folder files that can
                 // be occupied are deleted as well.
-                PopPrintElement().JobPrintingType = JobPrintingType.Idle;
+                element.JobPrintingType = JobPrintingType.Idle;
             }
             RemoveAllElement_HotFolder();
         }
@@ -1049,6 +1058,8 @@ namespace Pelvilia.Pcs.DataType.Tools
             {
                 // Failures are logged and not rethrown.
                 log.Error(ex);
+                // The copy did not print, so the job is treated as not completed.
+                IsJobCanceled = true;
             }
         }
 
