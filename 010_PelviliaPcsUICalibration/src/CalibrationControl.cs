@@ -136,6 +136,23 @@ namespace Pelvilia.Pcs.UI.Calibration
         }
         public UserControl CenterControl { get { return _centerControl; } }
 
+        private void ClearCenterControl()
+        {
+            List<Control> removed = new List<Control>();
+            foreach (Control c in CenterControl.Controls)
+            {
+                removed.Add(c);
+            }
+            CenterControl.Controls.Clear();
+            foreach (Control c in removed)
+            {
+                if (c != _calibrationControl_Debug)
+                {
+                    c.Dispose();
+                }
+            }
+        }
+
         private void AddButton_Debug(GridLayout layout)
         {
             // The marker file is looked up only when the left column is built. Creating or
@@ -220,7 +237,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             TitleOfCenterControl.Text = LanguageResource.StringConnect(texts);
             // The previous panel is removed before the new one is added, so at most one panel
             // fills the center at a time.
-            CenterControl.Controls.Clear();
+            ClearCenterControl();
             // A new line-location panel is created on every click, so its state starts fresh each
             // time.
             ControlContainerView control = ControlContainerView.CreateControlContainerView(new CalibrationControl_LineLocation());
@@ -255,7 +272,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             texts.Add("Z");
             texts.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.UI_Mechanical_Z));
             TitleOfCenterControl.Text = LanguageResource.StringConnect(texts);
-            CenterControl.Controls.Clear();
+            ClearCenterControl();
             ControlContainerView control = ControlContainerView.CreateControlContainerView(new CalibrationControl_ZAxis());
             control.Dock = DockStyle.Fill;
             CenterControl.Controls.Add(control);
@@ -281,7 +298,7 @@ namespace Pelvilia.Pcs.UI.Calibration
         {
             TitleOfCenterControl.Text = "Debug";
 
-            CenterControl.Controls.Clear();
+            ClearCenterControl();
 
             Control control = CreatePatternDebugControl();
             control.Dock = DockStyle.Fill;
@@ -334,7 +351,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             // The title uses a different resource id from the button text, so the header does not
             // match the button label for this panel.
             TitleOfCenterControl.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.UI_Setting_CalibrationSetting);
-            CenterControl.Controls.Clear();
+            ClearCenterControl();
             ControlContainerView control = ControlContainerView.CreateControlContainerView(new CalibrationSettingControl());
             control.Dock = DockStyle.Fill;
             CenterControl.Controls.Add(control);
@@ -364,7 +381,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             texts.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Ass_Tip_Setting));
             TitleOfCenterControl.Text = LanguageResource.StringConnect(texts);
 
-            CenterControl.Controls.Clear();
+            ClearCenterControl();
             // The horizontal, mechanical, step and nozzle-abandon panels are added directly. The
             // setting, line-location, Z-axis, vertical and check-nozzle panels are wrapped by
             // ControlContainerView first.
@@ -401,7 +418,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                 texts.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Tip_Ass_NozzleHead));
                 TitleOfCenterControl.Text = LanguageResource.StringConnect(texts);
 
-                CenterControl.Controls.Clear();
+                ClearCenterControl();
                 ControlContainerView control = ControlContainerView.CreateControlContainerView(new CalibrationControl_CheckNozzle());
                 control.Dock = DockStyle.Fill;
                 CenterControl.Controls.Add(control);
@@ -422,7 +439,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             texts.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Ass_Tip_Setting));
             TitleOfCenterControl.Text = LanguageResource.StringConnect(texts);
 
-            CenterControl.Controls.Clear();
+            ClearCenterControl();
             ControlContainerView control = ControlContainerView.CreateControlContainerView(new CalibrationControl_Vertical());
             control.Dock = DockStyle.Fill;
             CenterControl.Controls.Add(control);
@@ -462,7 +479,7 @@ namespace Pelvilia.Pcs.UI.Calibration
         private void _buttonMechanical_Click(object sender, EventArgs e)
         {
             TitleOfCenterControl.Text = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.UI_Calibration_Mechanical);
-            CenterControl.Controls.Clear();
+            ClearCenterControl();
             CalibrationControl_Mechanical control = new CalibrationControl_Mechanical();
             control.Dock = DockStyle.Fill;
             CenterControl.Controls.Add(control);
@@ -475,7 +492,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             texts.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Ass_Tip_Setting));
             TitleOfCenterControl.Text = LanguageResource.StringConnect(texts);
 
-            CenterControl.Controls.Clear();
+            ClearCenterControl();
             CalibrationControl_Step control = new CalibrationControl_Step();
             control.Dock = DockStyle.Fill;
             CenterControl.Controls.Add(control);
@@ -539,7 +556,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             texts.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Tip_Ass_NozzleHead));
             texts.Add(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.UI_CalibrationNozzleAbandon));
             TitleOfCenterControl.Text = LanguageResource.StringConnect(texts);
-            CenterControl.Controls.Clear();
+            ClearCenterControl();
             CalibrationControl_NozzleAbandon control = new CalibrationControl_NozzleAbandon();
             control.Dock = DockStyle.Fill;
             CenterControl.Controls.Add(control);
