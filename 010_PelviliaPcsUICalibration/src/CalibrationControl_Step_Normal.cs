@@ -522,8 +522,12 @@ namespace Pelvilia.Pcs.UI.Calibration
             float _featherNozzlePercent = 0;
             if (UseNozzleFeatherMode.Checked)
             {
-                // Read only while feathering is checked. A level must then be selected, for the
-                // same reason as the pass count.
+                // Read only while feathering is checked. A level must then be selected, otherwise
+                // a CustomApplicationException is thrown.
+                if (FeatherNozzleLevel_Control.SelectedItem == null)
+                {
+                    throw new CustomApplicationException("FeatherNozzleLevel_Control.SelectedItem is null.");
+                }
                 _featherNozzlePercent = (int)FeatherNozzleLevel_Control.SelectedItem;
             }
             return DataProcessCommonDLL.StepHeadNozzle_Get(GlobalConfigDLL.CaliConfig_Step_ColorNozzleCount(), _passNum, _featherNozzlePercent);
