@@ -139,6 +139,7 @@ namespace Pelvilia.Pcs.UI.Calibration
             RowLayout layout = new RowLayout(ctrl, Orientation.Horizontal);
             layout.SetSpacing(10, 10);
 
+            if (this.Vertical_GroupInfo != null)
             foreach (Vertical_ColorInfo colorInfo in this.Vertical_GroupInfo.ColorInfoList)
             {
                 new RowData(this.CreateColorControl(colorInfo)).Layout = layout;
