@@ -330,6 +330,10 @@ namespace Pelvilia.Pcs.UI.Calibration
 		{
 			int zAxis_Pulse = Command_CommonDLL.MotorPosition_Z_Pulse_Get();
 			int PulsePerInch_Z = GlobalConfigDLL.ZAxisParam_PulsePerInch_Z_Get();
+			if (PulsePerInch_Z == 0)
+			{
+				return;
+			}
 			// Pulses divided by pulses per inch gives inches, and multiplying by 25.4 gives
 			// millimetres. For example, 2540 pulses at 2540 pulses per inch is 25.4 mm.
 			float currentUnitValue = LengthUnitHelper.Millimeter_2_CurrentUnitValue((float)zAxis_Pulse / (float)PulsePerInch_Z * 25.4f);
