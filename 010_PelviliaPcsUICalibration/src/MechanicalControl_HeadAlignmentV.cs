@@ -327,7 +327,7 @@ namespace Pelvilia.Pcs.UI.Calibration
                     _overlapPercent_Control.Maximum = 100M;
                     _overlapPercent_Control.DecimalPlaces = 0;
                     GlobalOption.Instance.SetFont_AdjustControlSize(_overlapPercent_Control);
-                    StaticHelper.NumericUpDown_SetValue(_overlapPercent_Control, (Decimal)GlobalConfigDLL.Mechanical_HeadVertical_ImageConfig_Get().overlapPercent);
+                    StaticHelper.NumericUpDown_SetValue(_overlapPercent_Control, (Decimal)GlobalConfigDLL.Mechanical_HACV_Image_Get().overlapPercent);
                     // The handler is attached after the initial value is set, so loading the
                     // stored value does not write it back.
                     _overlapPercent_Control.ValueChanged += _overlapPercent_Control_ValueChanged;
