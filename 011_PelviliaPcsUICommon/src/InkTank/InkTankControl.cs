@@ -55,6 +55,10 @@ namespace Pelvilia.Pcs.UI.Common.InkTank
     EventArgs e)
         {
             // Stops the timer so Elapsed no longer posts repaints to a disposed control.
+            if (this._inkTankControlParam != null)
+            {
+                this._inkTankControlParam.Event_InkTankStatus_Changed -= _inkTankControlParam_Event_InkTankStatus_Changed;
+            }
             this.Timer.Stop();
         }
 
