@@ -67,11 +67,13 @@ namespace Pelvilia.Pcs.UI.Common.InkTank
             void Initialize_Timer()
         {
             // Polls the sensors every 1000 ms, separately from each tank's pump animation timer.
-            TimerIgnoreRunTime _timer = new TimerIgnoreRunTime() { Interval_Milliseconds = 1000 };
+            _timer = new TimerIgnoreRunTime() { Interval_Milliseconds = 1000 };
             _timer.Elapsed += timer_Elapsed;
             _timer.AutoReset = true;
             _timer.Start();
         }
+
+        private TimerIgnoreRunTime _timer;
 
         private void timer_Elapsed(object sender, ElapsedEventArgs e)
         {
@@ -133,6 +135,12 @@ namespace Pelvilia.Pcs.UI.Common.InkTank
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && _timer != null)
+            {
+                _timer.Elapsed -= timer_Elapsed;
+                _timer.Stop();
+                _timer = null;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
