@@ -279,7 +279,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools.EEprom
                     // construction.
                     _address_Conrol = new NumericUpDown();
                     _address_Conrol.Minimum = 0;
-                    _address_Conrol.Maximum = 131072;
+                    _address_Conrol.Maximum = ushort.MaxValue;
                     GlobalOption.Instance.SetFont_AdjustControlSize(_address_Conrol);
                 }
 
