@@ -49,6 +49,11 @@ namespace Pelvilia.Pcs.UI.Config.Global
 
         void AutoMediaPositionSensorControl_Disposed(object sender, System.EventArgs e)
         {
+            if (_timer != null)
+            {
+                _timer.Stop();
+                _timer.Dispose();
+            }
         }
 
         void AutoMediaPositionSensorControl_Load(object sender, System.EventArgs e)
