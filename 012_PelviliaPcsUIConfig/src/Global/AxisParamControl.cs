@@ -314,11 +314,11 @@ namespace Pelvilia.Pcs.UI.Config.Global
                     GlobalOption.Instance.SetFont_AdjustControlSize(_x_PrintReturn_accelerateTime_s_Control);
                     {
                         SMotorMoveParam motorMoveParam = MoveCommonDLL.MotorMoveParam_Get(EMotorParamType.X_PrintReturn);
-                        // Value is assigned directly here, not through StaticHelper. NumericUpDown
-                        // throws ArgumentOutOfRangeException when Value falls outside
-                        // Minimum..Maximum, so the stored time must lie within XAccTimeRange. The
-                        // device keeps milliseconds: 250 ms shows as 0.250 s.
-                        _x_PrintReturn_accelerateTime_s_Control.Value = (decimal)(motorMoveParam.accelerateTime_ms / (float)1000);
+                        // Value is set through StaticHelper, as for the other controls, because
+                        // assigning Value directly throws ArgumentOutOfRangeException when it falls
+                        // outside Minimum..Maximum. The device keeps milliseconds: 250 ms shows as
+                        // 0.250 s.
+                        StaticHelper.NumericUpDown_SetValue(_x_PrintReturn_accelerateTime_s_Control, (decimal)(motorMoveParam.accelerateTime_ms / (float)1000));
                     }
                     _x_PrintReturn_accelerateTime_s_Control.ValueChanged += new EventHandler(_accelerateTime_Control_ValueChanged);
 
