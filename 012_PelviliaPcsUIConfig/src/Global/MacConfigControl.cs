@@ -325,6 +325,8 @@ namespace Pelvilia.Pcs.UI.Config.Global
         {
             // Runs for user changes and for values mirrored from the software combo. The write
             // result is ignored.
+            if (BoardMacAddress_Control.SelectedItem == null)
+                return;
             Command_CommonDLL.BoardMac_Write((EMacAddress)BoardMacAddress_Control.SelectedItem, 1000, IntPtr.Zero);
         }
 
