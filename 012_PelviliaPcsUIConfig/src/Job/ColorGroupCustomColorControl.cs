@@ -129,6 +129,10 @@ namespace Pelvilia.Pcs.UI.Config.Job
         private void ColorGroupCustomColorControl_Disposed(object sender, EventArgs e)
         {
             JobElementListManager.Instance.Event_SelectedJobElementChanged -= JobListControl_SelectedPreviewElementChanged;
+            if (_selectedJobElement != null)
+            {
+                _selectedJobElement.Event_JobPrintingType_Changed -= this._SelectedPreviewElement_Single_Event_JobPrintingType_Changed;
+            }
         }
         private void ColorGroupCustomColorControl_Load(object sender, EventArgs e)
         {
