@@ -240,7 +240,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
 			// Math.Max keeps this at least 1. Otherwise an XResolution below the fire-resolution
 			// maximum would give a quotient of 0.
 			int fireResolution = Math.Max(1, jobElement.XResolution / GlobalConfigDLL.XFireResolution_Max_Get());
-			int resolutionDivisionY = (jobElement.YResolution / GlobalConfigDLL.CartInfo_HeadResolution_Y_Get());
+			int resolutionDivisionY = Math.Max(1, jobElement.YResolution / GlobalConfigDLL.CartInfo_HeadResolution_Y_Get());
 			// Each step is integer division, and the list gets one entry for every multiple from 1
 			// to max. Example: XResolution 1200 over a fire maximum of 600 gives 2, YResolution
 			// 600 over a head resolution of 300 gives 2, and 8 passes give 8 / 2 / 2 = 2, so the
