@@ -301,7 +301,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
                         // gives 2, and with PassNum 8 max is 8 / 2 / 2 = 2, offering 1 and 2. With
                         // PassNum 6, max is 1.
                         int xMultiple = Math.Max(1,SelectedJobElement.XResolution / GlobalConfigDLL.XFireResolution_Max_Get());
-                        int yMultiple = SelectedJobElement.YResolution/GlobalConfigDLL.CartInfo_HeadResolution_Y_Get();
+                        int yMultiple = Math.Max(1,SelectedJobElement.YResolution/GlobalConfigDLL.CartInfo_HeadResolution_Y_Get());
                         int max = SelectedJobElement.PassNum / xMultiple / yMultiple;
 
                         // Cleared before refilling, so the list holds exactly 1 to max. If max is
