@@ -39,6 +39,10 @@ namespace Pelvilia.Pcs.UI.Config.Job
         void JobPropertyControl_Disposed(object sender, EventArgs e)
         {
             JobElementListManager.Instance.Event_SelectedJobElementChanged -= JobListControl_SelectedPreviewElementChanged;
+            if (_selectedJobElement != null)
+            {
+                _selectedJobElement.Event_JobPrintingType_Changed -= _SelectedPreviewElement_Single_Event_JobPrintingType_Changed;
+            }
         }
 
         /// <summary>
