@@ -375,14 +375,15 @@ namespace Pelvilia.Pcs.UI.Config.Job
         /// <summary>
         /// Clamps X to the job width, then shrinks Width so the region ends at the job's edge.
         /// Example: job width 100 mm, X 30, Width 80 gives 110, so Width becomes 70. X equal to the
-        /// job width leaves Width at 0. SelectedJobElement is read without a null check, so a job
-        /// must be selected before the user edits.
+        /// job width leaves Width at 0. With no job selected the edit is neither clamped nor
+        /// reported.
         /// </summary>
         private void RegionConfig_X_ValueChanged(object sender, EventArgs e)
         {
             // Writes made by this control clear Enable_AdjustValue. The ValueChanged they raise
             // stops here instead of clamping again or raising Event_ValueChanged.
             if (this.Enable_AdjustValue == false) return;
+            if (this.SelectedJobElement == null) return;
 
             this.Enable_AdjustValue = false;
 
@@ -400,6 +401,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
         private void RegionConfig_Y_ValueChanged(object sender, EventArgs e)
         {
             if (this.Enable_AdjustValue == false) return;
+            if (this.SelectedJobElement == null) return;
 
             this.Enable_AdjustValue = false;
 
@@ -421,6 +423,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
         private void RegionConfig_Width_ValueChanged(object sender, EventArgs e)
         {
             if (this.Enable_AdjustValue == false) return;
+            if (this.SelectedJobElement == null) return;
 
             this.Enable_AdjustValue = false;
 
@@ -438,6 +441,7 @@ namespace Pelvilia.Pcs.UI.Config.Job
         private void RegionConfig_Height_ValueChanged(object sender, EventArgs e)
         {
             if (this.Enable_AdjustValue == false) return;
+            if (this.SelectedJobElement == null) return;
 
             this.Enable_AdjustValue = false;
 
