@@ -144,6 +144,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
             ScanModeControl.SelectedValueChanged -= _scanModeControl_SelectedValueChanged;
             if (ele == null)
             {
+                ScanModeControl.SelectedValueChanged += _scanModeControl_SelectedValueChanged;
                 return;
             }
             // A new instance with an empty name is used as a lookup key. It selects an item only
