@@ -504,7 +504,15 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 		}
 		void _cleanOpertation_ListView_DoubleClick(object sender, EventArgs e)
 		{
-			this.Edit_OneOperation();
+			try
+			{
+				this.Edit_OneOperation();
+			}
+			catch (CustomApplicationException ex)
+			{
+				log.Error(ex);
+				MessageBox.Show(this, ex.Message, @"Tip");
+			}
 		}
 		public UserControl OperationButton_Control
 		{
@@ -874,7 +882,15 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 		}
 		void _operationButton_Edit_Click(object sender, EventArgs e)
 		{
-			this.Edit_OneOperation();
+			try
+			{
+				this.Edit_OneOperation();
+			}
+			catch (CustomApplicationException ex)
+			{
+				log.Error(ex);
+				MessageBox.Show(this, ex.Message, @"Tip");
+			}
 		}
 		private void Edit_OneOperation()
 		{
