@@ -245,7 +245,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
         private void SubClean_MoveDown()
         {
             // Moving down stops at the last variant, where there is nothing below to swap with.
-            if (this.CleanParam_Index >= (this.PwcConfigCleanType_Sub_ListView.Items.Count - 1))
+            if ((this.CleanParam_Index < 0) || (this.CleanParam_Index >= (this.PwcConfigCleanType_Sub_ListView.Items.Count - 1)))
             {
                 return;
             }
