@@ -130,7 +130,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
                     // Preselects the first reported type. This needs at least one item, because
                     // SelectedIndex 0 on an empty list throws ArgumentOutOfRangeException.
-                    _operationType_ComboBox.SelectedIndex = 0;
+                    if (_operationType_ComboBox.Items.Count > 0) _operationType_ComboBox.SelectedIndex = 0;
                 }
 
                 return _operationType_ComboBox;
