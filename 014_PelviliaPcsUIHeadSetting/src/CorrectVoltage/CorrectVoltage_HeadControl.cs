@@ -250,6 +250,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting.CorrectVoltage
                                                  (uint) c, (ushort) d))
             {
                 log.Error("NetworkCommonDLL.VoltageCorrect(...) error.");
+                return false;
             }
 
             return true;
