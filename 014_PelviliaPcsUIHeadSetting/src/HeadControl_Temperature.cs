@@ -306,6 +306,9 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             if (singleTemperatureParam.ShowActualValueControl)
             {
                 TextBox textBox_Actual = new TextBox();
+                // The live readings are written to these controls by index, in
+                // TemperatureControlList order.
+                ActualControlList.Add(textBox_Actual);
 
                 GlobalOption.Instance.SetFont_AdjustControlSize(textBox_Actual);
 
@@ -318,9 +321,6 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             }
             //------------------------------------------------
             Button button_Curve = new Button();
-            // Every row adds exactly one entry here. The live readings are written to these
-            // controls by row index, in TemperatureControlList order.
-            ActualControlList.Add(button_Curve);
 
             button_Curve.Text = singleTemperatureParam.CurveButtonName;
 
