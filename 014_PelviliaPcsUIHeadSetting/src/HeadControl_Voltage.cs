@@ -103,6 +103,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
 			//
 			var timer = new Timer() { Interval = 2000 };
 			timer.Tick += new EventHandler(timer_Tick);
+			Disposed += (s, e) => { timer.Stop(); timer.Tick -= new EventHandler(timer_Tick); timer.Dispose(); };
 			timer.Start();
 		}
 
