@@ -87,6 +87,10 @@ namespace Pelvilia.Pcs.UI.JobList
             this.MouseDown -= PreviewControl_MouseDown;
             this.KeyDown -= PreviewControl_KeyDown;
             this.Disposed -= PreviewControl_Disposed;
+            if ( _previewElement != null )
+            {
+                _previewElement.Event_NeedRefresh -= _previewElement_Event_NeedRefresh;
+            }
         }
         /// <summary>
         /// Changing this later does not recompute Height or repaint.
@@ -326,6 +330,10 @@ namespace Pelvilia.Pcs.UI.JobList
                 // Subscribes to the new element's refresh requests. A null value throws here.
                 if ( _previewElement != value )
                 {
+                    if ( _previewElement != null )
+                    {
+                        _previewElement.Event_NeedRefresh -= _previewElement_Event_NeedRefresh;
+                    }
                     _previewElement = value;
                     _previewElement.Event_NeedRefresh += _previewElement_Event_NeedRefresh;
                     this.Invalidate();
