@@ -488,6 +488,7 @@ namespace Pelvilia.Pcs.UI.JobList
                 this.Controls.Remove(pc);
                 PreviewControlList.Remove(pc);
                 _selectedElements.Remove(pc.PreviewElement);
+                pc.Dispose();
                 _adjustSize();
 
                 Invoke_SelectedPrivewElementChanged();
@@ -512,6 +513,10 @@ namespace Pelvilia.Pcs.UI.JobList
                 this.Height = 0;
             }
             this.Controls.Clear();
+            foreach (PreviewControl pc in PreviewControlList)
+            {
+                pc.Dispose();
+            }
             PreviewControlList.Clear();
             _adjustSize();
             // Both events fire after everything is cleared, so listeners see an empty selection
