@@ -54,6 +54,13 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
             // The manager is a singleton. Unhooking here stops it from keeping this control alive
             // and calling into it after disposal.
             JobElementListManager.Instance.Event_SelectedJobElementChanged -= new System.EventHandler<SelectedJobElementChangedArgs>(JobListControl_SelectedPreviewElementChanged);
+
+            if (timer != null)
+            {
+                timer.Elapsed -= new ElapsedEventHandler(timer_Elapsed);
+                timer.Stop();
+                timer = null;
+            }
         }
 
         private void JobInfoControl_Load(object sender, EventArgs e)
@@ -65,9 +72,11 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
         /// <summary>
         /// 定时器
         /// </summary>
+        private Pelvilia.Common.Timer.TimerIgnoreRunTime timer = null;
+
         private void Initialize_Timer()
         {
-            Pelvilia.Common.Timer.TimerIgnoreRunTime timer = new Pelvilia.Common.Timer.TimerIgnoreRunTime();
+            timer = new Pelvilia.Common.Timer.TimerIgnoreRunTime();
             // With a 1000 ms interval and AutoReset, the panel refreshes every second for the life
             // of the timer.
             timer.Interval_Milliseconds = 1000;
