@@ -53,13 +53,20 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
             this.Load -= JobInfoControl_Load;
             this.Disposed -= JobInfoControl_Disposed;
             JobElementListManager.Instance.Event_SelectedJobElementChanged -= JobListControl_SelectedPreviewElementChanged;
+            if (_timer != null)
+            {
+                _timer.Elapsed -= timer_Elapsed;
+                _timer.Stop();
+                _timer = null;
+            }
         }
         private void JobInfoControl_Load(object sender, EventArgs e)
         {
         }
+        private TimerIgnoreRunTime _timer;
         private void Initialize_Timer()
         {
-            TimerIgnoreRunTime _timer = new TimerIgnoreRunTime()
+            _timer = new TimerIgnoreRunTime()
             {
                 Interval_Milliseconds = 1000,
                 AutoReset = true
