@@ -62,6 +62,10 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
         }
         void CustomPaint(Graphics g)
         {
+            if (this.ClientRectangle.Width <= 0 || this.ClientRectangle.Height <= 0)
+            {
+                return;
+            }
             Color startColor = Color.White;
             Color endColor = Color.Black;
             using (LinearGradientBrush brush = new LinearGradientBrush(this.ClientRectangle, startColor, endColor, LinearGradientMode.Vertical))
