@@ -37,13 +37,13 @@ namespace Pelvilia.Pcs.UI.Main.Tools
         /// <summary>
         /// One instance is shared by every AssistToolControl because the backing field is static. A
         /// WinForms control has only one parent at a time, so if a second panel places it, the
-        /// first panel loses it. It is created on first access and never recreated.
+        /// first panel loses it. It is created on first access and recreated once disposed.
         /// </summary>
         public static PrinterStatusControl PrinterStatusControl
         {
             get
             {
-                if (_printerStatusControl == null)
+                if (_printerStatusControl == null || _printerStatusControl.IsDisposed)
                 {
                     _printerStatusControl = new PrinterStatusControl();
                 }
