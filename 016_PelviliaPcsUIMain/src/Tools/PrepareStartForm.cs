@@ -90,11 +90,7 @@ namespace Pelvilia.Pcs.UI.Main.Tools
             {
                 Thread.Sleep(100);
                 PrepareBeforeRunApp();
-                MethodInvoker method = delegate()
-                {
-                    CanRunApp();
-                };
-                StaticHelper.Invoke_Custom(this, method);
+                CanRunApp();
                 IsInitCompleted = true;
             }
             catch (Exception ex)
@@ -140,7 +136,13 @@ namespace Pelvilia.Pcs.UI.Main.Tools
             
             string strTip = "Can not to connect to the printer, do you want to use the demo version?";
             // Yes starts the demo without a printer, leaving IsCanRunApp true. No leaves it false.
-            if (DialogResult.Yes == MessageBox.Show(this, strTip, "Tip", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+            DialogResult result = DialogResult.No;
+            MethodInvoker ask = delegate()
+            {
+                result = MessageBox.Show(this, strTip, "Tip", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            };
+            StaticHelper.Invoke_Custom(this, ask);
+            if (DialogResult.Yes == result)
             {
                 IsCanRunApp = true;
                 return;
