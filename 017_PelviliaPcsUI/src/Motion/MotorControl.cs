@@ -91,6 +91,7 @@ namespace Pelvilia.Pcs.UI.Motion
 
         void MotorControl_Disposed(object sender, EventArgs e)
         {
+            MsgProcessor.Instance.Event_Message -= Instance_Event_Message;
             this.Disposed -= MotorControl_Disposed;
         }
         #endregion
