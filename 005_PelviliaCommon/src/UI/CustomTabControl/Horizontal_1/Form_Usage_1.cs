@@ -107,6 +107,7 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_1
 
             button = new Button();
             button.Text = "button_3";
+            tabPage.SubControl = button;
             ctc.AddTabPage(tabPage);
         }
         #endregion

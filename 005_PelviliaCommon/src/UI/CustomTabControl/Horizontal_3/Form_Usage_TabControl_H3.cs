@@ -90,6 +90,7 @@ namespace Pelvilia.Common.UI.CustomTabControl.Horizontal_3
 
             tabPage = new CustomTabPage("TabPage_3", this.TabControlParameter);
             btn = new Button() { Text = "button_3" };
+            tabPage.SubControl = btn;
             tabControl.AddTabPage(tabPage);
         }
 

@@ -97,8 +97,7 @@ namespace Pelvilia.Common.UI.CustomTabControl.Vertical_1
                     tabPage = new CustomTabPage("TabPage_3", TabControlParameter);
                     button = new Button();
                     button.Text = "button_3";
-                    // This button is never assigned as SubControl, so this page has none. Being
-                    // added last, it is the page that is active at startup.
+                    tabPage.SubControl = button;
                     _tabControl.AddTabPage(tabPage);
                 }
 
