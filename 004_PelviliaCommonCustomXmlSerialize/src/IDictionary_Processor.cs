@@ -19,6 +19,7 @@ namespace Pelvilia.Common.CustomXmlSerialize.TypeProcessor
 
             if (xmlNode.ChildNodes == null || xmlNode.ChildNodes.Count <= 0)
             {
+                obj = objType.Assembly.CreateInstance(objType.FullName);
                 return true;
             }
 
