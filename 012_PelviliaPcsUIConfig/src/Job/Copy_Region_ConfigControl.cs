@@ -66,6 +66,10 @@ namespace Pelvilia.Pcs.UI.Config.Job
         private void Copy_Region_ConfigControl_Disposed(object sender, EventArgs e)
         {
             JobElementListManager.Instance.Event_SelectedJobElementChanged -= JobListControl_SelectedPreviewElementChanged;
+            if (_SelectedJobElement != null)
+            {
+                _SelectedJobElement.Event_JobPrintingType_Changed -= _SelectedPreviewElement_Single_Event_JobPrintingType_Changed;
+            }
         }
 
         private void Copy_Region_ConfigControl_Load(object sender, EventArgs e)

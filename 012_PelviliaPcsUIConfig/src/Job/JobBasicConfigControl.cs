@@ -63,6 +63,10 @@ namespace Pelvilia.Pcs.UI.Config.Job
             // Detaching here stops the singleton's event from keeping a disposed control alive and
             // calling into it.
             JobElementListManager.Instance.Event_SelectedJobElementChanged -= JobListControl_SelectedPreviewElementChanged;
+            if (_selectedJobElement != null)
+            {
+                _selectedJobElement.Event_JobPrintingType_Changed -= _SelectedPreviewElement_Single_Event_JobPrintingType_Changed;
+            }
         }
 
         void JobConfigControl_Load(object sender, EventArgs e)

@@ -82,6 +82,10 @@ namespace Pelvilia.Pcs.UI.Config.Job
 
         void PrintWayConfigControl_Disposed(object sender, EventArgs e)
         {
+            if (_selectedJobElement != null)
+            {
+                _selectedJobElement.Event_JobPrintingType_Changed -= _SelectedPreviewElement_Single_Event_JobPrintingType_Changed;
+            }
         }
 
         void PrintWayConfigControl_Load(object sender, System.EventArgs e)

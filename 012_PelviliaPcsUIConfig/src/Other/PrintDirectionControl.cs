@@ -66,6 +66,10 @@ namespace Pelvilia.Pcs.UI.Config.Other
         {
             MsgProcessor.Instance.Event_Message -= Instance_Event_Message;
             JobElementListManager.Instance.Event_SelectedJobElementChanged -= JobListControl_SelectedPreviewElementChanged;
+            if (_SelectedPreviewElement_Single != null)
+            {
+                _SelectedPreviewElement_Single.Event_JobPrintingType_Changed -= _SelectedPreviewElement_Single_Event_JobPrintingType_Changed;
+            }
         }
         void PrintDirectionControl_Load(object sender, EventArgs e)
         {
