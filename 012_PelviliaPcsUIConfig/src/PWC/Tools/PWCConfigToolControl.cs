@@ -536,7 +536,14 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
         private void _cleanOpertation_ListView_DoubleClick(object sender, EventArgs e)
         {
-            this.Edit_OneOperation();
+            try
+            {
+                this.Edit_OneOperation();
+            }
+            catch (CustomApplicationException exception)
+            {
+                MessageBox.Show(this, exception.Message, "Tip");
+            }
         }
 
         public UserControl OperationButton_Control
@@ -806,7 +813,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
         private void _operationButton_MoveDown_Click(object sender, EventArgs e)
         {
-            if (this.Operation_Index < (this.Operation_Count - 1))
+            if ((this.Operation_Index >= 0) && (this.Operation_Index < (this.Operation_Count - 1)))
             {
                 GlobalConfigDLL.PWCConfigTool_OperationParam_MoveDown(this.CleanType, this.CleanParam_Index, this.Operation_Index);
                 // The selection follows the step to its new place, which is one below the old
@@ -865,12 +872,19 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
         private void _operationButton_Edit_Click(object sender, EventArgs e)
         {
-            this.Edit_OneOperation();
+            try
+            {
+                this.Edit_OneOperation();
+            }
+            catch (CustomApplicationException exception)
+            {
+                MessageBox.Show(this, exception.Message, "Tip");
+            }
         }
 
         /// <summary>
         /// Shared by the Edit button and double-click. It does nothing without a selected step, and
-        /// a failed read throws, which the Edit path leaves to the caller.
+        /// a failed read throws, and both show its message.
         /// </summary>
         private void Edit_OneOperation()
         {
