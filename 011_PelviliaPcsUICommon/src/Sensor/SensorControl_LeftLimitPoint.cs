@@ -47,6 +47,7 @@ namespace Pelvilia.Pcs.UI.Common.Sensor
             timer.Elapsed += new ElapsedEventHandler(this.timer_Elapsed);
             timer.AutoReset = true;
             timer.Start();
+            this.Disposed += (s, args) => timer.Stop();
         }
 
         /// <summary>
