@@ -62,6 +62,7 @@ namespace Pelvilia.Pcs.UI.Common.StatusManager
         void StatusControl_Disposed(object sender,EventArgs e)
         {
             MsgProcessor.Instance.Event_Message -= Instance_Event_Message;
+            PrintQueueManager.Instance.Event_CompletedPrintTimes_Changed -= Instance_Event_CompletedPrintTimes_Changed;
         }
 
         private void StatusControl_Load(object sender, EventArgs e)
@@ -87,13 +88,14 @@ namespace Pelvilia.Pcs.UI.Common.StatusManager
 
         private void Initialize_Timer()
         {
-            // This timer starts at construction, not at Load, and ticks every 2000 ms for the life
-            // of the process.
+            // This timer starts at construction, not at Load, and ticks every 2000 ms until the
+            // control is disposed.
             TimerIgnoreRunTime timer = new TimerIgnoreRunTime();
             timer.Interval_Milliseconds = 2000;
             timer.Elapsed += timer_Elapsed;
             timer.AutoReset = true;
             timer.Start();
+            this.Disposed += (s, args) => timer.Stop();
         }
 
         // 断开连接后, 自动背景颜色改红色警告.
