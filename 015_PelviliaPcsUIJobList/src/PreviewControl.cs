@@ -166,7 +166,7 @@ namespace Pelvilia.Pcs.UI.JobList
         private void Draw_Background(Graphics g)
         {
             //背景
-            if (PreviewElement != null && PreviewElement.Selected)
+            if (PreviewElement != null && PreviewElement.Selected && this.ClientRectangle.Width > 0 && this.ClientRectangle.Height > 0)
             {
                 Rectangle preRect = this.ClientRectangle;
                 // Selected tiles get a vertical gradient from orange to pale yellow over the whole
