@@ -42,5 +42,17 @@ namespace Pelvilia.Tests.Common
             Assert.Equal(1, back.Map["x"]);
             Assert.Equal(0, back.NotStored);
         }
+
+        [Fact]
+        public void AnEmptyArrayAndDictionaryAreReadBackEmpty()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "xmlserialize_" + System.Guid.NewGuid() + ".xml");
+            CustomXmlSerializeProcessor.Serialize(new XmlSerializeSample { Values = new double[0], Map = new Dictionary<string, int>() }, path);
+            var back = (XmlSerializeSample)CustomXmlSerializeProcessor.Deserialize(path, typeof(XmlSerializeSample));
+            File.Delete(path);
+
+            Assert.Empty(back.Values);
+            Assert.Empty(back.Map);
+        }
     }
 }

@@ -77,7 +77,10 @@ namespace Pelvilia.Tests.DataType
                 Assert.Empty(selections[1]);
                 Assert.Empty(_manager.GetAllSelectedJobElementList());
 
+                _manager.SelectedJobElement = second;
                 _manager.RemoveAllJobElement();
+                Assert.Empty(_manager.GetAllSelectedJobElementList());
+                Assert.Empty(selections[3]);
                 Assert.Equal(0, _manager.GetAllJobElementCount());
                 Assert.Equal(new[] { first, second }, removed);
                 Assert.Equal(nativeCount, UpperConfigDLL.JobInformation_Count_Get());
