@@ -168,6 +168,26 @@ namespace Pelvilia.Tests.Config
         }
 
         [Fact]
+        public void AnAccelerationTimeStoredOutsideItsRangeStillOpensTheAxisSettingsAndStaysStored()
+        {
+            SMotorMoveParam saved = MoveCommonDLL.MotorMoveParam_Get(EMotorParamType.X_PrintReturn);
+            SMotorMoveParam param = saved;
+            param.accelerateTime_ms = (uint)(GlobalConfigDLL.XAccTimeRange.max_s * 1000) + 1000;
+            MoveCommonDLL.MotorMoveParam_Set(EMotorParamType.X_PrintReturn, ref param);
+            try
+            {
+                using (new AxisParamControl())
+                {
+                    Assert.Equal(param.accelerateTime_ms, MoveCommonDLL.MotorMoveParam_Get(EMotorParamType.X_PrintReturn).accelerateTime_ms);
+                }
+            }
+            finally
+            {
+                MoveCommonDLL.MotorMoveParam_Set(EMotorParamType.X_PrintReturn, ref saved);
+            }
+        }
+
+        [Fact]
         public void ADeviceChosenForAPurgeColourIsTheOneANewSelectorForThatColourShows()
         {
             EColorCode[] colours = GlobalConfigDLL.PurgeInk_ColorCodeList_Get();
@@ -193,6 +213,8 @@ namespace Pelvilia.Tests.Config
         [Fact]
         public void TheNetworkFormOffersOnlyTheNineMacAddressesAndStoresTheOneChosenOnTheBoardToo()
         {
+            // A stored address outside the nine leaves the list without a selection.
+            FirstConfigDLL.NetworkCommon_SoftwareMac_Address_Set(EMacAddress.None);
             using (var form = new NetworkConfigForm())
             {
                 form.Show();
