@@ -134,6 +134,7 @@ namespace Pelvilia.Tests.Native
         {
             int recordCount = GlobalConfigDLL.PrintHistory_RecordCount_Get();
             PrintJobElement job = NewJob("cancelled.prn");
+            job.PrintTimes = 2;
 
             PrintQueueManager.Instance.PrintJob_Tail(job);
             Assert.True(Wait(() => Seen(EMessageIdType.Print_Start), 20000), "no Print_Start");
@@ -153,6 +154,8 @@ namespace Pelvilia.Tests.Native
             Assert.True(Wait(() => GlobalConfigDLL.PrintHistory_RecordCount_Get() == recordCount + 1, 5000));
             Assert.True(GlobalConfigDLL.PrintHistory_Property_Cancelled_Get(recordCount));
             Assert.True(Wait(() => PrinterStatusDLL.PrinterStatus_Get() == EPrinterStatus.Ready, 5000));
+            // Cancelling ends the job: its second copy does not start.
+            Assert.False(Wait(() => { lock (_messages) { return _messages.Count(m => m == EMessageIdType.Print_Start) > 1; } }, 3000));
         }
     }
 }
