@@ -174,7 +174,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             int[] buffer = new int[count];
-            if (!CmdC_CommonHeadParam_ExportedType_Get(Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref count))
+            var bufferHandle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+            bool rlt = CmdC_CommonHeadParam_ExportedType_Get(bufferHandle.AddrOfPinnedObject(), ref count);
+            bufferHandle.Free();
+            if (!rlt)
             {
                 log.Error("CmdC_CommonHeadParam_ExportedType_Get(...) 2");
                 return false;
@@ -203,7 +206,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             int[] buffer = new int[count];
-            if (!CmdC_CommonHeadParam_HeadId_Get(exportedType, Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref count))
+            var bufferHandle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+            bool rlt = CmdC_CommonHeadParam_HeadId_Get(exportedType, bufferHandle.AddrOfPinnedObject(), ref count);
+            bufferHandle.Free();
+            if (!rlt)
             {
                 log.Error("CmdC_CommonHeadParam_HeadId_Get(...) 2");
                 return false;
@@ -232,7 +238,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             byte[] buffer = new byte[count];
-            if (!CmdC_CommonHeadParam_Get(exportedType, headId, Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref count))
+            var bufferHandle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+            bool rlt = CmdC_CommonHeadParam_Get(exportedType, headId, bufferHandle.AddrOfPinnedObject(), ref count);
+            bufferHandle.Free();
+            if (!rlt)
             {
                 log.Error("CmdC_CommonHeadParam_Get(...) 2");
                 return false;
