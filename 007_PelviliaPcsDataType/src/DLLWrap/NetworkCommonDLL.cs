@@ -51,7 +51,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             }
 
             byte[] address = new byte[len];
-            if (!NC_BoardMac_Address_Get(Marshal.UnsafeAddrOfPinnedArrayElement(address, 0), ref len))
+            var addressHandle = GCHandle.Alloc(address, GCHandleType.Pinned);
+            bool rlt = NC_BoardMac_Address_Get(addressHandle.AddrOfPinnedObject(), ref len);
+            addressHandle.Free();
+            if (!rlt)
             {
                 log.Error("NC_BoardMac_Address_Get(...) 2");
                 return null;
