@@ -104,8 +104,13 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 		/// </summary>
 		public static bool WriteWave_Start(SWaveData[] waveDataBuffer, int[] headIndexBuffer)
 		{
-			return RW_WriteWave_Start(Marshal.UnsafeAddrOfPinnedArrayElement(waveDataBuffer, 0), waveDataBuffer.Length,
-			                          Marshal.UnsafeAddrOfPinnedArrayElement(headIndexBuffer, 0), headIndexBuffer.Length);
+			var waveDataBufferHandle = GCHandle.Alloc(waveDataBuffer, GCHandleType.Pinned);
+			var headIndexBufferHandle = GCHandle.Alloc(headIndexBuffer, GCHandleType.Pinned);
+			bool rlt = RW_WriteWave_Start(waveDataBufferHandle.AddrOfPinnedObject(), waveDataBuffer.Length,
+			                              headIndexBufferHandle.AddrOfPinnedObject(), headIndexBuffer.Length);
+			waveDataBufferHandle.Free();
+			headIndexBufferHandle.Free();
+			return rlt;
 		}
 
 		public static bool WriteWave_Abort()
@@ -131,7 +136,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 		/// </summary>
 		public static bool WriteWave_OneUnit(SWaveData[] waveDataBuffer, int headIndex, int unitIndex)
 		{
-			return RW_WriteWave_OneUnit(Marshal.UnsafeAddrOfPinnedArrayElement(waveDataBuffer, 0), waveDataBuffer.Length, headIndex, unitIndex);
+			var waveDataBufferHandle = GCHandle.Alloc(waveDataBuffer, GCHandleType.Pinned);
+			bool rlt = RW_WriteWave_OneUnit(waveDataBufferHandle.AddrOfPinnedObject(), waveDataBuffer.Length, headIndex, unitIndex);
+			waveDataBufferHandle.Free();
+			return rlt;
 		}
 
 
@@ -155,7 +163,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 			// The buffer is sized from the count reported by the first call. If the count changes
 			// between the calls, the second call still gets this size.
 			SWaveData[] buffer = new SWaveData[count];
-			if (RW_ReadWave_OneUnit(headIndex, unitIndex, Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref count, millisecondTimeout, exitContext) == false)
+			var bufferHandle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+			bool rlt = RW_ReadWave_OneUnit(headIndex, unitIndex, bufferHandle.AddrOfPinnedObject(), ref count, millisecondTimeout, exitContext);
+			bufferHandle.Free();
+			if (rlt == false)
 			{
 				log.Error("RW_ReadWave_OneUnit(...) failure.");
 				return null;
@@ -210,7 +221,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 			if (mnDataBuffer == null || mnDataBuffer.Length == 0)
 				return false;
 
-			return RW_WriteMnData(headIndex, Marshal.UnsafeAddrOfPinnedArrayElement(mnDataBuffer, 0), mnDataBuffer.Length);
+			var mnDataBufferHandle = GCHandle.Alloc(mnDataBuffer, GCHandleType.Pinned);
+			bool rlt = RW_WriteMnData(headIndex, mnDataBufferHandle.AddrOfPinnedObject(), mnDataBuffer.Length);
+			mnDataBufferHandle.Free();
+			return rlt;
 		}
 
 
@@ -230,7 +244,10 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
 				return null;
 
 			SMnData[] buffer = new SMnData[count];
-			if (RW_ReadMnData(headIndex, Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref count) == false)
+			var bufferHandle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+			bool rlt = RW_ReadMnData(headIndex, bufferHandle.AddrOfPinnedObject(), ref count);
+			bufferHandle.Free();
+			if (rlt == false)
 			{
 				log.Error("RW_ReadMnData(...) failure.");
 				return null;
