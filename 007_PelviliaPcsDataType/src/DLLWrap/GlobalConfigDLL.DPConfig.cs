@@ -22,9 +22,8 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
             if (abandonIndex != null && abandonIndex.Length > 0)
             {
                 pinned = GCHandle.Alloc(abandonIndex, GCHandleType.Pinned);
-                // UnsafeAddrOfPinnedArrayElement does not pin the array itself; the address is
-                // only valid while the array stays where it is in memory for the duration of the
-                // native call.
+                // UnsafeAddrOfPinnedArrayElement does not pin the array itself; the handle above
+                // keeps it where it is in memory for the duration of the native call.
                 ptrNozzleAbandonList = Marshal.UnsafeAddrOfPinnedArrayElement(abandonIndex, 0);
                 length = abandonIndex.Length;
             }
@@ -93,16 +92,16 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
                 return string.Empty;
             }
 
-            Byte[] bufferUtf8 = new Byte[bufferLength];
+            Byte[] buffer = new Byte[bufferLength];
             string value = string.Empty;
-            GCHandle pinned = GCHandle.Alloc(bufferUtf8, GCHandleType.Pinned);
+            GCHandle pinned = GCHandle.Alloc(buffer, GCHandleType.Pinned);
             try
             {
-                if (GC_DPConfig_HotFolderPath_Get(Marshal.UnsafeAddrOfPinnedArrayElement(bufferUtf8, 0), ref bufferLength))
+                if (GC_DPConfig_HotFolderPath_Get(Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0), ref bufferLength))
                 {
                     // The bytes are decoded as the ANSI string HotFolderPath_Set passes. Any trailing
                     // terminator byte in the buffer is kept in the string.
-                    value = Marshal.PtrToStringAnsi(pinned.AddrOfPinnedObject(), bufferUtf8.Length);
+                    value = Marshal.PtrToStringAnsi(pinned.AddrOfPinnedObject(), buffer.Length);
                 }
             }
             finally
@@ -592,7 +591,7 @@ namespace Pelvilia.Pcs.DataType.DLLWrap
                 return string.Empty;
             }
 
-            // The job path is read as 2-byte chars, not the ASCII bytes used for the hot folder
+            // The job path is read as 2-byte chars, not the ANSI bytes used for the hot folder
             // path.
             char[] buffer = new char[stringLength];
             string value = string.Empty;
