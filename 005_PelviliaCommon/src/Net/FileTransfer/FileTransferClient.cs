@@ -173,7 +173,7 @@ namespace Pelvilia.Common.Net.FileTransfer
         }
         private bool Send_Login_Request()
         {
-            byte[] msg = BitConverter.GetBytes((int)1);
+            byte[] msg = BitConverter.GetBytes((int)ECommandValue.Login_Request);
             SendFile_Client.GetStream().Write(msg, 0, msg.Length);
 
             ProcessStep = EThreadState.Receive_Login_Reply;
@@ -185,20 +185,20 @@ namespace Pelvilia.Common.Net.FileTransfer
             int request = reader.ReadInt32();
 
             ProcessStep = EThreadState.Send_FileName;
-            // The step advances before the check, but a reply other than 2 returns false and ends
-            // the thread.
-            return (request == 2);
+            // The step advances before the check, but a reply other than Login_Reply returns false and
+            // ends the thread.
+            return (request == (int)ECommandValue.Login_Reply);
         }
         private bool Send_FileName()
         {
             byte[] msg = null;
-            msg = BitConverter.GetBytes((int)3);
+            msg = BitConverter.GetBytes((int)ECommandValue.FileFullPath);
             SendFile_Client.GetStream().Write(msg, 0, msg.Length);
 
             // The full local path is sent as UTF-16 bytes, preceded by its byte length, not its
             // character count.
             byte[] bFileName = Encoding.Unicode.GetBytes(SendFileFullPath);
-            msg = BitConverter.GetBytes((int)bFileName.Length);
+            msg = BitConverter.GetBytes(bFileName.Length);
             SendFile_Client.GetStream().Write(msg, 0, msg.Length);
             SendFile_Client.GetStream().Write(bFileName, 0, bFileName.Length);
 
@@ -211,13 +211,13 @@ namespace Pelvilia.Common.Net.FileTransfer
             try
             {
                 byte[] msg = null;
-                msg = BitConverter.GetBytes((int)4);
+                msg = BitConverter.GetBytes((int)ECommandValue.FileSize);
                 SendFile_Client.GetStream().Write(msg, 0, msg.Length);
 
                 FileInfo fileInfo = new FileInfo(SendFileFullPath);
 
                 // Size and write time are sent as 8-byte values after their codes.
-                msg = BitConverter.GetBytes((Int64)fileInfo.Length);
+                msg = BitConverter.GetBytes(fileInfo.Length);
                 SendFile_Client.GetStream().Write(msg, 0, msg.Length);
                 ProcessStep = EThreadState.Send_LastWriteTime_ticks;
                 ret = true;
@@ -231,12 +231,12 @@ namespace Pelvilia.Common.Net.FileTransfer
             try
             {
                 byte[] msg = null;
-                msg = BitConverter.GetBytes((int)5);
+                msg = BitConverter.GetBytes((int)ECommandValue.LastWriteTime_ticks);
                 SendFile_Client.GetStream().Write(msg, 0, msg.Length);
 
                 FileInfo fileInfo = new FileInfo(SendFileFullPath);
 
-                msg = BitConverter.GetBytes((Int64)fileInfo.LastWriteTime.Ticks);
+                msg = BitConverter.GetBytes(fileInfo.LastWriteTime.Ticks);
                 SendFile_Client.GetStream().Write(msg, 0, msg.Length);
                 ProcessStep = EThreadState.Receive_FileOffset;
                 ret = true;
@@ -250,8 +250,9 @@ namespace Pelvilia.Common.Net.FileTransfer
             try
             {
                 BinaryReader reader = new BinaryReader(SendFile_Client.GetStream());
-                // Any code other than 6, or a read failure, returns false and ends the transfer.
-                if (reader.ReadInt32() != 6)
+                // Any code other than FileOffset, or a read failure, returns false and ends the
+                // transfer.
+                if (reader.ReadInt32() != (int)ECommandValue.FileOffset)
                     return false;
                 FileOffset_Received = reader.ReadInt64();
                 ProcessStep = EThreadState.Send_FileData;
@@ -275,7 +276,7 @@ namespace Pelvilia.Common.Net.FileTransfer
             int readCount = (int)Math.Min(Count, FileStream.Length - FileStream.Position);
             Byte[] fileBytes = new BinaryReader(FileStream).ReadBytes(readCount);
             BinaryWriter writer = new BinaryWriter(this.SendFile_Client.GetStream());
-            writer.Write((int)7);
+            writer.Write((int)ECommandValue.FileDataBlock);
             writer.Write(fileBytes.Length);
             writer.Write(fileBytes);
             return true;
@@ -283,22 +284,22 @@ namespace Pelvilia.Common.Net.FileTransfer
         private bool Send_FileEndFlag()
         {
             BinaryWriter writer = new BinaryWriter(this.SendFile_Client.GetStream());
-            writer.Write((int)8);
+            writer.Write((int)ECommandValue.FileEndFlag);
             this.ProcessStep = EThreadState.Send_Quit_Request;
             return true;
         }
         private bool Send_Quit_Request()
         {
             BinaryWriter writer = new BinaryWriter(this.SendFile_Client.GetStream());
-            writer.Write((int)9);
+            writer.Write((int)ECommandValue.Quit_Request);
             ProcessStep = EThreadState.Receive_Quit_Reply;
             return true;
         }
         private bool Receive_Quit_Reply()
         {
             BinaryWriter writer = new BinaryWriter(this.SendFile_Client.GetStream());
-            // Writes code 10 rather than reading the server's reply, then marks success and stops.
-            writer.Write((int)10);
+            // Writes Quit_Reply rather than reading the server's reply, then marks success and stops.
+            writer.Write((int)ECommandValue.Quit_Reply);
             IsExecuteSuccess = true;
             Stop();
             return true;
