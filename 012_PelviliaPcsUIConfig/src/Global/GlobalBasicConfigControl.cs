@@ -267,7 +267,7 @@ namespace Pelvilia.Pcs.UI.Config.Global
 
 		private void _button_EndPosition_X_UseCurrentPosition_Click (object sender, EventArgs e)
 		{
-			StaticHelper.NumericUpDown_SetValue (EndPointPosition_X_Control, (decimal)LengthUnitHelper.Millimeter_2_CurrentUnitValue ((float)Command_CommonDLL.MotorPosition_X_mm_Get ()));
+			StaticHelper.NumericUpDown_SetValue (EndPointPosition_X_Control, (decimal)LengthUnitHelper.Millimeter_2_CurrentUnitValue (Command_CommonDLL.MotorPosition_X_mm_Get ()));
 		}
 
 		private Label _endPosition_X_Label;

@@ -129,7 +129,7 @@ namespace Pelvilia.Pcs.UI.MotionTester
     /// </summary>
     private void _button_EndPosition_X_UseCurrentPosition_Click(Object sender, EventArgs e)
     {
-      StaticHelper.NumericUpDown_SetValue(this.EndPointPosition_X_Control, (decimal)LengthUnitHelper.Millimeter_2_CurrentUnitValue((float)Command_CommonDLL.MotorPosition_X_mm_Get()));
+      StaticHelper.NumericUpDown_SetValue(this.EndPointPosition_X_Control, (decimal)LengthUnitHelper.Millimeter_2_CurrentUnitValue(Command_CommonDLL.MotorPosition_X_mm_Get()));
     }
 
     #endregion
