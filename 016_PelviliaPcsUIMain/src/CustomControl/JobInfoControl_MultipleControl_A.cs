@@ -298,20 +298,20 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
                     }
                     else
                     {
-                        area = (decimal)this.SelectedPreviewElement_Single.JobInfo_Width_mm / (decimal)1000 * ((decimal)this.SelectedPreviewElement_Single.JobInfo_Height_mm / (decimal)1000);
+                        area = (decimal)this.SelectedPreviewElement_Single.JobInfo_Width_mm / 1000m * ((decimal)this.SelectedPreviewElement_Single.JobInfo_Height_mm / 1000m);
                     }
                     SCopyConfig copyConfig = this.SelectedPreviewElement_Single.CopyConfig;
                     // Printed area is the full area × progress percent × copies in X and Y.
-                    area *= (decimal)this.SelectedPreviewElement_Single.PrintingProgress / (decimal)100 * (decimal)copyConfig.xCopyCount * (decimal)copyConfig.yCopyCount;
-                    decimal temp = (decimal)this.SelectedPreviewElement_Single.PrintUsedTime_ms / (decimal)1000 / (decimal)60;
+                    area *= (decimal)this.SelectedPreviewElement_Single.PrintingProgress / 100m * (decimal)copyConfig.xCopyCount * (decimal)copyConfig.yCopyCount;
+                    decimal minutes = (decimal)this.SelectedPreviewElement_Single.PrintUsedTime_ms / 1000m / 60m;
                     // The divisor is floored at 0.01 min (600 ms), so there is no division by zero
                     // when printing starts.
-                    area /= Math.Max(temp, 0.01M);
+                    area /= Math.Max(minutes, 0.01M);
                     this.SelectedPreviewElement_Single.Efficiency_M2_Per_Minute = (double)area;
                 }
                 // The rate is stored per minute and displayed × 60.
-                double dd = this.SelectedPreviewElement_Single.Efficiency_M2_Per_Minute * 60;
-                efficiency = dd.ToString("0.##");
+                double speed_M2PerHour = this.SelectedPreviewElement_Single.Efficiency_M2_Per_Minute * 60;
+                efficiency = speed_M2PerHour.ToString("0.##");
             }
             List<string> strList = new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId215), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId262) };
             return new RowContentProperty { RowContent = new List<object> { LanguageResource.StringConnect(strList), efficiency + " " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId267) + "/" + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId117) } };
@@ -343,10 +343,10 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
                     square = width * height;
                 }
                 SCopyConfig copyConfig = this.SelectedPreviewElement_Single.CopyConfig;
-                decimal temp = (decimal)square;
-                temp *= (decimal)copyConfig.xCopyCount;
-                temp *= (decimal)copyConfig.yCopyCount;
-                area = temp.ToString("0.##");
+                decimal area_m2 = (decimal)square;
+                area_m2 *= (decimal)copyConfig.xCopyCount;
+                area_m2 *= (decimal)copyConfig.yCopyCount;
+                area = area_m2.ToString("0.##");
             }
             string title = LanguageResource.StringConnect(new List<string> { FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId135), FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId18) });
             return new RowContentProperty { RowContent = new List<object> { title, area + " " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.eStringResourceId267) } };
