@@ -294,7 +294,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
                     SRegionConfig region = this.SelectedPreviewElement_Single.RegionConfig;
                     if (region.enable)
                     {
-                        area = (decimal)region.width_mm / (decimal)1000 * ((decimal)region.height_mm / (decimal)1000);
+                        area = (decimal)region.width_mm / 1000m * ((decimal)region.height_mm / 1000m);
                     }
                     else
                     {
