@@ -133,31 +133,32 @@ namespace Pelvilia.Pcs.UI.Common.InkTank
                     #region
 
 
-                    // a is the number of animation frames, rounded up by the +0.9. Example: empty
+                    // frameCount is the number of animation frames, rounded up by the +0.9. Example: empty
                     // 0.2, max 1.0 and step 0.25 give 0.8 / 0.25 + 0.9 = 4.1, so 4 frames at
-                    // heights 0.2, 0.45, 0.7 and 0.95. A zero step leaves a at 0.
+                    // heights 0.2, 0.45, 0.7 and 0.95. A zero step leaves frameCount at 0.
                     var total_dHeight = (this.InkTankControlParam.PercentHeight_PumpMax - this.InkTankControlParam.PercentHeight_InkEmpty);
-                    int a = 0;
+                    int frameCount = 0;
                     if (Math.Abs(this.InkTankControlParam.PercentHeight_PumpStep) > float.Epsilon)
                     {
-                        a = (int)(total_dHeight /
+                        frameCount = (int)(total_dHeight /
                             this.InkTankControlParam.PercentHeight_PumpStep + 0.9f);
                     }
 
-                    int b = 0;
-                    // Guards both the division by the interval and the modulo by a. With either at
-                    // zero, b stays 0 and the bar rests at the empty level.
-                    if (this.InkTankControlParam.Millisecond_PumpInterval != 0 && a != 0)
+                    int frameIndex = 0;
+                    // Guards both the division by the interval and the modulo by frameCount. With either
+                    // at zero, frameIndex stays 0 and the bar rests at the empty level.
+                    if (this.InkTankControlParam.Millisecond_PumpInterval != 0 && frameCount != 0)
                     {
                         // The frame comes from the system tick count, not a counter, so tanks with
                         // equal settings animate in step whatever the moment of repaint.
-                        b = Environment.TickCount / this.InkTankControlParam.Millisecond_PumpInterval % a;
+                        frameIndex = Environment.TickCount / this.InkTankControlParam.Millisecond_PumpInterval % frameCount;
                     }
 
                     var dHeight = this.InkTankControlParam.PercentHeight_InkEmpty +
-                       b * this.InkTankControlParam.PercentHeight_PumpStep;
+                       frameIndex * this.InkTankControlParam.PercentHeight_PumpStep;
                     // Keeps the level within the empty and max range. This also covers a negative
-                    // step or a negative tick count, either of which can make b * step negative.
+                    // step or a negative tick count, either of which can make frameIndex * step
+                    // negative.
                     dHeight = Math.Min(dHeight, this.InkTankControlParam.PercentHeight_PumpMax);
                     dHeight = Math.Max(dHeight, this.InkTankControlParam.PercentHeight_InkEmpty);
 
