@@ -193,12 +193,12 @@ namespace Pelvilia.Common.UI.CurveLine
             {
                 // Labels run up from the minimum in equal value steps, so the last one is the
                 // maximum. For example, min 5, step 0.1 and 9 scales give 5 .. 5.8.
-                float var = sortedList[0] + yLogicUnit * i;
+                float value = sortedList[0] + yLogicUnit * i;
                 if (yScaleList.Count == 1)
                 {
-                    var = sortedList[sortedList.Count - 1];
+                    value = sortedList[sortedList.Count - 1];
                 }
-                string label = Float_2_String(var);       
+                string label = Float_2_String(value);       
                 // Turns the scale's screen y into height above region.Bottom. The 5 keeps the
                 // label clear of the 5-pixel tick.
                 Point p = new Point(region.Bottom - yScaleList[i], 5);
@@ -216,9 +216,9 @@ namespace Pelvilia.Common.UI.CurveLine
         /// <summary>
         /// Up to two decimals with trailing zeros dropped: 5.10 gives "5.1", 5 gives "5".
         /// </summary>
-        private string Float_2_String(float var)
+        private string Float_2_String(float value)
         {
-            return var.ToString("0.##");
+            return value.ToString("0.##");
         }
 
         /// <summary>
@@ -427,9 +427,9 @@ namespace Pelvilia.Common.UI.CurveLine
         /// Offsets are taken from the circle's top-left corner using the label's measured size. Any
         /// other alignment, such as a flag combination, leaves the label at that corner.
         /// </summary>
-        private void DrawCircleLabel(Graphics g, Rectangle circle, float var)
+        private void DrawCircleLabel(Graphics g, Rectangle circle, float value)
         {
-            string label = Float_2_String(var);
+            string label = Float_2_String(value);
             SizeF sizef = g.MeasureString(label, Font);
             Size size = new Size(Convert.ToInt32(sizef.Width), Convert.ToInt32(sizef.Height));
             Rectangle r = new Rectangle(circle.Location, size);
@@ -516,10 +516,10 @@ namespace Pelvilia.Common.UI.CurveLine
             List<Point> pointList = new List<Point>();
             for (int i = 0; i < ValueList.Count; i++)
             {
-                float var = this.ValueList[i];
+                float value = this.ValueList[i];
                 // Pixels above the lowest scale are the value steps from the minimum times pixels
                 // per step. For example, (5.4 - 5) / 0.1 * 30 = 120, rounded to the nearest pixel.
-                int yBias = Convert.ToInt32((var - minYValue) / yLogicUnit * yPhisicalUnit);
+                int yBias = Convert.ToInt32((value - minYValue) / yLogicUnit * yPhisicalUnit);
                 int new_Y_hOrigin = region.Bottom - (yBias + verticalOrigin);
                 int new_X_vOrigin = horizontalOrigin + (i * xPhisicalUnit);
                 pointList.Add(new Point(new_X_vOrigin, new_Y_hOrigin));
@@ -531,8 +531,8 @@ namespace Pelvilia.Common.UI.CurveLine
             // Markers are drawn in a second pass so they cover the line joints.
             for (int i = 0; i < ValueList.Count; i++)
             {
-                float var = this.ValueList[i];
-                int yBias = Convert.ToInt32((var - minYValue) / yLogicUnit * yPhisicalUnit);
+                float value = this.ValueList[i];
+                int yBias = Convert.ToInt32((value - minYValue) / yLogicUnit * yPhisicalUnit);
                 int new_Y_hOrigin = region.Bottom - (yBias + verticalOrigin);
                 int new_X_vOrigin = horizontalOrigin + (i * xPhisicalUnit);
                 // Circle centered on the point, 2 * CircleRadiusPixel wide.
@@ -543,7 +543,7 @@ namespace Pelvilia.Common.UI.CurveLine
                 g.DrawEllipse(circlePen, circle);
                 if (Parameter.ShowCircleLabel)
                 {
-                    DrawCircleLabel(g, circle, var);
+                    DrawCircleLabel(g, circle, value);
                 }
             }
 
