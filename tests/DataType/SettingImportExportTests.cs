@@ -17,7 +17,7 @@ namespace Pelvilia.Tests.DataType
     public class SettingImportExportTests : IDisposable
     {
         private readonly string _savedSubType = GlobalConfigDLL.PrinterSubType_Current_Get();
-        private readonly string _package = Path.Combine(Path.GetTempPath(), "settings_" + Guid.NewGuid().ToString("N") + ".cfg");
+        private readonly string _package = Path.Combine(Path.GetTempPath(), "settings_" + Guid.NewGuid().ToString("N") + ".Dat");
         private readonly string _settingDir;
         private readonly string _stepFile;
         private readonly string _zAxisFile;
