@@ -154,7 +154,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools
         {
             MethodInvoker method = delegate
             {
-                ProgressBar_Main.Value = (int)percent;
+                ProgressBar_Main.Value = percent;
             };
             StaticHelper.BeginInvoke_Custom(this, method);
         }
@@ -162,7 +162,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools
         {
             MethodInvoker method = delegate
             {
-                ProgressBar_Sub.Value = (int)percent;
+                ProgressBar_Sub.Value = percent;
             };
             StaticHelper.BeginInvoke_Custom(this, method);
         }

@@ -80,7 +80,7 @@ namespace Pelvilia.Pcs.DataType.Config.Job
 
         public System.Xml.XmlNode Serialize(System.Xml.XmlDocument xmlDoc)
         {
-            return (CustomXmlSerializeProcessor.Serialize(this, xmlDoc) as System.Xml.XmlNode);
+            return CustomXmlSerializeProcessor.Serialize(this, xmlDoc);
         }
 
         /// <summary>

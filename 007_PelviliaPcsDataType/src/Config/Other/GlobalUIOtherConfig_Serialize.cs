@@ -75,7 +75,7 @@ namespace Pelvilia.Pcs.DataType.Config.Other
 
         public System.Xml.XmlNode Serialize(System.Xml.XmlDocument xmlDoc)
         {
-            return (CustomXmlSerializeProcessor.Serialize(this, xmlDoc) as System.Xml.XmlNode);
+            return CustomXmlSerializeProcessor.Serialize(this, xmlDoc);
         }
 
         public static void Deserialize(System.Xml.XmlNode rootNode)

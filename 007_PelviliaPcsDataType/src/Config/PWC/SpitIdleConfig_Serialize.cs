@@ -78,7 +78,7 @@ namespace Pelvilia.Pcs.DataType.Config.PWC
 
         public System.Xml.XmlNode Serialize(System.Xml.XmlDocument xmlDoc)
         {
-            return (CustomXmlSerializeProcessor.Serialize(this, xmlDoc) as System.Xml.XmlNode);
+            return CustomXmlSerializeProcessor.Serialize(this, xmlDoc);
         }
 
         /// <summary>

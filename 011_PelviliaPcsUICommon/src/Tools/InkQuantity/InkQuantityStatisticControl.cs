@@ -171,7 +171,7 @@ namespace Pelvilia.Pcs.UI.Common.Tools.InkQuantity
             {
                 // One picolitre is 1e-9 ml, hence three divisions by 1000. For example, 2,000,000
                 // big drops of 5 pl make 10,000,000 pl, shown as 0.01000 ml.
-                decimal value = ((decimal)all_pl) / (decimal)(1000) / (decimal)(1000) / (decimal)(1000);
+                decimal value = all_pl / 1000m / 1000m / 1000m;
                 StaticHelper.NumericUpDown_SetValue(this.InkQuantity_Control, value);
             });
             StaticHelper.BeginInvoke_Custom(this, methodInvoker);

@@ -42,7 +42,7 @@ namespace Pelvilia.Common.CustomXmlSerialize
         public static XmlNode Serialize(object obj, XmlDocument xmlDoc)
         {
             XmlNode node = null;
-            node = xmlDoc.CreateElement("CustomSerializeNode");
+            node = xmlDoc.CreateElement(ConstTagString.CustomSerializeNode);
             TypeProcessor.AllType_Processor.WriteObjectToXmlNode(obj, xmlDoc, node);
             return node;
         }
