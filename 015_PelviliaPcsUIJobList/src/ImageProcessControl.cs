@@ -283,8 +283,7 @@ namespace Pelvilia.Pcs.UI.JobList
 
             }
 
-            Rectangle srcRect = new Rectangle(srcX, srcY, srcWidth, srcHeight);
-            return srcRect;
+            return new Rectangle(srcX, srcY, srcWidth, srcHeight);
         }
         /// <summary>
         /// E.g. height 300 at 40 % gives upRect 120 high and downRect 180 high starting at Y + 120.

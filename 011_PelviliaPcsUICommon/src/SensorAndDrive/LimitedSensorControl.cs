@@ -253,9 +253,7 @@ namespace Pelvilia.Pcs.UI.Common.SensorAndDrive
             param.Value = Signal_Enable_Value.High_Signal;
             paramList.Add(param);
 
-            RadioButtonCollectionControl rbcc = new RadioButtonCollectionControl(paramList, Orientation.Vertical);
-
-            return rbcc;
+            return new RadioButtonCollectionControl(paramList, Orientation.Vertical);
         }
 
         /// <summary>

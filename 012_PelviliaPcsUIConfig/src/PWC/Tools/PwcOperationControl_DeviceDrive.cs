@@ -169,8 +169,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
                FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.PWC_Setting_驱动设置),
 			
 			};
-			string groupName = LanguageResource.StringConnect(groupStringList);
-			return groupName;
+			return LanguageResource.StringConnect(groupStringList);
 		}
 
 

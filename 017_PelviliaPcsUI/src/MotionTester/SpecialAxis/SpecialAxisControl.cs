@@ -249,9 +249,7 @@ namespace Pelvilia.Pcs.UI.MotionTester.SpecialAxis
         {
             get
             {
-                SMotorParam motorParam = new SMotorParam();
-
-                return motorParam;
+                return new SMotorParam();
             }
         }
         #endregion

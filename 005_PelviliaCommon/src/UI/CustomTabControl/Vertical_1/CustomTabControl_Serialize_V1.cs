@@ -115,8 +115,7 @@ namespace Pelvilia.Common.UI.CustomTabControl.Vertical_1
             {
                 // The file lives in an AssemblyData folder under the executable's directory, so
                 // its location follows the install path, not the working directory.
-                string path = Path.Combine(Path.Combine(Application.StartupPath, @"AssemblyData"), FileName);
-                return path;
+                return Path.Combine(Path.Combine(Application.StartupPath, @"AssemblyData"), FileName);
             }
         }
         #endregion
@@ -148,9 +147,7 @@ namespace Pelvilia.Common.UI.CustomTabControl.Vertical_1
         /// <returns></returns>
         public XmlNode Serialize(XmlDocument xmlDoc)
         {
-            XmlNode xmlNode = CustomXmlSerializeProcessor.Serialize(this, xmlDoc);
-
-            return xmlNode;
+            return CustomXmlSerializeProcessor.Serialize(this, xmlDoc);
         }
 
         /// <summary>
