@@ -504,15 +504,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 		}
 		void _cleanOpertation_ListView_DoubleClick(object sender, EventArgs e)
 		{
-			try
-			{
-				this.Edit_OneOperation();
-			}
-			catch (CustomApplicationException ex)
-			{
-				log.Error(ex);
-				MessageBox.Show(this, ex.Message, @"Tip");
-			}
+			this._operationButton_Edit_Click(sender, e);
 		}
 		public UserControl OperationButton_Control
 		{

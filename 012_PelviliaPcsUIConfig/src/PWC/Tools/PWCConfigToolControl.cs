@@ -536,14 +536,7 @@ namespace Pelvilia.Pcs.UI.Config.PWC.Tools
 
         private void _cleanOpertation_ListView_DoubleClick(object sender, EventArgs e)
         {
-            try
-            {
-                this.Edit_OneOperation();
-            }
-            catch (CustomApplicationException exception)
-            {
-                MessageBox.Show(this, exception.Message, "Tip");
-            }
+            this._operationButton_Edit_Click(sender, e);
         }
 
         public UserControl OperationButton_Control
