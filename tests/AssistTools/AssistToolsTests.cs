@@ -111,15 +111,25 @@ namespace Pelvilia.Tests.AssistTools
             UiPump pump = _run.Call(() => new UiPump());
             ToolStripItemCollection option = _run.Call(() => UiPump.Find<MenuStrip>(_run.Window).Items.OfType<ToolStripMenuItem>()
                 .Single(m => m.Text == FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Option)).DropDownItems);
+            // Where the package the export writes first cannot be made, the failure is told and
+            // the program goes on.
+            string package = Path.Combine(Application.StartupPath, "AssemblyData", "Temp", "Config.dat");
+            File.Delete(package);
+            Directory.CreateDirectory(package);
             try
             {
-                GlobalConfigDLL.BasicConfig_AddJobHeight_Head_mm_Set(12.5f);
                 _run.Post(() => option[4].PerformClick());   // export to the board
-                Assert.True(_run.WaitFor(() => pump.MessageBoxTexts.Count == 1, 20000), "not exported");
+                Assert.True(_run.WaitFor(() => pump.MessageBoxTexts.Count == 1, 20000), "no failure told");
+                Assert.Equal(FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Failure), pump.MessageBoxTexts[0]);
+                Directory.Delete(package);
+
+                GlobalConfigDLL.BasicConfig_AddJobHeight_Head_mm_Set(12.5f);
+                _run.Post(() => option[4].PerformClick());
+                Assert.True(_run.WaitFor(() => pump.MessageBoxTexts.Count == 2, 20000), "not exported");
                 GlobalConfigDLL.BasicConfig_AddJobHeight_Head_mm_Set(3f);
 
                 _run.Post(() => option[3].PerformClick());   // import from the board
-                Assert.True(_run.WaitFor(() => pump.MessageBoxTexts.Count == 2, 20000), "not imported");
+                Assert.True(_run.WaitFor(() => pump.MessageBoxTexts.Count == 3, 20000), "not imported");
                 Assert.Equal(3f, GlobalConfigDLL.BasicConfig_AddJobHeight_Head_mm_Get());
                 // The restart it asks for reads the settings anew.
                 Init_NativeALL.Initialize();
@@ -128,6 +138,7 @@ namespace Pelvilia.Tests.AssistTools
             }
             finally
             {
+                if (Directory.Exists(package)) Directory.Delete(package);
                 _run.Call(() => pump.Dispose());
                 GlobalConfigDLL.BasicConfig_AddJobHeight_Head_mm_Set(saved);
             }

@@ -305,7 +305,7 @@ namespace Pelvilia.Pcs.UI.Main.Menu
         }
         /// <summary>
         /// The try only covers starting the thread and showing the progress form; exceptions inside
-        /// SettingExport_ToBoard occur on the worker thread and are not caught here.
+        /// SettingExport_ToBoard occur on the worker thread and are caught there.
         /// </summary>
         private void _menuItem_SettingExport_ToBoard_Click(object sender, EventArgs e)
         {
@@ -325,23 +325,31 @@ namespace Pelvilia.Pcs.UI.Main.Menu
         /// </summary>
         private void SettingExport_ToBoard()
         {
-            string fileName = System.IO.Path.Combine(Application.StartupPath, "AssemblyData\\Temp\\Config.dat");
-            SettingImportExport importExport = new SettingImportExport();
-            importExport.SettingExport(fileName, false);
+            try
+            {
+                string fileName = System.IO.Path.Combine(Application.StartupPath, "AssemblyData\\Temp\\Config.dat");
+                SettingImportExport importExport = new SettingImportExport();
+                importExport.SettingExport(fileName, false);
 
-            byte[] fileBytes = System.IO.File.ReadAllBytes(fileName);
-            // 10000 is passed as the timeout to the native write; on false it returns silently and
-            // no message is shown.
-            if (Command_CommonDLL.ConfigData_Write(fileBytes, 10000, IntPtr.Zero) == false)
-            {
-                return;
+                byte[] fileBytes = System.IO.File.ReadAllBytes(fileName);
+                // 10000 is passed as the timeout to the native write; on false it returns silently and
+                // no message is shown.
+                if (Command_CommonDLL.ConfigData_Write(fileBytes, 10000, IntPtr.Zero) == false)
+                {
+                    return;
+                }
+                MethodInvoker method = delegate ()
+                {
+                    string message = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Success);
+                    MessageBox.Show(MainFormParam.MainForm, message, "Tip", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                };
+                StaticHelper.BeginInvoke_Custom(MainFormParam.MainForm, method);
             }
-            MethodInvoker method = delegate ()
+            catch (Exception ex)
             {
-                string message = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Success);
-                MessageBox.Show(MainFormParam.MainForm, message, "Tip", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            };
-            StaticHelper.BeginInvoke_Custom(MainFormParam.MainForm, method);
+                log.Error(ex);
+                StaticHelper_Pcs.MessageBox_Failure_UIThread(MainFormParam.MainForm);
+            }
         }
         private ToolStripMenuItem _menuItem_SettingExport_ToBoard;
         #endregion
