@@ -16,6 +16,7 @@ using Pelvilia.Pcs.UI.Common.Tools;
 using Pelvilia.Pcs.UI.Config.Job;
 using Pelvilia.Pcs.UI.Config.Other;
 using Pelvilia.Pcs.UI.JobList;
+using Pelvilia.Pcs.UI.Main.CustomControl;
 using Pelvilia.Pcs.UI.Main.Toolbar;
 using Pelvilia.Pcs.UI.Main.Tools;
 using Pelvilia.Tests.UICommon;
@@ -238,6 +239,10 @@ namespace Pelvilia.Tests.Main
             PrintJobElement job = AddJobs(NewJobFile("printed.prn")).Single();
             int recordCount = GlobalConfigDLL.PrintHistory_RecordCount_Get();
             Select(job);
+            // The job information gives the job's 12.7 mm in metres, none of it printed yet.
+            JobInfoControl_MultipleControl info = _run.Call(() => UiPump.Find<JobInfoControl_MultipleControl>(_run.Window));
+            string length = "0 / 0.01 " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Meter);
+            Assert.True(_run.WaitFor(() => info.ControlList[2].Text == length), "length not in metres");
 
             Click(Toolbar.Button_PrintJob);
 

@@ -487,7 +487,7 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
 
             RowContentProperty jobLength_RowContentProperty = new RowContentProperty()
             {
-                RowContent = new List<object> { length_title, jobLength + " " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Centimeter) }
+                RowContent = new List<object> { length_title, jobLength + " " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Meter) }
             };
 
             return jobLength_RowContentProperty;
