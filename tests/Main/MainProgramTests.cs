@@ -177,6 +177,9 @@ namespace Pelvilia.Tests.Main
             Assert.NotNull(_run.Call(() => UiPump.Find<JobListControl>(_run.Window)));
             Assert.True(_run.Call(() => Toolbar.Button_AddJob.FindForm() == _run.Window && Toolbar.Button_AddJob.Visible));
             Assert.True(_run.WaitFor(() => Toolbar.PrinterStatusType == EPrinterStatus.Ready), "printer not ready");
+            // With no job chosen, the ready printer leaves the scan mode locked.
+            Assert.Null(Toolbar.SelectedPreviewElement_Single);
+            Assert.False(_run.Call(() => UiPump.Find<PrintDirectionControl>(_run.Window).ScanModeControl.Enabled));
         }
 
         [Fact]
@@ -243,6 +246,7 @@ namespace Pelvilia.Tests.Main
             JobInfoControl_MultipleControl info = _run.Call(() => UiPump.Find<JobInfoControl_MultipleControl>(_run.Window));
             string length = "0 / 0.01 " + FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Meter);
             Assert.True(_run.WaitFor(() => info.ControlList[2].Text == length), "length not in metres");
+            Assert.True(_run.WaitFor(() => UiPump.Find<PrintDirectionControl>(_run.Window).ScanModeControl.Enabled), "scan mode locked");
 
             Click(Toolbar.Button_PrintJob);
 

@@ -19,8 +19,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
 {
     /// <summary>
     /// Combo box for the global X scan mode. It is enabled only when a job is selected, that job is
-    /// not Printing, and the printer is not paused, printing or updating. Two queued updates both
-    /// write Enabled, and whichever runs last decides.
+    /// not Printing, and the printer is not paused, printing or updating.
     /// </summary>
     public class PrintDirectionControl : UserControl
     {
@@ -165,8 +164,8 @@ namespace Pelvilia.Pcs.UI.Config.Other
         {
             MethodInvoker method = delegate
             {
-                // Printing jobs always keep the combo disabled, whatever the printer status.
-                this.ScanModeControl.Enabled = SelectedPreviewElement_Single != null && (SelectedPreviewElement_Single.JobPrintingType != JobPrintingType.Printing);
+                // Printing jobs always keep the combo disabled, and so does the printer's status.
+                Update_ScanModeControlEnable(PrinterStatusDLL.PrinterStatus_Get());
             };
             this.BeginInvoke_Custom(method);
         }
@@ -209,8 +208,8 @@ namespace Pelvilia.Pcs.UI.Config.Other
 
         void Update_ScanModeControlEnable(EPrinterStatus ps)
         {
-            // Only Printing_Pause, Printing and UpdateFirmware lock the combo. Every other status, including
-            // values not listed, enables it.
+            // Printing_Pause, Printing and UpdateFirmware lock the combo. Every other status, including
+            // values not listed, leaves it to the selected job.
             Boolean enable = false;
             switch (ps)
             {
@@ -223,7 +222,7 @@ namespace Pelvilia.Pcs.UI.Config.Other
                     enable = true;
                     break;
             }
-            this.ScanModeControl.Enabled = enable;
+            this.ScanModeControl.Enabled = enable && SelectedPreviewElement_Single != null && (SelectedPreviewElement_Single.JobPrintingType != JobPrintingType.Printing);
         }
         void Initialize_Layout()
         {
