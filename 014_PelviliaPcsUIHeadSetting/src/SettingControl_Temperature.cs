@@ -69,7 +69,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             // Without this row the panel has no control that writes values to the boards.
             if (Parameter.ShowButton_Set)
             {
-                new BorderData(CreateBottomControl(), BorderLayoutPosition.Top).Layout = layout;
+                new BorderData(CreateBottomControl(), BorderLayoutPosition.Bottom).Layout = layout;
             }
             
             Size = layout.PreferredContainerSize;

@@ -45,6 +45,40 @@ namespace Pelvilia.Tests.HeadSetting
             }
         }
 
+        [Fact]
+        public void ATemperatureSetWithTheButtonBelowTheModulesIsWhatTheBoardReadsBack()
+        {
+            // One module of one head (id 0), as a new temperature module has it.
+            HeadSettingParam_Serialize param = HeadSettingParam_Serialize.Instance_Create();
+            param.TemperatureParam.Enable = true;
+            param.TemperatureParam.ModuleParamList = new[] { new ModuleParameter_Temperature() };
+            param.Save();
+            try
+            {
+                using (var form = new HeadSettingForm())
+                {
+                    form.Show();
+                    Application.DoEvents();
+
+                    SettingControl_Temperature temperature = All(form).OfType<SettingControl_Temperature>().Single();
+                    temperature.ModuleControlList.Single().HeadControlList.Single().TargetControlList[0].Text = "45.5";
+
+                    string setText = FirstConfigDLL.LocalString_StringResource_Get_W(EStringResourceId.Set);
+                    Button set = All(temperature).OfType<Button>().Single(b => b.Text == setText && b.Parent.Parent == temperature);
+                    Assert.True(set.Parent.Top >= temperature.ModuleControlList[0].Parent.Bottom, "Set is not below the modules");
+                    set.PerformClick();
+                }
+
+                float[] onBoard;
+                Assert.True(Command_NormalDLL.TemperatureTarget_Get(0, out onBoard));
+                Assert.Equal(45.5f, onBoard[0]);
+            }
+            finally
+            {
+                new HeadSettingParam_Serialize().Save();
+            }
+        }
+
         private static void SetVoltageThroughTheForm()
         {
             using (var form = new HeadSettingForm())
