@@ -147,7 +147,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             try
             {
                 // Runs on the UI thread. The first exception stops the remaining modules from
-                // being written, and it is only logged, not shown to the operator.
+                // being written; it is logged and shown to the operator.
                 foreach (ModuleControl_Temperature mtc in ModuleControlList)
                 {
                     mtc.SetValueToBoard();
@@ -156,6 +156,7 @@ namespace Pelvilia.Pcs.UI.HeadSetting
             catch (Exception ex)
             {
                 log.Error(ex);
+                MessageBox.Show(this, ex.Message, "Tip");
             }
             
         }
