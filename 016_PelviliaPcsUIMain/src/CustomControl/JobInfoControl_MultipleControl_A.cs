@@ -197,8 +197,8 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
                     new GridData(new UserControl() { Size = new Size(1, 1), BackColor = Color.FromArgb(182, 202, 213), }, GridLayoutHAlignment.Center, GridLayoutVAlignment.Top, true, false, 2, 1) { Layout = centerLayout };
                 }
             }
-            // The size is taken from the texts present now. UpdateJobInfo later changes only the
-            // Text.
+            // The size is taken from the texts present now. UpdateJobInfo makes the layout again
+            // when a later text no longer fits.
             centerControl.Size = centerLayout.PreferredContainerSize;
 
             return centerControl;
@@ -254,6 +254,14 @@ namespace Pelvilia.Pcs.UI.Main.CustomControl
                 {
                     this.ControlList[i].Text = rowContent.RowContent[1] as string;
                 }
+            }
+            // A text that has outgrown its label makes the layout again, which sizes every label
+            // and the container to their texts.
+            if (this.ControlList.Exists(label => label.GetPreferredSize(Size.Empty).Width > label.Width))
+            {
+                this.Controls[0].Dispose();
+                this.ControlList.Clear();
+                this.Initialize_Layout();
             }
         }
 
