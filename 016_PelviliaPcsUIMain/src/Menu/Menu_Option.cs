@@ -332,8 +332,8 @@ namespace Pelvilia.Pcs.UI.Main.Menu
                 importExport.SettingExport(fileName, false);
 
                 byte[] fileBytes = System.IO.File.ReadAllBytes(fileName);
-                // 10000 is passed as the timeout to the native write; on false it returns silently and
-                // no message is shown.
+                // 10000 is passed as the timeout to the native write; on false it returns silently
+                // and no message is shown.
                 if (Command_CommonDLL.ConfigData_Write(fileBytes, 10000, IntPtr.Zero) == false)
                 {
                     return;
