@@ -162,12 +162,8 @@ namespace Pelvilia.Pcs.UI.Config.Other
         }
         void Update_Enable_InUIThread()
         {
-            MethodInvoker method = delegate
-            {
-                // Printing jobs always keep the combo disabled, and so does the printer's status.
-                Update_ScanModeControlEnable(PrinterStatusDLL.PrinterStatus_Get());
-            };
-            this.BeginInvoke_Custom(method);
+            // Printing jobs always keep the combo disabled, and so does the printer's status.
+            Update_ScanModeControlEnable_UIThread(PrinterStatusDLL.PrinterStatus_Get());
         }
 
         bool Instance_Event_Message(IntPtr customParam, EMessageIdType messageId, IntPtr messageBuffer, UInt32 messageBufferLen)
